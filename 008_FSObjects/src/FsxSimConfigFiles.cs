@@ -1,0 +1,26 @@
+using System.Collections.Generic;
+using System.IO;
+
+using RALNEVAN.Messages;
+using RALNEVAN.Utilities;
+
+namespace FSObjects
+{
+    public class FsxSimConfigFiles : MsStyleSimConfigFile, ISimObjectPaths
+    {
+        public List<string> GetAiPaths()
+        {
+            return GetSimObjectPaths();
+        }
+
+        protected override string GetMsStyleSimConfigPath()
+        {
+            return Path.Combine(FileHelper.Instance.GetSimAppDataFolder(), "fsx.cfg");
+        }
+
+        public override string ToString()
+        {
+            return "FSObjects.FsxSimObjectPaths";
+        }
+    }
+}

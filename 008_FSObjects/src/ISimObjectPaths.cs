@@ -1,0 +1,9 @@
+using System.Collections.Generic;
+
+namespace FSObjects
+{
+	public interface ISimObjectPaths
+	{
+		List<string> GetAiPaths();
+	}
+}
