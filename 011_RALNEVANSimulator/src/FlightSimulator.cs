@@ -1,6 +1,6 @@
 using Microsoft.Win32;
 
-namespace RALNEVAN.Simulator
+namespace STB.Simulator
 {
     /// <summary>
     /// Every getter returns the FSX entry regardless of the enum or other constants, so callers

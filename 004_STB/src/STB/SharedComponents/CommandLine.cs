@@ -1,7 +1,8 @@
 using System;				
 using System.Diagnostics;	// TraceLog
+using STB.Messages;
 
-namespace STB.SharedComponents
+namespace STB.Utilities
 {
 	/// <summary>
 	/// CommandLine class for collecting and processing program arguments.

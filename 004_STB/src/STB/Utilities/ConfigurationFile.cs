@@ -41,7 +41,7 @@ namespace STB.Utilities
       {
          // Set before reading, so the file can only turn UT2 support on, never off.
          if (FlightSimulator.GetSimulator() == FlightSimulator.SIMULTATOR_TYPE.FSX ||
-             FlightSimulator.GetSimulator() == FlightSimulator.SIMULTATOR_TYPE.FSX_SE_SXS)
+             FlightSimulator.GetSimulator() == FlightSimulator.SIMULTATOR_TYPE.FSXSE_SXS)
             _ut2Supported = true;
 
          ReadConfigFile();

@@ -14,7 +14,7 @@ namespace STB.Utilities
          {
             case FlightSimulator.SIMULTATOR_TYPE.FSX:
                return new FsxFileHelper();
-            case FlightSimulator.SIMULTATOR_TYPE.FSX_SE_SXS:
+            case FlightSimulator.SIMULTATOR_TYPE.FSXSE_SXS:
                return new FsxSeSxsFileHelper();
             case FlightSimulator.SIMULTATOR_TYPE.P3DV2:
             case FlightSimulator.SIMULTATOR_TYPE.P3DV3:

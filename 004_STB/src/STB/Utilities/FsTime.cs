@@ -23,26 +23,26 @@ namespace STB.Utilities
 
       public static void LoadDateStrings ()
       {
-         simDayNames[0] = Messages.Language.GetNLSText (Messages.Language.STRING_KEYS.STBSTR_SUNDAY);
-         simDayNames[1] = Messages.Language.GetNLSText (Messages.Language.STRING_KEYS.STBSTR_MONDAY);
-         simDayNames[2] = Messages.Language.GetNLSText (Messages.Language.STRING_KEYS.STBSTR_TUESDAY);
-         simDayNames[3] = Messages.Language.GetNLSText (Messages.Language.STRING_KEYS.STBSTR_WEDNESDAY);
-         simDayNames[4] = Messages.Language.GetNLSText (Messages.Language.STRING_KEYS.STBSTR_THURSDAY);
-         simDayNames[5] = Messages.Language.GetNLSText (Messages.Language.STRING_KEYS.STBSTR_FRIDAY);
-         simDayNames[6] = Messages.Language.GetNLSText (Messages.Language.STRING_KEYS.STBSTR_SATURDAY);
+         simDayNames[0] = Messages.Language.GetNLSText (Messages.Language.STRING_KEYS.SUNDAY);
+         simDayNames[1] = Messages.Language.GetNLSText (Messages.Language.STRING_KEYS.MONDAY);
+         simDayNames[2] = Messages.Language.GetNLSText (Messages.Language.STRING_KEYS.TUESDAY);
+         simDayNames[3] = Messages.Language.GetNLSText (Messages.Language.STRING_KEYS.WEDNESDAY);
+         simDayNames[4] = Messages.Language.GetNLSText (Messages.Language.STRING_KEYS.THURSDAY);
+         simDayNames[5] = Messages.Language.GetNLSText (Messages.Language.STRING_KEYS.FRIDAY);
+         simDayNames[6] = Messages.Language.GetNLSText (Messages.Language.STRING_KEYS.SATURDAY);
 
-         monthNames[1 ] = Messages.Language.GetNLSText (Messages.Language.STRING_KEYS.STBSTR_January);
-         monthNames[2 ] = Messages.Language.GetNLSText (Messages.Language.STRING_KEYS.STBSTR_February);
-         monthNames[3 ] = Messages.Language.GetNLSText (Messages.Language.STRING_KEYS.STBSTR_March);
-         monthNames[4 ] = Messages.Language.GetNLSText (Messages.Language.STRING_KEYS.STBSTR_April);
-         monthNames[5 ] = Messages.Language.GetNLSText (Messages.Language.STRING_KEYS.STBSTR_May);
-         monthNames[6 ] = Messages.Language.GetNLSText (Messages.Language.STRING_KEYS.STBSTR_June);
-         monthNames[7 ] = Messages.Language.GetNLSText (Messages.Language.STRING_KEYS.STBSTR_July);
-         monthNames[8 ] = Messages.Language.GetNLSText (Messages.Language.STRING_KEYS.STBSTR_August);
-         monthNames[9 ] = Messages.Language.GetNLSText (Messages.Language.STRING_KEYS.STBSTR_September);
-         monthNames[10] = Messages.Language.GetNLSText (Messages.Language.STRING_KEYS.STBSTR_October);
-         monthNames[11] = Messages.Language.GetNLSText (Messages.Language.STRING_KEYS.STBSTR_November);
-         monthNames[12] = Messages.Language.GetNLSText (Messages.Language.STRING_KEYS.STBSTR_December);
+         monthNames[1 ] = Messages.Language.GetNLSText (Messages.Language.STRING_KEYS.JANUARY);
+         monthNames[2 ] = Messages.Language.GetNLSText (Messages.Language.STRING_KEYS.FEBRUARY);
+         monthNames[3 ] = Messages.Language.GetNLSText (Messages.Language.STRING_KEYS.MARCH);
+         monthNames[4 ] = Messages.Language.GetNLSText (Messages.Language.STRING_KEYS.APRIL);
+         monthNames[5 ] = Messages.Language.GetNLSText (Messages.Language.STRING_KEYS.MAY);
+         monthNames[6 ] = Messages.Language.GetNLSText (Messages.Language.STRING_KEYS.JUNE);
+         monthNames[7 ] = Messages.Language.GetNLSText (Messages.Language.STRING_KEYS.JULY);
+         monthNames[8 ] = Messages.Language.GetNLSText (Messages.Language.STRING_KEYS.AUGUST);
+         monthNames[9 ] = Messages.Language.GetNLSText (Messages.Language.STRING_KEYS.SEPTEMBER);
+         monthNames[10] = Messages.Language.GetNLSText (Messages.Language.STRING_KEYS.OCTOBER);
+         monthNames[11] = Messages.Language.GetNLSText (Messages.Language.STRING_KEYS.NOVEMBER);
+         monthNames[12] = Messages.Language.GetNLSText (Messages.Language.STRING_KEYS.DECEMBER);
       }
 
       /// <summary>
@@ -163,7 +163,7 @@ namespace STB.Utilities
 
       /// <summary>
       /// Returns minutes from time 1 forward to time 2, wrapping into the next week. Example: day 6
-      /// 23:00 (9780) to day 0 01:00 (60) gives 10080 - 9780 + 60 = 360.
+      /// 23:00 (10020) to day 0 01:00 (60) gives 10080 - 10020 + 60 = 120.
       /// </summary>
       public static ushort CalculateDifference(ushort time1Day, ushort time1Minutes,
                                               ushort time2Day, ushort time2Minutes)

@@ -28,11 +28,11 @@ namespace STB.Utilities
 			// Only P3D V1 and V2 are handled; any other type falls through to the exception below.
 			switch (FlightSimulator.GetSimulator())
             {
-                case FlightSimulator.SIMULTATOR_TYPE.P3D_V1:
+                case FlightSimulator.SIMULTATOR_TYPE.P3D:
                     {
                         return new P3dV1Simulator();
                     }
-                case FlightSimulator.SIMULTATOR_TYPE.P3D_V2:
+                case FlightSimulator.SIMULTATOR_TYPE.P3DV2:
                     {
                         return new P3dV2Simulator();
                     }

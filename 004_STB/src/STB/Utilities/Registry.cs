@@ -38,11 +38,11 @@ namespace STB.Utilities
                     {
                         case FlightSimulator.SIMULTATOR_TYPE.FSX:
                             return new FsxStbRegistry();
-                        case FlightSimulator.SIMULTATOR_TYPE.FSX_SE_SXS:
+                        case FlightSimulator.SIMULTATOR_TYPE.FSXSE_SXS:
                             return new FsxSeSxsStbRegistry();
                         case FlightSimulator.SIMULTATOR_TYPE.P3D:
                             return new P3dStbRegistry();
-                        case FlightSimulator.SIMULTATOR_TYPE.P3D_V2:
+                        case FlightSimulator.SIMULTATOR_TYPE.P3DV2:
                             return new P3dV2StbRegistry();
                         // Any simulator type without its own case, including values added to the
                         // enum later, ends up here.
@@ -56,11 +56,11 @@ namespace STB.Utilities
                     {
                         case FlightSimulator.SIMULTATOR_TYPE.FSX:
                             return new FsxStbDsRegistry();
-                        case FlightSimulator.SIMULTATOR_TYPE.FSX_SE_SXS:
+                        case FlightSimulator.SIMULTATOR_TYPE.FSXSE_SXS:
                             return new FsxSeSxsStbDsRegistry();
                         case FlightSimulator.SIMULTATOR_TYPE.P3D:
                             return new P3dStbDsRegistry();
-                        case FlightSimulator.SIMULTATOR_TYPE.P3D_V2:
+                        case FlightSimulator.SIMULTATOR_TYPE.P3DV2:
                             return new P3dV2StbDsRegistry();
                         default:
                             throw new System.InvalidOperationException(string.Format(

@@ -14,13 +14,13 @@ namespace STB.Utilities
       /// read from the language table once, when the class is first used, not when LoadDateStrings
       /// runs.
       /// </summary>
-      private static string[] daysOfTheWeek = new string[7] {Language.GetNLSText (Language.STRING_KEYS.STBSTR_MONDAY),
-                                                            Language.GetNLSText (Language.STRING_KEYS.STBSTR_TUESDAY),
-                                                            Language.GetNLSText (Language.STRING_KEYS.STBSTR_WEDNESDAY),
-                                                            Language.GetNLSText (Language.STRING_KEYS.STBSTR_THURSDAY),
-                                                            Language.GetNLSText (Language.STRING_KEYS.STBSTR_FRIDAY),
-                                                            Language.GetNLSText (Language.STRING_KEYS.STBSTR_SATURDAY),
-                                                            Language.GetNLSText (Language.STRING_KEYS.STBSTR_SUNDAY)};
+      private static string[] daysOfTheWeek = new string[7] {Language.GetNLSText (Language.STRING_KEYS.MONDAY),
+                                                            Language.GetNLSText (Language.STRING_KEYS.TUESDAY),
+                                                            Language.GetNLSText (Language.STRING_KEYS.WEDNESDAY),
+                                                            Language.GetNLSText (Language.STRING_KEYS.THURSDAY),
+                                                            Language.GetNLSText (Language.STRING_KEYS.FRIDAY),
+                                                            Language.GetNLSText (Language.STRING_KEYS.SATURDAY),
+                                                            Language.GetNLSText (Language.STRING_KEYS.SUNDAY)};
       #endregion
 
       /// <summary>

@@ -1,6 +1,6 @@
 using System;
 
-namespace RALNEVAN.Messages
+namespace STB.Messages
 {
 
 /// <summary>

@@ -3,7 +3,7 @@ using System.IO;
 
 // Open a trace log file for writing
 
-namespace RALNEVAN.Messages {
+namespace STB.Messages {
   public class TraceLog {
     public static bool isActive { 
       get { 

@@ -1,7 +1,7 @@
 using System;
 using System.Linq;
 
-namespace RALNEVAN.FsRadio
+namespace STB.FsRadio
 {
     public class BasicRadio
     {

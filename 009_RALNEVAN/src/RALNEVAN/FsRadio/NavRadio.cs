@@ -1,6 +1,6 @@
 using System.Linq;
 
-namespace RALNEVAN.FsRadio
+namespace STB.FsRadio
 {
     public class NavRadio
     {

@@ -1,7 +1,7 @@
 using System;
 using System.Linq;
 
-namespace RALNEVAN.Utilities
+namespace STB.Utilities
 {
     /// <summary>
     /// Stores one repeating service as a departure and an arrival minute, both relative to the
@@ -9,7 +9,7 @@ namespace RALNEVAN.Utilities
     /// length.
     /// </summary>
     [Serializable]
-    public class RalnevanTime
+    public class StbTime
     {
         private FsScaledTime.REPEAT_PERIOD _repeatPeriod;
 
@@ -36,7 +36,7 @@ namespace RALNEVAN.Utilities
         /// Times above one period are reduced by NormaliseTimes, so for a one-day period a
         /// departure of 1500 is stored as 60.
         /// </summary>
-        public RalnevanTime(FsScaledTime.REPEAT_PERIOD repeatPeriod, ushort departureTime, ushort arrivalTime)
+        public StbTime(FsScaledTime.REPEAT_PERIOD repeatPeriod, ushort departureTime, ushort arrivalTime)
         {
             _repeatPeriod = repeatPeriod;
             _departureTime = departureTime;
@@ -50,7 +50,7 @@ namespace RALNEVAN.Utilities
         /// one-day period becomes 1410; a value more negative than one period stays negative and
         /// wraps to a large ushort when cast.
         /// </summary>
-        public RalnevanTime(FsScaledTime.REPEAT_PERIOD repeatPeriod, int departureTime, int arrivalTime)
+        public StbTime(FsScaledTime.REPEAT_PERIOD repeatPeriod, int departureTime, int arrivalTime)
         {
             if (departureTime < 0)
             {
@@ -73,7 +73,7 @@ namespace RALNEVAN.Utilities
         /// Both scaled times must share a repeat period, because only one period is stored for the
         /// pair; a mismatch throws ArgumentException.
         /// </summary>
-        public RalnevanTime(FsScaledTime departureTime, FsScaledTime arrivalTime)
+        public StbTime(FsScaledTime departureTime, FsScaledTime arrivalTime)
         {
             if (departureTime.RepeatPeriod != arrivalTime.RepeatPeriod)
             {
@@ -81,8 +81,8 @@ namespace RALNEVAN.Utilities
             }
 
             _repeatPeriod = departureTime.RepeatPeriod;
-            _departureTime = departureTime.ToRalnevanScaleValue();
-            _arrivalTime = arrivalTime.ToRalnevanScaleValue();
+            _departureTime = departureTime.ToStbScaleValue();
+            _arrivalTime = arrivalTime.ToStbScaleValue();
             NormaliseTimes();
         }
 
