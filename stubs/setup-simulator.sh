@@ -1,0 +1,17 @@
+#!/usr/bin/env bash
+# Stand-in setup: writes the registry keys (Mono's registry) that point the programs at the
+# stand-in simulator install (stubs/sim/FSX) and at the programs' own install folder (out/).
+#   stubs/setup-simulator.sh [simulator folder] [install folder]
+set -euo pipefail
+here=$(cd "$(dirname "$0")" && pwd)
+sim=$(cd "${1:-$here/sim/FSX}" && pwd)
+install=$(cd "${2:-$here/../out}" && pwd)
+csharp -e "
+var fsx = Microsoft.Win32.Registry.CurrentUser.CreateSubKey(@\"Software\\Microsoft\\Microsoft Games\\Flight Simulator\\10.0\");
+fsx.SetValue(\"AppPath\", \"$sim\"); fsx.Close();
+foreach (var app in new[] { \"STB\", \"STB-DS\" }) {
+  var stb = Microsoft.Win32.Registry.LocalMachine.CreateSubKey(@\"Software\\PelroRo\\\" + app + @\"\\FSX\\V36\");
+  stb.SetValue(\"InstallPath\", \"$install\"); stb.Close();
+}
+print(\"Simulator: $sim\");
+print(\"Install:   $install\");"
