@@ -158,17 +158,17 @@ namespace FSObjects
                     if(columns[(int)DATABASE_COLUMNS.DEPARTURE_FLAPS_HANDLE] != "" &&
                         !ushort.TryParse(columns[(int)DATABASE_COLUMNS.DEPARTURE_FLAPS_HANDLE], out departureFlaps))
                     {
-                        Language.Dialogue(Language.STRING_KEYS.AIRCRAFT_CONFIGURATION_BAD_FLAPS, new string[] { path, line, columns[(int)DATABASE_COLUMNS.DEPARTURE_FLAPS_HANDLE] });
+                        Language.Dialogue(Language.STRING_KEYS.BAD_FLAPS, new string[] { path, line, columns[(int)DATABASE_COLUMNS.DEPARTURE_FLAPS_HANDLE] });
                     }
                     else if (columns[(int)DATABASE_COLUMNS.CRUISE_ALTITUDE] != "" &&
                         !ushort.TryParse(columns[(int)DATABASE_COLUMNS.CRUISE_ALTITUDE], out cruiseAltitude))
                     {
-                        Language.Dialogue(Language.STRING_KEYS.AIRCRAFT_CONFIGURATION_BAD_CRUISE_ALT, new string[] { path, line, columns[(int)DATABASE_COLUMNS.CRUISE_ALTITUDE] });
+                        Language.Dialogue(Language.STRING_KEYS.BAD_CRUISE_ALTITUDE, new string[] { path, line, columns[(int)DATABASE_COLUMNS.CRUISE_ALTITUDE] });
                     }
                     else if (columns[(int)DATABASE_COLUMNS.CRUISE_SPEED] != "" &&
                         !ushort.TryParse(columns[(int)DATABASE_COLUMNS.CRUISE_SPEED], out cruiseSpeed))
                     {
-                        Language.Dialogue(Language.STRING_KEYS.AIRCRAFT_CONFIGURATION_BAD_CRUISE_SPEED, new string[] { path, line, columns[(int)DATABASE_COLUMNS.CRUISE_SPEED] });
+                        Language.Dialogue(Language.STRING_KEYS.BAD_CRUISE_SPEED, new string[] { path, line, columns[(int)DATABASE_COLUMNS.CRUISE_SPEED] });
                     }
                     // Populate a data table
                     else if (aircraftDatabase is DataTable)
@@ -211,7 +211,7 @@ namespace FSObjects
                 }
                 else
                 {
-                    Language.Dialogue(Language.STRING_KEYS.AIRCRAFT_CONFIGURATION_FORMAT, new string[] { line, path });
+                    Language.Dialogue(Language.STRING_KEYS.BAD_AIRCRAFT_DATA, new string[] { line, path });
                 }
             }
             textFile.Close();

@@ -756,7 +756,7 @@ namespace FSObjects
             }
             // Minutes into the plan week. For example, plan day 2 at 3600 seconds gives (2 ×
             // DAY_IN_SECONDS + 3600) / MINUTE_IN_SECONDS. Integer division drops any part minute.
-            int zuluWeekMinutes = (weekDay * FsTime.DAY_IN_SECONDS + zuluDaySeconds) / FsTime.MINUTE_IN_SECONDS;
+            int zuluWeekMinutes = (weekDay * FsTime.SECONDS_PER_DAY + zuluDaySeconds) / FsTime.SECONDS_PER_MINUTE;
 
             // Handle the week rollover (10080 minutes in a week) because it makes the search code simpler.
             if (zuluWeekMinutes < 0)
@@ -766,9 +766,9 @@ namespace FSObjects
 
             // Minutes past midnight.  Need to normalise to deal with the rollover.
             if (zuluDaySeconds < 0)
-                zuluDaySeconds = (zuluDaySeconds % FsTime.DAY_IN_SECONDS) + FsTime.DAY_IN_SECONDS;
-            if (zuluDaySeconds >= FsTime.DAY_IN_SECONDS)
-                zuluDaySeconds = zuluDaySeconds % FsTime.DAY_IN_SECONDS;
+                zuluDaySeconds = (zuluDaySeconds % FsTime.SECONDS_PER_DAY) + FsTime.SECONDS_PER_DAY;
+            if (zuluDaySeconds >= FsTime.SECONDS_PER_DAY)
+                zuluDaySeconds = zuluDaySeconds % FsTime.SECONDS_PER_DAY;
 
             if (TraceLog.isActive) TraceLog.Write(String.Format("Airport.FindCurrentSchedule: AI ActualZuluPlanDay:{0}, ActualZuluDaySeconds:{1}, ActualZuluWeekMinutes:{2}", weekDay, zuluDaySeconds, zuluWeekMinutes));
 
@@ -887,7 +887,7 @@ namespace FSObjects
             
             departureDay = FsTime.ConvertSimDayToPlanDay(departureDay);
             // This is not wrapped to a week, and it is cast to UInt16 for slot 7 below.
-            long weekMinutes = departureDay * FsTime.DAY_IN_MINUTES + departureMinutes;
+            long weekMinutes = departureDay * FsTime.MINUTES_PER_DAY + departureMinutes;
 
             if (TraceLog.isActive) TraceLog.Write(String.Format("Airport.FindFutureFlightPlan: Looking for plans departing after {0} week minutes.", weekMinutes));
 

@@ -149,7 +149,7 @@ namespace FSObjects
         {
             // Add throws if "_ALL" is already present, so this must only run on a cache that does
             // not hold it, as after Clear.
-            _airports.Add("_ALL", new Airport("_ALL", Language.GetNLSText(Language.STRING_KEYS.STR_ALL_AIRPORTS), 0));
+            _airports.Add("_ALL", new Airport("_ALL", Language.GetNLSText(Language.STRING_KEYS.ALL_AIRPORTS_DESCRIPTION), 0));
         }
 
         /// <summary>

@@ -98,7 +98,7 @@ namespace FSObjects
                 _fpAgent.DeleteBackingStore();
                 string[] args = new string[] { 
                     Language.GetNLSText(Language.STRING_KEYS.ExceptionReportHeader), e.Message, e.StackTrace};
-                string msg = Language.GetNLSText(Language.STRING_KEYS.AirportCompilerError, args);
+                string msg = Language.GetNLSText(Language.STRING_KEYS.EXCEPTION_WHILE_COMPILING_AIRPORTS, args);
                 throw new StbUserException(msg);
             }
             // This runs only after a successful compile, because the catch block always rethrows.
@@ -174,7 +174,7 @@ namespace FSObjects
         private void ConfigureProgressReporterForTraffic(string path, string description)
         {
             string[] args = new string[] { Path.GetFileName(path), description };
-            string statusMsg = Language.GetNLSText(Language.STRING_KEYS.LoadingTrafficFile, args);
+            string statusMsg = Language.GetNLSText(Language.STRING_KEYS.LOADING_FLIGHTS, args);
             SetProgressMessage(statusMsg);
 
             FileInfo fi = new FileInfo(path);
@@ -239,7 +239,7 @@ namespace FSObjects
                 string[] args = new string[] { e.ToString(), 
                     Language.GetNLSText(Language.STRING_KEYS.IOExceptionReportHeader),
                     _airportCache.primaryBackingStorePath, _airportCache.primaryBackingStoreIndex };
-                Language.Dialogue(Language.STRING_KEYS.AirportCacheSaveError, args);
+                Language.Dialogue(Language.STRING_KEYS.EXECEPTION_WRITING_AIRPORT_FILES, args);
                 result = false;
             }
             finally
@@ -267,13 +267,13 @@ namespace FSObjects
             if (!File.Exists(fsDataFile))
             {
                 string[] args = new string[] { fsDataFile };
-                throw new IOException(Language.GetNLSText(Language.STRING_KEYS.LoadRunwaysFileMissing, args));
+                throw new IOException(Language.GetNLSText(Language.STRING_KEYS.NO_RUNWAY_FILE, args));
             }
             if (TraceLog.isActive) ReportTraceMsg(String.Format(
                 "AirportCompiler.LoadRunways(): Loading FS Runway Data {0}", fsDataFile));
 
             string[] args2 = new string[] { Path.GetFileName(fsDataFile) };
-            string progMsg = Language.GetNLSText(Language.STRING_KEYS.LoadingRunwayData, args2);       
+            string progMsg = Language.GetNLSText(Language.STRING_KEYS.LOADING_RUNWAY_DATA, args2);       
             InitialiseProgressBar(progMsg, fsDataFile);
 
             FileStream fs = null;
@@ -334,13 +334,13 @@ namespace FSObjects
             if (!File.Exists(fsDataFile))
             {
                 string[] args = new string[] { fsDataFile };
-                throw new IOException(Language.GetNLSText(Language.STRING_KEYS.LoadParkingFileMissing, args));
+                throw new IOException(Language.GetNLSText(Language.STRING_KEYS.NO_PARKING_FILE, args));
             }
             if (TraceLog.isActive) ReportTraceMsg(String.Format(
                 "AirportCompiler.LoadParking(): Loading FS Parking Data {0}", fsDataFile));
 
             string[] args2 = new string[] { Path.GetFileName(fsDataFile) };
-            string progMsg = Language.GetNLSText(Language.STRING_KEYS.LoadingParkingData, args2);      
+            string progMsg = Language.GetNLSText(Language.STRING_KEYS.LOADING_PARKING_DATA, args2);      
             InitialiseProgressBar(progMsg, fsDataFile);
     
             FileStream fs = null;
@@ -578,12 +578,12 @@ namespace FSObjects
             if (!File.Exists(fsAirportsData))
             {
                 string[] args = new string[] { fsAirportsData };
-                throw new IOException(Language.GetNLSText(Language.STRING_KEYS.LoadAirportsFileMissing, args));
+                throw new IOException(Language.GetNLSText(Language.STRING_KEYS.NO_AIRPORTS_FILE, args));
             }
             if (TraceLog.isActive) ReportTraceMsg(String.Format("LoadAirports(): Loading FS Airports Data {0}", fsAirportsData));
 
             string[] args2 = new string[] { Path.GetFileName(fsAirportsData) };
-            string pbMsg = Language.GetNLSText(Language.STRING_KEYS.LoadingAirportsData, args2);          
+            string pbMsg = Language.GetNLSText(Language.STRING_KEYS.LOADING_AIRPORT_DESCRIPTIONS, args2);          
             InitialiseProgressBar(pbMsg, fsAirportsData);
           
             FileStream fileStream = null;

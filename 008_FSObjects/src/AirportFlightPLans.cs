@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 
-using RALNEVAN.Utilities;
+using STB.Utilities;
 
 namespace FSObjects
 {

@@ -3,8 +3,8 @@ using System.Collections;
 using System.IO;
 using System.Windows.Forms;
 
-using RALNEVAN.Messages;
-using RALNEVAN.Utilities;
+using STB.Messages;
+using STB.Utilities;
 
 namespace FSObjects
 {

@@ -2,6 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 
+using STB.Messages;
+
 namespace FSObjects
 {
     /// <summary>
@@ -142,7 +144,7 @@ namespace FSObjects
             foreach (TYPES type in dbDescriptors.Keys)
             {
                 uint currentOffset = dbDescriptors[type].Offset;
-                if (RALNEVAN.Messages.TraceLog.isActive)
+                if (TraceLog.isActive)
                 {
                     ReportTraceMsg(string.Format("BglDatabase.LoadDatabase: DatabaseType:{0}, Offset:{1}.", type, currentOffset));
                 }
@@ -196,12 +198,12 @@ namespace FSObjects
                 {
                     _recordOffsets.Add(sequence, offset);
                 }
-                else if (RALNEVAN.Messages.TraceLog.isActive)
+                else if (TraceLog.isActive)
                 {
                     ReportTraceMsg(string.Format("BglDatabase.ExtractIndexes: Duplicate sequence number {0} with offset {1}.  Existing offset is {2}", sequence, offset, _recordOffsets[sequence]));                    
                 }
             }
-            if (RALNEVAN.Messages.TraceLog.isActive)
+            if (TraceLog.isActive)
             {
                 ReportTraceMsg(string.Format("ExtractIndexes(): Loaded {0} plans from {1}.", _recordOffsets.Count, _bglPath));
                }

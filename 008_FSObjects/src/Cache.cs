@@ -2,8 +2,8 @@ using System;
 using System.Collections;
 using System.Windows.Forms;
 
-using RALNEVAN.Messages;
-using RALNEVAN.Utilities;
+using STB.Messages;
+using STB.Utilities;
 
 namespace FSObjects
 {

@@ -1,8 +1,8 @@
 using System.Windows.Forms;
 
-using RALNEVAN.Messages;
-using RALNEVAN.Utilities;
-using RALNEVAN.Simulator;
+using STB.Messages;
+using STB.Utilities;
+using STB.Simulator;
 
 namespace FSObjects
 {

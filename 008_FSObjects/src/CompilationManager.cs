@@ -68,7 +68,7 @@ namespace FSObjects
 			progressBar1.Value   = 1;
 			progressBar1.Step    = 1;
 
-			MessageControl.Text = Language.GetNLSText(Language.STRING_KEYS.MSG_CompilationReporter_StartCompiling);
+			MessageControl.Text = Language.GetNLSText(Language.STRING_KEYS.PREPARE_AIRPORT_COMPILE);
 
 			ConfigureAirportCompileEnvironment();
 		}
@@ -109,7 +109,7 @@ namespace FSObjects
 			// any work starts.
 			if (MakeRunwayDeployment.IsExecuting())
 			{
-				string text = Language.GetNLSText(Language.STRING_KEYS.MSG_CompilerManager_DontCompileWhileRunwaySelecting); // Progress form is only a dialog box, not a command window.
+				string text = Language.GetNLSText(Language.STRING_KEYS.COMPILE_WHILE_MAKE_RUNWAYS); // Progress form is only a dialog box, not a command window.
 
 				MessageBox.Show(parentHandle, text, "SuperTrafficBoard", MessageBoxButtons.OK, MessageBoxIcon.Hand);
 				if (TraceLog.isActive)
@@ -122,7 +122,7 @@ namespace FSObjects
 
 			if(IsCompiling())
 			{
-				string text = Language.GetNLSText(Language.STRING_KEYS.MSG_CompilationReporter_AlreadyCompiling); // Progress form is only a dialog box, not a command window.
+				string text = Language.GetNLSText(Language.STRING_KEYS.DUPLICATE_COMPILE); // Progress form is only a dialog box, not a command window.
 
 				MessageBox.Show(parentHandle, text, "SuperTrafficBoard", MessageBoxButtons.OK, MessageBoxIcon.Hand);
 				if (TraceLog.isActive)

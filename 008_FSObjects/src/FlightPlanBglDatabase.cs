@@ -3,13 +3,13 @@ using System.Collections.Generic;
 using System.IO;
 using System.Text;
 
-using RALNEVAN.Messages;
-using RALNEVAN.Simulator;
-using RALNEVAN.Utilities;
+using STB.Messages;
+using STB.Simulator;
+using STB.Utilities;
 
 namespace FSObjects
 {
-    using REPEAT_PERIOD = RALNEVAN.Utilities.FsScaledTime.REPEAT_PERIOD;
+    using REPEAT_PERIOD = STB.Utilities.FsScaledTime.REPEAT_PERIOD;
 
 
     /// <summary>
@@ -91,7 +91,7 @@ namespace FSObjects
 
             // All report files for this bgl share this stem, which is the bgl file name placed in
             // the application data folder.
-            this._documentationStem = RALNEVAN.Utilities.FileHelper.Instance.GetRalnevanAppDataFile(Path.GetFileName(this._bglPath));
+            this._documentationStem = FileHelper.Instance.GetStbAppDataFile(Path.GetFileName(this._bglPath));
 
             this._aircraftCompiler = aircraftCompiler;
             this._aircraftBglDb = aircraftDb;
@@ -103,7 +103,7 @@ namespace FSObjects
             // Matches every "<bgl file name>.<kind>.txt" report, such as FlightPlans,
             // MissingAircraft and MissingAirports.
             string mask = string.Format("{0}.*.txt", Path.GetFileName(this._bglPath));
-            FileHelper.Instance.DeleteRalnevanAppDataFiles(mask);
+            FileHelper.Instance.DeleteStbAppDataFiles(mask);
         }
 
 
@@ -527,9 +527,9 @@ namespace FSObjects
 
             foreach (FsScaledTime.REPEAT_PERIOD repeatPeriod in Enum.GetValues(typeof(FsScaledTime.REPEAT_PERIOD)) )
             {
-                // Rarely is left out of the summary, though it is still counted in
+                // NO_VALUE is left out of the summary, though it is still counted in
                 // repeatPeriodTotals.
-                if (repeatPeriod != REPEAT_PERIOD.Rarely)
+                if (repeatPeriod != REPEAT_PERIOD.NO_VALUE)
                 {
                     writer.WriteLine(String.Format("\nRepeat Period {0}, number of aircraft {1}.",
                         repeatPeriod, repeatPeriodTotals[(int)repeatPeriod]));
@@ -617,7 +617,7 @@ namespace FSObjects
 
             foreach (uint recordOffset in this._recordOffsets.Values)
             {
-                this.Base_ReportProgress();
+                this.Base_ReportProgress(-1);
                 int relativeOffset = (int)(recordOffset - this._databaseStart);
 
                 OPERATING_AIRCRAFT_BGL flightPlanAircraftBGLInstance = this.DecodeAircraft(relativeOffset);

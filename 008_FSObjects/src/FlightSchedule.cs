@@ -82,10 +82,10 @@ namespace FSObjects
 		/// </param>
 		public FlightSchedule(FlightPlan flightPlan, UInt32 scheduleDaySeconds)
 		{
-            // Period stays 0 for MONTH_CYCLE and any repeat period ordered after it, so every
+            // Period stays 0 for NO_VALUE, the only value ordered after the real periods, so every
             // departure of such a plan shares the plan's own ID.
             UInt32 period = 0;
-            if (flightPlan.time.repeatPeriod < FsScaledTime.REPEAT_PERIOD.MONTH_CYCLE)
+            if (flightPlan.time.repeatPeriod < FsScaledTime.REPEAT_PERIOD.NO_VALUE)
             {
                 // Seconds become whole minutes, then whole periods; with a period length of 1440
                 // minutes, 200000 seconds gives 3333 minutes and period 2, since integer division
@@ -280,9 +280,9 @@ namespace FSObjects
 				_arrivalClock		= arrClock;
 				_tailReg			= tailReg;
 				_isDeparture		= isDeparture;
-                // WEEK_CYCLE and null database are the fill-ins for plain BGL schedules that carry
+                // ONE_WEEK and null database are the fill-ins for plain BGL schedules that carry
                 // no UTMv2 settings.
-                _ut2ScheduleRepeat = FsScaledTime.REPEAT_PERIOD.WEEK_CYCLE;
+                _ut2ScheduleRepeat = FsScaledTime.REPEAT_PERIOD.ONE_WEEK;
 				_ut2Database		= null;
 				remoteAirportName	= null;
 			}

@@ -1,5 +1,7 @@
 using System.Collections.Generic;
 
+using STB.Utilities;
+
 namespace FSObjects
 {
     public class FsxSeSimConfigFiles : MsStyleSimConfigFile, ISimObjectPaths
@@ -11,7 +13,7 @@ namespace FSObjects
 
         protected override string GetMsStyleSimConfigPath()
         {
-            RALNEVAN.Utilities.FileHelper helper = RALNEVAN.Utilities.FileHelper.Instance;
+            FileHelper helper = FileHelper.Instance;
             string path = System.IO.Path.Combine(helper.GetSimAppDataFolder(), "fsx_se.cfg");
             // When fsx_se.cfg is missing, fsx.cfg in the same folder is read instead.
             if (System.IO.File.Exists(path)) return path;

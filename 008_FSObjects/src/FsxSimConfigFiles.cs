@@ -1,8 +1,8 @@
 using System.Collections.Generic;
 using System.IO;
 
-using RALNEVAN.Messages;
-using RALNEVAN.Utilities;
+using STB.Messages;
+using STB.Utilities;
 
 namespace FSObjects
 {

@@ -5,7 +5,7 @@ using System.Collections;
 using System.Linq;
 
 
-using DeployableObjects;
+using STB.DeployableObjects;
 
 using STB.Messages;
 using STB.Simulator;

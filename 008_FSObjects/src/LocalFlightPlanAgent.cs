@@ -1,6 +1,6 @@
 using System;
 
-using DeployableObjects;
+using STB.DeployableObjects;
 
 using STB.Messages;
 using STB.Utilities;

@@ -12,7 +12,7 @@ namespace FSObjects
         //_______________________________________________________________________constructor
         //    date      description
         // 19/03/2009   Created.
-        public MakeRunwaysWarning() : base(Language.GetNLSText(Language.STRING_KEYS.MAKE_RUNWAY_WARNING))
+        public MakeRunwaysWarning() : base(Language.GetNLSText(Language.STRING_KEYS.MAKE_RUNWAYS_WARNING))
         {
         }
         #endregion

@@ -49,7 +49,7 @@ namespace FSObjects
         // ______________________________________________________________________CalculateDistance
         //    date      description
         // 17/12/2008   Created
-        public double CalculateDistance(ref Deployable.Aircraft.SIMPLE_VECTOR vector)
+        public double CalculateDistance(ref Aircraft.SIMPLE_VECTOR vector)
         {
             return (Coordinates.CalculateDistance(this._latitude, this._longitude, vector.latitude, vector.longitude));
         }

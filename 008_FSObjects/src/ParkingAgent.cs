@@ -2,7 +2,6 @@ namespace FSObjects
 {
     using System;
     using STB.Utilities;
-    using STB.Navigation;
     using STB.Messages;
 
     public abstract class ParkingAgent : IEmbeddedCacheAgent

@@ -158,7 +158,7 @@ namespace FSObjects
 		// _________________________________________________________________CalculateStartDistance
 		//    date      description
 		// 17/12/2008   Created
-		public double CalculateStartDistance(ref Deployable.Aircraft.SIMPLE_VECTOR vector)
+		public double CalculateStartDistance(ref Aircraft.SIMPLE_VECTOR vector)
 		{
 			return (Coordinates.CalculateDistance(this._startLatitude, this._startLongitude, vector.latitude, vector.longitude));
 		}
@@ -170,7 +170,7 @@ namespace FSObjects
 		// ________________________________________________________________CalculateCentreDistance
 		//    date      description
 		// 02/11/2009   Created.
-		public double CalculateCentreDistance(ref Deployable.Aircraft.SIMPLE_VECTOR vector)
+		public double CalculateCentreDistance(ref Aircraft.SIMPLE_VECTOR vector)
 		{
 			return (Coordinates.CalculateDistance(this._centreLatitude, this._centreLongitude, vector.latitude, vector.longitude));
 		}

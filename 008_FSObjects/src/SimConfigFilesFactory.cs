@@ -1,6 +1,7 @@
 using System;
 
-using RALNEVAN.Simulator;
+using STB.Messages;
+using STB.Simulator;
 
 namespace FSObjects
 {
@@ -20,7 +21,7 @@ namespace FSObjects
                 case FlightSimulator.SIMULTATOR_TYPE.FSX:
                     result = new FsxSimConfigFiles();
                     break;
-                case FlightSimulator.SIMULTATOR_TYPE.FSX_SE:
+                case FlightSimulator.SIMULTATOR_TYPE.FSXSE_SXS:
                     result = new FsxSeSimConfigFiles();
                     break;
                 // Both P3D versions keep their SimObjects settings the same way, so they share one
@@ -36,9 +37,9 @@ namespace FSObjects
                 throw new InvalidOperationException("FSObjects.SimConfigFilesFactory.Vend: Unrecognised Simulator Type " +
                                                     FlightSimulator.GetSimulator());
             }
-            if (RALNEVAN.Messages.TraceLog.isActive)
+            if (TraceLog.isActive)
             {
-                RALNEVAN.Messages.TraceLog.Write("FSObjects.SimConfigFilesFactory.Vend: Returning " + result);
+                TraceLog.Write("FSObjects.SimConfigFilesFactory.Vend: Returning " + result);
             }
             return result;
         }

@@ -1,6 +1,5 @@
 using System;
 
-using Utilities.Extensions;
 
 namespace FSObjects
 {

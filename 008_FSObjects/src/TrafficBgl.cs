@@ -5,7 +5,6 @@ using System.Linq;
 
 using STB.Messages;
 
-using Utilities.Extensions;
 
 namespace FSObjects
 {

@@ -9,7 +9,6 @@ using STB.Utilities;
 using STB.Messages;
 using STB.Simulator;
 
-using STBExeConfig;
 
 namespace STB.DeployableObjects
 {

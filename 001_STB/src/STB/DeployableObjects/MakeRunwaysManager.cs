@@ -78,7 +78,7 @@ namespace STB.DeployableObjects
 
             if (MakeRunwayDeployment.IsExecuting())
             {
-                Language.Dialogue(Language.STRING_KEYS.MAKERWYS_ALREADY_EXECUTING);
+                Language.Dialogue(Language.STRING_KEYS.MAKE_RUNWAYS_ALREADY_RUNNING);
                 if (TraceLog.isActive) TraceLog.Write("< MakeRunwaysManager.Run(): Already Running.");
                 return false;
             }

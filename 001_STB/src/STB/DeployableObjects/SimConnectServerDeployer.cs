@@ -3,7 +3,7 @@ using System.IO;
 using System.Xml;
 using System.Windows.Forms;
 
-using STB.FSObjects;
+using FSObjects;
 using STB.Messages;
 using STB.Simulator;
 using STB.Utilities;

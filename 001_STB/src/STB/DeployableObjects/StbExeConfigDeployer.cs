@@ -3,7 +3,6 @@ using System.IO;
 using System.Windows.Forms;
 
 using STB.ExeConfig;
-using STB.FSObjects;
 using STB.Messages;
 using STB.Simulator;
 using STB.Utilities;
