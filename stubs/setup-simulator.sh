@@ -1,6 +1,8 @@
 #!/usr/bin/env bash
 # Stand-in setup: writes the registry keys (Mono's registry) that point the programs at the
-# stand-in simulator install (stubs/sim/FSX) and at the programs' own install folder (out/).
+# stand-in simulator install (stubs/sim/FSX) and at the programs' own install folder (out/), and
+# puts the stand-in simulator's application data files (stubs/sim/AppData) where the simulator
+# keeps them, leaving files that are already there.
 #   stubs/setup-simulator.sh [simulator folder] [install folder]
 set -euo pipefail
 here=$(cd "$(dirname "$0")" && pwd)
@@ -15,3 +17,7 @@ foreach (var app in new[] { \"STB\", \"STB-DS\" }) {
 }
 print(\"Simulator: $sim\");
 print(\"Install:   $install\");"
+appdata="${XDG_CONFIG_HOME:-$HOME/.config}/Microsoft/FSX"
+mkdir -p "$appdata"
+cp -n "$here"/sim/AppData/* "$appdata"/
+echo "App data:  $appdata"

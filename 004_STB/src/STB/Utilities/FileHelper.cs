@@ -339,7 +339,8 @@ namespace STB.Utilities
       if ( Dst[Dst.Length - 1] != Path.DirectorySeparatorChar )
         Dst += Path.DirectorySeparatorChar;
       if ( !Directory.Exists( Dst ) ) Directory.CreateDirectory( Dst );
-      String[] Files = Directory.GetFileSystemEntries( Src );
+      // Enumerations see no Windows separators under Mono's IO map; on Windows this is a no-op.
+      String[] Files = Directory.GetFileSystemEntries( Src.Replace( '\\', Path.DirectorySeparatorChar ) );
       foreach ( String Element in Files )
       {
         // Sub directories
