@@ -1,6 +1,8 @@
 #!/usr/bin/env bash
 # Stand-in setup: writes the registry keys (Mono's registry) that point the programs at the
-# stand-in simulator install (stubs/sim/FSX) and at the programs' own install folder (out/).
+# stand-in simulator install (stubs/sim/FSX) and at the programs' own install folder (out/); copies
+# the simulator's stand-in app-data files (fsx.cfg, Scenery.cfg) where the programs read them and
+# makes the stand-in traffic BGL.
 #   stubs/setup-simulator.sh [simulator folder] [install folder]
 set -euo pipefail
 here=$(cd "$(dirname "$0")" && pwd)
@@ -15,3 +17,8 @@ foreach (var app in new[] { \"STB\", \"STB-DS\" }) {
 }
 print(\"Simulator: $sim\");
 print(\"Install:   $install\");"
+mkdir -p ~/.config/Microsoft/FSX /usr/share/Microsoft/FSX
+cp "$here/sim/AppData/Microsoft/FSX/fsx.cfg" ~/.config/Microsoft/FSX/
+cp "$here/sim/ProgramData/Microsoft/FSX/Scenery.cfg" /usr/share/Microsoft/FSX/
+mkdir -p "$sim/Addon Scenery/Traffic/scenery"
+python3 "$here/make-traffic-bgl.py" "$sim/Addon Scenery/Traffic/traffic.txt" "$sim/Addon Scenery/Traffic/scenery/traffic.bgl"
