@@ -1,8 +1,9 @@
 #!/usr/bin/env bash
 # Stand-in setup: writes the registry keys (Mono's registry) that point the programs at the
-# stand-in simulator install (stubs/sim/FSX) and at the programs' own install folder (out/), and
-# puts the stand-in simulator's application data files (stubs/sim/AppData) where the simulator
-# keeps them, leaving files that are already there.
+# stand-in simulator install (stubs/sim/FSX) and at the programs' own install folder (out/); puts
+# the stand-in simulator's application data files (stubs/sim/AppData: Cameras.cfg, dll.xml,
+# exe.xml, simconnect.xml, fsx.cfg) where the simulator keeps them, leaving files that are already
+# there, and its Scenery.cfg in the shared application data folder; makes the stand-in traffic BGL.
 #   stubs/setup-simulator.sh [simulator folder] [install folder]
 set -euo pipefail
 here=$(cd "$(dirname "$0")" && pwd)
@@ -18,6 +19,9 @@ foreach (var app in new[] { \"STB\", \"STB-DS\" }) {
 print(\"Simulator: $sim\");
 print(\"Install:   $install\");"
 appdata="${XDG_CONFIG_HOME:-$HOME/.config}/Microsoft/FSX"
-mkdir -p "$appdata"
+mkdir -p "$appdata" /usr/share/Microsoft/FSX
 cp -n "$here"/sim/AppData/* "$appdata"/
+cp "$here/sim/ProgramData/Microsoft/FSX/Scenery.cfg" /usr/share/Microsoft/FSX/
 echo "App data:  $appdata"
+mkdir -p "$sim/Addon Scenery/Traffic/scenery"
+python3 "$here/make-traffic-bgl.py" "$sim/Addon Scenery/Traffic/traffic.txt" "$sim/Addon Scenery/Traffic/scenery/traffic.bgl"
