@@ -3,12 +3,18 @@
 # stand-in simulator install (stubs/sim/FSX) and at the programs' own install folder (out/); puts
 # the stand-in simulator's application data files (stubs/sim/AppData: Cameras.cfg, dll.xml,
 # exe.xml, simconnect.xml, fsx.cfg) where the simulator keeps them, leaving files that are already
-# there, and its Scenery.cfg in the shared application data folder; makes the stand-in traffic BGL.
+# there, and its Scenery.cfg in the shared application data folder; makes the stand-in traffic BGL and
+# builds the sample UT2 schedule databases (stubs/ut2/*.sql) into the simulator's UT2 folder.
 #   stubs/setup-simulator.sh [simulator folder] [install folder]
 set -euo pipefail
 here=$(cd "$(dirname "$0")" && pwd)
 sim=$(cd "${1:-$here/sim/FSX}" && pwd)
 install=$(cd "${2:-$here/../out}" && pwd)
+ut2="$sim/Flight One Software/Ultimate Traffic 2"
+for db in UT2Daily UT2Weekly; do
+  rm -f "$ut2/$db.db"
+  cat "$here/ut2/schema.sql" "$here/ut2/$db.sql" | sqlite3 "$ut2/$db.db"
+done
 csharp -e "
 var fsx = Microsoft.Win32.Registry.CurrentUser.CreateSubKey(@\"Software\\Microsoft\\Microsoft Games\\Flight Simulator\\10.0\");
 fsx.SetValue(\"AppPath\", \"$sim\"); fsx.Close();

@@ -2,9 +2,9 @@ using System;
 using System.Collections.Generic;
 
 using FSObjects;
-using FSObjects.FlightSchedule;
-using FSObjects.Flights;
-using FSObjects.Sliders;
+using static FSObjects.FlightSchedule;
+using static FSObjects.Flights;
+using static FSObjects.Sliders;
 
 using STB.Ut2SqliteApi;
 using ExternalSharing;
@@ -166,7 +166,7 @@ namespace STB.Ut2Interface {
             //Convert each UT2 prediction into an STB board data item.
             foreach ( Ut2DbPredictionData p in ut2Predictions ) {
                 FsScaledTime.REPEAT_PERIOD repeatPeriod = ToRepeatPeriod (p.database);
-                if ( repeatPeriod == FsScaledTime.REPEAT_PERIOD.NONE ) {
+                if ( repeatPeriod == FsScaledTime.REPEAT_PERIOD.NO_VALUE ) {
                     throw new InvalidOperationException (String.Format ("Ut2Database.ToBoardData: Invalid database name in prediction {0}", p));
                 }
 				StbTime stbTime = new StbTime (repeatPeriod, p.depTime, p.arrTime);
@@ -252,11 +252,11 @@ namespace STB.Ut2Interface {
             // The repeat period is read from the database name prefix. Any other prefix gives
             // NONE, which ToBoardData rejects.
             if ( dbName.StartsWith ("UT2D") )
-                return FsScaledTime.REPEAT_PERIOD.DAILY;
+                return FsScaledTime.REPEAT_PERIOD.ONE_DAY;
             else if ( dbName.StartsWith ("UT2W") )
-                return  FsScaledTime.REPEAT_PERIOD.WEEKLY;
+                return  FsScaledTime.REPEAT_PERIOD.ONE_WEEK;
             else
-                return FsScaledTime.REPEAT_PERIOD.NONE;
+                return FsScaledTime.REPEAT_PERIOD.NO_VALUE;
         }
 
         public void MakeIdMap () {

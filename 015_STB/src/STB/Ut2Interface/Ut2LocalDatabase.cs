@@ -4,8 +4,8 @@ using ExternalSharing;
 using STB.Ut2SqliteApi;
 
 using FSObjects;
-using FSObjects.Sliders;
-using FSObjects.Flights;
+using static FSObjects.Sliders;
+using static FSObjects.Flights;
 using STB.Messages;
 
 namespace STB.Ut2Interface {

@@ -1,7 +1,7 @@
 using ExternalSharing;
 using FSObjects;
-using FSObjects.Flights;
-using FSObjects.Sliders;
+using static FSObjects.Flights;
+using static FSObjects.Sliders;
 using STB.Messages;
 using STB.Ut2SqliteApi;
 using STB.Utilities;
@@ -634,7 +634,7 @@ namespace STB.Ut2Interface
                 // A timeout gets its own localized message naming the simulator; all other open
                 // failures share the generic disconnect text.
                 string[] args = { ex.ToString(), FlightSimulator.GetSimulatorName() };
-                throw new StbDisconnectException(Language.GetNLSText(Language.STRING_KEYS.LOGIN_ERROR_REMOTE_STB_SERVICE_NOT_FOUND, args));
+                throw new StbDisconnectException(Language.GetNLSText(Language.STRING_KEYS.STBDS_TIMEOUT, args));
             }
             catch (Exception ex)
             {

@@ -1,0 +1,28 @@
+using System.Collections.Generic;
+
+namespace STB.Ut2SqliteApi {
+    /// <summary>
+    /// Gives each UT2 database its own block of STB schedule ids, in the order of their names, so
+    /// that ids of different databases never collide (and stay below the ids STB makes from
+    /// 3,000,000,000 on).
+    /// </summary>
+    public static class Ut2IdMapper {
+        private const uint BLOCK_SIZE = 10000000;
+
+        /// <summary>
+        /// Null when there are no UT2 databases.
+        /// </summary>
+        public static Dictionary<string, Ut2SqliteData.ID_MAP> MakeMap() {
+            string[] databases = Ut2SqliteAgent.GetDatabaseNames();
+            if (databases.Length == 0)
+                return null;
+
+            Dictionary<string, Ut2SqliteData.ID_MAP> map = new Dictionary<string, Ut2SqliteData.ID_MAP>();
+            for (uint i = 0; i < databases.Length; i++) {
+                uint start = (i + 1) * BLOCK_SIZE;
+                map.Add(databases[i], new Ut2SqliteData.ID_MAP(start, start + BLOCK_SIZE - 1));
+            }
+            return map;
+        }
+    }
+}
