@@ -20,7 +20,13 @@ namespace StbDataTransport
 
         public ServiceManager()
         {
-
+            // Both endpoints listen on one port. Mono's ServiceHost opens a listener per binding
+            // object, so they are given the first endpoint's binding, and one listener serves
+            // both addresses (Windows shares the port either way).
+            foreach (ServiceEndpoint endpoint in _stbDsHost.Description.Endpoints)
+            {
+                endpoint.Binding = _stbDsHost.Description.Endpoints[0].Binding;
+            }
         }
 
         public void Start()

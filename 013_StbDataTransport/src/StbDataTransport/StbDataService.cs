@@ -234,7 +234,7 @@ namespace StbDataTransport
 
             switch (typeCache)
             {
-                case CacheManager.CACHE_TYPE.AIRPORT:
+                case CacheManager.CACHE_TYPE.FACILITY:
                     {
                         _broker.IncrementCounter(StbDataServer.COUNTER_TYPES.AIRPORTS);
 
@@ -300,7 +300,7 @@ namespace StbDataTransport
                         return objectBytes;
                     }
 
-                case CacheManager.CACHE_TYPE.SCHEDULES:
+                case CacheManager.CACHE_TYPE.SCHEDULE:
                     {
                         _broker.IncrementCounter(StbDataServer.COUNTER_TYPES.SCHEDULES);
 

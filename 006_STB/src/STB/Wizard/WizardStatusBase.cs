@@ -140,7 +140,7 @@ namespace STB.Wizard
                 Trace.Write("> WizardStatusBase.MakeRunways");
 
             //state of compilation.
-            _deployment.SetState(_airportDatabaseStateIcon, _airportDatabaseStateLabel, Deployment.State.IN_PROGRESS);
+            _deployment.SetState(_airportDatabaseStateIcon, _airportDatabaseStateLabel, Deployment.State.InProgress);
         
             // Buttons stay disabled while MakeRwys and the compiler run; every end path (launch
             // failure, MakeRwys failure, compile failure, completion) enables them again.
@@ -194,12 +194,12 @@ namespace STB.Wizard
                 // configuration, not allowing UT2 or plugins to get set or
                 // bogus information may be present.
 
-                _deployment.SetState(_airportDatabaseStateIcon, _airportDatabaseStateLabel, Deployment.State.FAILURE);
+                _deployment.SetState(_airportDatabaseStateIcon, _airportDatabaseStateLabel, Deployment.State.Failed);
 
                 // The third argument fills the details slot of the S045 message, because MakeRwys
                 // returns no further detail.
                 string[] args = new string[] { Language.GetNLSText(Language.STRING_KEYS.S016), msg, "no further information available." };
-                string userMsg = Language.GetNLSText(Language.STRING_KEYS.S045, args);
+                string userMsg = Language.GetNLSText(Language.STRING_KEYS.AIRPORT_COMPILE_FAILED, args);
 
                 // Notify user that they must start over by cancelling this
                 // configuration.
@@ -222,7 +222,7 @@ namespace STB.Wizard
         /// <summary>
         /// Compiles the Airport database.
         /// </summary>
-        protected bool CompileAirportDatabase()
+        protected virtual bool CompileAirportDatabase()
         {
             if (Trace.isActive)
                 Trace.Write("> WizardStatusBase.CompileAirportDatabase()");
@@ -236,7 +236,7 @@ namespace STB.Wizard
             {
                 // Failure is due to prior instance in progress,
                 // and is, hence, not fatal.
-                _deployment.SetState(_airportDatabaseStateIcon, _airportDatabaseStateLabel, Deployment.State.FAILURE);
+                _deployment.SetState(_airportDatabaseStateIcon, _airportDatabaseStateLabel, Deployment.State.Failed);
                 // No compile is running, so the completion handler will never enable the buttons;
                 // it has to happen here.
                 SetButtonState(true);
@@ -264,15 +264,15 @@ namespace STB.Wizard
 
             if (msg == "OK")
             {
-                _deployment.SetState(_airportDatabaseStateIcon, _airportDatabaseStateLabel, Deployment.State.SUCCESS);
+                _deployment.SetState(_airportDatabaseStateIcon, _airportDatabaseStateLabel, Deployment.State.Complete);
             }
             else
             {
-                _deployment.SetState(_airportDatabaseStateIcon, _airportDatabaseStateLabel, Deployment.State.FAILURE);
+                _deployment.SetState(_airportDatabaseStateIcon, _airportDatabaseStateLabel, Deployment.State.Failed);
                 _isDeployedSuccessfully = false;
                 // Unlike the MakeRwys failure, the details slot here is null.
                 string[] args = new string[] { Language.GetNLSText(Language.STRING_KEYS.S016), msg, null };
-                string userMsg = Language.GetNLSText(Language.STRING_KEYS.S045, args); 
+                string userMsg = Language.GetNLSText(Language.STRING_KEYS.AIRPORT_COMPILE_FAILED, args); 
 
                 // Notify user of failure and status of compiler.
                 MessageBox.Show(this, userMsg, "SuperTrafficBoard", MessageBoxButtons.OK, MessageBoxIcon.Error);
@@ -393,7 +393,7 @@ namespace STB.Wizard
                         // If the user declines, the panel shows SUCCESS because the existing UT2
                         // setup stays in place, but the method still returns false since nothing
                         // was deployed.
-                        _deployment.SetState(_ut2StateIcon, _ut2StateLabel, Deployment.State.SUCCESS);
+                        _deployment.SetState(_ut2StateIcon, _ut2StateLabel, Deployment.State.Complete);
 
                         if (Trace.isActive)
                             Trace.Write("< WizardStatus.DeployUt2: UT2 already deployed, user declined overwrite.");
@@ -418,7 +418,7 @@ namespace STB.Wizard
            
             if (!_ut2Deployer.IsDeployable(ref reason))
             {
-                _deployment.SetState(_ut2StateIcon, _ut2StateLabel, Deployment.State.FAILURE);
+                _deployment.SetState(_ut2StateIcon, _ut2StateLabel, Deployment.State.Failed);
 
                 Language.Dialogue (String.Format("Ultimate Traffic 2 support cannot be deployed for the following reason:\n" +
                     reason));
@@ -433,7 +433,7 @@ namespace STB.Wizard
                 Trace.Write("WizardStatus.DeployUt2: Deploying UT2");
 
             // UT2 is currently deployable, show it and attempt deployment.
-            _deployment.SetState(_ut2StateIcon, _ut2StateLabel, Deployment.State.IN_PROGRESS);
+            _deployment.SetState(_ut2StateIcon, _ut2StateLabel, Deployment.State.InProgress);
             // An empty host defaults to localhost, meaning STB runs on the same PC.
             if (String.IsNullOrEmpty(updatedStbPc))
             {
@@ -443,7 +443,7 @@ namespace STB.Wizard
             _ut2Deployer.Set(updatedStbPc);
             if (!_ut2Deployer.Deploy(ref reason))
             {
-                _deployment.SetState(_ut2StateIcon, _ut2StateLabel, Deployment.State.FAILURE);
+                _deployment.SetState(_ut2StateIcon, _ut2StateLabel, Deployment.State.Failed);
 
                 Language.Dialogue( String.Format ("Ultimate Traffic 2 support failed to deploy for the following reason:\n" +
                     reason));
@@ -510,7 +510,7 @@ namespace STB.Wizard
 
                         // The state is shown as SUCCESS because a plugin is still present, but
                         // false is returned because the new version could not be installed.
-                        _deployment.SetState(_stbPluginStateIcon, _stbPluginStateLabel, Deployment.State.SUCCESS);
+                        _deployment.SetState(_stbPluginStateIcon, _stbPluginStateLabel, Deployment.State.Complete);
                         return false;
                     }
                 }
@@ -529,7 +529,7 @@ namespace STB.Wizard
                 if (Trace.isActive)
                     Trace.Write("> WizardStatus.DeploySimPlugin: " + msg);
 
-                _deployment.SetState(_stbPluginStateIcon, _stbPluginStateLabel, Deployment.State.FAILURE);
+                _deployment.SetState(_stbPluginStateIcon, _stbPluginStateLabel, Deployment.State.Failed);
                 return false;
             }
 
@@ -540,7 +540,7 @@ namespace STB.Wizard
                 if (Trace.isActive)
                     Trace.Write("< WizardStatus.DeploySimPlugin: Already deployed.");
 
-                _deployment.SetState(_stbPluginStateIcon, _stbPluginStateLabel, Deployment.State.SUCCESS);
+                _deployment.SetState(_stbPluginStateIcon, _stbPluginStateLabel, Deployment.State.Complete);
                 return true;
             }
 
@@ -549,7 +549,7 @@ namespace STB.Wizard
             {
                 Language.Dialogue(String.Format("The STB Simulator Plug-in cannot be deployed for the following reason:\n" + reason));
 
-                _deployment.SetState(_stbPluginStateIcon, _stbPluginStateLabel, Deployment.State.FAILURE);
+                _deployment.SetState(_stbPluginStateIcon, _stbPluginStateLabel, Deployment.State.Failed);
 
                 if (Trace.isActive)
                     Trace.Write("< WizardStatus.DeploySimPlugin: Cannot be deployed.");
@@ -558,7 +558,7 @@ namespace STB.Wizard
             }
 
             // Indicate deployment initiated and attempt to deploy it.
-            _deployment.SetState(_stbPluginStateIcon, _stbPluginStateLabel, Deployment.State.IN_PROGRESS);
+            _deployment.SetState(_stbPluginStateIcon, _stbPluginStateLabel, Deployment.State.InProgress);
 
             // C++ runtime only required for FSX simulator plugin.
             if (FlightSimulator.GetSimulator() == FlightSimulator.SIMULTATOR_TYPE.FSX)
@@ -592,7 +592,7 @@ namespace STB.Wizard
             if (!pluginDeployer.Deploy(ref reason))
             {
                 Language.Dialogue(String.Format("The STB Simulator Plug-in failed to deploy for the following reason:\n" + reason));
-                _deployment.SetState(_stbPluginStateIcon, _stbPluginStateLabel, Deployment.State.FAILURE);
+                _deployment.SetState(_stbPluginStateIcon, _stbPluginStateLabel, Deployment.State.Failed);
                 return false;
             }
 
@@ -630,7 +630,7 @@ namespace STB.Wizard
             // same file are not overwritten.
             if (fsCameraDeployer.IsDeployed())
             {
-                _deployment.SetState(_viewAiStateIcon, _viewAiStateLabel, Deployment.State.SUCCESS);
+                _deployment.SetState(_viewAiStateIcon, _viewAiStateLabel, Deployment.State.Complete);
 
                 if (Trace.isActive)
                     Trace.Write("< WizardStatusBase.DeployViewAiCamera() Already deployed.");
@@ -642,11 +642,11 @@ namespace STB.Wizard
             string reason = null;
             if (!fsCameraDeployer.IsDeployable(ref reason))
             {
-                _deployment.SetState(_viewAiStateIcon, _viewAiStateLabel, Deployment.State.FAILURE);
+                _deployment.SetState(_viewAiStateIcon, _viewAiStateLabel, Deployment.State.Failed);
 
                 // Both the cannot-deploy and the failed-to-deploy cases use the S110 message with
                 // the reason as its only argument.
-                Language.Dialogue(Language.STRING_KEYS.S110,
+                Language.Dialogue(Language.STRING_KEYS.CANNOT_DEPLOY_AI_CAMERA,
                                   new string[] { reason });
 
                 if (Trace.isActive)
@@ -661,9 +661,9 @@ namespace STB.Wizard
 
             if (!fsCameraDeployer.Deploy(ref reason))
             {
-                _deployment.SetState(_viewAiStateIcon, _viewAiStateLabel, Deployment.State.FAILURE);
+                _deployment.SetState(_viewAiStateIcon, _viewAiStateLabel, Deployment.State.Failed);
 
-                Language.Dialogue(Language.STRING_KEYS.S110,
+                Language.Dialogue(Language.STRING_KEYS.CANNOT_DEPLOY_AI_CAMERA,
                                   new string[] { reason });
 
                 if (Trace.isActive)
@@ -672,7 +672,7 @@ namespace STB.Wizard
                 return false;
             }
 
-            _deployment.SetState(_viewAiStateIcon, _viewAiStateLabel, Deployment.State.SUCCESS);
+            _deployment.SetState(_viewAiStateIcon, _viewAiStateLabel, Deployment.State.Complete);
 
             // The restart notice is shown only when the camera was newly deployed.
             NotifyUserToRestartSim();

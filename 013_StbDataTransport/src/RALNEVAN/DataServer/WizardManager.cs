@@ -1,11 +1,10 @@
 using System;
 using System.Collections.Generic;
-using RALNEVAN.Wizard;
+using STB.Wizard;
 using System.Windows.Forms;
-using RALNEVAN.Messages;
-using RALNEVAN.FSObjects;
+using STB.Messages;
 
-namespace RALNEVAN.DataServer
+namespace STB.DataServer
 {
     /// <summary>
     /// This class constructs and navigates all of the panels that make up the wizard.
@@ -99,7 +98,7 @@ namespace RALNEVAN.DataServer
                            TraceLog.Write("WizardManager.Show Next click, navigating forward to panelIndex:" + panelIndex.ToString());
                        }
                       break;
-                    case WizardBase.ButtonClick.Finish:
+                    case WizardBase.ButtonClick.Finished:
                        if (TraceLog.isActive)
                        {
                            TraceLog.Write("WizardManager.Show Finished Click.");
