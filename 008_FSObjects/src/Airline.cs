@@ -44,5 +44,11 @@ namespace FSObjects
 				get{return _flightType;}
 			}
 		}
+
+		/// <summary>
+		/// The columns of a line of the airline table (Data/Airlines.txt) and of a DataTable
+		/// loaded from it: the airline code, then the CONFIGURATION_DATA values in order.
+		/// </summary>
+		public enum DATA_COLUMNS { AIRLINE, CALLSIGN, CALLSIGN_ALT_CHAR, CALLSIGN_ALT_INT, FLIGHT_TYPE }
 	}
 }

@@ -137,22 +137,22 @@ namespace STB.Board
         }
         private void LoadNlsText()
         {
-            Text = Language.GetNLSText(Language.STRING_KEYS.STRKEY_CUSTOMFILTERS_CAPTION);
+            Text = Language.GetNLSText(Language.STRING_KEYS.CF_WINDOW_TITLE);
 
-            this.Title.Text = Language.GetNLSText(Language.STRING_KEYS.STRKEY_CUSTOMFILTERS_TITLE);
-            this.SameATCControl.Text = Language.GetNLSText(Language.STRING_KEYS.STRKEY_CUSTOMFILTERS_SAMEATC);
-            this.FlightCategoryControl.Text = Language.GetNLSText(Language.STRING_KEYS.STRKEY_CUSTOMFILTERS_TYPE);
-            this.PassengerFilter.Text = Language.GetNLSText(Language.STRING_KEYS.FLIGHTCATEGORY_PAX);
-            this.CargoFilter.Text = Language.GetNLSText(Language.STRING_KEYS.FLIGHTCATEGORY_CARGO);
-            this.MilitaryFilter.Text = Language.GetNLSText(Language.STRING_KEYS.FLIGHTCATEGORY_MILITARY);
-            this.GAFilter.Text = Language.GetNLSText(Language.STRING_KEYS.FLIGHTCATEGORY_GA);
+            this.Title.Text = Language.GetNLSText(Language.STRING_KEYS.CF_TITLE);
+            this.SameATCControl.Text = Language.GetNLSText(Language.STRING_KEYS.CF_SAME_ATC_CONTROL);
+            this.FlightCategoryControl.Text = Language.GetNLSText(Language.STRING_KEYS.CF_FLIGHT_CATEGORY);
+            this.PassengerFilter.Text = Language.GetNLSText(Language.STRING_KEYS.FLIGHT_TYPE_PASSENGER);
+            this.CargoFilter.Text = Language.GetNLSText(Language.STRING_KEYS.FLIGHT_TYPE_CARGO);
+            this.MilitaryFilter.Text = Language.GetNLSText(Language.STRING_KEYS.FLIGHT_TYPE_MILITARY);
+            this.GAFilter.Text = Language.GetNLSText(Language.STRING_KEYS.FLIGHT_TYPE_GENERAL);
 
         }
 
         private void CreateToolTips()
         {
-            _toolTips.SetToolTip(this.SameATCControl, Language.GetNLSText(Language.STRING_KEYS.STRKEY_TOOLTIPS_CUSTOM_SAME_ATC));
-            _toolTips.SetToolTip(this.FlightCategoryControl, Language.GetNLSText(Language.STRING_KEYS.STRKEY_TOOLTIPS_CUSTOM_FLIGHT_CATEGORY));
+            _toolTips.SetToolTip(this.SameATCControl, Language.GetNLSText(Language.STRING_KEYS.TT_SAME_ATC_CONTROL));
+            _toolTips.SetToolTip(this.FlightCategoryControl, Language.GetNLSText(Language.STRING_KEYS.TT_FLIGHT_CATEGORY_CONTROL));
             // AutomaticDelay also sets the other delays, so a tip appears after 750 ms, stays 7500
             // ms and reshows after 150 ms.
             _toolTips.AutomaticDelay = 750;

@@ -166,7 +166,7 @@ namespace STB.Board
 			}
 			if (flightTypes.isGaEnabled)
 			{
-				AddFlightTypeToFilter(Aircraft.FLIGHT_TYPE.GA, firstOne);
+				AddFlightTypeToFilter(Aircraft.FLIGHT_TYPE.GENERAL, firstOne);
 				firstOne = false;
 			}
 			if (!firstOne)

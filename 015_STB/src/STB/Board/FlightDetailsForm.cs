@@ -82,24 +82,24 @@ namespace STB.Board
         private void ApplyNLS()
         {
             // Set the form caption
-            this.Text = Language.GetNLSText(Language.STRING_KEYS.FLIGHT_DETAILS_WINDOW_CAPTION);
+            this.Text = Language.GetNLSText(Language.STRING_KEYS.FLIGHT_DETAILS_WINDOW);
 
             // Set the NLS text on all the text captions on all the fields
-            AirlineLabel.Text = Language.GetNLSText(Language.STRING_KEYS.AIRLINE_COLUMN_CAPTION);
-            AircraftLabel.Text = Language.GetNLSText(Language.STRING_KEYS.AIRCRAFT_COLUMN_CAPTION);
-            FlightLabel.Text = Language.GetNLSText(Language.STRING_KEYS.FLIGHT_COLUMN_CAPTION);
-            DepartureLabel.Text = Language.GetNLSText(Language.STRING_KEYS.DEPARTURE_COLUMN_CAPTION);
-            ArrivalLabel.Text = Language.GetNLSText(Language.STRING_KEYS.ARRIVAL_COLUMN_CAPTION);
+            AirlineLabel.Text = Language.GetNLSText(Language.STRING_KEYS.AIRLINE);
+            AircraftLabel.Text = Language.GetNLSText(Language.STRING_KEYS.AIRCRAFT);
+            FlightLabel.Text = Language.GetNLSText(Language.STRING_KEYS.FLIGHT);
+            DepartureLabel.Text = Language.GetNLSText(Language.STRING_KEYS.DEPARTURE);
+            ArrivalLabel.Text = Language.GetNLSText(Language.STRING_KEYS.ARRIVAL);
 
             // The following and preceding groups reuse the same caption keys as the selected
             // schedule. Group titles, the OK button and StbOpFlight keep their designer text.
-            NextFlightLabel.Text = Language.GetNLSText(Language.STRING_KEYS.FLIGHT_COLUMN_CAPTION);
-            NextDepartureLabel.Text = Language.GetNLSText(Language.STRING_KEYS.DEPARTURE_COLUMN_CAPTION);
-            NextArrivalLabel.Text = Language.GetNLSText(Language.STRING_KEYS.ARRIVAL_COLUMN_CAPTION);
+            NextFlightLabel.Text = Language.GetNLSText(Language.STRING_KEYS.FLIGHT);
+            NextDepartureLabel.Text = Language.GetNLSText(Language.STRING_KEYS.DEPARTURE);
+            NextArrivalLabel.Text = Language.GetNLSText(Language.STRING_KEYS.ARRIVAL);
 
-            PreviousFlightLabel.Text = Language.GetNLSText(Language.STRING_KEYS.FLIGHT_COLUMN_CAPTION);
-            PreviousDepartureLabel.Text = Language.GetNLSText(Language.STRING_KEYS.DEPARTURE_COLUMN_CAPTION);
-            PreviousArrivalLabel.Text = Language.GetNLSText(Language.STRING_KEYS.ARRIVAL_COLUMN_CAPTION);
+            PreviousFlightLabel.Text = Language.GetNLSText(Language.STRING_KEYS.FLIGHT);
+            PreviousDepartureLabel.Text = Language.GetNLSText(Language.STRING_KEYS.DEPARTURE);
+            PreviousArrivalLabel.Text = Language.GetNLSText(Language.STRING_KEYS.ARRIVAL);
         }
         #endregion Methods
 

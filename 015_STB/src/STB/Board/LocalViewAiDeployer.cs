@@ -27,10 +27,10 @@ namespace STB.Board
 
             string msg = null;
             // On failure msg carries the reason, which is placed into the localized error text.
-            if (!Deploy(out msg))
+            if (!Deploy(ref msg))
             {
                 string[] args = { msg };
-                ViewAiDeployWarning warningDialog = new ViewAiDeployWarning(Language.GetNLSText(Language.STRING_KEYS.ViewAiAddError, args));
+                ViewAiDeployWarning warningDialog = new ViewAiDeployWarning(Language.GetNLSText(Language.STRING_KEYS.CANNOT_DEPLOY_AI_CAMERA, args));
                 // The warning is shown only while the user has not suppressed it; the method still
                 // returns NotDeployed either way.
                 if (!warningDialog.IsSupressed())
@@ -42,7 +42,7 @@ namespace STB.Board
 
             // Inform the user the need to restart
             string[] args1 = { FlightSimulator.GetSimulatorName() };
-            string info = Language.GetNLSText(Language.STRING_KEYS.ViewAiAddComplete, args1);
+            string info = Language.GetNLSText(Language.STRING_KEYS.AI_CAMERA_DEPLOYED, args1);
             System.Windows.Forms.MessageBox.Show(info, "Super Traffic Board", System.Windows.Forms.MessageBoxButtons.OK,
                 System.Windows.Forms.MessageBoxIcon.Asterisk);
 

@@ -44,10 +44,10 @@ namespace STB.Board
             }
  
            string msg = null;
-            if (!_client.DeployViewAiCamera(out msg))
+            if (!_client.DeployViewAiCamera(ref msg))
             {
                 string[] args = { msg }; 
-                ViewAiDeployWarning warningDialog = new ViewAiDeployWarning(Language.GetNLSText(Language.STRING_KEYS.ViewAiAddError, args));
+                ViewAiDeployWarning warningDialog = new ViewAiDeployWarning(Language.GetNLSText(Language.STRING_KEYS.CANNOT_DEPLOY_AI_CAMERA, args));
                 if(!warningDialog.IsSupressed())
                     warningDialog.ShowDialog();
 
@@ -57,7 +57,7 @@ namespace STB.Board
 
             // Inform the user the need to restart.
             string[] args1 = { FlightSimulator.GetSimulatorName() };
-            string info = Language.GetNLSText(Language.STRING_KEYS.ViewAiAddComplete, args1);
+            string info = Language.GetNLSText(Language.STRING_KEYS.AI_CAMERA_DEPLOYED, args1);
             System.Windows.Forms.MessageBox.Show(info, "Super Traffic Board", System.Windows.Forms.MessageBoxButtons.OK,
                 System.Windows.Forms.MessageBoxIcon.Asterisk);
 
@@ -83,7 +83,7 @@ namespace STB.Board
             catch (System.TimeoutException ex)
             {
                 string[] args = { ex.ToString(), FlightSimulator.GetSimulatorName() };
-                throw new StbDisconnectException(Language.GetNLSText(Language.STRING_KEYS.DataServerTimeout, args));
+                throw new StbDisconnectException(Language.GetNLSText(Language.STRING_KEYS.STBDS_TIMEOUT, args));
             }
             catch (Exception ex)
             {

@@ -1,7 +1,7 @@
 using System;
 using System.Windows.Forms;
 using STB.Messages;
-using TrafficBoard;
+using static STB.Board.TrafficBoard;
 
 namespace STB.Board
 {
@@ -115,7 +115,7 @@ namespace STB.Board
                 DataGridViewRow selectedRow = _view.grid.SelectedRows[0];
                 // The id cell must hold a UInt32; any other value type makes this unboxing cast
                 // throw.
-                _preSelectedId = (UInt32) selectedRow.Cells[(int)FlightView.ColumnIndex.id].Value;
+                _preSelectedId = (UInt32) selectedRow.Cells[(int)AI_DATA_TABLE_COLUMNS.FS_OBJECT_ID].Value;
                 _preOffsetFromTop = (selectedRow.Index - _view.grid.FirstDisplayedScrollingRowIndex);
                 if (TraceLog.isActive) TraceLog.Write(String.Format("FlightScrollManager.RecordScrollPosition() Index:{0}, id:{1}, top:{2} offset:{3}",
                     selectedRow.Index, _preSelectedId, _view.grid.FirstDisplayedScrollingRowIndex, _preOffsetFromTop));

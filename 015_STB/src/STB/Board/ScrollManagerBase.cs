@@ -1,7 +1,7 @@
 using System;
 using System.Windows.Forms;
 using STB.Messages;
-using TrafficBoard;
+using static STB.Board.TrafficBoard;
 
 namespace STB.Board
 {
@@ -55,7 +55,7 @@ namespace STB.Board
             DataGridViewRow found = null;
             foreach (DataGridViewRow row in _view.grid.Rows)
             {
-                if ((UInt32)row.Cells[(int)FlightView.ColumnIndex.id].Value == _preSelectedId)
+                if ((UInt32)row.Cells[(int)AI_DATA_TABLE_COLUMNS.FS_OBJECT_ID].Value == _preSelectedId)
                 {
                     found = row;
                     break;

@@ -87,7 +87,7 @@ namespace STB.Board
             {
                 string[] param = new string[1];
                 param[0] = path;
-                Language.Dialogue(Language.STRING_KEYS.HT_FILE_EMPTY, param);
+                Language.Dialogue(Language.STRING_KEYS.ZERO_LENGTH_TEXT_FILE, param);
                 return;
             }
 
@@ -193,7 +193,7 @@ namespace STB.Board
                 param[1] = iLineCount.ToString();
 
                 //dialogue string HT_FILE_READ:"Read {0} data entries out of {1} entries from file"
-                Language.Dialogue(Language.STRING_KEYS.HT_FILE_READ , param);
+                Language.Dialogue(Language.STRING_KEYS.TEXT_LOADED , param);
             }
         }
 
@@ -206,7 +206,7 @@ namespace STB.Board
             string file;
             FileHelper fileHelper = FileHelper.Instance;
 
-            if (context.Equals(Aircraft.FLIGHT_CONTEXT.ARRIVAL))
+            if (context.Equals(Aircraft.FLIGHT_CONTEXT.ARRIVALS))
             {
                 // Look in app data directory first
                 string fileName = Language.getNLSFileName(ARRIVAL_TRANSLATIONS_FILE, languageCode);
@@ -218,9 +218,9 @@ namespace STB.Board
                     file = Language.getNLSFileName(ARRIVAL_TRANSLATIONS_DEFAULT_PATH, languageCode);
                 }                
 
-                LoadStateTranslations(dataCollection, file, Aircraft.FLIGHT_CONTEXT.ARRIVAL, false, true);
+                LoadStateTranslations(dataCollection, file, Aircraft.FLIGHT_CONTEXT.ARRIVALS, false, true);
             }
-            else if (context.Equals(Aircraft.FLIGHT_CONTEXT.DEPARTURE))
+            else if (context.Equals(Aircraft.FLIGHT_CONTEXT.DEPARTURES))
             {
                 // Look in app data directory first
                 string fileName = Language.getNLSFileName(DEPARTURE_TRANSLATIONS_FILE, languageCode);
@@ -232,7 +232,7 @@ namespace STB.Board
                     file = Language.getNLSFileName(DEPARTURE_TRANSLATIONS_DEFAULT_PATH, languageCode);
                 }
 
-                LoadStateTranslations(dataCollection, file, Aircraft.FLIGHT_CONTEXT.DEPARTURE, false, true);
+                LoadStateTranslations(dataCollection, file, Aircraft.FLIGHT_CONTEXT.DEPARTURES, false, true);
             }
         }
 
@@ -249,7 +249,7 @@ namespace STB.Board
             {
                 string[] parameters = new string[1];
                 parameters[0] = path;
-                Language.Dialogue(Language.STRING_KEYS.HT_FILE_EMPTY, parameters);
+                Language.Dialogue(Language.STRING_KEYS.ZERO_LENGTH_TEXT_FILE, parameters);
                 return;
             }
 
@@ -294,7 +294,7 @@ namespace STB.Board
                 // reader stays open.
                 Aircraft.FLIGHT_TYPE ftype = (Aircraft.FLIGHT_TYPE)Enum.Parse(typeof(Aircraft.FLIGHT_TYPE), split[0], true);
 
-                if (context.Equals(Aircraft.FLIGHT_CONTEXT.DEPARTURE))
+                if (context.Equals(Aircraft.FLIGHT_CONTEXT.DEPARTURES))
                 {
                     // The second field must name a departure state, ignoring case; any later
                     // commas split the translation, and only the third field is kept.
@@ -341,7 +341,7 @@ namespace STB.Board
                 //The second found, the total number of lines in the file
                 param[1] = iLineCount.ToString();
 
-                Language.Dialogue(Language.STRING_KEYS.HT_FILE_READ, param);
+                Language.Dialogue(Language.STRING_KEYS.TEXT_LOADED, param);
             }
         }
 
@@ -356,7 +356,7 @@ namespace STB.Board
             {
                 string[] param = new string[1];
                 param[0] = path;
-                Language.Dialogue(Language.STRING_KEYS.HT_FILE_EMPTY, param);
+                Language.Dialogue(Language.STRING_KEYS.ZERO_LENGTH_TEXT_FILE, param);
                 return;
             }
 
@@ -445,7 +445,7 @@ namespace STB.Board
                 catch (System.ArgumentException)
                 {
                     // 119	"A flight type for ICAO ({0}) has not been described, not including this entry."
-                    Language.Dialogue(Language.STRING_KEYS.INCONSISTENT_DATA, split);
+                    Language.Dialogue(Language.STRING_KEYS.BAD_AIRLINE_RECORD, split);
                 }
             }
             sr.Close();
@@ -460,7 +460,7 @@ namespace STB.Board
                 //The second found, the total number of lines in the file
                 param[1] = inputCount.ToString();
 
-                Language.Dialogue(Language.STRING_KEYS.HT_FILE_READ, param);
+                Language.Dialogue(Language.STRING_KEYS.TEXT_LOADED, param);
             }
         }
 

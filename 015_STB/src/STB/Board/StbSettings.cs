@@ -317,19 +317,19 @@ namespace STB.Board
         private static string getVersionString(Version v)
         {
             StringBuilder builder = new StringBuilder();
-            builder.Append(STB.Messages.Language.GetNLSText(Language.STRING_KEYS.MajorVersion));
+            builder.Append(STB.Messages.Language.GetNLSText(Language.STRING_KEYS.VERSION));
             builder.Append(" ");
             builder.Append(v.Major);
             builder.Append(", ");
-            builder.Append(STB.Messages.Language.GetNLSText(Language.STRING_KEYS.MinorVersion));
+            builder.Append(STB.Messages.Language.GetNLSText(Language.STRING_KEYS.RELEASE));
             builder.Append(" ");
             builder.Append(v.Minor);
             builder.Append(", ");
-            builder.Append(STB.Messages.Language.GetNLSText(Language.STRING_KEYS.BuildVersion));
+            builder.Append(STB.Messages.Language.GetNLSText(Language.STRING_KEYS.BUILD));
             builder.Append(" ");
             builder.Append(v.Build);
             builder.Append(", ");
-            builder.Append(STB.Messages.Language.GetNLSText(Language.STRING_KEYS.RevisionVersion));
+            builder.Append(STB.Messages.Language.GetNLSText(Language.STRING_KEYS.REVISION));
             builder.Append(" ");
             builder.Append(v.Revision);
 
@@ -674,7 +674,7 @@ namespace STB.Board
             // fonts.
             if (!this.SettingsPathExists)
             {
-                Language.Dialogue(Language.STRING_KEYS.ATC_NLS_NO_SETTINGS_TO_READ_ERROR );
+                Language.Dialogue(Language.STRING_KEYS.SETTINGS_NOT_FOUND );
                 return;
             }
 

@@ -117,7 +117,7 @@ namespace STB.Board
 			if(MilitaryChoice.Checked)
 				flightType = FSObjects.Aircraft.FLIGHT_TYPE.MILITARY;
 			if (GaChoice.Checked)
-				flightType = FSObjects.Aircraft.FLIGHT_TYPE.GENERAL_AVIATION;
+				flightType = FSObjects.Aircraft.FLIGHT_TYPE.GENERAL;
 			
 			return flightType;
 		}
@@ -138,7 +138,7 @@ namespace STB.Board
 				case FSObjects.Aircraft.FLIGHT_TYPE.MILITARY:
 					MilitaryChoice.Checked = true;
 					break;
-				case FSObjects.Aircraft.FLIGHT_TYPE.GENERAL_AVIATION:
+				case FSObjects.Aircraft.FLIGHT_TYPE.GENERAL:
 					GaChoice.Checked = true;
 					break;
 			}
@@ -231,14 +231,14 @@ namespace STB.Board
 			// fails the unsigned flight-time parse below.
 			if (!Int32.TryParse(DepartureTime.Text, out departureTimeOffset))
 			{
-				Messages.Language.Dialogue(Messages.Language.STRING_KEYS.INVALID_DEPARTURE_TIME);
+				Messages.Language.Dialogue(Messages.Language.STRING_KEYS.INVALID_USER_DEPARTURE_IN);
 				return;
 			}
 
 			uint arrivalOffset;
 			if (!UInt32.TryParse(FlightTime.Text, out arrivalOffset))
 			{
-				Messages.Language.Dialogue(Messages.Language.STRING_KEYS.INVALID_FLIGHT_TIME);
+				Messages.Language.Dialogue(Messages.Language.STRING_KEYS.INVALID_USER_FLIGHT_TIME);
 				return;
 			}
 			
@@ -256,13 +256,13 @@ namespace STB.Board
 				{
 					if (!cm.airports.InBackingStore(DepartureIcao.Text))
 					{
-						Messages.Language.Dialogue(Messages.Language.STRING_KEYS.DEPARTURE_AIRPORT_SIM, 
+						Messages.Language.Dialogue(Messages.Language.STRING_KEYS.INVALID_USER_AIRPORT, 
 							new string[] { DepartureIcao.Text, STB.Simulator.FlightSimulator.GetSimulatorName() });
 						return;
 					}
 					if (!cm.airports.InBackingStore(ArrivalIcao.Text))
 					{
-						Messages.Language.Dialogue(Messages.Language.STRING_KEYS.DEPARTURE_AIRPORT_SIM, 
+						Messages.Language.Dialogue(Messages.Language.STRING_KEYS.INVALID_USER_AIRPORT, 
 							new string[] { ArrivalIcao.Text, STB.Simulator.FlightSimulator.GetSimulatorName()});
 						return;
 					}

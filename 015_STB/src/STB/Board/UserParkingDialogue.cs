@@ -3,8 +3,7 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 
 using STB.Messages;
-using STB.FSObjects;
-using STB.STBSettings;
+using FSObjects;
 
 namespace STB.Board
 {
@@ -30,7 +29,7 @@ namespace STB.Board
             if (parkingNames == null)
             {
                 Language.Dialogue(
-                    Language.STRING_KEYS.AIRPORT_HAS_NO_PARKING,
+                    Language.STRING_KEYS.PARKING_NOT_AVAILABLE,
                     new string[] { airport.ToDescriptiveString() });
                 // Returning here leaves _isValid unset and the list empty, so callers must check
                 // validity before using a selection.

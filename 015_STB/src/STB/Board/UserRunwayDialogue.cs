@@ -2,8 +2,7 @@ using System;
 using System.Windows.Forms;
 
 using STB.Messages;
-using STB.FSObjects;
-using STB.STBSettings;
+using FSObjects;
 
 namespace STB.Board
 {
@@ -47,7 +46,7 @@ namespace STB.Board
             if (runways == null)
             {
                 Language.Dialogue(
-                    Language.STRING_KEYS.AIRPORT_HAS_NO_RUNWAYS,
+                    Language.STRING_KEYS.RUNWAYS_NOT_AVAILABLE,
                     new string[] { airport.ToDescriptiveString() });
                 return;
             }

@@ -1,7 +1,7 @@
 using System;
 using System.Windows.Forms;
 using STB.Messages;
-using TrafficBoard;
+using static STB.Board.TrafficBoard;
 
 namespace STB.Board
 {
@@ -32,7 +32,7 @@ namespace STB.Board
             // Search for an active row
             foreach (DataGridViewRow row in _view.grid.Rows)
             {
-                if ((UInt32)row.Cells[(int)FlightView.ColumnIndex.id].Value == ACTIVE_ROW_ID && row.Selected)
+                if ((UInt32)row.Cells[(int)AI_DATA_TABLE_COLUMNS.FS_OBJECT_ID].Value == ACTIVE_ROW_ID && row.Selected)
                 {
                     _preSelectedId = ACTIVE_ROW_ID;
                     _preOffsetFromTop = (row.Index - _view.grid.FirstDisplayedScrollingRowIndex);

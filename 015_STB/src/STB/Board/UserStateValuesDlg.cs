@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using Utilities = STB.Utilities;
-using FSObjects = STB.FSObjects;
 
 namespace STB.Board
 {
