@@ -1,6 +1,7 @@
 #!/usr/bin/env bash
 # Stand-in setup: writes the registry keys (Mono's registry) that point the programs at the
-# stand-in simulator install (stubs/sim/FSX) and at the programs' own install folder (out/); puts
+# stand-in simulator install (stubs/sim/FSX), at the programs' own install folder (out/) and at the
+# C++ 2008 runtime that Windows lists as installed; puts
 # the stand-in simulator's application data files (stubs/sim/AppData: Cameras.cfg, dll.xml,
 # exe.xml, simconnect.xml, fsx.cfg) where the simulator keeps them, leaving files that are already
 # there, and its Scenery.cfg in the shared application data folder; makes the stand-in traffic BGL and
@@ -22,6 +23,9 @@ foreach (var app in new[] { \"STB\", \"STB-DS\" }) {
   var stb = Microsoft.Win32.Registry.LocalMachine.CreateSubKey(@\"Software\\PelroRo\\\" + app + @\"\\FSX\\V36\");
   stb.SetValue(\"InstallPath\", \"$install\"); stb.Close();
 }
+// The Microsoft C++ 2008 runtime, as Windows lists it installed (the simulator plug-in needs it).
+var vc = Microsoft.Win32.Registry.LocalMachine.CreateSubKey(@\"SOFTWARE\\Microsoft\\Windows\\CurrentVersion\\Uninstall\\Microsoft Visual C++ 2008 Redistributable\");
+vc.SetValue(\"DisplayName\", \"Microsoft Visual C++ 2008 Redistributable - x86\"); vc.Close();
 print(\"Simulator: $sim\");
 print(\"Install:   $install\");"
 appdata="${XDG_CONFIG_HOME:-$HOME/.config}/Microsoft/FSX"

@@ -150,6 +150,9 @@ namespace STB.ExeConfig
             // access error needlessly.
             if (assignOut)
             {
+                // Mono's Configuration.Save drops a section that was read but left unchanged (the
+                // services), so the base address is written back as it stands (no change on Windows).
+                _serviceAddress.BaseAddress = _serviceAddress.BaseAddress;
                 try
                 {
                     if (TraceLog.isActive) TraceLog.Write("StbExeConfigFile.Update: Saving.");

@@ -140,7 +140,7 @@ namespace STB.Board
             // FLIGHT_SIMULATOR. info is reused from the UT2 check.
             bool upgradeIcons = upgradeShortcut.IsDeployable(ref info)
                                 && !upgradeShortcut.IsDeployed()
-                                && FlightSimulator.GetSimulator() == FlightSimulator.SIMULTATOR_TYPE.FLIGHT_SIMULATOR;
+                                && FlightSimulator.GetSimulator() == FlightSimulator.SIMULTATOR_TYPE.FSX;
 
             UpgradeIconsWidget.Enabled = upgradeIcons;
             UpgradeIconsWidget.Checked = upgradeIcons;
@@ -283,13 +283,13 @@ namespace STB.Board
 		private void PreviousButton_Click(object sender, System.EventArgs e)
 		{
 			// Records which button closed the form.
-			_lastClick = ButtonClick.PreviousButton;
+			_lastClick = ButtonClick.Previous;
 			this.Close();
 		}
 
 		private void NextButton_Click(object sender, System.EventArgs e)
 		{
-			_lastClick = ButtonClick.NextButton;
+			_lastClick = ButtonClick.Next;
 			this.Close();
 		}
 

@@ -2,10 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using STB.Wizard;
-using STB.Wizard.WizardModeSelector;
-using STB.Wizard.WizardConfigurator;
-using STB.Wizard.WizardStatus;
-using STB.Wizard.WizardRemoteConnection;
 using STB.Messages;
 
 namespace STB.Board
@@ -99,11 +95,11 @@ namespace STB.Board
 		        switch (thePanel.LastClick )
 		        {
 		        // A NULL click ends the wizard, the same as finishing.
-		        case WizardBase.ButtonClick.NULL:
+		        case WizardBase.ButtonClick.Null:
 			        done = true;
 			        if( TraceLog.isActive ){ TraceLog.Write( "WizardManager.Show Null click, wizard complete." ); }
 			        break;
-		        case WizardBase.ButtonClick.PREV:
+		        case WizardBase.ButtonClick.Previous:
 			        --panelIndex;
 			        if( TraceLog.isActive ){ TraceLog.Write( "WizardManager.Show Previous click, navigating back to panelIndex:" + panelIndex.ToString() ); }
 			        // Going back from configuration in local mode skips the connection panel and
@@ -114,7 +110,7 @@ namespace STB.Board
 				        if( TraceLog.isActive ){ TraceLog.Write( "WizardManager.Show Skipping connect panel due to local config, navigating back to panelIndex:" + panelIndex.ToString() ); }
 			        }
 			        break;
-		        case WizardBase.ButtonClick.NEXT:
+		        case WizardBase.ButtonClick.Next:
 			        ++panelIndex;
 			        if( TraceLog.isActive ){ TraceLog.Write( "WizardManager.Show Next click, navigating forward to panelIndex:" + panelIndex.ToString() ); }
 			        // Going forward from the mode selector in local mode skips straight to
@@ -125,7 +121,7 @@ namespace STB.Board
 				        if( TraceLog.isActive ){ TraceLog.Write( "WizardManager.Show Skipping connect panel due to local config, navigating forward to panelIndex:" + panelIndex.ToString() ); }
 			        }
 			        break;
-		        case WizardBase.ButtonClick.FINISH:
+		        case WizardBase.ButtonClick.Finished:
 			        if( TraceLog.isActive ){ TraceLog.Write( "WizardManager.Show Finished Click." ); }
 			        done = true;
 			        break;

@@ -97,9 +97,9 @@ namespace STB.Board
                     if (result == DialogResult.Cancel)
                     {
                         e.Cancel = true;
-                        // _lastClick stays Cancel while the form remains open, until Next sets it
+                        // _lastClick stays Null while the form remains open, until Next sets it
                         // again.
-                        _lastClick = ButtonClick.Cancel;
+                        _lastClick = ButtonClick.Null;
                         if (TraceLog.isActive) TraceLog.Write("WizardModeSelector_FormClosing(): Cancel");
                     }
                 }

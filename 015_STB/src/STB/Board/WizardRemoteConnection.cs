@@ -124,7 +124,7 @@ namespace STB.Board
                 case FlightSimulator.SIMULTATOR_TYPE.FSX:
                     System.Diagnostics.Process.Start(@"Documentation\Client Server User Guide FSX FSX-SE-SA.pdf");
                     break;
-                case FlightSimulator.SIMULTATOR_TYPE.FSXSIM:
+                case FlightSimulator.SIMULTATOR_TYPE.FSXSE_SXS:
                     System.Diagnostics.Process.Start(@"Documentation\Client Server User Guide FSX-SE-SXS.pdf");
                     break;
                 default:

@@ -206,15 +206,15 @@ namespace STB.Board
             string[] tipArgs = new string[]{simName};
 			// The simulator name is passed as the format argument for the plug-in and AI camera
 			// tooltip texts.
-			string nlsText = Language.GetNLSText(Language.STRING_KEYS.STBPLUGIN_TOOLTIP, tipArgs );
+			string nlsText = Language.GetNLSText(Language.STRING_KEYS.TT_SIM_PLUGIN, tipArgs );
 			tips.SetToolTip(StbSimPluginStateLabel, nlsText );
 			tips.SetToolTip(StbSimPluginLabel, nlsText );
 
-			nlsText = Language.GetNLSText(Language.STRING_KEYS.VIEWAI_TOOLTIP, tipArgs);
+			nlsText = Language.GetNLSText(Language.STRING_KEYS.TT_VIEW_AI_CAMERA, tipArgs);
 			tips.SetToolTip(ViewAiLabel, nlsText );
 			tips.SetToolTip(ViewAiStateLabel, nlsText );
 
-            nlsText = Language.GetNLSText(Language.STRING_KEYS.AIRPORT_DATABASE_TOOTIP);
+            nlsText = Language.GetNLSText(Language.STRING_KEYS.TT_COMPILE_AIRPORT_DATABASE);
             tips.SetToolTip(AirportDatabaseStateLabel, nlsText);
             tips.SetToolTip(AirportDatabaseLabel, nlsText);
 
@@ -253,7 +253,7 @@ namespace STB.Board
 
             _deployment.SetState(RemoteSimConnectionStateIcon, 
                                  RemoteSimConnectionState, 
-                                 Deployment.State.IN_PROGRESS);
+                                 Deployment.State.InProgress);
             StbExeConfigDeployer deployer = null;
             string remoteErr = null;
 
@@ -266,7 +266,7 @@ namespace STB.Board
                     remoteErr = "Unable to save changes to the Simconnect client configuration file.  The remote simulator configuration is not successful.";
                     _deployment.SetState(RemoteSimConnectionStateIcon,
                                          RemoteSimConnectionState,
-                                         Deployment.State.FAIL);
+                                         Deployment.State.Failed);
                     MessageBox.Show(this,
                                     remoteErr,
                                     "SuperTrafficBoard",
@@ -289,7 +289,7 @@ namespace STB.Board
                 remoteErr = "The remote simulator configuration could not be completeted due to the following error:" + "\n\n" + err.ToString();
                 _deployment.SetState(RemoteSimConnectionStateIcon, 
                                      RemoteSimConnectionState, 
-                                     Deployment.State.FAIL);
+                                     Deployment.State.Failed);
                  MessageBox.Show(this, 
                                  remoteErr, 
                                  "SuperTrafficBoard", 
@@ -303,7 +303,7 @@ namespace STB.Board
             // restart.
             if (deployer.IsDeployed())
             {
-                _deployment.SetState(RemoteSimConnectionStateIcon, RemoteSimConnectionState, Deployment.State.OK);
+                _deployment.SetState(RemoteSimConnectionStateIcon, RemoteSimConnectionState, Deployment.State.Complete);
                 if (TraceLog.isActive) TraceLog.Write("< WizardStatus.DeployRemoteConnectionConfig: Deployed.");
                 return true;
             }
@@ -313,7 +313,7 @@ namespace STB.Board
             remoteErr = "Unable to determine why the remote configuration could not be deployed.";
             if( false == deployer.IsDeployable(ref remoteErr) )
             {
-                _deployment.SetState(RemoteSimConnectionStateIcon, RemoteSimConnectionState, Deployment.State.FAIL);
+                _deployment.SetState(RemoteSimConnectionStateIcon, RemoteSimConnectionState, Deployment.State.Failed);
                 MessageBox.Show(this, remoteErr, "SuperTrafficBoard", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 if (TraceLog.isActive) TraceLog.Write("< WizardStatus.DeployRemoteConnectionConfig: Undeployable.");
                 return false;
@@ -322,13 +322,13 @@ namespace STB.Board
             // Only a newly written config sets the restart notice and the restartRequired flag.
             if (deployer.Deploy(ref remoteErr))
             {
-                _deployment.SetState(RemoteSimConnectionStateIcon, RemoteSimConnectionState, Deployment.State.OK);
+                _deployment.SetState(RemoteSimConnectionStateIcon, RemoteSimConnectionState, Deployment.State.Complete);
                 NotifyUserToRestartStb();
                 if (TraceLog.isActive) TraceLog.Write("< WizardStatus.DeployRemoteConnectionConfig: Complete.");
                 return true;
             }
 
-            _deployment.SetState(RemoteSimConnectionStateIcon, RemoteSimConnectionState, Deployment.State.FAIL);
+            _deployment.SetState(RemoteSimConnectionStateIcon, RemoteSimConnectionState, Deployment.State.Failed);
             MessageBox.Show(this, remoteErr, "SuperTrafficBoard", MessageBoxButtons.OK, MessageBoxIcon.Error);
             if (TraceLog.isActive) TraceLog.Write("< WizardStatus.DeployRemoteConnectionConfig: Failed.");
 
@@ -354,16 +354,16 @@ namespace STB.Board
             // IN_PROGRESS.
             if (iconUpgrader.IsDeployed())
             {
-                _deployment.SetState(UpgradeIconsStateIcon, UpgradeIconsStateLabel, Deployment.State.OK);
+                _deployment.SetState(UpgradeIconsStateIcon, UpgradeIconsStateLabel, Deployment.State.Complete);
                 if (TraceLog.isActive) TraceLog.Write("< WizardStatus.DeployIconUpgrade() Already deployed.");
                 return true;
             }
 
-            _deployment.SetState(UpgradeIconsStateIcon, UpgradeIconsStateLabel, Deployment.State.IN_PROGRESS);
+            _deployment.SetState(UpgradeIconsStateIcon, UpgradeIconsStateLabel, Deployment.State.InProgress);
             bool dplyResult = iconUpgrader.Deploy(ref errMsg);
             if (dplyResult == false)
             {
-                _deployment.SetState(UpgradeIconsStateIcon, UpgradeIconsStateLabel, Deployment.State.FAIL);
+                _deployment.SetState(UpgradeIconsStateIcon, UpgradeIconsStateLabel, Deployment.State.Failed);
                 MessageBox.Show(this, 
                                 errMsg, 
                                 "SuperTrafficBoard", 
@@ -373,7 +373,7 @@ namespace STB.Board
                 return false;
             }
 
-            _deployment.SetState(UpgradeIconsStateIcon, UpgradeIconsStateLabel, Deployment.State.OK);
+            _deployment.SetState(UpgradeIconsStateIcon, UpgradeIconsStateLabel, Deployment.State.Complete);
             if (TraceLog.isActive) TraceLog.Write("< WizardStatus.DeployIconUpgrade() True");
             return true;
         }
@@ -437,7 +437,7 @@ namespace STB.Board
             // The "no package" choice counts as success and copies nothing.
             if (_config.IsNoAiPackageChecked())
             {
-                _deployment.SetState(AiPackageStateIcon, AiPackageState, Deployment.State.OK);
+                _deployment.SetState(AiPackageStateIcon, AiPackageState, Deployment.State.Complete);
                 if (TraceLog.isActive) TraceLog.Write("< WizardStatus.DeployAiConfiguration() None Package Selected.");
                 return true;
             }
@@ -451,7 +451,7 @@ namespace STB.Board
                 return true;
             }
             AiPackageLabel.Enabled = true;
-            _deployment.SetState(AiPackageStateIcon, AiPackageState, Deployment.State.IN_PROGRESS);
+            _deployment.SetState(AiPackageStateIcon, AiPackageState, Deployment.State.InProgress);
 
             string sourceAircraftCfgFile = null;
             string sourceAirlineCfgFile = null;
@@ -511,7 +511,7 @@ namespace STB.Board
 
 				if (res == DialogResult.No)
 				{
-            		_deployment.SetState(AiPackageStateIcon, AiPackageState, Deployment.State.OK);
+            		_deployment.SetState(AiPackageStateIcon, AiPackageState, Deployment.State.Complete);
 					return true;
 				}
 			}
@@ -528,7 +528,7 @@ namespace STB.Board
             }
             catch (Exception err)
             {
-                _deployment.SetState(AiPackageStateIcon, AiPackageState, Deployment.State.FAIL);
+                _deployment.SetState(AiPackageStateIcon, AiPackageState, Deployment.State.Failed);
                 Language.Dialogue("The AI Package configuration could not be deployed due to the following error:" + "\n\n" + err.ToString());
                 if (TraceLog.isActive) TraceLog.Write("< WizardStatus.DeployAiConfiguration() Failed, " + err.ToString());
                 return false;
@@ -613,7 +613,7 @@ namespace STB.Board
 		private void FinishedButton_Click(object sender, EventArgs e)
 		{
 			// FormClosing reads _lastClick to decide whether to show the closing prompt.
-			_lastClick = WizardBase.ButtonClick.FINISH;
+			_lastClick = WizardBase.ButtonClick.Finished;
 			Close();
 		}
 
@@ -721,7 +721,7 @@ namespace STB.Board
 		/// <param name="e"></param>
 		private void PreviousButton_Click(object sender, EventArgs e)
 		{
-			_lastClick = WizardBase.ButtonClick.PREVIOUS;
+			_lastClick = WizardBase.ButtonClick.Previous;
             Close();
 			// This is cleared after Close() so that the next time this instance is shown,
 			// Activated deploys again.
@@ -755,7 +755,7 @@ namespace STB.Board
 
 			// The closing prompt is shown for every close except Previous, including a click on
 			// Finished.
-			if (_lastClick != WizardBase.ButtonClick.PREVIOUS)
+			if (_lastClick != WizardBase.ButtonClick.Previous)
 				PresentClosingMsg("STB");
 		}
 
