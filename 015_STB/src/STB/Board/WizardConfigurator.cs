@@ -137,7 +137,7 @@ namespace STB.Board
 
             ShortcutUpdateDeployer upgradeShortcut = new ShortcutUpdateDeployer();
             // Icons are offered only when deployable, not yet deployed, and the simulator type is
-            // FLIGHT_SIMULATOR. info is reused from the UT2 check.
+            // FSX. info is reused from the UT2 check.
             bool upgradeIcons = upgradeShortcut.IsDeployable(ref info)
                                 && !upgradeShortcut.IsDeployed()
                                 && FlightSimulator.GetSimulator() == FlightSimulator.SIMULTATOR_TYPE.FSX;
