@@ -10,7 +10,7 @@ using System.Windows.Forms;
 using STB.SharedComponents;
 using FSObjects;
 using STRING_KEYS = STB.SharedComponents.Language.STRING_KEYS;
-namespace Traffic_Board
+namespace STB.Board
 {
     public abstract partial class TrafficBoard : Form
     {

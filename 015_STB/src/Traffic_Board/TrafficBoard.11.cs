@@ -12,7 +12,7 @@ using STB_UAC_Configurator;
 using Ut2Interface;
 using External_Sharing;
 
-namespace Traffic_Board
+namespace STB.Board
 {
 	public abstract partial class TrafficBoard : System.Windows.Forms.Form
 	{

@@ -5,7 +5,7 @@ using System.Windows.Forms;
 using STB.SharedComponents;
 using STB.ExeConfiguration;
 
-namespace Traffic_Board {
+namespace STB.Board {
 	public abstract partial class TrafficBoard : System.Windows.Forms.Form {
 
 		/// <summary>

@@ -10,7 +10,7 @@ using FSObjects.Aircraft;
 using FSObjects.Flights;
 using StbSimConnect;
 
-namespace Traffic_Board
+namespace STB.Board
 {
     public abstract partial class TrafficBoard : System.Windows.Forms.Form
     {

@@ -19,7 +19,7 @@ using FSObjects;
 
 using ADT.Messages;
 
-namespace Traffic_Board
+namespace STB.Board
 {
     /// <summary>
     /// Base class for displaying Traffic Board.  Contains all constants, communications components

@@ -13,7 +13,7 @@ using FSObjects;
 using Ut2Interface;
 using Ut2SqliteInterface;
 
-namespace Traffic_Board
+namespace STB.Board
 {
 	public abstract partial class TrafficBoard : System.Windows.Forms.Form
 	{

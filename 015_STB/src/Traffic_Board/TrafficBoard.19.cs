@@ -10,7 +10,7 @@ using System.Windows.Forms;
 using FSObjects;
 using STB.SharedComponents;
 
-namespace Traffic_Board
+namespace STB.Board
 {
     public abstract partial class TrafficBoard : Form
     {

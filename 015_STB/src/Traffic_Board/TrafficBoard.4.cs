@@ -21,7 +21,7 @@ using STB.SharedComponents;
 using StbSimConnect;
 using StbExeConfiguration;
 
-namespace Traffic_Board
+namespace STB.Board
 {
     public abstract partial class TrafficBoard
     {

@@ -15,7 +15,7 @@ using STB.Utils.FlightRating;
 using STB.DeployableObjects;
 
 
-namespace Traffic_Board
+namespace STB.Board
 {
     public abstract partial class TrafficBoard : Form
     {
@@ -532,115 +532,6 @@ namespace Traffic_Board
             // The row is rekeyed from the terminated id to the new object id, so later lookups by
             // the old id fail.
             ChangeObjectId(terminatedFlight, terminatedId, fsObjectId, true);
-        }
-
-        private bool HandleBglFlightAsPrediction(uint fsObjectId, ref FSObjects.Aircraft.AI_FIXED_DATA_GROUP aiData, FSObjects.FlightSchedule aiFlightSched) {
-            // Predicted rows are keyed by schedule id until an aircraft takes them over.
-            DataRow prediction = _aiDataTable.Rows.Find(aiFlightSched.id);
-            if (prediction == null) {
-                if (TraceLog.isActive) { TraceLog.Write(String.Format("HandleFlightAsPrediction: Cannot find predicted flight row for materialised AI #{0}#.", fsObjectId)); }
-                return false;
-            }
-
-            UpdatePredictedBglFlight(prediction, ref aiData, fsObjectId);
-            return true;
-        }
-
-        /// <summary>
-        /// Looks up the current schedule of the AI flight at the selected airport.
-        /// Returns false if the flight neither departs from nor arrives at the selected airport.
-        /// </summary>
-        private bool FindScheduleAtSelectedAirport(ref FSObjects.Aircraft.AI_FIXED_DATA_GROUP aiData, out FSObjects.FlightSchedule aiFlightSched) {
-            // look up schedule an selected airport, only
-            FSObjects.Airport airportData;
-            // Departure is tested first, so a flight that both departs from and arrives at the
-            // selected airport uses its departure schedule.
-            if (aiData.departureIcao == _selectedAirportCode) {
-                // The AI flight is originating from the selected airport
-                airportData = _cacheManager.airports.Get(aiData.departureIcao, true);
-                aiFlightSched = airportData.FindCurrentSchedule(ref aiData, true);
-                return (aiFlightSched != null);
-            }
-
-            if (aiData.arrivalIcao == _selectedAirportCode) {
-                // The AI flight is arriving at the selected airport
-                airportData = _cacheManager.airports.Get(aiData.arrivalIcao, true);
-                aiFlightSched = airportData.FindCurrentSchedule(ref aiData, false);
-                return (aiFlightSched != null);
-            }
-
-            //UNLIKELY Safety net in case the date change event comes after a BGL loads with mismatched
-            // complex timezone schedules. Look up the schedule at the departure airport but report failure.
-            airportData = _cacheManager.airports.Get(aiData.departureIcao, true);
-            aiFlightSched = airportData.FindCurrentSchedule(ref aiData, true);
-            return false;
-        }
-
-        private void UpdatePredictedStbOpFlight(DataRow predictedFlight, DataRow stbOpFlight, uint fsObjectId) {
-            if (TraceLog.isActive) { TraceLog.Write(String.Format("> UpdatePredictedStbOpFlight: Allocating STB Replacement flight #{0}# to predicted flight {1}", fsObjectId, predictedFlight[16])); }
-
-            // The prediction has no object yet, so it is rekeyed from 0 to the new aircraft id.
-            ChangeObjectId(predictedFlight, 0, fsObjectId, false);
-            predictedFlight[25] = stbOpFlight[25];
-
-            FSObjects.Flights.InternalData predictedData = (FSObjects.Flights.InternalData)predictedFlight[33];
-            predictedData.stbOperatedFlight = FSObjects.Flights.STB_OPERATED_TYPE.WARPED_FLIGHT;
-
-            FSObjects.Flights.InternalData stbOpFlightData = (FSObjects.Flights.InternalData)stbOpFlight[33];
-            // This copy is overwritten below by a value recomputed from the STB record's scheduled
-            // pre-board time.
-            predictedData.preBoardStartAbsTime = stbOpFlightData.preBoardStartAbsTime;
-            predictedData.replaces = stbOpFlightData.replaces;
-            predictedData.initialFsState = stbOpFlightData.initialFsState;
-            predictedData.fsState = stbOpFlightData.fsState;
-
-            string fromAirport = (string)stbOpFlight[18];
-            FSObjects.Airport aptFrom = _cacheManager.airports.Get(fromAirport, false);
-            string toAirport = (string)stbOpFlight[17];
-            FSObjects.Airport aptTo = _cacheManager.airports.Get(toAirport, false);
-            uint preBoardScheduled = (uint)stbOpFlight[20];
-            predictedData.preBoardStartAbsTime = CalcPreboardTime(fsObjectId, FSObjects.Flights.SCHEDULE_TYPE.AI_OPERATED_FLIGHT, preBoardScheduled, aptFrom, aptTo);
-
-            IncreaseAirportCounts(predictedFlight);
-            if (TraceLog.isActive) { TraceLog.Write("< UpdatePredictedStbOpFlight"); }
-        }
-
-        private void UpdatePredictedBglFlight(DataRow predictedFlight, ref FSObjects.Aircraft.AI_FIXED_DATA_GROUP aiData, uint fsObjectId) {
-            if (TraceLog.isActive) {
-                TraceLog.Write(String.Format("UpdatePredictedBglFlight: Allocating AI {0} to predicted flight #{1}#.", fsObjectId, predictedFlight[16]));
-                // The verification runs only while tracing is active and before the row is
-                // changed.
-                VerifyBglPrediction(predictedFlight, ref aiData, fsObjectId);
-            }
-
-            // Associate fsObjectId with prediction record
-            uint scheduleId = (uint)predictedFlight[16];
-            // The prediction row is rekeyed from its schedule id to the object id, which ends its
-            // lookup by schedule id.
-            ChangeObjectId(predictedFlight, scheduleId, fsObjectId, false);
-            if (_liveSettings.foldToUpperCase) {
-                predictedFlight[25] = aiData.aircraftTitle.ToUpper();
-            }
-            else {
-                predictedFlight[25] = aiData.aircraftTitle;
-            }
-
-            // Adjust flight and prediction record
-            FSObjects.Flights.InternalData predictedData = (FSObjects.Flights.InternalData)predictedFlight[33];
-
-            InterpretIntitialAircraftState(predictedFlight, ref aiData, predictedData);
-            predictedData.slewActive = Convert.ToBoolean(aiData.isSlewActive);
-            predictedData.initialFsState = aiData.fsState;
-
-            // Hardcoding AI_OPERATED_FLIGHT here (= not STB-Operated)
-            FSObjects.Airport aptFrom = _cacheManager.airports.Get(aiData.departureIcao, false);
-            FSObjects.Airport aptTo = _cacheManager.airports.Get(aiData.arrivalIcao, false);
-            // Pre-board is taken as the absolute time plus estDeparture; the sum is truncated to
-            // 32 bits by the cast.
-            uint preBoardActual = (uint)(aiData.absoluteTime + aiData.estDeparture);
-            predictedData.preBoardStartAbsTime = CalcPreboardTime(fsObjectId, FSObjects.Flights.SCHEDULE_TYPE.AI_OPERATED_FLIGHT, preBoardActual, aptFrom, aptTo);
-
-            IncreaseAirportCounts(predictedFlight);
         }
 
         #endregion FS Callbacks - Simulator <-> STB

@@ -18,7 +18,7 @@ using FSObjects.Flights.StarNet;
 using FSObjects.StarNet;
 using Wizard;
 
-namespace Traffic_Board {
+namespace STB.Board {
 	/// <summary>
 	/// The main Traffic Board user interface form.
 	/// </summary>

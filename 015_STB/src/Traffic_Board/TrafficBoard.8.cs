@@ -5,7 +5,7 @@ using Traffic_Board;
 using STB.SharedComponents;
 using System.Collections.Concurrent;
 
-namespace Traffic_Board
+namespace STB.Board
 {
     public abstract partial class TrafficBoard : Form
     {

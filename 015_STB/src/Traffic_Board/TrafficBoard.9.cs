@@ -16,7 +16,7 @@ using STB.SharedComponents.FsTime;
 using STB.SharedComponents.Messages;
 using Utilities;
 
-namespace Traffic_Board
+namespace STB.Board
 {
     public abstract partial class TrafficBoard : Form
     {

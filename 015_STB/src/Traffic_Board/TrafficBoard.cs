@@ -22,7 +22,7 @@ using FSRadio;
 using STB_UAC_Configurator;
 
 
-namespace Traffic_Board {
+namespace STB.Board {
     public abstract partial class TrafficBoard : System.Windows.Forms.Form {
 
         #region UT2

@@ -3,7 +3,7 @@ using System.Windows.Forms;
 using Utilities;
 using Simulator.Handler;
 
-namespace Traffic_Board
+namespace STB.Board
 {
 	public abstract partial class TrafficBoard : Form
 	{

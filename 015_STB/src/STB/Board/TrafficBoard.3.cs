@@ -143,12 +143,6 @@ namespace STB.Board
         }
 
         /// <summary>
-        /// OBJECT_DELETE_REQUESTOR identifies the possessor of the method ProcessAIMovementDeletion as either
-        /// the FLIGHT_SIMULATOR, or the INTERNAL_CLEANSER.
-        /// </summary>
-        public enum OBJECT_DELETE_REQUESTOR { FLIGHT_SIMULATOR, INTERNAL_CLEANSER, DEBUGGER };
-
-        /// <summary>
         /// Handles deletion requests for AI objects.  The AI object data may be being deleted by the user,
         /// by the Flight Simulator AI Traffic system, or an internal STB operation such as deleting an AI
         /// flight that has been reset into a predicted flight.
