@@ -7,9 +7,10 @@ using System.IO;
 using System.Linq;
 using System.Resources;
 using System.Windows.Forms;
-using STB.SharedComponents;
+using STB.Utilities;
+using STB.Messages;
 using FSObjects;
-using STRING_KEYS = STB.SharedComponents.Language.STRING_KEYS;
+using STRING_KEYS = STB.Messages.Language.STRING_KEYS;
 namespace STB.Board
 {
     public abstract partial class TrafficBoard : Form
@@ -25,7 +26,7 @@ namespace STB.Board
         private Parking GetArrivalParkingObject(DataRow theFlight, string parkingName)
         {
             // Get the relevant airport using the FS code for the departing arrival
-            string fsCode = (string)theFlight[(int)AI_DATA_TABLE_COLUMNS.DESTINATION_CODE];
+            string fsCode = (string)theFlight[(int)AI_DATA_TABLE_COLUMNS.ARRIVAL_AIRPORT_ICAO];
 
             // find the Airport entry for this code. The airport must already exist because it can't be the home base of an AI aircraft.
             Airport arrivalAirport = _cacheManager.airports.Get(fsCode, false);
@@ -53,9 +54,9 @@ namespace STB.Board
                 return;
             }
             if (TraceLog.isActive) TraceLog.Write(string.Format("FSArrivalRunway: Flight {0} has arrival runway value {1}", aiObjectID, runway));
-            theFlight[(int)AI_DATA_TABLE_COLUMNS.ARR_RUNWAY] = runway;
+            theFlight[(int)AI_DATA_TABLE_COLUMNS.ARRIVAL_RUNWAY] = runway;
 
-            FSObjects.Flights.InternalData internalData = (FSObjects.Flights.InternalData)theFlight[(int)AI_DATA_TABLE_COLUMNS.INTERNAL_DATA];
+            FSObjects.Flights.InternalData internalData = (FSObjects.Flights.InternalData)theFlight[(int)AI_DATA_TABLE_COLUMNS.INTERNAL_FLIGHT_DETAILS];
             // Both the display column and the internal Runway object are updated, so the board
             // text and the object lookup stay in step.
             internalData.arrivalRunway = GetArrivalRunwayObject(theFlight, runway);
@@ -78,7 +79,7 @@ namespace STB.Board
             // DBNull in the column is read as null, so a first setting compares unequal to any
             // non-null runway.
             string oldRunway = null;
-            object thisFlightOldRunway = theFlight[(int)AI_DATA_TABLE_COLUMNS.DEP_RUNWAY];
+            object thisFlightOldRunway = theFlight[(int)AI_DATA_TABLE_COLUMNS.DEPARTURE_RUNWAY];
             if (thisFlightOldRunway != DBNull.Value)
             {
                 oldRunway = (string)thisFlightOldRunway;
@@ -97,9 +98,9 @@ namespace STB.Board
                     if (TraceLog.isActive) TraceLog.Write(string.Format("AI #{0}# {1}", aiObjectID, message));
                 }
 
-                theFlight[(int)AI_DATA_TABLE_COLUMNS.DEP_RUNWAY] = runway;
+                theFlight[(int)AI_DATA_TABLE_COLUMNS.DEPARTURE_RUNWAY] = runway;
 
-                FSObjects.Flights.InternalData internalData = (FSObjects.Flights.InternalData)theFlight[(int)AI_DATA_TABLE_COLUMNS.INTERNAL_DATA];
+                FSObjects.Flights.InternalData internalData = (FSObjects.Flights.InternalData)theFlight[(int)AI_DATA_TABLE_COLUMNS.INTERNAL_FLIGHT_DETAILS];
                 // Done only inside the change branch, so the Runway object is looked up again only
                 // when the runway text actually changes.
                 internalData.departureRunway = GetDepartureRunwayObject(theFlight, runway);
@@ -114,7 +115,7 @@ namespace STB.Board
         private Runway GetDepartureRunwayObject(DataRow theFlight, string runway)
         {
             // Get the relevant airport using the FS code for the departing arrival
-            string fsCode = (string)theFlight[(int)AI_DATA_TABLE_COLUMNS.DEPARTURE_CODE];
+            string fsCode = (string)theFlight[(int)AI_DATA_TABLE_COLUMNS.DEPARTURE_AIRPORT_ICAO];
 
             // find the Airport entry for this code. The airport must already exist because it can't be the home base of an AI aircraft.
             Airport departureAirport = _cacheManager.airports.Get(fsCode, false);
@@ -129,7 +130,7 @@ namespace STB.Board
         private Runway GetArrivalRunwayObject(DataRow theFlight, string runway)
         {
             // Get the relevant airport using the FS code for the departing arrival
-            string fsCode = (string)theFlight[(int)AI_DATA_TABLE_COLUMNS.DESTINATION_CODE];
+            string fsCode = (string)theFlight[(int)AI_DATA_TABLE_COLUMNS.ARRIVAL_AIRPORT_ICAO];
 
             // find the Airport entry for this code. The airport must already exist because it can't be the home base of an AI aircraft.
             Airport arrivalAirport = _cacheManager.airports.Get(fsCode, false);
@@ -752,7 +753,7 @@ namespace STB.Board
                     newFsObjectId = 0;
                     break;
                 }
-                FSObjects.Flights.InternalData theInternalData = (FSObjects.Flights.InternalData)flight[(int)AI_DATA_TABLE_COLUMNS.INTERNAL_DATA];
+                FSObjects.Flights.InternalData theInternalData = (FSObjects.Flights.InternalData)flight[(int)AI_DATA_TABLE_COLUMNS.INTERNAL_FLIGHT_DETAILS];
 
                 // Get the replacement flight ID (if any)
                 newFsObjectId = theInternalData.replacedBy;
@@ -819,7 +820,7 @@ namespace STB.Board
             foreach (DataRow item in _aiDataTable.Rows)
             {
                 // fsObjectID 1 is skipped below before any category is tested.
-                var flightData = (FSObjects.Flights.InternalData)item[(int)AI_DATA_TABLE_COLUMNS.INTERNAL_DATA];
+                var flightData = (FSObjects.Flights.InternalData)item[(int)AI_DATA_TABLE_COLUMNS.INTERNAL_FLIGHT_DETAILS];
                 uint fsObjectID = (uint)item[(int)AI_DATA_TABLE_COLUMNS.FS_OBJECT_ID];
                 //Do not delete the current user aircraft! (ObjectId = 1), the brain-dead client may keep
                 //cycling the requests for this AI string, even if the client is not an AI Aircraft
@@ -827,8 +828,8 @@ namespace STB.Board
 
                 if (fsObjectID == 1) continue; // no point trying to delete ourselves
 
-                string from = (string)item[(int)AI_DATA_TABLE_COLUMNS.DEPARTURE_CODE];
-                string to = (string)item[(int)AI_DATA_TABLE_COLUMNS.DESTINATION_CODE];
+                string from = (string)item[(int)AI_DATA_TABLE_COLUMNS.DEPARTURE_AIRPORT_ICAO];
+                string to = (string)item[(int)AI_DATA_TABLE_COLUMNS.ARRIVAL_AIRPORT_ICAO];
 
                 // Each flight lands in at most one category. The local branches end with continue,
                 // both remote branches need a departure other than local, and the two remote tests
@@ -840,7 +841,7 @@ namespace STB.Board
                     if (from == local && flightData.fsState.Equals("sleep"))
                     {
                         // delete local flights that have a departure time in the future - to allow user to get rid of the whole use-once-and-throw-away paradigm
-                        if ((uint)item[(int)AI_DATA_TABLE_COLUMNS.DEPARTURE_TIME] > _simTime.absoluteTime + localDepartureLimit * 60)
+                        if ((uint)item[(int)AI_DATA_TABLE_COLUMNS.SCHEDULED_DEPARTURE_ABSOLUTE_TIME] > _simTime.absoluteTime + localDepartureLimit * 60)
                         {
                             // localDepartureLimit is in minutes and is turned into seconds before
                             // being compared with absoluteTime. For example, a limit of 30 keeps
@@ -932,14 +933,14 @@ namespace STB.Board
             // NewRow gives a detached row, and the caller must add it to _aiDataTable.
             DataRow destination = _aiDataTable.NewRow();
             // Cloning ItemArray copies only references, so the new row would hold the very same
-            // INTERNAL_DATA object as the source.
+            // (int)AI_DATA_TABLE_COLUMNS.INTERNAL_FLIGHT_DETAILS object as the source.
             destination.ItemArray = (object[])source.ItemArray.Clone();
 
-            FSObjects.Flights.InternalData sourceData = (FSObjects.Flights.InternalData)source[(int) AI_DATA_TABLE_COLUMNS.INTERNAL_DATA];
+            FSObjects.Flights.InternalData sourceData = (FSObjects.Flights.InternalData)source[(int)AI_DATA_TABLE_COLUMNS.INTERNAL_FLIGHT_DETAILS];
             FSObjects.Flights.InternalData destData = sourceData.Clone();
             // Replacing it with sourceData.Clone() lets the two rows' internal data change
             // independently.
-            destination[(int)AI_DATA_TABLE_COLUMNS.INTERNAL_DATA] = destData;
+            destination[(int)AI_DATA_TABLE_COLUMNS.INTERNAL_FLIGHT_DETAILS] = destData;
             
             return destination;
         }

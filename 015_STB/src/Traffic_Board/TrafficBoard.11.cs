@@ -3,14 +3,12 @@ using System.Data;
 using System.Windows.Forms;
 
 using FSObjects;
-using FSObjects.Aircraft;
-using FSObjects.Flights;
-using FSObjects.Validators;
-using FSRadio;
-using STB.SharedComponents;
-using STB_UAC_Configurator;
-using Ut2Interface;
-using External_Sharing;
+using static FSObjects.Aircraft;
+using static FSObjects.Flights;
+using STB.FsRadio;
+using STB.Utilities;
+using STB.Messages;
+using STB.Ut2Interface;
 
 namespace STB.Board
 {
@@ -85,8 +83,8 @@ namespace STB.Board
 				return;
 			}
 
-			String arrivalIcao = (String)selFlightRow[COL_INDEX.ARRIVAL_ICAO];
-			String departIcao = (String)selFlightRow[COL_INDEX.DEP_ICAO];
+			String arrivalIcao = (String)selFlightRow[(int)AI_DATA_TABLE_COLUMNS.ARRIVAL_AIRPORT_ICAO];
+			String departIcao = (String)selFlightRow[(int)AI_DATA_TABLE_COLUMNS.DEPARTURE_AIRPORT_ICAO];
 			// An approach clone needs a distinct origin and destination, because the remaining
 			// distance along the route is measured between the two airports.
 			if (arrivalIcao == departIcao)
@@ -121,7 +119,7 @@ namespace STB.Board
 			}
 
 			InternalData newFlightData = 
-				(InternalData)newFlight[COL_INDEX.FS_DATA];
+				(InternalData)newFlight[(int)AI_DATA_TABLE_COLUMNS.INTERNAL_FLIGHT_DETAILS];
 			newFlightData.scheduleId = 0;
 			newFlightData.stbOperatedFlight = STB_OPERATED_TYPE.CLONED;
 			newFlightData.scheduleType = SCHEDULE_TYPE.ADDITIONAL;
@@ -157,8 +155,8 @@ namespace STB.Board
 			}
 
 
-			UInt32 oldScheduledDeparture = (UInt32)newFlight[COL_INDEX.SCHED_DEP];
-			UInt32 oldScheduledArrival = (UInt32)newFlight[COL_INDEX.SCHED_ARR];
+			UInt32 oldScheduledDeparture = (UInt32)newFlight[(int)AI_DATA_TABLE_COLUMNS.SCHEDULED_DEPARTURE_ABSOLUTE_TIME];
+			UInt32 oldScheduledArrival = (UInt32)newFlight[(int)AI_DATA_TABLE_COLUMNS.SCHEDULED_ARRIVAL_ABSOLUTE_TIME];
 			// Unsigned subtraction: the scheduled arrival must not be earlier than the scheduled
 			// departure, or the duration wraps to a huge value and every derived time below is
 			// wrong.
@@ -173,21 +171,21 @@ namespace STB.Board
 			// and the display text. The sum can go past the end of the current day.
 			int newScheduledArrival = _simTime.localDaySeconds + newDurationSeconds;
 			FsTime.WEEK_CLOCK wknDArr = new FsTime.WEEK_CLOCK(_simTime.localSimDay, newScheduledArrival, _simTime.localSimDay);
-			newFlight[COL_INDEX.ARRIVAL_DISPLAY] = wknDArr.display;	
-			newFlight[COL_INDEX.SCHED_ARR_SIM_DAYS] = wknDArr.simDays;
+			newFlight[(int)AI_DATA_TABLE_COLUMNS.SCHEDULED_ARRIVAL_LOCAL_TIME] = wknDArr.display;	
+			newFlight[(int)AI_DATA_TABLE_COLUMNS.ARRIVAL_DAY_OF_THE_WEEK] = wknDArr.simDays;
 			// The variable is reused here to hold the new absolute arrival. The departure written
 			// below is derived from this value, so this assignment has to come first.
 			oldScheduledArrival = (UInt32)(_simTime.absoluteTime + newDurationSeconds);
-			newFlight[COL_INDEX.SCHED_ARR] = oldScheduledArrival;
+			newFlight[(int)AI_DATA_TABLE_COLUMNS.SCHEDULED_ARRIVAL_ABSOLUTE_TIME] = oldScheduledArrival;
 
 			// The departure is set back from the new arrival by the full original duration, so the
 			// clone keeps its original block time even though it starts part way along the route.
 			// In the 1200 s example, the departure falls 2400 s before now.
 			int newScheduledDeparture = newScheduledArrival - (int)oldDuration;
 			FsTime.WEEK_CLOCK wknDDep = new FsTime.WEEK_CLOCK(_simTime.localSimDay, newScheduledDeparture, _simTime.localSimDay);
-			newFlight[COL_INDEX.DEP_DISPLAY] = wknDDep.display;
-			newFlight[COL_INDEX.SCHED_DEP_SIM_DAYS] = wknDDep.simDays;
-			newFlight[COL_INDEX.SCHED_DEP] = (UInt32)(oldScheduledArrival - oldDuration);
+			newFlight[(int)AI_DATA_TABLE_COLUMNS.SCHEDULED_DEPARTURE_LOCAL_TIME] = wknDDep.display;
+			newFlight[(int)AI_DATA_TABLE_COLUMNS.DEPARTURE_DAY_OF_THE_WEEK] = wknDDep.simDays;
+			newFlight[(int)AI_DATA_TABLE_COLUMNS.SCHEDULED_DEPARTURE_ABSOLUTE_TIME] = (UInt32)(oldScheduledArrival - oldDuration);
 
 			if (TraceLog.isActive)
 			{
@@ -200,8 +198,8 @@ namespace STB.Board
 			TrafficBoard.STB_CREATED_AI reqId = (TrafficBoard.STB_CREATED_AI)Enum.ToObject(typeof(TrafficBoard.STB_CREATED_AI),
 				this._stbAiRequestId);
 			_stbAiRequestId++;			
-			String atcAircraft = (String)newFlight[COL_INDEX.FS_ATC_TYPE];
-			String flightDBId = (String)newFlight[COL_INDEX.FS_ATC_REF];
+			String atcAircraft = (String)newFlight[(int)AI_DATA_TABLE_COLUMNS.AIRCRAFT_TYPE];
+			String flightDBId = (String)newFlight[(int)AI_DATA_TABLE_COLUMNS.ATC_ID];
 			int fsFlightNumber = 0;
 			if (!String.IsNullOrEmpty(newFlightData.fsFlightNumber))
 			{
@@ -253,7 +251,7 @@ namespace STB.Board
 			DataRow selFlightRow = _aiDataTable.Rows.Find(_selectedObjectID);
 			DataRow cloneFlight = CloneFlight(selFlightRow);
 
-			InternalData cln_FlightData = (InternalData)cloneFlight[COL_INDEX.FS_DATA];
+			InternalData cln_FlightData = (InternalData)cloneFlight[(int)AI_DATA_TABLE_COLUMNS.INTERNAL_FLIGHT_DETAILS];
 			cln_FlightData.stbOperatedFlight = STB_OPERATED_TYPE.TYPE_II;
 			// The clone starts in the sleep state, which is the only state in which
 			// DepartMaterialisedAiNow will later load a departure plan.
@@ -265,30 +263,30 @@ namespace STB.Board
 
 			RemissionStbOpFlight(0, cloneFlight, cln_FlightData);
 
-			String departIcao = (String)cloneFlight[COL_INDEX.DEP_ICAO];
-			String arrivalIcao = (String)cloneFlight[COL_INDEX.ARRIVAL_ICAO];
+			String departIcao = (String)cloneFlight[(int)AI_DATA_TABLE_COLUMNS.DEPARTURE_AIRPORT_ICAO];
+			String arrivalIcao = (String)cloneFlight[(int)AI_DATA_TABLE_COLUMNS.ARRIVAL_AIRPORT_ICAO];
 			Airport depArpt = _cacheManager.airports.Get(departIcao, false);
 			Airport arrArpt = _cacheManager.airports.Get(arrivalIcao, false);
 			double totalDistance = arrArpt.GetDistance(depArpt.latitude, depArpt.longitude);
 
-			UInt32 oldScheduledDeparture = (UInt32)cloneFlight[COL_INDEX.SCHED_DEP];
-			UInt32 oldScheduledArrival = (UInt32)cloneFlight[COL_INDEX.SCHED_ARR];
+			UInt32 oldScheduledDeparture = (UInt32)cloneFlight[(int)AI_DATA_TABLE_COLUMNS.SCHEDULED_DEPARTURE_ABSOLUTE_TIME];
+			UInt32 oldScheduledArrival = (UInt32)cloneFlight[(int)AI_DATA_TABLE_COLUMNS.SCHEDULED_ARRIVAL_ABSOLUTE_TIME];
 			UInt32 oldDuration = oldScheduledArrival - oldScheduledDeparture;
 
 			FsTime.WEEK_CLOCK wknDDep = new FsTime.WEEK_CLOCK(_simTime.localSimDay, _simTime.localDaySeconds, _simTime.localSimDay);
 			// The clone departs at the current absolute time and keeps the original duration, so
 			// its arrival is now plus that block time.
-			cloneFlight[COL_INDEX.SCHED_DEP] = _simTime.absoluteTime;
-			cloneFlight[COL_INDEX.DEP_DISPLAY] = wknDDep.display;
-			cloneFlight[COL_INDEX.SCHED_DEP_SIM_DAYS] = _simTime.localSimDay;
+			cloneFlight[(int)AI_DATA_TABLE_COLUMNS.SCHEDULED_DEPARTURE_ABSOLUTE_TIME] = _simTime.absoluteTime;
+			cloneFlight[(int)AI_DATA_TABLE_COLUMNS.SCHEDULED_DEPARTURE_LOCAL_TIME] = wknDDep.display;
+			cloneFlight[(int)AI_DATA_TABLE_COLUMNS.DEPARTURE_DAY_OF_THE_WEEK] = _simTime.localSimDay;
 
 			// This value is in local day seconds, despite its name. It can run past the end of the
 			// day, and the week clock then rolls it into the sim day shown.
 			int newLocalSimDays = _simTime.localDaySeconds + (int)oldDuration;
 			FsTime.WEEK_CLOCK wknDArr = new FsTime.WEEK_CLOCK(_simTime.localSimDay, newLocalSimDays, _simTime.localSimDay);
-			cloneFlight[COL_INDEX.SCHED_ARR] = _simTime.absoluteTime + oldDuration;
-			cloneFlight[COL_INDEX.ARRIVAL_DISPLAY] = wknDArr.display;	
-			cloneFlight[COL_INDEX.SCHED_ARR_SIM_DAYS] = wknDArr.simDays;
+			cloneFlight[(int)AI_DATA_TABLE_COLUMNS.SCHEDULED_ARRIVAL_ABSOLUTE_TIME] = _simTime.absoluteTime + oldDuration;
+			cloneFlight[(int)AI_DATA_TABLE_COLUMNS.SCHEDULED_ARRIVAL_LOCAL_TIME] = wknDArr.display;	
+			cloneFlight[(int)AI_DATA_TABLE_COLUMNS.ARRIVAL_DAY_OF_THE_WEEK] = wknDArr.simDays;
 
 			StbOperatedFlight stbOpFlight = new StbOperatedFlight(cloneFlight, _simTime.absoluteTime + 600);
 			_stbAiBroker.Add(_stbAiRequestId, stbOpFlight);
@@ -303,8 +301,8 @@ namespace STB.Board
 				this._stbAiRequestId);
 			_stbAiRequestId++;			
 
-			String atcAircraft = (String)cloneFlight[COL_INDEX.FS_ATC_TYPE];
-			String flightDBId = (String)cloneFlight[COL_INDEX.FS_ATC_REF];
+			String atcAircraft = (String)cloneFlight[(int)AI_DATA_TABLE_COLUMNS.AIRCRAFT_TYPE];
+			String flightDBId = (String)cloneFlight[(int)AI_DATA_TABLE_COLUMNS.ATC_ID];
 			CreateFsParkedAi(reqId, atcAircraft, flightDBId, departIcao);
 		}
 
@@ -365,9 +363,9 @@ namespace STB.Board
 				}
 
 				String[] args2 = new String[3];
-				args2[0] = (String)flight[COL_INDEX.DEP_DISPLAY];
-				args2[1] = (String)flight[COL_INDEX.FLIGHT_NO];
-				args2[2] = (String)flight[COL_INDEX.DEP_AIRPORT];
+				args2[0] = (String)flight[(int)AI_DATA_TABLE_COLUMNS.SCHEDULED_DEPARTURE_LOCAL_TIME];
+				args2[1] = (String)flight[(int)AI_DATA_TABLE_COLUMNS.TB_FLIGHT_NUMBER];
+				args2[2] = (String)flight[(int)AI_DATA_TABLE_COLUMNS.DEPARTURE_AIRPORT_DESCRIPTION];
 				// The user is told which replacement flight will depart instead of the one they
 				// selected.
 				Language.Dialogue(Language.STRING_KEYS.ID_31252, args2);
@@ -448,10 +446,10 @@ namespace STB.Board
 			{
 				TraceLog.Write("> DepartMaterialisedAiNow() simObjectId:" + simObjectId.ToString());
 			}
-			String departIcao = (String)flight[COL_INDEX.DEP_ICAO];
-			String arrivalIcao = (String)flight[COL_INDEX.ARRIVAL_ICAO];
+			String departIcao = (String)flight[(int)AI_DATA_TABLE_COLUMNS.DEPARTURE_AIRPORT_ICAO];
+			String arrivalIcao = (String)flight[(int)AI_DATA_TABLE_COLUMNS.ARRIVAL_AIRPORT_ICAO];
 
-			InternalData flightData = (InternalData)flight[COL_INDEX.FS_DATA];
+			InternalData flightData = (InternalData)flight[(int)AI_DATA_TABLE_COLUMNS.INTERNAL_FLIGHT_DETAILS];
 
 			// A departure plan is only loaded for an aircraft in the sleep state. An aircraft that
 			// is already active is reported to the user and left unchanged.
@@ -459,7 +457,7 @@ namespace STB.Board
 			{
 				String[] args = new String[4];
 				args[0] = simObjectId.ToString();
-				args[1] = (String)flight[COL_INDEX.FS_ATC_REF];
+				args[1] = (String)flight[(int)AI_DATA_TABLE_COLUMNS.ATC_ID];
 				args[2] = departIcao;
 				args[3] = arrivalIcao;
 				Language.Dialogue(Language.STRING_KEYS.ID_31236, args);
@@ -475,7 +473,7 @@ namespace STB.Board
 			// The flag is set straight after the load request, even when that request has only
 			// been passed on to the remote side.
 			flightData.flightPlanLoaded = true;
-			String reqAlt = (String)flight[COL_INDEX.REQALT];
+			String reqAlt = (String)flight[(int)AI_DATA_TABLE_COLUMNS.ALTITUDE];
 			SetFsAiAtcData(simObjectId, flightData.fsFlightNumber, reqAlt);
 			if (TraceLog.isActive)
 			{
@@ -528,12 +526,12 @@ namespace STB.Board
 				return;
 			}
 				
-			String depIcao = (String)departFlightRow[COL_INDEX.DEP_ICAO];
-			String arrIcao = (String)departFlightRow[COL_INDEX.ARRIVAL_ICAO];
+			String depIcao = (String)departFlightRow[(int)AI_DATA_TABLE_COLUMNS.DEPARTURE_AIRPORT_ICAO];
+			String arrIcao = (String)departFlightRow[(int)AI_DATA_TABLE_COLUMNS.ARRIVAL_AIRPORT_ICAO];
 
 			String[] args = new String[5];
 			args[0] = depPassingSimObj.ToString();
-			args[1] = (String)departFlightRow[COL_INDEX.FS_ATC_REF];
+			args[1] = (String)departFlightRow[(int)AI_DATA_TABLE_COLUMNS.ATC_ID];
 			args[2] = depIcao;
 			args[3] = arrIcao;
 			args[4] = FlightSimulator.GetSimulatorName();
@@ -902,7 +900,7 @@ namespace STB.Board
 				// through the movement deletion path.
 				if (_selectedObjectID <= 2999999999)
 				{
-					InternalData flightData = (InternalData)flight[COL_INDEX.FS_DATA];
+					InternalData flightData = (InternalData)flight[(int)AI_DATA_TABLE_COLUMNS.INTERNAL_FLIGHT_DETAILS];
 					flightData.deletedByUser = true;
 					DeleteAI(_selectedObjectID);
 					return;

@@ -2,8 +2,8 @@ using System;
 using System.Data;
 using System.Windows.Forms;
 
-using STB.SharedComponents;
-using STB.ExeConfiguration;
+using STB.Utilities;
+using STB.Messages;
 
 namespace STB.Board {
 	public abstract partial class TrafficBoard : System.Windows.Forms.Form {
@@ -552,7 +552,7 @@ namespace STB.Board {
 			}
 
 			//Set these here, so that the context-menu knows what it was invoked on:
-			_selectedObjectID = (uint)dataGridView.Rows[hit.RowIndex].Cells[16].Value;
+			_selectedObjectID = (uint)dataGridView.Rows[hit.RowIndex].Cells[(int)AI_DATA_TABLE_COLUMNS.FS_OBJECT_ID].Value;
 			_selectedColumnIndex = hit.ColumnIndex;
 			dataGridView.CurrentCell = dataGridView.Rows[hit.RowIndex].Cells[hit.ColumnIndex];
 

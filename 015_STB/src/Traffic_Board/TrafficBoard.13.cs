@@ -9,13 +9,12 @@ using System.Windows.Forms;
 
 using System.ServiceModel;
 
-using StbSimConnect;
+using static STB.Board.StbSimConnect;
 
-using STB.SharedComponents.FsTime;
-using STB.SharedComponents;
+using static STB.Utilities.FsTime;
+using STB.Utilities;
+using STB.Messages;
 
-using AI_Monitor;
-using STB.Shared.Utilities.FilterParser;
 
 namespace STB.Board
 {
@@ -44,9 +43,9 @@ namespace STB.Board
 
             // Column 33 holds the flight's internal data and column 16 its simulator object ID.
             // Every Configure call below reads from these two values.
-            FSObjects.Flights.InternalData internalData = (FSObjects.Flights.InternalData)flightForSelectedRow[33];
+            FSObjects.Flights.InternalData internalData = (FSObjects.Flights.InternalData)flightForSelectedRow[(int)AI_DATA_TABLE_COLUMNS.INTERNAL_FLIGHT_DETAILS];
 
-            uint flightId = (uint)flightForSelectedRow[16];
+            uint flightId = (uint)flightForSelectedRow[(int)AI_DATA_TABLE_COLUMNS.FS_OBJECT_ID];
 
             ConfigureShadowAIMenu(flightId, internalData);
 
@@ -489,7 +488,7 @@ namespace STB.Board
             // object terminates more than once.
             uint deadAID = this._deadAiCounter++;
 
-            uint fsObjectId = (uint)aiFlight[16];
+            uint fsObjectId = (uint)aiFlight[(int)AI_DATA_TABLE_COLUMNS.FS_OBJECT_ID];
 
             if (TraceLog.isActive)
             {
@@ -516,7 +515,7 @@ namespace STB.Board
             ChangeObjectId(aiFlight, fsObjectId, deadAID, true);
 
             FSObjects.Flights.InternalData internalData =
-                (FSObjects.Flights.InternalData)aiFlight[33];
+                (FSObjects.Flights.InternalData)aiFlight[(int)AI_DATA_TABLE_COLUMNS.INTERNAL_FLIGHT_DETAILS];
 
             // The termination time is taken from absolute sim time. Both the arriving and
             // departing branches below rely on it being set first.

@@ -8,12 +8,12 @@ namespace STB.Board
     using System.Threading;
     using System.Windows.Forms;
     using FSObjects;
-    using Simulator;
-    using StbSimConnect;
-    using Ut2Interface;
-    using STB.SharedComponents;
-    using Ut2SqliteInterface;
-    using StbExeConfiguration;
+    using STB.Simulator;
+    using static STB.Board.StbSimConnect;
+    using STB.Ut2Interface;
+    using STB.Utilities;
+    using STB.Messages;
+    using STB.Ut2SqliteApi;
 
     public abstract partial class TrafficBoard : Form
     {

@@ -3,12 +3,13 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using System.Diagnostics;
 using System.Data;
-using STB.SharedComponents;
+using STB.Utilities;
+using STB.Messages;
 using System.Xml.Serialization;
 using FSObjects;
-using FSObjects.Aircraft;
-using FSObjects.Flights;
-using StbSimConnect;
+using static FSObjects.Aircraft;
+using static FSObjects.Flights;
+using static STB.Board.StbSimConnect;
 
 namespace STB.Board
 {
@@ -44,7 +45,7 @@ namespace STB.Board
 
             foreach (DataRow flight in aiRows)
             {
-                InternalData internalData = (InternalData)flight[33];
+                InternalData internalData = (InternalData)flight[(int)AI_DATA_TABLE_COLUMNS.INTERNAL_FLIGHT_DETAILS];
 
                 // The difference is the schedule's old zone minus the new zone, multiplied by 60.
                 // For example, a schedule zone of 2 and a new zone of 0 gives (2 - 0) * 60 = 120,
@@ -58,7 +59,7 @@ namespace STB.Board
                 }
                 else if (TraceLog.isActive)
                 {
-                    uint flightId = (uint)flight[16];
+                    uint flightId = (uint)flight[(int)AI_DATA_TABLE_COLUMNS.FS_OBJECT_ID];
                     TraceLog.Write(string.Format("UpdateScheduleTimes(): No timezone change for object #{0}#, FsTimeZoneDelta {1}, UserScheduleTimeZoneDelta {2}", flightId, timeDifference, internalData.scheduleTimeZone));
                 }
             }
@@ -378,7 +379,7 @@ namespace STB.Board
             }
             else if (TraceLog.isActive)
             {
-                uint flightId = (uint)flight[16];
+                uint flightId = (uint)flight[(int)AI_DATA_TABLE_COLUMNS.FS_OBJECT_ID];
                 TraceLog.Write(string.Format("UpdateScheduleTimes(): Departure Timezone change not processed for object #{0}# as it does not have a valid schedule, FsTimeZoneDelta {1}, UserScheduleTimeZoneDelta {2}", flightId, timeDifference, internalData.scheduleTimeZone));
             }
 
@@ -388,7 +389,7 @@ namespace STB.Board
             }
             else if (TraceLog.isActive)
             {
-                uint flightId = (uint)flight[16];
+                uint flightId = (uint)flight[(int)AI_DATA_TABLE_COLUMNS.FS_OBJECT_ID];
                 TraceLog.Write(string.Format("UpdateScheduleTimes(): Arrival Timezone change not processed for object #{0}# as it does not have a valid schedule, FsTimeZoneDelta {1}, UserScheduleTimeZoneDelta {2}", flightId, timeDifference, internalData.scheduleTimeZone));
             }
         }
@@ -406,7 +407,7 @@ namespace STB.Board
             if (TraceLog.isActive)
             {
                 string oldSchedule = (string)flight[1];
-                uint flightId = (uint)flight[16];
+                uint flightId = (uint)flight[(int)AI_DATA_TABLE_COLUMNS.FS_OBJECT_ID];
                 TraceLog.Write(string.Format("UpdateScheduleTime(): Changing arrival schedule on object #{0}# from {1} to {2}.", flightId, oldSchedule, arrivalClock));
             }
 
@@ -425,7 +426,7 @@ namespace STB.Board
                 string landedAtRemark = MakeLandedAtRemark(internalData);
                 if (TraceLog.isActive)
                 {
-                    uint flightId = (uint)flight[16];
+                    uint flightId = (uint)flight[(int)AI_DATA_TABLE_COLUMNS.FS_OBJECT_ID];
                     string oldRemark = (string)flight[9];
                     TraceLog.Write(string.Format("UpdateArrivalInTimeZone(): Changing arrival remark for object #{0}# from {1} to {2}.", flightId, oldRemark, landedAtRemark));
                 }
@@ -442,7 +443,7 @@ namespace STB.Board
             if (TraceLog.isActive)
             {
                 string oldSchedule = (string)flight[0];
-                uint flightId = (uint)flight[16];
+                uint flightId = (uint)flight[(int)AI_DATA_TABLE_COLUMNS.FS_OBJECT_ID];
                 TraceLog.Write(string.Format("UpdateDepartureInTimeZone(): Changing departure schedule on object #{0}# from {1} to {2}.", flightId, oldSchedule, departureClock));
             }
             flight[0] = departureClock.display;
@@ -458,7 +459,7 @@ namespace STB.Board
                 string departedAtRemark = MakeDepartedAtRemark(internalData);
                 if (TraceLog.isActive)
                 {
-                    uint flightId = (uint)flight[16];
+                    uint flightId = (uint)flight[(int)AI_DATA_TABLE_COLUMNS.FS_OBJECT_ID];
                     object currentRemark = flight[8];
                     string oldRemark = null;
                     // The remark cell may hold null or DBNull, and it is only converted to text
@@ -523,10 +524,10 @@ namespace STB.Board
             {
                 // Pull this to a variable to avoid constantly having to unbox
 
-                InternalData internalData = (InternalData)flight[33];
+                InternalData internalData = (InternalData)flight[(int)AI_DATA_TABLE_COLUMNS.INTERNAL_FLIGHT_DETAILS];
                 // Id 1 is the user flight throughout this method and gets its own rules in several
                 // states.
-                uint flightId = (uint)flight[16];
+                uint flightId = (uint)flight[(int)AI_DATA_TABLE_COLUMNS.FS_OBJECT_ID];
 
                 // Flight ids from 3000000000 to 3999999999 are handled as predicted flights here:
                 // they only go to cancelled and are then deleted, and always skip the state

@@ -12,12 +12,10 @@ using System.Runtime.InteropServices;
 using System.Diagnostics;
 using System.Data;
 
-using STB.SharedComponents;
-using STB_UAC_Configurator;
-using STB.SharedComponents.ExternalSharing;
+using STB.Utilities;
+using STB.Messages;
 using FSObjects;
 
-using ADT.Messages;
 
 namespace STB.Board
 {
@@ -161,7 +159,7 @@ namespace STB.Board
                     else
                     {
 
-                        InternalData flightData = (InternalData)aircraft[(Int32)AI_DATA_TABLE_COLUMNS.INTERNAL_DATA];
+                        InternalData flightData = (InternalData)aircraft[(int)AI_DATA_TABLE_COLUMNS.INTERNAL_FLIGHT_DETAILS];
 
                         // Flights operated now, on approach or departure, and flights not in
                         // service are reported, not compared. Only the remaining flights are
@@ -198,7 +196,7 @@ namespace STB.Board
                 if (fsObjectId != (uint)AIRCRAFT_SPECIAL_IDS.USER_AIRCRAFT &&
                     (fsObjectId < Flights.PREDICTED_AI_START_ID || fsObjectId > Flights.PREDICTED_AI_END_ID))
                 {
-                    InternalData flightData = (InternalData)aircraft[(Int32)AI_DATA_TABLE_COLUMNS.INTERNAL_DATA];
+                    InternalData flightData = (InternalData)aircraft[(int)AI_DATA_TABLE_COLUMNS.INTERNAL_FLIGHT_DETAILS];
 
                     // A scheduleId of 0 means the flight has no schedule, so there is nothing to
                     // look up.
@@ -255,18 +253,18 @@ namespace STB.Board
                 String departuresKey = null;
 
                 // A DBNull code leaves the key null, and that airport is skipped below.
-                if (flight[(Int32)AI_DATA_TABLE_COLUMNS.DEPARTURE_CODE] != DBNull.Value)
+                if (flight[(int)AI_DATA_TABLE_COLUMNS.DEPARTURE_AIRPORT_ICAO] != DBNull.Value)
                 {
                     // A flight's departure code is counted under arrivals, and its arrival code
                     // under departures. For example, a row with DEPARTURE_CODE "X" and
                     // ARRIVAL_CODE "Y" adds one arrival to "X" and one departure to "Y". The cache
                     // counters are compared on the same terms.
-                    arrivalsKey = (string)flight[(Int32)AI_DATA_TABLE_COLUMNS.DEPARTURE_CODE];
+                    arrivalsKey = (string)flight[(int)AI_DATA_TABLE_COLUMNS.DEPARTURE_AIRPORT_ICAO];
                 }
 
-                if (flight[(Int32)AI_DATA_TABLE_COLUMNS.ARRIVAL_CODE] != DBNull.Value)
+                if (flight[(int)AI_DATA_TABLE_COLUMNS.ARRIVAL_AIRPORT_ICAO] != DBNull.Value)
                 {
-                    departuresKey = (string)flight[(Int32)AI_DATA_TABLE_COLUMNS.ARRIVAL_CODE];
+                    departuresKey = (string)flight[(int)AI_DATA_TABLE_COLUMNS.ARRIVAL_AIRPORT_ICAO];
                 }
 
                 // Empty codes are skipped as well as nulls, so they never become dictionary keys.
@@ -386,7 +384,7 @@ namespace STB.Board
 
             foreach (DataRow row in flightSet)
             {
-                InternalData flightData = (InternalData)row[(Int32)AI_DATA_TABLE_COLUMNS.INTERNAL_DATA];
+                InternalData flightData = (InternalData)row[(int)AI_DATA_TABLE_COLUMNS.INTERNAL_FLIGHT_DETAILS];
 
                 if (updateAircraft)
                 {
@@ -399,16 +397,16 @@ namespace STB.Board
                     string lookup;
 
                     // Override callsigns will render in preference to the matched airline code
-                    if (row[(int)AI_DATA_TABLE_COLUMNS.AIRLINE_OVERRIDE] != System.DBNull.Value && _callSignOverridesDatabase.TryGetValue((string)row[(int)AI_DATA_TABLE_COLUMNS.AIRLINE_OVERRIDE],out lookup))
+                    if (row[(int)AI_DATA_TABLE_COLUMNS.ATC_AIRLINE_NAME] != System.DBNull.Value && _callSignOverridesDatabase.TryGetValue((string)row[(int)AI_DATA_TABLE_COLUMNS.ATC_AIRLINE_NAME],out lookup))
                     {
                         UpdateAirlineLogoCache(lookup);
-                        row[(int)AI_DATA_TABLE_COLUMNS.AIRLINE_ICAO_CODE] = lookup;
+                        row[(int)AI_DATA_TABLE_COLUMNS.ATC_AIRLINE_NAME] = lookup;
                     }
                     else
                     {
                         // With no usable override, the existing ICAO code is the lookup key. This
                         // cast assumes the column is never DBNull.
-                        lookup = (string)row[(int)AI_DATA_TABLE_COLUMNS.AIRLINE_ICAO_CODE];
+                        lookup = (string)row[(int)AI_DATA_TABLE_COLUMNS.ATC_AIRLINE_NAME];
                     }
 
                     FSObjects.Airline.CONFIGURATION_DATA airlineLookup;
@@ -416,17 +414,17 @@ namespace STB.Board
                     // Try to find the aircraft type from the airline code
                     if (_airlineDatabase.TryGetValue(lookup, out airlineLookup))
                     {
-                        row[(int)AI_DATA_TABLE_COLUMNS.AIRLINE_NAME] = airlineLookup.publicAirlineName;
+                        row[(int)AI_DATA_TABLE_COLUMNS.PUBLIC_AIRLINE_NAME] = airlineLookup.publicAirlineName;
 
                         // The internal data for flights that are missing from the database may have to be recalculated.
                         flightData.flightType = airlineLookup.flightType;
 
-                        row[(int)AI_DATA_TABLE_COLUMNS.FLIGHT_NUMBER] = FormatFlightCode(airlineLookup.flightType, airlineLookup.iataCode, flightData.fsFlightNumber);
+                        row[(int)AI_DATA_TABLE_COLUMNS.TB_FLIGHT_NUMBER] = FormatFlightCode(airlineLookup.flightType, airlineLookup.iataCode, flightData.fsFlightNumber);
                     }
                     else
                     {
                         // If we don't have the airline in our database, just write out the ICAO code, keeping in mind it may be an override for a normal airline code.
-                        row[(int)AI_DATA_TABLE_COLUMNS.AIRLINE_NAME] = lookup;
+                        row[(int)AI_DATA_TABLE_COLUMNS.PUBLIC_AIRLINE_NAME] = lookup;
 
                         // The internal data for flights that are missing from the database may have to be recalculated.
                         string unused1, unused2;
@@ -436,7 +434,7 @@ namespace STB.Board
                         // aircraft name. The flight number then uses the configured default prefix
                         // instead of an IATA code.
                         EvaluateFlightData(lookup, flightData.fsAircraftName, null, out unused1, out unused2, out flightType);
-                        row[(int)AI_DATA_TABLE_COLUMNS.FLIGHT_NUMBER] = FormatFlightCode(flightType, _config.defaultFlightPrefix, flightData.fsFlightNumber);
+                        row[(int)AI_DATA_TABLE_COLUMNS.TB_FLIGHT_NUMBER] = FormatFlightCode(flightType, _config.defaultFlightPrefix, flightData.fsFlightNumber);
                         flightData.flightType = flightType;
                     }
                 }
@@ -450,7 +448,7 @@ namespace STB.Board
                     // Render arrival data
                     if (flightData.normalisedArrivalState.Equals(NORMALISED_ARRIVAL_STATE.LANDED))
                     {
-                        string remarks = (string)row[(int)AI_DATA_TABLE_COLUMNS.ARRIVAL_REMARKS];
+                        string remarks = (string)row[(int)AI_DATA_TABLE_COLUMNS.ARRIVAL_STATE_DESCRIPTION];
 
                         // A ':' in the remarks means a time is shown after the state text. The
                         // time is kept, and only the state word is re-translated.
@@ -458,16 +456,16 @@ namespace STB.Board
                         {
                             // If we are showing time, we must have landed
                             string golLblText = remarks.Substring(remarks.Length - DEPARTURES_STATE_TIME_STRING_LEN);
-                            row[(int)AI_DATA_TABLE_COLUMNS.ARRIVAL_REMARKS] = string.Format("{0} {1}", TranslateArrivalState(flightData.normalisedArrivalState, flightType), golLblText);
+                            row[(int)AI_DATA_TABLE_COLUMNS.ARRIVAL_STATE_DESCRIPTION] = string.Format("{0} {1}", TranslateArrivalState(flightData.normalisedArrivalState, flightType), golLblText);
                         }
                         else
                         {
-                            row[(int)AI_DATA_TABLE_COLUMNS.ARRIVAL_REMARKS] = TranslateArrivalState(flightData.normalisedArrivalState, flightType);
+                            row[(int)AI_DATA_TABLE_COLUMNS.ARRIVAL_STATE_DESCRIPTION] = TranslateArrivalState(flightData.normalisedArrivalState, flightType);
                         }
                     }
                     else
                     {
-                        row[(int)AI_DATA_TABLE_COLUMNS.ARRIVAL_REMARKS] = TranslateArrivalState(flightData.normalisedArrivalState, flightType);
+                        row[(int)AI_DATA_TABLE_COLUMNS.ARRIVAL_STATE_DESCRIPTION] = TranslateArrivalState(flightData.normalisedArrivalState, flightType);
                     }
 
                     // Render departure data
@@ -475,22 +473,22 @@ namespace STB.Board
                         flightData.normalisedDepartureState.Equals(NORMALISED_DEPARTURE_STATE.LAST_CALL) ||
                         flightData.normalisedDepartureState.Equals(NORMALISED_DEPARTURE_STATE.DEPARTED))
                     {
-                        string remarks = (string)row[(int)AI_DATA_TABLE_COLUMNS.DEPARTURE_REMARKS];
+                        string remarks = (string)row[(int)AI_DATA_TABLE_COLUMNS.DEPARTURE_STATE_DESCRIPTION];
 
                         if (remarks.Contains(":"))
                         {
                             // If we are showing time, we must have departed successfully
                             string golLblText = remarks.Substring(remarks.Length - DEPARTURES_STATE_TIME_STRING_LEN);
-                            row[(int)AI_DATA_TABLE_COLUMNS.DEPARTURE_REMARKS] = string.Format("{0} {1}", TranslateDepartureState(flightData.normalisedDepartureState, flightType), golLblText);
+                            row[(int)AI_DATA_TABLE_COLUMNS.DEPARTURE_STATE_DESCRIPTION] = string.Format("{0} {1}", TranslateDepartureState(flightData.normalisedDepartureState, flightType), golLblText);
                         }
                         else
                         {
-                            row[(int)AI_DATA_TABLE_COLUMNS.DEPARTURE_REMARKS] = TranslateDepartureState(flightData.normalisedDepartureState, flightType);
+                            row[(int)AI_DATA_TABLE_COLUMNS.DEPARTURE_STATE_DESCRIPTION] = TranslateDepartureState(flightData.normalisedDepartureState, flightType);
                         }
                     }
                     else
                     {
-                        row[(int)AI_DATA_TABLE_COLUMNS.DEPARTURE_REMARKS] = TranslateDepartureState(flightData.normalisedDepartureState, flightType);
+                        row[(int)AI_DATA_TABLE_COLUMNS.DEPARTURE_STATE_DESCRIPTION] = TranslateDepartureState(flightData.normalisedDepartureState, flightType);
                     }
                 }
             }
@@ -862,8 +860,8 @@ namespace STB.Board
             lowerRow.Height = (int)_liveSettings.airlineLogoHeight;
 
             // The flight details column holds the logo, so its width follows the logo width.
-            upperGrid.Columns[(Int32)TB_COLUMN.colFlightDetails].Width = (int)_liveSettings.airlineLogoWidth;
-            lowerGrid.Columns[(Int32)TB_COLUMN.colFlightDetails].Width = (int)_liveSettings.airlineLogoWidth;
+            upperGrid.Columns[(int)AI_DATA_TABLE_COLUMNS.AIRLINE_LOGO].Width = (int)_liveSettings.airlineLogoWidth;
+            lowerGrid.Columns[(int)AI_DATA_TABLE_COLUMNS.AIRLINE_LOGO].Width = (int)_liveSettings.airlineLogoWidth;
 
             // Apply the board transparency
             Opacity = (double)_liveSettings.transparency;
@@ -927,7 +925,7 @@ namespace STB.Board
             else
             {
                 
-                InternalData flightData = (InternalData)aiObject[(int)AI_DATA_TABLE_COLUMNS.INTERNAL_DATA];
+                InternalData flightData = (InternalData)aiObject[(int)AI_DATA_TABLE_COLUMNS.INTERNAL_FLIGHT_DETAILS];
                 Form detailsWindow = new FlightDetailsForm();
                 // Computed for every flight but used only for BGL schedules. UT2 schedules pass
                 // the schedule id itself, and every other schedule type passes 0 with no next or

@@ -4,14 +4,15 @@ using System.Diagnostics;
 using System.Drawing;
 using System.Windows.Forms;
 
-using STB.SharedComponents;
-using STB.SharedComponents.FsTime;
-using STB.SharedComponents.FsScaledTime;
+using STB.Utilities;
+using STB.Messages;
+using static STB.Utilities.FsTime;
+using static STB.Utilities.FsScaledTime;
 
-using FSRadio;
+using STB.FsRadio;
 using FSObjects;
-using Ut2Interface;
-using Ut2SqliteInterface;
+using STB.Ut2Interface;
+using STB.Ut2SqliteApi;
 
 namespace STB.Board
 {

@@ -8,7 +8,8 @@ using System.Text;
 using System.Windows.Forms;
 
 using FSObjects;
-using STB.SharedComponents;
+using STB.Utilities;
+using STB.Messages;
 
 namespace STB.Board
 {
@@ -107,16 +108,16 @@ namespace STB.Board
             {
                 // The state description column is cast straight to string, so a DBNull in this
                 // column would throw here. The remark columns below are checked for DBNull first.
-                describeUserStateDlg.SetFsState((string)userFlight[(int)TrafficBoard.AI_DATA_TABLE_COLUMNS.STATE_DESCRIPTION]);
+                describeUserStateDlg.SetFsState((string)userFlight[(int)AI_DATA_TABLE_COLUMNS.NLS_FS_STATE]);
 
                 //Provide arrival and departure remarks if we have them
-                object dep = userFlight[(int)TrafficBoard.AI_DATA_TABLE_COLUMNS.DEPARTURE_REMARKS];
+                object dep = userFlight[(int)AI_DATA_TABLE_COLUMNS.DEPARTURE_STATE_DESCRIPTION];
                 if (dep != DBNull.Value)
                 {
                     describeUserStateDlg.SetDepartureRemark((string)dep);
                 }
 
-                object arr = userFlight[(int)TrafficBoard.AI_DATA_TABLE_COLUMNS.ARRIVAL_REMARKS];
+                object arr = userFlight[(int)AI_DATA_TABLE_COLUMNS.ARRIVAL_STATE_DESCRIPTION];
                 if (arr != DBNull.Value)
                 {
                     describeUserStateDlg.SetArrivalRemark((string)arr);
@@ -411,7 +412,7 @@ namespace STB.Board
                 {
                     // The departure gate is written only to the board row. Internal departure data
                     // is not updated here.
-                    userFlight[(int)AI_DATA_TABLE_COLUMNS.DEPARTURE_GATE] = gateName;
+                    userFlight[(int)AI_DATA_TABLE_COLUMNS.DEPARTURE_PARKING] = gateName;
                     if (TraceLog.isActive)
                     {
                         TraceLog.Write(string.Format("UserRunway(): User flight has gate {0} at departure airport {1}",
@@ -427,7 +428,7 @@ namespace STB.Board
                 }
                 if (gateName != null)
                 {
-                    userFlight[(int)AI_DATA_TABLE_COLUMNS.ARRIVAL_GATE] = gateName;
+                    userFlight[(int)AI_DATA_TABLE_COLUMNS.ARRIVAL_PARKING] = gateName;
                     // Setting an arrival gate clears the arrival runway and stores the matching
                     // parking object. This makes the user aircraft target either a gate or a
                     // runway, never both.
@@ -1042,27 +1043,27 @@ namespace STB.Board
                     }
                     break;
                 case StbSettings.ALTERNATE_COLOUR_COLUMN.FLIGHT_NUMBER:
-                    if ((int)AI_DATA_TABLE_COLUMNS.FLIGHT_NUMBER == e.ColumnIndex)
+                    if ((int)AI_DATA_TABLE_COLUMNS.TB_FLIGHT_NUMBER == e.ColumnIndex)
                     {
                         e.CellStyle.ForeColor = _liveSettings.alternateColumnColour;
                     }
                     break;
                 case StbSettings.ALTERNATE_COLOUR_COLUMN.STATES:
-                    if ((int)AI_DATA_TABLE_COLUMNS.ARRIVAL_REMARKS == e.ColumnIndex)
+                    if ((int)AI_DATA_TABLE_COLUMNS.ARRIVAL_STATE_DESCRIPTION == e.ColumnIndex)
                     {
                         e.CellStyle.ForeColor = _liveSettings.alternateColumnColour;
                     }
-                    else if ((int)AI_DATA_TABLE_COLUMNS.DEPARTURE_REMARKS == e.ColumnIndex)
+                    else if ((int)AI_DATA_TABLE_COLUMNS.DEPARTURE_STATE_DESCRIPTION == e.ColumnIndex)
                     {
                         e.CellStyle.ForeColor = _liveSettings.alternateColumnColour;
                     }
                     break;
                 case StbSettings.ALTERNATE_COLOUR_COLUMN.TIMES:
-                    if ((int)AI_DATA_TABLE_COLUMNS.APPARENT_ARRIVAL_TIME == e.ColumnIndex)
+                    if ((int)AI_DATA_TABLE_COLUMNS.SCHEDULED_ARRIVAL_LOCAL_TIME == e.ColumnIndex)
                     {
                         e.CellStyle.ForeColor = _liveSettings.alternateColumnColour;
                     }
-                    else if ((int)AI_DATA_TABLE_COLUMNS.APPARENT_DEPARTURE_TIME == e.ColumnIndex)
+                    else if ((int)AI_DATA_TABLE_COLUMNS.SCHEDULED_DEPARTURE_LOCAL_TIME == e.ColumnIndex)
                     {
                         e.CellStyle.ForeColor = _liveSettings.alternateColumnColour;
                     }
@@ -1078,13 +1079,13 @@ namespace STB.Board
                 return;
             }
 
-            if ((int)TrafficBoard.AI_DATA_TABLE_COLUMNS.DEPARTURE_REMARKS == e.ColumnIndex)
+            if ((int)AI_DATA_TABLE_COLUMNS.DEPARTURE_STATE_DESCRIPTION == e.ColumnIndex)
             {
                 DataGridViewRow r = dataGridView.Rows[e.RowIndex];
                 DataGridViewCellCollection cc = r.Cells;
                 // The cell in the internal data column holds a Flights.InternalData object. A row
                 // without it would throw here.
-                Flights.InternalData internalValues = (Flights.InternalData)cc[(int)AI_DATA_TABLE_COLUMNS.INTERNAL_DATA].Value; //33
+                Flights.InternalData internalValues = (Flights.InternalData)cc[(int)AI_DATA_TABLE_COLUMNS.INTERNAL_FLIGHT_DETAILS].Value; //33
                 switch (internalValues.normalisedDepartureState)
                 {
                     case Flights.NORMALISED_DEPARTURE_STATE.CANCELLED:
@@ -1133,11 +1134,11 @@ namespace STB.Board
 
                 }
             }
-            else if ((int)TrafficBoard.AI_DATA_TABLE_COLUMNS.ARRIVAL_REMARKS == e.ColumnIndex)
+            else if ((int)AI_DATA_TABLE_COLUMNS.ARRIVAL_STATE_DESCRIPTION == e.ColumnIndex)
             {
                 DataGridViewRow r = dataGridView.Rows[e.RowIndex];
                 DataGridViewCellCollection cc = r.Cells;
-                Flights.InternalData internalValues = (Flights.InternalData)cc[(int)AI_DATA_TABLE_COLUMNS.INTERNAL_DATA].Value; //33
+                Flights.InternalData internalValues = (Flights.InternalData)cc[(int)AI_DATA_TABLE_COLUMNS.INTERNAL_FLIGHT_DETAILS].Value; //33
                 switch (internalValues.normalisedArrivalState)
                 {
                     case Flights.NORMALISED_ARRIVAL_STATE.ARRIVED:

@@ -10,9 +10,9 @@ using Microsoft.Win32;
 
 // enabling us to access classes/enums defined in other namespaces
 // means we don't need to use their full names (e.g. Messages.MsgHandler instead of MsgHandler)
-using MESSAGES;				// messages to/from STB server
-using STB.SharedComponents;	// wrapper for fs4/5/6/8 systems, logging, translations, file version checking
-using Ut2Interface;			// interface to the UT2 execution object
+using STB.Utilities;
+using STB.Messages;
+using STB.Ut2Interface;
 
 namespace STB.Board
 {
@@ -161,15 +161,15 @@ namespace STB.Board
                     break;
             }
             scheduledDepartureTime = (uint)(ut2FlightData.DepTime * 60) + absoluteZuluStartTime;
-            existingFlight[(int)TrafficBoard.AI_DATA_TABLE_COLUMNS.ZULU_DEPARTURE_TIME] = scheduledDepartureTime;
+            existingFlight[(int)AI_DATA_TABLE_COLUMNS.SCHEDULED_DEPARTURE_ABSOLUTE_TIME] = scheduledDepartureTime;
 
 			// set the departure time in plan days, HHMM
 			int dayInMins = ut2FlightData.DepTime * 60;
 			int dayForCall = FsTime.ConvertPlanDayToSimDay(newDayValue);
 			FsTime.DAY_AND_SECONDS dayAndSecs = FsTime.ConvertZuluToLocal(dayForCall, dayInMins, _simTime.timeZoneOffset);
 			FsTime.WEEK_CLOCK activationCallTime = new FsTime.WEEK_CLOCK(dayAndSecs.day, dayAndSecs.seconds, _simTime.localSimDay);
-			existingFlight[(int)TrafficBoard.AI_DATA_TABLE_COLUMNS.DISPLAY_DEPARTURE_TIME] = activationCallTime.display;
-			existingFlight[(int)TrafficBoard.AI_DATA_TABLE_COLUMNS.DEPARTURE_TIME_DAY] = activationCallTime.simDays;
+			existingFlight[(int)AI_DATA_TABLE_COLUMNS.SCHEDULED_DEPARTURE_LOCAL_TIME] = activationCallTime.display;
+			existingFlight[(int)AI_DATA_TABLE_COLUMNS.DEPARTURE_DAY_OF_THE_WEEK] = activationCallTime.simDays;
 			intData.departureDaySeconds = activationCallTime.daySeconds;
 			if ( TraceLog.isActive )
 			{
@@ -179,7 +179,7 @@ namespace STB.Board
 			}
 			
             scheduledArrivalTime = scheduledDepartureTime + (flightTime * 60);
-            existingFlight[(int)TrafficBoard.AI_DATA_TABLE_COLUMNS.ZULU_ARRIVAL_TIME] = scheduledArrivalTime;
+            existingFlight[(int)AI_DATA_TABLE_COLUMNS.SCHEDULED_ARRIVAL_ABSOLUTE_TIME] = scheduledArrivalTime;
 
 			// set the arrival time in plan days, HHMM
 			int newCallValue;
@@ -197,8 +197,8 @@ namespace STB.Board
 			int flightTimeSecondsInDay = ut2FlightData.ArrTime * 60;
 			FsTime.DAY_AND_SECONDS flightTimeDayAndSecs = FsTime.ConvertZuluToLocal( newCallValue, flightTimeSecondsInDay, _simTime.timeZoneOffset );
 			FsTime.WEEK_CLOCK arrivalTimeCallTime = new FsTime.WEEK_CLOCK( flightTimeDayAndSecs.day, flightTimeDayAndSecs.seconds, _simTime.localSimDay );
-			existingFlight[(int)TrafficBoard.AI_DATA_TABLE_COLUMNS.DISPLAY_ARRIVAL_TIME] = arrivalTimeCallTime.display;			
-			existingFlight[(int)TrafficBoard.AI_DATA_TABLE_COLUMNS.ARRIVAL_TIME_DAY] = arrivalTimeCallTime.simDays;
+			existingFlight[(int)AI_DATA_TABLE_COLUMNS.SCHEDULED_ARRIVAL_LOCAL_TIME] = arrivalTimeCallTime.display;			
+			existingFlight[(int)AI_DATA_TABLE_COLUMNS.ARRIVAL_DAY_OF_THE_WEEK] = arrivalTimeCallTime.simDays;
 			
 			intData.arrivalDaySeconds = arrivalTimeCallTime.daySeconds;
 			if ( TraceLog.isActive )
@@ -507,7 +507,7 @@ namespace STB.Board
 			foreach ( DataRow aircraft in allFlights )
 			{
 				uint cacheId = (uint) aircraft[(int)TrafficBoard.AI_DATA_TABLE_COLUMNS.FS_OBJECT_ID];
-				internalState = (FSObjects.Flights.InternalData)aircraft[(int)TrafficBoard.AI_DATA_TABLE_COLUMNS.INTERNAL];
+				internalState = (FSObjects.Flights.InternalData)aircraft[(int)AI_DATA_TABLE_COLUMNS.INTERNAL_FLIGHT_DETAILS];
 				// The user aircraft and generated flights in the GENERATED_FLIGHT range are kept,
 				// and all other AI rows are removed.
 				if (cacheId != FSObjects.Aircraft.USER_SLOT) 

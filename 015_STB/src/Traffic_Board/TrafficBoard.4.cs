@@ -5,21 +5,19 @@ using System.IO;
 using System.Text;
 using System.Windows.Forms;
 
-using Traffic_Board.Properties;
+using STB.Board.Properties;
 
-using Ut2Interface;
-using Ut2SqliteInterface;
+using STB.Ut2Interface;
+using STB.Ut2SqliteApi;
 
 using ExternalSharing;
 using FSObjects;
-using FSObjects.Aircraft;
-using FSObjects.Airline;
-using FSObjects.Flights;
-using Messages;
-using SimCustom;
-using STB.SharedComponents;
-using StbSimConnect;
-using StbExeConfiguration;
+using static FSObjects.Aircraft;
+using static FSObjects.Airline;
+using static FSObjects.Flights;
+using STB.Utilities;
+using STB.Messages;
+using static STB.Board.StbSimConnect;
 
 namespace STB.Board
 {
@@ -56,7 +54,7 @@ namespace STB.Board
                 {
                     System.Data.DataRow newFlight = CreateFlightRecord(fsObjectId, ref aiData, stbDep);
                     System.Data.DataRow duplicateFlight = _aiDataTable.Rows.Find(duplicateObjectId);
-                    InternalData duplicateIntData = (InternalData)duplicateFlight[(int)TbColumns.InternalData];
+                    InternalData duplicateIntData = (InternalData)duplicateFlight[(int)AI_DATA_TABLE_COLUMNS.INTERNAL_FLIGHT_DETAILS];
                     // Only an STB warp replacement gives way. It is withdrawn and its schedule id
                     // cleared, and it is marked as a duplicate of the real aircraft, which is then
                     // added with the flag set to true. A real duplicate is left in place, and the
@@ -89,7 +87,7 @@ namespace STB.Board
                 if (arrivedFlight != null)
                 {
                     UpdatePredictedBglFlight(arrivedFlight, ref aiData, fsObjectId);
-                    arrivedFlight[(int)TbColumns.Parking] = NormalizeParkingData(aiData.parking);
+                    arrivedFlight[(int)AI_DATA_TABLE_COLUMNS.ARRIVAL_PARKING] = NormalizeParkingData(aiData.parking);
                     if (TraceLog.isActive)
                     {
                         TraceLog.Write("< FsNextBglFlightSchdule: Next Departure is predicted.");
@@ -150,7 +148,7 @@ namespace STB.Board
             if (flightInfo.DBFlightID == -1)
             {
                 DataRow arrivedFlight = CreateFlightRecord(fsObjectId, ref aiData, null);
-                InternalData intData = (InternalData)arrivedFlight[(int)TbColumns.InternalData];
+                InternalData intData = (InternalData)arrivedFlight[(int)AI_DATA_TABLE_COLUMNS.INTERNAL_FLIGHT_DETAILS];
                 SetNotInService(arrivedFlight, intData);
                 AddFlight(fsObjectId, arrivedFlight, false);
                 if (TraceLog.isActive)
@@ -224,7 +222,7 @@ namespace STB.Board
                     UpdatePredictedUt2Flight(fsObjectId, flightInfo, null, predictedFlight, scheduleId);
 
                     IncreaseAirportCounts(predictedFlight);
-                    predictedFlight[(int)TbColumns.Parking] = NormalizeParkingData(aiData.parking);
+                    predictedFlight[(int)AI_DATA_TABLE_COLUMNS.ARRIVAL_PARKING] = NormalizeParkingData(aiData.parking);
 
                     if (TraceLog.isActive)
                     {
@@ -249,7 +247,7 @@ namespace STB.Board
                     TraceLog.Write(String.Format("FsNextNonBglFlightSchedule: Next departure for arrived flight #{0}# already exists as #{1}#.  The arrived flight is placed not in service.",
                         fsObjectId, duplicateObjectId));
                 }
-                InternalData intData = (InternalData)row[(int)TbColumns.InternalData];
+                InternalData intData = (InternalData)row[(int)AI_DATA_TABLE_COLUMNS.INTERNAL_FLIGHT_DETAILS];
                 SetNotInService(row, intData);
                 if (TraceLog.isActive)
                 {
@@ -266,7 +264,7 @@ namespace STB.Board
                     TraceLog.Write(String.Format("FsNextNonBglFlightSchedule: Updating next departure #{0}# with UT2 cache data {1}", 
                         fsObjectId, Ut2Ai.PlaneInfoToString(flightInfo)));
                 }
-                InternalData intData = (InternalData)row[(int)TbColumns.InternalData];
+                InternalData intData = (InternalData)row[(int)AI_DATA_TABLE_COLUMNS.INTERNAL_FLIGHT_DETAILS];
                 UpdateIncompleteFlight(fsObjectId, row, intData, flightInfo);
                 // The association is recorded only after the row is completed. Later lookups by
                 // schedule id find this aircraft.
@@ -285,12 +283,12 @@ namespace STB.Board
             uint fsObjectId;
             if (TraceLog.isActive)
             {
-                fsObjectId = (uint)flight[(int)TbColumns.ObjectId];
+                fsObjectId = (uint)flight[(int)AI_DATA_TABLE_COLUMNS.FS_OBJECT_ID];
                 TraceLog.Write(String.Format("> IncreaseAirportCounts, AI:#{0}#", fsObjectId));
             }
 
             // Increment the departure airport count.
-            String depAirport = (string)flight[(int)TbColumns.DepAirportIcao];
+            String depAirport = (string)flight[(int)AI_DATA_TABLE_COLUMNS.DEPARTURE_AIRPORT_ICAO];
             Airport from = _cacheManager.airports.Get(depAirport);
             from.IncreaseDeparturesCount();
 
@@ -298,9 +296,9 @@ namespace STB.Board
             Airport to = null;
             // The arrival airport may be DBNull or empty. In that case only the departure count
             // changes, and no airport is fetched for the arrival side.
-            if ((flight[(int)TbColumns.ArrAirportIcao] != DBNull.Value))
+            if ((flight[(int)AI_DATA_TABLE_COLUMNS.ARRIVAL_AIRPORT_ICAO] != DBNull.Value))
             {
-                String arrAirport = (string)flight[(int)TbColumns.ArrAirportIcao];
+                String arrAirport = (string)flight[(int)AI_DATA_TABLE_COLUMNS.ARRIVAL_AIRPORT_ICAO];
                 if (arrAirport != "")
                 {
                     to = _cacheManager.airports.Get(arrAirport);
@@ -330,13 +328,13 @@ namespace STB.Board
             uint fsObjectId;
             if (TraceLog.isActive)
             {
-                fsObjectId = (uint)flight[(int)TbColumns.ObjectId];
+                fsObjectId = (uint)flight[(int)AI_DATA_TABLE_COLUMNS.FS_OBJECT_ID];
                 TraceLog.Write(String.Format("> DecreaseAirportCounts, AI:#{0}#", 
                     fsObjectId));
             }
 
             // Decrement the departure airport count.
-            String depAirport = (string)flight[(int)TbColumns.DepAirportIcao];
+            String depAirport = (string)flight[(int)AI_DATA_TABLE_COLUMNS.DEPARTURE_AIRPORT_ICAO];
             Airport from = _cacheManager.airports.Get(depAirport);
             // Each decrease returns an outcome. The handler may evict the airport or rebuild its
             // counts, so the result must not be ignored.
@@ -345,9 +343,9 @@ namespace STB.Board
 
             // Decrement the arrival airport count.
             Airport to = null;
-            if ((flight[(int)TbColumns.ArrAirportIcao] != DBNull.Value))
+            if ((flight[(int)AI_DATA_TABLE_COLUMNS.ARRIVAL_AIRPORT_ICAO] != DBNull.Value))
             {
-                String arrAirport = (string)flight[(int)TbColumns.ArrAirportIcao];
+                String arrAirport = (string)flight[(int)AI_DATA_TABLE_COLUMNS.ARRIVAL_AIRPORT_ICAO];
                 if (arrAirport != "")
                 {
                     to = _cacheManager.airports.Get(arrAirport);
@@ -499,13 +497,13 @@ namespace STB.Board
             {
                 TraceLog.Write(string.Format("> CreateWarpReplacement: Warped AI #{0}#.",fsObjectId));
             }
-            string aircraftType = (string)warpedFlight[(int)TbColumns.Aircraft];
+            string aircraftType = (string)warpedFlight[(int)AI_DATA_TABLE_COLUMNS.AIRCRAFT_TYPE];
             // A replacement flies the warped flight's route in reverse. The warped flight's
             // departure airport is where the replacement arrives, and its arrival airport is where
             // the replacement departs from. The swapped names follow that reversal.
-            string warpedArrAirportIcao = (string)warpedFlight[(int)TbColumns.DepAirportIcao];
+            string warpedArrAirportIcao = (string)warpedFlight[(int)AI_DATA_TABLE_COLUMNS.DEPARTURE_AIRPORT_ICAO];
             Airport warpedArrAirport = _cacheManager.airports.Get(warpedArrAirportIcao, false);
-            string warpedDepAirportIcao = (string)warpedFlight[(int)TbColumns.ArrAirportIcao];
+            string warpedDepAirportIcao = (string)warpedFlight[(int)AI_DATA_TABLE_COLUMNS.ARRIVAL_AIRPORT_ICAO];
             Airport warpedDepAirport = _cacheManager.airports.Get(warpedDepAirportIcao, false);
             // The arrival airport holds the departure plans, so the warped flight's own plan is
             // looked up there by its schedule id. The plan's nextId then leads to the onward plan
@@ -576,7 +574,7 @@ namespace STB.Board
 
             // The new flight is an arrival at the warpped airport, so it's estimated arrival time is calculated from the timetable 
             // and the pilot delay setting.
-            ushort simDays = (ushort)warpedFlight[(int)TbColumns.ArrSimDays];
+            ushort simDays = (ushort)warpedFlight[(int)AI_DATA_TABLE_COLUMNS.ARRIVAL_DAY_OF_THE_WEEK];
             // Arrival clocks are worked forward from the warped flight's arrival day and second.
             // They are shifted by the user's arrival offset setting.
             FsTime.DAY_AND_SECONDS start2 = new FsTime.DAY_AND_SECONDS(simDays, warpedIntData.arrivalDaySeconds);
@@ -587,7 +585,7 @@ namespace STB.Board
             string depStbFlightNo;
             CONFIGURATION_DATA airlineInfo;
             InternalData intData = new InternalData();
-            string warpedIcao = (string)warpedFlight[(int)TbColumns.AirlineIcao];
+            string warpedIcao = (string)warpedFlight[(int)AI_DATA_TABLE_COLUMNS.ATC_AIRLINE_NAME];
             if (_airlineDatabase.TryGetValue(warpedIcao, out airlineInfo))
             {
                 depStbFlightNo = FormatFlightCode(airlineInfo.flightType, airlineInfo.iataCode, stbDepPlan.flightNumber);
@@ -598,10 +596,10 @@ namespace STB.Board
             }
 
             DataRow theRow = _aiDataTable.NewRow();
-            theRow[(int)TbColumns.ObjectId] = fsObjectId;
-            string depAirportIcao = (string)warpedFlight[(int)TbColumns.ArrAirportIcao];
-            theRow[(int)TbColumns.DepAirportIcao] = depAirportIcao;
-            theRow[(int)TbColumns.ArrAirportIcao] = stbDepPlan.remoteAirport;
+            theRow[(int)AI_DATA_TABLE_COLUMNS.FS_OBJECT_ID] = fsObjectId;
+            string depAirportIcao = (string)warpedFlight[(int)AI_DATA_TABLE_COLUMNS.ARRIVAL_AIRPORT_ICAO];
+            theRow[(int)AI_DATA_TABLE_COLUMNS.DEPARTURE_AIRPORT_ICAO] = depAirportIcao;
+            theRow[(int)AI_DATA_TABLE_COLUMNS.ARRIVAL_AIRPORT_ICAO] = stbDepPlan.remoteAirport;
             // calculate departure time fields.
             int days = _simTime.localSimDay;
             int seconds = _simTime.localDaySeconds;
@@ -611,9 +609,9 @@ namespace STB.Board
             uint departureAbsoluteTime = FsTime.CalculateDifference(
                 days, seconds, stdTimes.departureClock.simDays, stdTimes.departureClock.daySeconds);
             departureAbsoluteTime += _simTime.absoluteTime;
-            theRow[(int)TbColumns.AbsoluteDepTime] = departureAbsoluteTime;
-            theRow[(int)TbColumns.DepTime] = stdTimes.departureClock.display;
-            theRow[(int)TbColumns.SimDays] = stdTimes.departureClock.simDays;
+            theRow[(int)AI_DATA_TABLE_COLUMNS.SCHEDULED_DEPARTURE_ABSOLUTE_TIME] = departureAbsoluteTime;
+            theRow[(int)AI_DATA_TABLE_COLUMNS.SCHEDULED_DEPARTURE_LOCAL_TIME] = stdTimes.departureClock.display;
+            theRow[(int)AI_DATA_TABLE_COLUMNS.DEPARTURE_DAY_OF_THE_WEEK] = stdTimes.departureClock.simDays;
             intData.departureDaySeconds = stdTimes.departureClock.daySeconds;
 
             // calculate arrival time fields.
@@ -621,31 +619,31 @@ namespace STB.Board
             seconds = _simTime.localDaySeconds;
             uint departureAbsoluteTime2 = FsTime.CalculateDifference(days, seconds, stdTimes.arrivalClock.simDays, stdTimes.arrivalClock.daySeconds);
             departureAbsoluteTime2 += _simTime.absoluteTime;
-            theRow[(int)TbColumns.AbsoluteArrTime] = departureAbsoluteTime2;
-            theRow[(int)TbColumns.ArrTime] = stdTimes.arrivalClock.display;
-            theRow[(int)TbColumns.ArrSimDays] = stdTimes.arrivalClock.simDays;
+            theRow[(int)AI_DATA_TABLE_COLUMNS.SCHEDULED_ARRIVAL_ABSOLUTE_TIME] = departureAbsoluteTime2;
+            theRow[(int)AI_DATA_TABLE_COLUMNS.SCHEDULED_ARRIVAL_LOCAL_TIME] = stdTimes.arrivalClock.display;
+            theRow[(int)AI_DATA_TABLE_COLUMNS.ARRIVAL_DAY_OF_THE_WEEK] = stdTimes.arrivalClock.simDays;
             intData.arrivalDaySeconds = stdTimes.arrivalClock.daySeconds;
 
             intData.normalisedDepartureState = NORMALISED_DEPARTURE_STATE.SCHEDULED;
             intData.normalisedArrivalState = NORMALISED_ARRIVAL_STATE.ESTIMATED;
 
             // Some fields duplicated from the previous arrival.
-            theRow[(int)TbColumns.TailNo] = warpedFlight[(int)TbColumns.TailNo];
-            theRow[(int)TbColumns.Position] = warpedFlight[(int)TbColumns.Position];
-            theRow[(int)TbColumns.Aircraft] = warpedFlight[(int)TbColumns.Aircraft];
-            theRow[(int)TbColumns.AirlineIcao] = warpedIcao;
-            theRow[(int)TbColumns.Airline] = warpedFlight[(int)TbColumns.Airline];
-            theRow[(int)TbColumns.ArrState] = TranslateArrivalState(intData.normalisedArrivalState, FLIGHT_TYPE.SCHEDULED);
-            theRow[(int)TbColumns.DepState] = TranslateDepartureState(intData.normalisedDepartureState, FLIGHT_TYPE.SCHEDULED);
-            theRow[(int)TbColumns.Delay] = warpedFlight[(int)TbColumns.Delay];
+            theRow[(int)AI_DATA_TABLE_COLUMNS.ATC_ID] = warpedFlight[(int)AI_DATA_TABLE_COLUMNS.ATC_ID];
+            theRow[(int)AI_DATA_TABLE_COLUMNS.ARRIVAL_DISTANCE] = warpedFlight[(int)AI_DATA_TABLE_COLUMNS.ARRIVAL_DISTANCE];
+            theRow[(int)AI_DATA_TABLE_COLUMNS.AIRCRAFT_TYPE] = warpedFlight[(int)AI_DATA_TABLE_COLUMNS.AIRCRAFT_TYPE];
+            theRow[(int)AI_DATA_TABLE_COLUMNS.ATC_AIRLINE_NAME] = warpedIcao;
+            theRow[(int)AI_DATA_TABLE_COLUMNS.PUBLIC_AIRLINE_NAME] = warpedFlight[(int)AI_DATA_TABLE_COLUMNS.PUBLIC_AIRLINE_NAME];
+            theRow[(int)AI_DATA_TABLE_COLUMNS.ARRIVAL_STATE_DESCRIPTION] = TranslateArrivalState(intData.normalisedArrivalState, FLIGHT_TYPE.SCHEDULED);
+            theRow[(int)AI_DATA_TABLE_COLUMNS.DEPARTURE_STATE_DESCRIPTION] = TranslateDepartureState(intData.normalisedDepartureState, FLIGHT_TYPE.SCHEDULED);
+            theRow[(int)AI_DATA_TABLE_COLUMNS.DEPARTED_FROM_VIEW] = warpedFlight[(int)AI_DATA_TABLE_COLUMNS.DEPARTED_FROM_VIEW];
 
             // Current FS state is unknown.
-            theRow[(int)TbColumns.FsState] = TranslateFSState(intData.fsState);
-            theRow[(int)TbColumns.AIState] = warpedFlight[(int)TbColumns.AIState];
-            theRow[(int)TbColumns.InternalData] = intData;
+            theRow[(int)AI_DATA_TABLE_COLUMNS.NLS_FS_STATE] = TranslateFSState(intData.fsState);
+            theRow[(int)AI_DATA_TABLE_COLUMNS.NLS_FLIGHT_TYPE] = warpedFlight[(int)AI_DATA_TABLE_COLUMNS.NLS_FLIGHT_TYPE];
+            theRow[(int)AI_DATA_TABLE_COLUMNS.INTERNAL_FLIGHT_DETAILS] = intData;
 
             // Final, unusal flight data as returned by FS.
-            theRow[(int)TbColumns.FsState] = TranslateFSState("no data");
+            theRow[(int)AI_DATA_TABLE_COLUMNS.NLS_FS_STATE] = TranslateFSState("no data");
             intData.stbOperatedFlight = STB_OPERATED_TYPE.STB_FLIGHT;
             intData.flightType = warpedIntData.flightType;
             intData.fsFlightNumber = stbDepPlan.flightNumber;
@@ -672,15 +670,15 @@ namespace STB.Board
 
             if (_liveSettings.foldToUpperCase)
             {
-                theRow[(int)TbColumns.DepAirport] = warpedDepAirportInfo.description.ToUpper();
-                theRow[(int)TbColumns.ArrAirport] = depAirportInfo.description.ToUpper();
-                theRow[(int)TbColumns.FlightNo] = depStbFlightNo.ToUpper();
+                theRow[(int)AI_DATA_TABLE_COLUMNS.DEPARTURE_AIRPORT_DESCRIPTION] = warpedDepAirportInfo.description.ToUpper();
+                theRow[(int)AI_DATA_TABLE_COLUMNS.ARRIVAL_AIRPORT_DESCRIPTION] = depAirportInfo.description.ToUpper();
+                theRow[(int)AI_DATA_TABLE_COLUMNS.TB_FLIGHT_NUMBER] = depStbFlightNo.ToUpper();
             }
             else
             {
-                theRow[(int)TbColumns.DepAirport] = warpedDepAirportInfo.description;
-                theRow[(int)TbColumns.ArrAirport] = depAirportInfo.description;
-                theRow[(int)TbColumns.FlightNo] = depStbFlightNo;
+                theRow[(int)AI_DATA_TABLE_COLUMNS.DEPARTURE_AIRPORT_DESCRIPTION] = warpedDepAirportInfo.description;
+                theRow[(int)AI_DATA_TABLE_COLUMNS.ARRIVAL_AIRPORT_DESCRIPTION] = depAirportInfo.description;
+                theRow[(int)AI_DATA_TABLE_COLUMNS.TB_FLIGHT_NUMBER] = depStbFlightNo;
             }
 
             if (TraceLog.isActive)
@@ -719,8 +717,8 @@ namespace STB.Board
                 planDay = FsTime.ConvertPlanDayToSimDay(planDay);
             }
 
-            uint warpedTime = (uint)warpedFlight[(int)TbColumns.AbsoluteDepTime];
-            uint arrTime = (uint)warpedFlight[(int)TbColumns.AbsoluteArrTime];
+            uint warpedTime = (uint)warpedFlight[(int)AI_DATA_TABLE_COLUMNS.SCHEDULED_DEPARTURE_ABSOLUTE_TIME];
+            uint arrTime = (uint)warpedFlight[(int)AI_DATA_TABLE_COLUMNS.SCHEDULED_ARRIVAL_ABSOLUTE_TIME];
             // The warped flight's scheduled duration in minutes. For example, departure at
             // absolute time 36000 and arrival at 43200 give (43200 - 36000) / 60 = 120 minutes.
             // The subtraction is unsigned, so it relies on the arrival time not being earlier than
@@ -738,7 +736,7 @@ namespace STB.Board
                 arrivalTotalMinutes -= 10080;
             }
             StbTime stb = new StbTime(FsScaledTime.REPEAT_PERIOD.WEEKLY, depTotalMinutes, arrivalTotalMinutes);
-            string depAirportIcao = (string)warpedFlight[(int)TbColumns.DepAirportIcao];
+            string depAirportIcao = (string)warpedFlight[(int)AI_DATA_TABLE_COLUMNS.DEPARTURE_AIRPORT_ICAO];
             FlightPlan retVal = new FlightPlan(stb, depAirportIcao, deadIntData.fsFlightNumber);
             if (TraceLog.isActive)
             {
@@ -757,35 +755,35 @@ namespace STB.Board
             StringBuilder message = new StringBuilder();
             message.Append(caller);
             message.Append("Simulator ID:#");
-            message.Append(flight[(int)TbColumns.ObjectId]);
+            message.Append(flight[(int)AI_DATA_TABLE_COLUMNS.FS_OBJECT_ID]);
             message.Append("#, Flt#: ");
-            message.Append(flight[(int)TbColumns.FlightNo]);
+            message.Append(flight[(int)AI_DATA_TABLE_COLUMNS.TB_FLIGHT_NUMBER]);
             message.Append(", From: ");
-            message.Append(flight[(int)TbColumns.SimDays]);
+            message.Append(flight[(int)AI_DATA_TABLE_COLUMNS.DEPARTURE_DAY_OF_THE_WEEK]);
             message.Append("-");
-            message.Append(flight[(int)TbColumns.DepTime]);
+            message.Append(flight[(int)AI_DATA_TABLE_COLUMNS.SCHEDULED_DEPARTURE_LOCAL_TIME]);
             message.Append(" ");
-            message.Append(flight[(int)TbColumns.DepAirport]);
+            message.Append(flight[(int)AI_DATA_TABLE_COLUMNS.DEPARTURE_AIRPORT_DESCRIPTION]);
             message.Append(" (");
-            message.Append(flight[(int)TbColumns.DepAirportIcao]);
+            message.Append(flight[(int)AI_DATA_TABLE_COLUMNS.DEPARTURE_AIRPORT_ICAO]);
             message.Append("), To: ");
-            message.Append(flight[(int)TbColumns.ArrSimDays]);
+            message.Append(flight[(int)AI_DATA_TABLE_COLUMNS.ARRIVAL_DAY_OF_THE_WEEK]);
             message.Append("-");
-            message.Append(flight[(int)TbColumns.ArrTime]);
+            message.Append(flight[(int)AI_DATA_TABLE_COLUMNS.SCHEDULED_ARRIVAL_LOCAL_TIME]);
             message.Append(" ");
-            message.Append(flight[(int)TbColumns.ArrAirport]);
+            message.Append(flight[(int)AI_DATA_TABLE_COLUMNS.ARRIVAL_AIRPORT_DESCRIPTION]);
             message.Append(" (");
-            message.Append(flight[(int)TbColumns.ArrAirportIcao]);
+            message.Append(flight[(int)AI_DATA_TABLE_COLUMNS.ARRIVAL_AIRPORT_ICAO]);
             message.Append("), Airline:");
-            message.Append(flight[(int)TbColumns.Airline]);
+            message.Append(flight[(int)AI_DATA_TABLE_COLUMNS.PUBLIC_AIRLINE_NAME]);
             message.Append(" (");
-            message.Append(flight[(int)TbColumns.AirlineIcao]);
+            message.Append(flight[(int)AI_DATA_TABLE_COLUMNS.ATC_AIRLINE_NAME]);
             message.Append("), Aircraft: ");
-            message.Append(flight[(int)TbColumns.Aircraft]);
+            message.Append(flight[(int)AI_DATA_TABLE_COLUMNS.AIRCRAFT_TYPE]);
             message.Append(" (");
-            message.Append(flight[(int)TbColumns.Position]);
+            message.Append(flight[(int)AI_DATA_TABLE_COLUMNS.ARRIVAL_DISTANCE]);
             message.Append(", ");
-            message.Append(flight[(int)TbColumns.TailNo]);
+            message.Append(flight[(int)AI_DATA_TABLE_COLUMNS.ATC_ID]);
             message.Append(")");
             TraceLog.Write(message.ToString());
         }

@@ -5,13 +5,8 @@ using System.Windows.Forms;
 using System.IO;
 using System.Text;
 
-using STB.SharedComponents;
-using STB.FS1Objects;
-using STB.NewFSIntegration;
-using STB.LinearCals;
-using STB.Settings;
-using STBTrafficBoard.Forms;
-using STB.Utils.FlightRating;
+using STB.Utilities;
+using STB.Messages;
 using STB.DeployableObjects;
 
 
@@ -46,10 +41,10 @@ namespace STB.Board
 
             // A non-zero old object id means this aircraft replaces an existing flight; zero means
             // a standalone creation such as Depart Now.
-            uint oldObjectId = (uint)broker.record[16];
+            uint oldObjectId = (uint)broker.record[(int)AI_DATA_TABLE_COLUMNS.FS_OBJECT_ID];
 
-            broker.record[16] = fsObjectId; // update object id in record
-            FSObjects.Flights.InternalData data = (FSObjects.Flights.InternalData)broker.record[33];
+            broker.record[(int)AI_DATA_TABLE_COLUMNS.FS_OBJECT_ID] = fsObjectId; // update object id in record
+            FSObjects.Flights.InternalData data = (FSObjects.Flights.InternalData)broker.record[(int)AI_DATA_TABLE_COLUMNS.INTERNAL_FLIGHT_DETAILS];
 
             // For AI operated flights that replace another flight (i.e. not DepartNow), we need to
             // update the replacing stbObject in the InternalData of the terminated flight.
@@ -68,7 +63,7 @@ namespace STB.Board
                     throw new ArgumentException(String.Format("Could not find replaced flight #{0}# data, STB operated AI #{1}#", oldObjectId, fsObjectId));
                 }
 
-                FSObjects.Flights.InternalData adjustedData = (FSObjects.Flights.InternalData)replacedFlight[33];
+                FSObjects.Flights.InternalData adjustedData = (FSObjects.Flights.InternalData)replacedFlight[(int)AI_DATA_TABLE_COLUMNS.INTERNAL_FLIGHT_DETAILS];
                 // Setting replacedBy on the replaced flight's internal data links the two records
                 // in both directions, together with replaces on the new one.
                 adjustedData.replacedBy = fsObjectId;
@@ -106,7 +101,7 @@ namespace STB.Board
                 finalRecord = existingPrediction;
                 // Later steps must read the prediction's internal data, since the broker record is
                 // discarded on this path.
-                data = (FSObjects.Flights.InternalData)finalRecord[33];
+                data = (FSObjects.Flights.InternalData)finalRecord[(int)AI_DATA_TABLE_COLUMNS.INTERNAL_FLIGHT_DETAILS];
             } else {
                 // Otherwise add the new record
                 AddFlight(fsObjectId, broker.record, true);
@@ -214,7 +209,7 @@ namespace STB.Board
             }
 
             //set arrival gate for replaced flight
-            FSObjects.Flights.InternalData data = (FSObjects.Flights.InternalData)operatedFlight[33];
+            FSObjects.Flights.InternalData data = (FSObjects.Flights.InternalData)operatedFlight[(int)AI_DATA_TABLE_COLUMNS.INTERNAL_FLIGHT_DETAILS];
             uint replacedId = data.replaces;
 
             if (replacedId == 0) {
@@ -340,7 +335,7 @@ namespace STB.Board
 
                 DataRow terminatedFlight = _aiDataTable.Rows.Find(scheduleAssocVal);
                 if (terminatedFlight != null) {
-                    FSObjects.Flights.InternalData terminatedIntData = (FSObjects.Flights.InternalData)terminatedFlight[33];
+                    FSObjects.Flights.InternalData terminatedIntData = (FSObjects.Flights.InternalData)terminatedFlight[(int)AI_DATA_TABLE_COLUMNS.INTERNAL_FLIGHT_DETAILS];
 
                     switch (terminatedIntData.normalisedDepartureState) {
                         // Normally assigned to aircraft that have been released but remained on ground at schedule departure
@@ -376,7 +371,7 @@ namespace STB.Board
                 // Schedule is associated with an STB-Operated active flight.
 
                 DataRow terminatedFlight = _aiDataTable.Rows.Find(scheduleAssocVal);
-                FSObjects.Flights.InternalData terminatedIntData = (FSObjects.Flights.InternalData)terminatedFlight[33];
+                FSObjects.Flights.InternalData terminatedIntData = (FSObjects.Flights.InternalData)terminatedFlight[(int)AI_DATA_TABLE_COLUMNS.INTERNAL_FLIGHT_DETAILS];
 
                 //Remission of STB flight if scheduled departure matches
                 if (terminatedIntData.stbOperatedFlight == FSObjects.Flights.STB_OPERATED_TYPE.WARPED_FLIGHT) {
@@ -406,7 +401,7 @@ namespace STB.Board
                 AddFlight(fsObjectId, finalRecord, true);
                 if (TraceLog.isActive) { TraceLog.Write("< FSNewFlightCreated: Added new flight."); }
             } else {
-                FSObjects.Flights.InternalData intData = (FSObjects.Flights.InternalData)finalRecord[33];
+                FSObjects.Flights.InternalData intData = (FSObjects.Flights.InternalData)finalRecord[(int)AI_DATA_TABLE_COLUMNS.INTERNAL_FLIGHT_DETAILS];
                 // The association is read again by schedule id rather than from scheduleAssocVal;
                 // this branch requires aiFlightSched to be non-null, which holds because
                 // scheduleAssocVal only becomes non-zero through that lookup.

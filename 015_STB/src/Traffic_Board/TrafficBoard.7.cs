@@ -2,21 +2,13 @@ using System;
 using System.Windows.Forms;
 using System.Data;
 
-using STB;
-using STB.SharedComponents;
-using ST_SDK.Wrapper;
-using ST_SDK.Wrapper.Objects.Client;
-using ST_SDK.Wrapper.Objects.General;
+using STB.Utilities;
+using STB.Messages;
 
 using ExternalSharing;
-using MessageBroker;
-using SimCustom;
 using FSObjects;
-using FSObjects.Aircraft;
-using FSObjects.Flights;
-using FSObjects.Flights.StarNet;
-using FSObjects.StarNet;
-using Wizard;
+using static FSObjects.Aircraft;
+using static FSObjects.Flights;
 
 namespace STB.Board {
 	/// <summary>
@@ -456,60 +448,60 @@ namespace STB.Board {
 			//
 			//1st toggle arrival or departure ports
 			//don't update upperGrid as the descriptions will be updated automatically by the departure and arrival tables
-			if (dataGridView.Columns[(int)GRID_COLUMN_INDEX.ARRIVAL_AIRPORT_DESCRIPTION].Visible ||
-				dataGridView.Columns[(int)GRID_COLUMN_INDEX.DEPARTURE_AIRPORT_DESCRIPTION].Visible) {
-				dataGridView.Columns[(int)GRID_COLUMN_INDEX.ARRIVAL_AIRPORT_DESCRIPTION].Visible = true;
-				dataGridView.Columns[(int)GRID_COLUMN_INDEX.DEPARTURE_AIRPORT_DESCRIPTION].Visible = false;
+			if (dataGridView.Columns[(int)AI_DATA_TABLE_COLUMNS.ARRIVAL_AIRPORT_DESCRIPTION].Visible ||
+				dataGridView.Columns[(int)AI_DATA_TABLE_COLUMNS.DEPARTURE_AIRPORT_DESCRIPTION].Visible) {
+				dataGridView.Columns[(int)AI_DATA_TABLE_COLUMNS.ARRIVAL_AIRPORT_DESCRIPTION].Visible = true;
+				dataGridView.Columns[(int)AI_DATA_TABLE_COLUMNS.DEPARTURE_AIRPORT_DESCRIPTION].Visible = false;
 			}
-			if (dataGridView.Columns[(int)GRID_COLUMN_INDEX.ARRIVAL_AIRPORT_ICAO].Visible ||
-				dataGridView.Columns[(int)GRID_COLUMN_INDEX.DEPARTURE_AIRPORT_ICAO].Visible) {
-				dataGridView.Columns[(int)GRID_COLUMN_INDEX.ARRIVAL_AIRPORT_ICAO].Visible = true;
-				dataGridView.Columns[(int)GRID_COLUMN_INDEX.DEPARTURE_AIRPORT_ICAO].Visible = false;
+			if (dataGridView.Columns[(int)AI_DATA_TABLE_COLUMNS.ARRIVAL_AIRPORT_ICAO].Visible ||
+				dataGridView.Columns[(int)AI_DATA_TABLE_COLUMNS.DEPARTURE_AIRPORT_ICAO].Visible) {
+				dataGridView.Columns[(int)AI_DATA_TABLE_COLUMNS.ARRIVAL_AIRPORT_ICAO].Visible = true;
+				dataGridView.Columns[(int)AI_DATA_TABLE_COLUMNS.DEPARTURE_AIRPORT_ICAO].Visible = false;
 			}
 
 			//2nd toggle arrival or departure states
 			if (dataGridView == this._upperView.grid) {
-				this.RemoveAllFlightsColPrefix(dataGridView.Columns[(int)GRID_COLUMN_INDEX.ARRIVAL_STATE_DESCRIPTION], ARRIVALS_PREFIX);
-				this.RemoveAllFlightsColPrefix(dataGridView.Columns[(int)GRID_COLUMN_INDEX.DEPARTURE_STATE_DESCRIPTION], DEPARTURES_PREFIX);
+				this.RemoveAllFlightsColPrefix(dataGridView.Columns[(int)AI_DATA_TABLE_COLUMNS.ARRIVAL_STATE_DESCRIPTION], ARRIVALS_PREFIX);
+				this.RemoveAllFlightsColPrefix(dataGridView.Columns[(int)AI_DATA_TABLE_COLUMNS.DEPARTURE_STATE_DESCRIPTION], DEPARTURES_PREFIX);
 			}
-			if (dataGridView.Columns[(int)GRID_COLUMN_INDEX.ARRIVAL_STATE_DESCRIPTION].Visible ||
-				dataGridView.Columns[(int)GRID_COLUMN_INDEX.DEPARTURE_STATE_DESCRIPTION].Visible) {
-				dataGridView.Columns[(int)GRID_COLUMN_INDEX.ARRIVAL_STATE_DESCRIPTION].Visible = true;
-				dataGridView.Columns[(int)GRID_COLUMN_INDEX.DEPARTURE_STATE_DESCRIPTION].Visible = false;
+			if (dataGridView.Columns[(int)AI_DATA_TABLE_COLUMNS.ARRIVAL_STATE_DESCRIPTION].Visible ||
+				dataGridView.Columns[(int)AI_DATA_TABLE_COLUMNS.DEPARTURE_STATE_DESCRIPTION].Visible) {
+				dataGridView.Columns[(int)AI_DATA_TABLE_COLUMNS.ARRIVAL_STATE_DESCRIPTION].Visible = true;
+				dataGridView.Columns[(int)AI_DATA_TABLE_COLUMNS.DEPARTURE_STATE_DESCRIPTION].Visible = false;
 			}
 
 			//3rd toggle arrival or departure parking
 			if (dataGridView == this._upperView.grid) {
-				this.RemoveAllFlightsColPrefix(dataGridView.Columns[(int)GRID_COLUMN_INDEX.ARRIVAL_PARKING], ARRIVALS_PREFIX);
-				this.RemoveAllFlightsColPrefix(dataGridView.Columns[(int)GRID_COLUMN_INDEX.DEPARTURE_PARKING], DEPARTURES_PREFIX);
+				this.RemoveAllFlightsColPrefix(dataGridView.Columns[(int)AI_DATA_TABLE_COLUMNS.ARRIVAL_PARKING], ARRIVALS_PREFIX);
+				this.RemoveAllFlightsColPrefix(dataGridView.Columns[(int)AI_DATA_TABLE_COLUMNS.DEPARTURE_PARKING], DEPARTURES_PREFIX);
 			}
-			if (dataGridView.Columns[(int)GRID_COLUMN_INDEX.ARRIVAL_PARKING].Visible ||
-				dataGridView.Columns[(int)GRID_COLUMN_INDEX.DEPARTURE_PARKING].Visible) {
-				dataGridView.Columns[(int)GRID_COLUMN_INDEX.ARRIVAL_PARKING].Visible = true;
-				dataGridView.Columns[(int)GRID_COLUMN_INDEX.DEPARTURE_PARKING].Visible = false;
+			if (dataGridView.Columns[(int)AI_DATA_TABLE_COLUMNS.ARRIVAL_PARKING].Visible ||
+				dataGridView.Columns[(int)AI_DATA_TABLE_COLUMNS.DEPARTURE_PARKING].Visible) {
+				dataGridView.Columns[(int)AI_DATA_TABLE_COLUMNS.ARRIVAL_PARKING].Visible = true;
+				dataGridView.Columns[(int)AI_DATA_TABLE_COLUMNS.DEPARTURE_PARKING].Visible = false;
 			}
 
 			//4th toggle arrival or departure runways
 			if (dataGridView == this._upperView.grid) {
-				this.RemoveAllFlightsColPrefix(dataGridView.Columns[(int)GRID_COLUMN_INDEX.ARRIVAL_RUNWAY], ARRIVALS_PREFIX);
-				this.RemoveAllFlightsColPrefix(dataGridView.Columns[(int)GRID_COLUMN_INDEX.DEPARTURE_RUNWAY], DEPARTURES_PREFIX);
+				this.RemoveAllFlightsColPrefix(dataGridView.Columns[(int)AI_DATA_TABLE_COLUMNS.ARRIVAL_RUNWAY], ARRIVALS_PREFIX);
+				this.RemoveAllFlightsColPrefix(dataGridView.Columns[(int)AI_DATA_TABLE_COLUMNS.DEPARTURE_RUNWAY], DEPARTURES_PREFIX);
 			}
-			if (dataGridView.Columns[(int)GRID_COLUMN_INDEX.ARRIVAL_RUNWAY].Visible ||
-				dataGridView.Columns[(int)GRID_COLUMN_INDEX.DEPARTURE_RUNWAY].Visible) {
-				dataGridView.Columns[(int)GRID_COLUMN_INDEX.ARRIVAL_RUNWAY].Visible = true;
-				dataGridView.Columns[(int)GRID_COLUMN_INDEX.DEPARTURE_RUNWAY].Visible = false;
+			if (dataGridView.Columns[(int)AI_DATA_TABLE_COLUMNS.ARRIVAL_RUNWAY].Visible ||
+				dataGridView.Columns[(int)AI_DATA_TABLE_COLUMNS.DEPARTURE_RUNWAY].Visible) {
+				dataGridView.Columns[(int)AI_DATA_TABLE_COLUMNS.ARRIVAL_RUNWAY].Visible = true;
+				dataGridView.Columns[(int)AI_DATA_TABLE_COLUMNS.DEPARTURE_RUNWAY].Visible = false;
 			}
 
 			//5th toggle arrival or departure distance
-			if (dataGridView.Columns[(int)GRID_COLUMN_INDEX.ARRIVAL_DISTANCE].Visible ||
-				dataGridView.Columns[(int)GRID_COLUMN_INDEX.DEPARTURE_DISTANCE].Visible) {
-				dataGridView.Columns[(int)GRID_COLUMN_INDEX.ARRIVAL_DISTANCE].Visible = true;
-				dataGridView.Columns[(int)GRID_COLUMN_INDEX.DEPARTURE_DISTANCE].Visible = false;
+			if (dataGridView.Columns[(int)AI_DATA_TABLE_COLUMNS.ARRIVAL_DISTANCE].Visible ||
+				dataGridView.Columns[(int)AI_DATA_TABLE_COLUMNS.DEPARTURE_DISTANCE].Visible) {
+				dataGridView.Columns[(int)AI_DATA_TABLE_COLUMNS.ARRIVAL_DISTANCE].Visible = true;
+				dataGridView.Columns[(int)AI_DATA_TABLE_COLUMNS.DEPARTURE_DISTANCE].Visible = false;
 			}
 
 			//6th toggle arrival and scheduled times
-			dataGridView.Columns[(int)GRID_COLUMN_INDEX.SCHEDULED_TIME].Visible = true;
-			dataGridView.Columns[(int)GRID_COLUMN_INDEX.DEPARTURE_SCHEDULED_TIME].Visible = false;
+			dataGridView.Columns[(int)AI_DATA_TABLE_COLUMNS.SCHEDULED_ARRIVAL_LOCAL_TIME].Visible = true;
+			dataGridView.Columns[(int)AI_DATA_TABLE_COLUMNS.SCHEDULED_DEPARTURE_LOCAL_TIME].Visible = false;
 		}
 
 		/// <summary>
@@ -522,60 +514,60 @@ namespace STB.Board {
 			//
 			//1st toggle arrival or departure ports
 			//don't update upperGrid as the descriptions will be updated automatically by the departure and arrival tables
-			if (dataGridView.Columns[(int)GRID_COLUMN_INDEX.ARRIVAL_AIRPORT_DESCRIPTION].Visible ||
-				dataGridView.Columns[(int)GRID_COLUMN_INDEX.DEPARTURE_AIRPORT_DESCRIPTION].Visible) {
-				dataGridView.Columns[(int)GRID_COLUMN_INDEX.ARRIVAL_AIRPORT_DESCRIPTION].Visible = false;
-				dataGridView.Columns[(int)GRID_COLUMN_INDEX.DEPARTURE_AIRPORT_DESCRIPTION].Visible = true;
+			if (dataGridView.Columns[(int)AI_DATA_TABLE_COLUMNS.ARRIVAL_AIRPORT_DESCRIPTION].Visible ||
+				dataGridView.Columns[(int)AI_DATA_TABLE_COLUMNS.DEPARTURE_AIRPORT_DESCRIPTION].Visible) {
+				dataGridView.Columns[(int)AI_DATA_TABLE_COLUMNS.ARRIVAL_AIRPORT_DESCRIPTION].Visible = false;
+				dataGridView.Columns[(int)AI_DATA_TABLE_COLUMNS.DEPARTURE_AIRPORT_DESCRIPTION].Visible = true;
 			}
-			if (dataGridView.Columns[(int)GRID_COLUMN_INDEX.ARRIVAL_AIRPORT_ICAO].Visible ||
-				dataGridView.Columns[(int)GRID_COLUMN_INDEX.DEPARTURE_AIRPORT_ICAO].Visible) {
-				dataGridView.Columns[(int)GRID_COLUMN_INDEX.ARRIVAL_AIRPORT_ICAO].Visible = false;
-				dataGridView.Columns[(int)GRID_COLUMN_INDEX.DEPARTURE_AIRPORT_ICAO].Visible = true;
+			if (dataGridView.Columns[(int)AI_DATA_TABLE_COLUMNS.ARRIVAL_AIRPORT_ICAO].Visible ||
+				dataGridView.Columns[(int)AI_DATA_TABLE_COLUMNS.DEPARTURE_AIRPORT_ICAO].Visible) {
+				dataGridView.Columns[(int)AI_DATA_TABLE_COLUMNS.ARRIVAL_AIRPORT_ICAO].Visible = false;
+				dataGridView.Columns[(int)AI_DATA_TABLE_COLUMNS.DEPARTURE_AIRPORT_ICAO].Visible = true;
 			}
 
 			//2nd toggle arrival or departure states
 			if (dataGridView == this._upperView.grid) {
-				this.RemoveAllFlightsColPrefix(dataGridView.Columns[(int)GRID_COLUMN_INDEX.ARRIVAL_STATE_DESCRIPTION], ARRIVALS_PREFIX);
-				this.RemoveAllFlightsColPrefix(dataGridView.Columns[(int)GRID_COLUMN_INDEX.DEPARTURE_STATE_DESCRIPTION], DEPARTURES_PREFIX);
+				this.RemoveAllFlightsColPrefix(dataGridView.Columns[(int)AI_DATA_TABLE_COLUMNS.ARRIVAL_STATE_DESCRIPTION], ARRIVALS_PREFIX);
+				this.RemoveAllFlightsColPrefix(dataGridView.Columns[(int)AI_DATA_TABLE_COLUMNS.DEPARTURE_STATE_DESCRIPTION], DEPARTURES_PREFIX);
 			}
-			if (dataGridView.Columns[(int)GRID_COLUMN_INDEX.ARRIVAL_STATE_DESCRIPTION].Visible ||
-				dataGridView.Columns[(int)GRID_COLUMN_INDEX.DEPARTURE_STATE_DESCRIPTION].Visible) {
-				dataGridView.Columns[(int)GRID_COLUMN_INDEX.ARRIVAL_STATE_DESCRIPTION].Visible = false;
-				dataGridView.Columns[(int)GRID_COLUMN_INDEX.DEPARTURE_STATE_DESCRIPTION].Visible = true;
+			if (dataGridView.Columns[(int)AI_DATA_TABLE_COLUMNS.ARRIVAL_STATE_DESCRIPTION].Visible ||
+				dataGridView.Columns[(int)AI_DATA_TABLE_COLUMNS.DEPARTURE_STATE_DESCRIPTION].Visible) {
+				dataGridView.Columns[(int)AI_DATA_TABLE_COLUMNS.ARRIVAL_STATE_DESCRIPTION].Visible = false;
+				dataGridView.Columns[(int)AI_DATA_TABLE_COLUMNS.DEPARTURE_STATE_DESCRIPTION].Visible = true;
 			}
 
 			//3rd toggle arrival or departure parking
 			if (dataGridView == this._upperView.grid) {
-				this.RemoveAllFlightsColPrefix(dataGridView.Columns[(int)GRID_COLUMN_INDEX.ARRIVAL_PARKING], ARRIVALS_PREFIX);
-				this.RemoveAllFlightsColPrefix(dataGridView.Columns[(int)GRID_COLUMN_INDEX.DEPARTURE_PARKING], DEPARTURES_PREFIX);
+				this.RemoveAllFlightsColPrefix(dataGridView.Columns[(int)AI_DATA_TABLE_COLUMNS.ARRIVAL_PARKING], ARRIVALS_PREFIX);
+				this.RemoveAllFlightsColPrefix(dataGridView.Columns[(int)AI_DATA_TABLE_COLUMNS.DEPARTURE_PARKING], DEPARTURES_PREFIX);
 			}
-			if (dataGridView.Columns[(int)GRID_COLUMN_INDEX.ARRIVAL_PARKING].Visible ||
-				dataGridView.Columns[(int)GRID_COLUMN_INDEX.DEPARTURE_PARKING].Visible) {
-				dataGridView.Columns[(int)GRID_COLUMN_INDEX.ARRIVAL_PARKING].Visible = false;
-				dataGridView.Columns[(int)GRID_COLUMN_INDEX.DEPARTURE_PARKING].Visible = true;
+			if (dataGridView.Columns[(int)AI_DATA_TABLE_COLUMNS.ARRIVAL_PARKING].Visible ||
+				dataGridView.Columns[(int)AI_DATA_TABLE_COLUMNS.DEPARTURE_PARKING].Visible) {
+				dataGridView.Columns[(int)AI_DATA_TABLE_COLUMNS.ARRIVAL_PARKING].Visible = false;
+				dataGridView.Columns[(int)AI_DATA_TABLE_COLUMNS.DEPARTURE_PARKING].Visible = true;
 			}
 
 			//4th toggle arrival or departure runways
 			if (dataGridView == this._upperView.grid) {
-				this.RemoveAllFlightsColPrefix(dataGridView.Columns[(int)GRID_COLUMN_INDEX.ARRIVAL_RUNWAY], ARRIVALS_PREFIX);
-				this.RemoveAllFlightsColPrefix(dataGridView.Columns[(int)GRID_COLUMN_INDEX.DEPARTURE_RUNWAY], DEPARTURES_PREFIX);
+				this.RemoveAllFlightsColPrefix(dataGridView.Columns[(int)AI_DATA_TABLE_COLUMNS.ARRIVAL_RUNWAY], ARRIVALS_PREFIX);
+				this.RemoveAllFlightsColPrefix(dataGridView.Columns[(int)AI_DATA_TABLE_COLUMNS.DEPARTURE_RUNWAY], DEPARTURES_PREFIX);
 			}
-			if (dataGridView.Columns[(int)GRID_COLUMN_INDEX.ARRIVAL_RUNWAY].Visible ||
-				dataGridView.Columns[(int)GRID_COLUMN_INDEX.DEPARTURE_RUNWAY].Visible) {
-				dataGridView.Columns[(int)GRID_COLUMN_INDEX.ARRIVAL_RUNWAY].Visible = false;
-				dataGridView.Columns[(int)GRID_COLUMN_INDEX.DEPARTURE_RUNWAY].Visible = true;
+			if (dataGridView.Columns[(int)AI_DATA_TABLE_COLUMNS.ARRIVAL_RUNWAY].Visible ||
+				dataGridView.Columns[(int)AI_DATA_TABLE_COLUMNS.DEPARTURE_RUNWAY].Visible) {
+				dataGridView.Columns[(int)AI_DATA_TABLE_COLUMNS.ARRIVAL_RUNWAY].Visible = false;
+				dataGridView.Columns[(int)AI_DATA_TABLE_COLUMNS.DEPARTURE_RUNWAY].Visible = true;
 			}
 
 			//5th toggle arrival or departure distance
-			if (dataGridView.Columns[(int)GRID_COLUMN_INDEX.ARRIVAL_DISTANCE].Visible ||
-				dataGridView.Columns[(int)GRID_COLUMN_INDEX.DEPARTURE_DISTANCE].Visible) {
-				dataGridView.Columns[(int)GRID_COLUMN_INDEX.ARRIVAL_DISTANCE].Visible = false;
-				dataGridView.Columns[(int)GRID_COLUMN_INDEX.DEPARTURE_DISTANCE].Visible = true;
+			if (dataGridView.Columns[(int)AI_DATA_TABLE_COLUMNS.ARRIVAL_DISTANCE].Visible ||
+				dataGridView.Columns[(int)AI_DATA_TABLE_COLUMNS.DEPARTURE_DISTANCE].Visible) {
+				dataGridView.Columns[(int)AI_DATA_TABLE_COLUMNS.ARRIVAL_DISTANCE].Visible = false;
+				dataGridView.Columns[(int)AI_DATA_TABLE_COLUMNS.DEPARTURE_DISTANCE].Visible = true;
 			}
 
 			//6th toggle arrival and scheduled times
-			dataGridView.Columns[(int)GRID_COLUMN_INDEX.SCHEDULED_TIME].Visible = false;
-			dataGridView.Columns[(int)GRID_COLUMN_INDEX.DEPARTURE_SCHEDULED_TIME].Visible = true;
+			dataGridView.Columns[(int)AI_DATA_TABLE_COLUMNS.SCHEDULED_ARRIVAL_LOCAL_TIME].Visible = false;
+			dataGridView.Columns[(int)AI_DATA_TABLE_COLUMNS.SCHEDULED_DEPARTURE_LOCAL_TIME].Visible = true;
 
 		}
 
@@ -586,17 +578,17 @@ namespace STB.Board {
             if (TraceLog.isActive) { TraceLog.Write("> ShowAllFlightsColumns()"); }
 
 			//Show all flights columns
-			this.AddAllFlightsColPrefix(upperGrid.Columns[(int)GRID_COLUMN_INDEX.ARRIVAL_STATE_DESCRIPTION], ARRIVALS_PREFIX);
-			this.AddAllFlightsColPrefix(upperGrid.Columns[(int)GRID_COLUMN_INDEX.DEPARTURE_STATE_DESCRIPTION], DEPARTURES_PREFIX);
-			this.AddAllFlightsColPrefix(upperGrid.Columns[(int)GRID_COLUMN_INDEX.ARRIVAL_PARKING], ARRIVALS_PREFIX);
-			this.AddAllFlightsColPrefix(upperGrid.Columns[(int)GRID_COLUMN_INDEX.DEPARTURE_PARKING], DEPARTURES_PREFIX);
-			this.AddAllFlightsColPrefix(upperGrid.Columns[(int)GRID_COLUMN_INDEX.ARRIVAL_RUNWAY], ARRIVALS_PREFIX);
-			this.AddAllFlightsColPrefix(upperGrid.Columns[(int)GRID_COLUMN_INDEX.DEPARTURE_RUNWAY], DEPARTURES_PREFIX);
+			this.AddAllFlightsColPrefix(upperGrid.Columns[(int)AI_DATA_TABLE_COLUMNS.ARRIVAL_STATE_DESCRIPTION], ARRIVALS_PREFIX);
+			this.AddAllFlightsColPrefix(upperGrid.Columns[(int)AI_DATA_TABLE_COLUMNS.DEPARTURE_STATE_DESCRIPTION], DEPARTURES_PREFIX);
+			this.AddAllFlightsColPrefix(upperGrid.Columns[(int)AI_DATA_TABLE_COLUMNS.ARRIVAL_PARKING], ARRIVALS_PREFIX);
+			this.AddAllFlightsColPrefix(upperGrid.Columns[(int)AI_DATA_TABLE_COLUMNS.DEPARTURE_PARKING], DEPARTURES_PREFIX);
+			this.AddAllFlightsColPrefix(upperGrid.Columns[(int)AI_DATA_TABLE_COLUMNS.ARRIVAL_RUNWAY], ARRIVALS_PREFIX);
+			this.AddAllFlightsColPrefix(upperGrid.Columns[(int)AI_DATA_TABLE_COLUMNS.DEPARTURE_RUNWAY], DEPARTURES_PREFIX);
 
 			// In this view both scheduled times are shown together, unlike the single-direction
 			// views where one hides the other.
-			upperGrid.Columns[(int)GRID_COLUMN_INDEX.SCHEDULED_TIME].Visible = true;
-			upperGrid.Columns[(int)GRID_COLUMN_INDEX.DEPARTURE_SCHEDULED_TIME].Visible = true;
+			upperGrid.Columns[(int)AI_DATA_TABLE_COLUMNS.SCHEDULED_ARRIVAL_LOCAL_TIME].Visible = true;
+			upperGrid.Columns[(int)AI_DATA_TABLE_COLUMNS.SCHEDULED_DEPARTURE_LOCAL_TIME].Visible = true;
 
 			//save the view
 			this._liveSettings.CopySettingsToView(this._upperView);

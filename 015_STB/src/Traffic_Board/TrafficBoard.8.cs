@@ -1,8 +1,8 @@
 using System;
 using System.Windows.Forms;
 using System.Data;
-using Traffic_Board;
-using STB.SharedComponents;
+using STB.Utilities;
+using STB.Messages;
 using System.Collections.Concurrent;
 
 namespace STB.Board
@@ -450,7 +450,7 @@ namespace STB.Board
             }
 
             // What is the schedule time for the flight?  For departing UT2, we need the schedule of the original flight which generated the ground ops, NOT the reconstituted arrival.
-            FSObjects.Flights.InternalData internalData = (FSObjects.Flights.InternalData)depFlight[33];
+            FSObjects.Flights.InternalData internalData = (FSObjects.Flights.InternalData)depFlight[(int)AI_DATA_TABLE_COLUMNS.INTERNAL_FLIGHT_DETAILS];
             // Column 21 holds the departure sim day, stored as a ushort.
             ushort weekday = (ushort)depFlight[21];
             FsTime.DAY_AND_SECONDS scheduleDepartureTime = new FsTime.DAY_AND_SECONDS(weekday, internalData.departureDaySeconds);
@@ -517,7 +517,7 @@ namespace STB.Board
             // aircraft has already arrived.
             SetFlightEndData(preceedingArrival, FSObjects.Aircraft.FLIGHT_CONTEXT.AI_BGL, FSObjects.Flights.NORMALISED_ARRIVAL_STATE.AT_STAND_ARRIVAL, STB.SharedComponents.Language.STRING_KEYS.S_ARRIVE_BAGGAGE_RECLAIM);
 
-            if (TraceLog.isActive) TraceLog.Write(string.Format("< CreatePreceedingBglArrival: Created {0}.", preceedingArrival[16]));
+            if (TraceLog.isActive) TraceLog.Write(string.Format("< CreatePreceedingBglArrival: Created {0}.", preceedingArrival[(int)AI_DATA_TABLE_COLUMNS.FS_OBJECT_ID]));
             return preceedingArrival;
         }
 
@@ -558,9 +558,9 @@ namespace STB.Board
             FSObjects.Flights.InternalData aircraftInternalData = new FSObjects.Flights.InternalData();
             // Column 33 stores the InternalData by reference, so the field sets made later are
             // visible through the row.
-            newDataRow[33] = aircraftInternalData;
+            newDataRow[(int)AI_DATA_TABLE_COLUMNS.INTERNAL_FLIGHT_DETAILS] = aircraftInternalData;
 
-            newDataRow[16] = fsObjectId;
+            newDataRow[(int)AI_DATA_TABLE_COLUMNS.FS_OBJECT_ID] = fsObjectId;
             if (aiFlightSched != null)
             {
                 aircraftInternalData.scheduleId = aiFlightSched.id;
@@ -650,7 +650,7 @@ namespace STB.Board
         private void ConfigureNonBglRecord(DataRow flight, FSObjects.Flights.InternalData intData)
         {
             // Fills placeholder values for an aircraft with no matching schedule.
-            if (TraceLog.isActive) TraceLog.Write(@"ConfigureNonBglRecord() ObjectId:" + flight[16].ToString());
+            if (TraceLog.isActive) TraceLog.Write(@"ConfigureNonBglRecord() ObjectId:" + flight[(int)AI_DATA_TABLE_COLUMNS.FS_OBJECT_ID].ToString());
 
             // The maximum value acts as a "no time" sentinel, so these rows sort after every real
             // time.
@@ -790,7 +790,7 @@ namespace STB.Board
             }
 
             // If this flight is based upon a flight management record, then create an association between the two.
-            FSObjects.Flights.InternalData intData = (FSObjects.Flights.InternalData)flight[33];
+            FSObjects.Flights.InternalData intData = (FSObjects.Flights.InternalData)flight[(int)AI_DATA_TABLE_COLUMNS.INTERNAL_FLIGHT_DETAILS];
             uint mamFlightId = intData.scheduleId;
             // A schedule id of 0 means no schedule, so no association is made.
             if (mamFlightId == 0)

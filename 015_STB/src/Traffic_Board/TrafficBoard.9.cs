@@ -4,17 +4,15 @@ using System.Data;
 using System.IO;
 using System.ServiceModel;
 using System.Windows.Forms;
-using DeployableObjects;
+using STB.DeployableObjects;
 using ExternalSharing;
 using FSObjects;
-using FSObjects.Aircraft;
-using FSObjects.Flights;
-using Simulator;
-using STB.Network;
-using STB.SharedComponents;
-using STB.SharedComponents.FsTime;
-using STB.SharedComponents.Messages;
-using Utilities;
+using static FSObjects.Aircraft;
+using static FSObjects.Flights;
+using STB.Simulator;
+using STB.Utilities;
+using STB.Messages;
+using static STB.Utilities.FsTime;
 
 namespace STB.Board
 {
@@ -419,7 +417,7 @@ namespace STB.Board
                 remark = string.Format("{0} {1}", remark, wc.display);
                 if(TraceLog.isActive)
                 {
-                    var id = (uint) flight[FlightID.FS_OBJECT_ID];
+                    var id = (uint) flight[(int)AI_DATA_TABLE_COLUMNS.FS_OBJECT_ID];
                     TraceLog.Write(string.Format("SetLandedRemark: Created synthetic remark {0} for AI #{1}#", remark, id));
                 }
             }
@@ -428,14 +426,14 @@ namespace STB.Board
                 remark = string.Format("{0} {1}", remark, _simLocalTimeHHMM);
                 internalData.landedAtWeekDay = _fsLocalWeekDay;
                 internalData.landedAtDaySeconds = _simTime.localDaySeconds;
-                flight[FlightID.ARRIVAL_REMARKS] = remark;
+                flight[(int)AI_DATA_TABLE_COLUMNS.ARRIVAL_STATE_DESCRIPTION] = remark;
                 if(TraceLog.isActive)
                 {
-                    var id = (uint)flight[FlightID.FS_OBJECT_ID];
+                    var id = (uint)flight[(int)AI_DATA_TABLE_COLUMNS.FS_OBJECT_ID];
                     TraceLog.Write(string.Format("SetLandedRemark: Created event witnessed remark {0} for AI #{1}#.", remark, id));
                 }
             }
-            flight[FlightID.ARRIVAL_REMARKS] = remark;
+            flight[(int)AI_DATA_TABLE_COLUMNS.ARRIVAL_STATE_DESCRIPTION] = remark;
             internalData.normalisedArrivalState = NORMALISED_ARRIVAL_STATE.LANDED;
         }
 
@@ -450,7 +448,7 @@ namespace STB.Board
                 return;
             }
             string remark = TranslateDepartureState(normalisedState, internalData.flightType);
-            flight[FlightID.DEPARTURE_REMARKS] = remark;
+            flight[(int)AI_DATA_TABLE_COLUMNS.DEPARTURE_STATE_DESCRIPTION] = remark;
             internalData.normalisedDepartureState = normalisedState;
         }
 
@@ -460,7 +458,7 @@ namespace STB.Board
             if(internalData.normalisedDepartureState.Equals(NORMALISED_DEPARTURE_STATE.SCHEDULED))
             {
                 //  We've missed the event so make up a remark and hope we miss it at a better time.
-                var ad = (uint)flight[FlightID.AT_ABSOLUTE_TIME];
+                var ad = (uint)flight[(int)AI_DATA_TABLE_COLUMNS.SCHEDULED_DEPARTURE_ABSOLUTE_TIME];
                 // uint.MaxValue marks a flight without an absolute departure time. Then the remark
                 // carries no time and the departedAt fields are left untouched.
                 if(ad != uint.MaxValue)
@@ -477,13 +475,13 @@ namespace STB.Board
                     var addSecs = RandomNumbers.generator.Next((int)winSize);
 
                     var originalDepartureSimTime = internalData.departureDaySeconds + addSecs;
-                    var flightWeekDay = (ushort)flight[FlightID.DAY_OF_WEEK];
+                    var flightWeekDay = (ushort)flight[(int)AI_DATA_TABLE_COLUMNS.DEPARTURE_DAY_OF_THE_WEEK];
                     var wc = new WEEK_CLOCK(flightWeekDay, originalDepartureSimTime, _fsLocalWeekDay);
                     internalData.departedAtDaySeconds = wc.daySeconds;
                     internalData.departedAtWeekDay = (byte)wc.simDays;
                     // The absolute departure time is the scheduled one, not the current time,
                     // because the take-off was not seen.
-                    internalData.departedAtAbsTime = (uint)flight[FlightID.AT_ABSOLUTE_TIME];
+                    internalData.departedAtAbsTime = (uint)flight[(int)AI_DATA_TABLE_COLUMNS.SCHEDULED_DEPARTURE_ABSOLUTE_TIME];
                     remark = string.Format("{0} {1}", remark, wc.display);
                 }
             }
@@ -493,7 +491,7 @@ namespace STB.Board
                 internalData.departedAtWeekDay = _fsLocalWeekDay;
                 internalData.departedAtDaySeconds = _simTime.localDaySeconds;
             }
-            flight[FlightID.DEPARTURE_REMARKS] = remark;
+            flight[(int)AI_DATA_TABLE_COLUMNS.DEPARTURE_STATE_DESCRIPTION] = remark;
             internalData.normalisedDepartureState = NORMALISED_DEPARTURE_STATE.SET_TO_DEPART;
         }
 
@@ -529,8 +527,8 @@ namespace STB.Board
             }
             if (internalData.scheduleType == SCHEDULE_TYPE.UT2_SCHEDULE)
             {
-                var airline = (string) flight[FlightID.AIRLINE];
-                var aircraftTypeName = (string) flight[FlightID.AIRCRAFT_TYPE];
+                var airline = (string) flight[(int)AI_DATA_TABLE_COLUMNS.PUBLIC_AIRLINE_NAME];
+                var aircraftTypeName = (string) flight[(int)AI_DATA_TABLE_COLUMNS.AIRCRAFT_TYPE];
                 var planeInfo = new PlaneInfo
                 {
                     IsWeekly = internalData.ut2ScheduleType == UT2_SCHEDULE_TYPE.WEEKLY_FLIGHT,
@@ -560,28 +558,28 @@ namespace STB.Board
                 internalData.replacedBy = fsObjectId;
                 var newRow = _aiDataTable.NewRow();
                 var newInternal = new InternalData();
-                newRow[FlightID.FS_OBJECT_ID] = fsObjectId;
-                newRow[FlightID.INTERNAL_DATA_OBJS] = newInternal;
-                newRow[FlightID.AIRCRAFT_TYPE] = flight[FlightID.AIRCRAFT_TYPE];
-                newRow[FlightID.REGISTRATION] = flight[FlightID.REGISTRATION];
-                newRow[FlightID.TO_AP] = flight[FlightID.TO_AP];
-                newRow[FlightID.ALTITUDE] = flight[FlightID.ALTITUDE];
-                newRow[FlightID.AIRLINE] = flight[FlightID.AIRLINE];
-                newRow[FlightID.SWAP] = flight[FlightID.SWAP];
+                newRow[(int)AI_DATA_TABLE_COLUMNS.FS_OBJECT_ID] = fsObjectId;
+                newRow[(int)AI_DATA_TABLE_COLUMNS.INTERNAL_FLIGHT_DETAILS] = newInternal;
+                newRow[(int)AI_DATA_TABLE_COLUMNS.AIRCRAFT_TYPE] = flight[(int)AI_DATA_TABLE_COLUMNS.AIRCRAFT_TYPE];
+                newRow[(int)AI_DATA_TABLE_COLUMNS.ATC_ID] = flight[(int)AI_DATA_TABLE_COLUMNS.ATC_ID];
+                newRow[(int)AI_DATA_TABLE_COLUMNS.ARRIVAL_AIRPORT_DESCRIPTION] = flight[(int)AI_DATA_TABLE_COLUMNS.ARRIVAL_AIRPORT_DESCRIPTION];
+                newRow[(int)AI_DATA_TABLE_COLUMNS.ALTITUDE] = flight[(int)AI_DATA_TABLE_COLUMNS.ALTITUDE];
+                newRow[(int)AI_DATA_TABLE_COLUMNS.PUBLIC_AIRLINE_NAME] = flight[(int)AI_DATA_TABLE_COLUMNS.PUBLIC_AIRLINE_NAME];
+                newRow[(int)AI_DATA_TABLE_COLUMNS.IS_A_DUPLICATE] = flight[(int)AI_DATA_TABLE_COLUMNS.IS_A_DUPLICATE];
                 // The onward departure leaves from the gate the arrival parked at, and from the
                 // airport the arrival was heading to.
-                newRow[FlightID.DEPARTURE_GATE] = flight[FlightID.ARRIVAL_GATE];
-                newRow[FlightID.TRANS_ALTITUDE] = flight[FlightID.TRANS_ALTITUDE];
-                newRow[FlightID.HEADING] = flight[FlightID.HEADING];
-                newRow[FlightID.LEG] = flight[FlightID.LEG];
-                newRow[FlightID.FLIGHT_NUMBER] = flight[FlightID.FLIGHT_NUMBER];
-                var airportName = (string) flight[FlightID.TO_AP_ADPT];
-                newRow[FlightID.FROM_AP_ADPT] = airportName;
+                newRow[(int)AI_DATA_TABLE_COLUMNS.DEPARTURE_PARKING] = flight[(int)AI_DATA_TABLE_COLUMNS.ARRIVAL_PARKING];
+                newRow[(int)AI_DATA_TABLE_COLUMNS.UT2_DB_ID] = flight[(int)AI_DATA_TABLE_COLUMNS.UT2_DB_ID];
+                newRow[(int)AI_DATA_TABLE_COLUMNS.HEADING] = flight[(int)AI_DATA_TABLE_COLUMNS.HEADING];
+                newRow[(int)AI_DATA_TABLE_COLUMNS.FLIGHT_TYPE] = flight[(int)AI_DATA_TABLE_COLUMNS.FLIGHT_TYPE];
+                newRow[(int)AI_DATA_TABLE_COLUMNS.TB_FLIGHT_NUMBER] = flight[(int)AI_DATA_TABLE_COLUMNS.TB_FLIGHT_NUMBER];
+                var airportName = (string) flight[(int)AI_DATA_TABLE_COLUMNS.ARRIVAL_AIRPORT_ICAO];
+                newRow[(int)AI_DATA_TABLE_COLUMNS.DEPARTURE_AIRPORT_ICAO] = airportName;
                 var departureAirport = _cacheManager.airports.Get(airportName, false);
                 if (_liveSettings.foldToUpperCase)
-                    newRow[FlightID.FROM_AP_DESC] = departureAirport.description.ToUpper();
+                    newRow[(int)AI_DATA_TABLE_COLUMNS.DEPARTURE_AIRPORT_DESCRIPTION] = departureAirport.description.ToUpper();
                 else
-                    newRow[FlightID.FROM_AP_DESC] = departureAirport.description;
+                    newRow[(int)AI_DATA_TABLE_COLUMNS.DEPARTURE_AIRPORT_DESCRIPTION] = departureAirport.description;
 
                 // Leave the destination description blank because we are arriving locally.
                 newInternal.coordinates = internalData.coordinates;
@@ -719,7 +717,7 @@ namespace STB.Board
                 return;
             }
 
-            var internalData = (InternalData) flight[FlightID.INTERNAL_DATA_OBJS];
+            var internalData = (InternalData) flight[(int)AI_DATA_TABLE_COLUMNS.INTERNAL_FLIGHT_DETAILS];
 
             // Forcing "slew" routes the report to the SLEW case, which keeps both normalised
             // states unchanged.
@@ -761,10 +759,10 @@ namespace STB.Board
                     return;
             }
 
-            flight[FlightID.SPEED] = data.speed;
-            flight[FlightID.HEADING] = data.heading;
-            flight[FlightID.ALTITUDE] = data.altitude;
-            flight[FlightID.COM1] = data.com1Frequency;
+            flight[(int)AI_DATA_TABLE_COLUMNS.SPEED] = data.speed;
+            flight[(int)AI_DATA_TABLE_COLUMNS.HEADING] = data.heading;
+            flight[(int)AI_DATA_TABLE_COLUMNS.ALTITUDE] = data.altitude;
+            flight[(int)AI_DATA_TABLE_COLUMNS.COM1_FREQUENCY] = data.com1Frequency;
 
             internalData.coordinates.latitude = data.latitude;
             internalData.coordinates.longitude = data.longitude;
@@ -774,14 +772,14 @@ namespace STB.Board
                 return;
 
 
-            var toApCode = (string)flight[FlightID.TO_AP_ADPT];
+            var toApCode = (string)flight[(int)AI_DATA_TABLE_COLUMNS.ARRIVAL_AIRPORT_ICAO];
             // Arrival distance is measured against the destination airport and departure distance
             // against the origin, despite the variable names.
             var departureApt = _cacheManager.airports.Get(toApCode, true);
             var arrivalDistance = departureApt.CalculateArrivalDistance(internalData, data.latitude, data.longitude);
             // distancePrecision is the number of decimals and must be within the range Math.Round
             // accepts. With 1, 12.345 becomes 12.3.
-            flight[FlightID.ARRIVAL_DISTANCE] = Math.Round(arrivalDistance, (int) _liveSettings.distancePrecision);
+            flight[(int)AI_DATA_TABLE_COLUMNS.ARRIVAL_DISTANCE] = Math.Round(arrivalDistance, (int) _liveSettings.distancePrecision);
             // The separation check runs once per approach, the first time the aircraft comes
             // inside warpDecisionPoint. Only a go-around re-arms it.
             if(_liveSettings.enforceApproachSeparation &&
@@ -793,12 +791,12 @@ namespace STB.Board
                 internalData.mimimumSeparationChecked = true;
             }
 
-            var fromApCode = (string)flight[FlightID.FROM_AP_ADPT];
+            var fromApCode = (string)flight[(int)AI_DATA_TABLE_COLUMNS.DEPARTURE_AIRPORT_ICAO];
             var arrivalApt = _cacheManager.airports.Get(fromApCode, true);
             var departureDistance = arrivalApt.CalculateDepartureDistance(internalData, data.latitude, data.longitude);
             // A zero distance leaves the previous departure distance on the board.
             if (departureDistance != 0)
-                flight[FlightID.DEPARTURE_DISTANCE] = Math.Round(departureDistance, (int) _liveSettings.distancePrecision);
+                flight[(int)AI_DATA_TABLE_COLUMNS.DEPARTURE_DISTANCE] = Math.Round(departureDistance, (int) _liveSettings.distancePrecision);
         }
 
         /// <summary>
@@ -876,8 +874,8 @@ namespace STB.Board
                 TraceLog.Write(string.Format("FSArrivalParking: Flight #{0}# has arrival gate value {1}", aiObjectID, parkingSpot));
             }
             var formattedParkingSpot = NormalizeParkingData(parkingSpot);
-            flight[FlightID.ARRIVAL_GATE] = formattedParkingSpot;
-            var internalData = (InternalData) flight[FlightID.INTERNAL_DATA_OBJS];
+            flight[(int)AI_DATA_TABLE_COLUMNS.ARRIVAL_PARKING] = formattedParkingSpot;
+            var internalData = (InternalData) flight[(int)AI_DATA_TABLE_COLUMNS.INTERNAL_FLIGHT_DETAILS];
             internalData.arrivalRunway = null; // This is here in case we never captured landing lights
             internalData.arrivalParking = GetArrivalParkingObject(flight, formattedParkingSpot);
         }
@@ -911,7 +909,7 @@ namespace STB.Board
             {
                 TraceLog.Write(string.Format("FSArrivalParkingFinal: Flight #{0}# has arrival gate value {1}.", aiObjectId, parkingSpot));
             }
-            flight[FlightID.ARRIVAL_GATE] = NormalizeParkingData(parkingSpot);
+            flight[(int)AI_DATA_TABLE_COLUMNS.ARRIVAL_PARKING] = NormalizeParkingData(parkingSpot);
         }
 
         protected void FSDepartureParking(uint aiObjectID, string parkingSpot)
@@ -930,7 +928,7 @@ namespace STB.Board
                 TraceLog.Write(string.Format("FSDepartureParking: Flight #{0}# has departure gate value {1}", aiObjectID, parkingSpot));
             }
             var formattedParkingSpot = NormalizeParkingData(parkingSpot);
-            flight[FlightID.DEPARTURE_GATE] = formattedParkingSpot;
+            flight[(int)AI_DATA_TABLE_COLUMNS.DEPARTURE_PARKING] = formattedParkingSpot;
         }
 
         /// <summary>
@@ -938,7 +936,7 @@ namespace STB.Board
         /// </summary>
         private Parking GetDepartureParkingObject(DataRow theFlight, string parkingName)
         {
-            var fromApCode = (string)theFlight[FlightID.FROM_AP_ADPT]; ;
+            var fromApCode = (string)theFlight[(int)AI_DATA_TABLE_COLUMNS.DEPARTURE_AIRPORT_ICAO]; ;
             var fromApt = _cacheManager.airports.Get(fromApCode, false);
             var parking = fromApt.GetParking(parkingName);
             return parking;

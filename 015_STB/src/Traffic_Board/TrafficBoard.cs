@@ -6,20 +6,15 @@ using System.Data;
 using System.Threading;
 using System.Windows.Forms;
 using ExternalSharing;
-using Simulator;
-using StbExeConfiguration;
-using StbSimConnect;
-using STB.SharedComponents;
+using STB.Simulator;
+using static STB.Board.StbSimConnect;
+using STB.Utilities;
+using STB.Messages;
 using System.ServiceModel;
-using Ut2Interface;
-using Message;
-using MessageComponents;
-using Utilities;
-using Wizard;
-using Ut2SqliteInterface;
+using STB.Ut2Interface;
+using STB.Ut2SqliteApi;
 using FSObjects;
-using FSRadio;
-using STB_UAC_Configurator;
+using STB.FsRadio;
 
 
 namespace STB.Board {
@@ -294,7 +289,7 @@ namespace STB.Board {
         private void UpdateUt2FlightOnStb(uint fsObjectId, DataRow incompleteFlight, Ut2Ai.FlightGroup ut2FlightGroup){
             if (TraceLog.isActive)
                 TraceLog.Write(String.Format("> UpdateUt2FlightOnStb: Updating flight #{0}# from the UT2 cache.", fsObjectId));
-            Flights.InternalData incompleteFlightIntData = (Flights.InternalData)incompleteFlight[33];
+            Flights.InternalData incompleteFlightIntData = (Flights.InternalData)incompleteFlight[(int)AI_DATA_TABLE_COLUMNS.INTERNAL_FLIGHT_DETAILS];
             PlaneInfo ut2FlightData = null;
 
             if (ut2FlightGroup.IsAsleep){
@@ -348,7 +343,7 @@ namespace STB.Board {
                     TraceLog.Write(String.Format("UpdateUt2FlightOnStb: AI #{0}# is a duplicate of #{1}# using schedule {2}.", fsObjectId, originalFlightId, planId));
 
                 DataRow firstStbFlight = _aiDataTable.Rows.Find(originalFlightId);
-                Flights.InternalData firstStbFlightIntData = (Flights.InternalData)firstStbFlight[33];
+                Flights.InternalData firstStbFlightIntData = (Flights.InternalData)firstStbFlight[(int)AI_DATA_TABLE_COLUMNS.INTERNAL_FLIGHT_DETAILS];
 
                 // Ids at or above 4000000000 belong to rows that are not simulator objects; here
                 // the original is revived with the new flight's states and the incomplete row is
@@ -538,8 +533,8 @@ namespace STB.Board {
                 }
             }
 
-            Flights.InternalData predictedFlightIntData = (Flights.InternalData)predictedFlight[33];
-            Flights.InternalData completedFlightIntData = (Flights.InternalData)completedFlight[33];
+            Flights.InternalData predictedFlightIntData = (Flights.InternalData)predictedFlight[(int)AI_DATA_TABLE_COLUMNS.INTERNAL_FLIGHT_DETAILS];
+            Flights.InternalData completedFlightIntData = (Flights.InternalData)completedFlight[(int)AI_DATA_TABLE_COLUMNS.INTERNAL_FLIGHT_DETAILS];
 
             if (predictedFlightIntData.flightType != completedFlightIntData.flightType){
                 string message = String.Format("Mismatch between Predicted flight type {0} and Completed value {1} for AI #{2}#.", predictedFlightIntData.flightType, completedFlightIntData.flightType, fsObjectId);
@@ -577,7 +572,7 @@ namespace STB.Board {
             Flights.InternalData internalData;
 
             if (incompleteFlight != null){
-                internalData = (Flights.InternalData)incompleteFlight[33];
+                internalData = (Flights.InternalData)incompleteFlight[(int)AI_DATA_TABLE_COLUMNS.INTERNAL_FLIGHT_DETAILS];
 
                 if (TraceLog.isActive)
                     TraceLog.Write(String.Format("UpdatePredictedUt2Flight: UT2 db id {0} is predicted.  Deleting incomplete flight #{1}#., updating predicted flight {2}.", ut2FlightData.DBFlightID, fsObjectId, planId));
@@ -589,7 +584,7 @@ namespace STB.Board {
                     DataRow copiedFlight = _aiDataTable.NewRow();
                     copiedFlight.ItemArray = (object[])incompleteFlight.ItemArray.Clone();
                     Flights.InternalData copiedFlightIntData = internalData.Clone();
-                    copiedFlight[33] = copiedFlightIntData;
+                    copiedFlight[(int)AI_DATA_TABLE_COLUMNS.INTERNAL_FLIGHT_DETAILS] = copiedFlightIntData;
                     UpdateIncompleteFlight(fsObjectId, copiedFlight, copiedFlightIntData, ut2FlightData);
                     VerifyUt2Prediction(fsObjectId, predictedFlight, copiedFlight);
                 }
@@ -608,7 +603,7 @@ namespace STB.Board {
 
             // The predicted row's placeholder id is swapped for the live simulator object id so
             // that later lookups by object id find it.
-            uint oldObjectId = (uint)predictedFlight[16];
+            uint oldObjectId = (uint)predictedFlight[(int)AI_DATA_TABLE_COLUMNS.FS_OBJECT_ID];
             ChangeObjectId(predictedFlight, oldObjectId, fsObjectId, false);
 
             string depApt = (string)predictedFlight[18];
@@ -619,7 +614,7 @@ namespace STB.Board {
 
             uint depTime = (uint)predictedFlight[20];
 
-            internalData = (Flights.InternalData)predictedFlight[33];
+            internalData = (Flights.InternalData)predictedFlight[(int)AI_DATA_TABLE_COLUMNS.INTERNAL_FLIGHT_DETAILS];
             internalData.preBoardStartAbsTime = CalcPreboardTime(fsObjectId, Flights.SCHEDULE_TYPE.ROTATION, depTime, depAirport, arrAirport);
 
             if (TraceLog.isActive)

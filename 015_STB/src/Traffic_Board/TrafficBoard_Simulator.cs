@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
-using Utilities;
-using Simulator.Handler;
+using STB.Utilities;
 
 namespace STB.Board
 {
@@ -21,7 +20,7 @@ namespace STB.Board
 			{
 				if (STB.SharedComponents.TraceLog.isActive)
 				{
-					uint flight = (uint)flightView.grid.Rows[hitTest.RowIndex].Cells[16].Value;
+					uint flight = (uint)flightView.grid.Rows[hitTest.RowIndex].Cells[(int)AI_DATA_TABLE_COLUMNS.FS_OBJECT_ID].Value;
 					STB.SharedComponents.TraceLog.Write("HandleMouseDown() Clicked flight:" + flight.ToString());
 				}
 
@@ -33,8 +32,8 @@ namespace STB.Board
 				{
 					// Compares flight ids in column 16, not row indexes, and only the first
 					// selected row counts. Column 16 must hold a boxed uint or the cast throws.
-					uint selectedFsId = (uint)flightView.grid.SelectedRows[0].Cells[16].Value;
-					uint clickedFsId  = (uint)flightView.grid.Rows[hitTest.RowIndex].Cells[16].Value;
+					uint selectedFsId = (uint)flightView.grid.SelectedRows[0].Cells[(int)AI_DATA_TABLE_COLUMNS.FS_OBJECT_ID].Value;
+					uint clickedFsId  = (uint)flightView.grid.Rows[hitTest.RowIndex].Cells[(int)AI_DATA_TABLE_COLUMNS.FS_OBJECT_ID].Value;
 
 					if (STB.SharedComponents.TraceLog.isActive)
 					{

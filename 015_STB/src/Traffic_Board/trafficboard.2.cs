@@ -1,11 +1,12 @@
 using ExternalSharing;
 using FSObjects;
-using FSObjects.Flights;
-using STB.SharedComponents;
+using static FSObjects.Flights;
+using STB.Utilities;
+using STB.Messages;
 using System;
 using System.Data;
-using Ut2Interface;
-using Ut2SqliteInterface;
+using STB.Ut2Interface;
+using STB.Ut2SqliteApi;
 
 namespace STB.Board
 {

@@ -68,15 +68,15 @@ namespace STB.Board
     /// and the state and replacement links are copied from the replacement's internal data.
     /// </summary>
     private void UpdatePredictedStbOpFlight(DataRow predictedFlight, DataRow stbOpFlight, uint fsObjectId ) {
-      if ( TraceLog.isActive ) TraceLog.Write( String.Format( "> UpdatePredictedStbOpFlight: Allocating STB Replacement flight #{0}# to predicted flight {1}", fsObjectId, predictedFlight[(int) FLIGHT_ITEM_ORDINAL.STBSIM_ID] ));
+      if ( TraceLog.isActive ) TraceLog.Write( String.Format( "> UpdatePredictedStbOpFlight: Allocating STB Replacement flight #{0}# to predicted flight {1}", fsObjectId, predictedFlight[(int)AI_DATA_TABLE_COLUMNS.FS_OBJECT_ID] ));
 
       // Object ID of the A/C changes but all other fields can stay the same.
       ChangeObjectId(predictedFlight, 0, fsObjectId, false );
-      predictedFlight [(int)FLIGHT_ITEM_ORDINAL.STYLE_AND_LOGO] = stbOpFlight[(int) FLIGHT_ITEM_ORDINAL.STYLE_AND_LOGO];
+      predictedFlight [(int)AI_DATA_TABLE_COLUMNS.AIRCRAFT_TITLE] = stbOpFlight[(int)AI_DATA_TABLE_COLUMNS.AIRCRAFT_TITLE];
 
-      InternalData predictedInternalData = (InternalData) predictedFlight[(int)FLIGHT_ITEM_ORDINAL.INTERNAL_DATA];
+      InternalData predictedInternalData = (InternalData) predictedFlight[(int)AI_DATA_TABLE_COLUMNS.INTERNAL_FLIGHT_DETAILS];
       predictedInternalData.stbOperatedFlight = Flights.STB_OPERATED_TYPE.STB_OPERATED_FLIGHT;
-      InternalData replacementInternalData = (InternalData) stbOpFlight[(int)FLIGHT_ITEM_ORDINAL.INTERNAL_DATA];
+      InternalData replacementInternalData = (InternalData) stbOpFlight[(int)AI_DATA_TABLE_COLUMNS.INTERNAL_FLIGHT_DETAILS];
       // This value is overwritten by CalcPreboardTime below; only the other three copied fields
       // last.
       predictedInternalData.preBoardStartAbsTime = replacementInternalData.preBoardStartAbsTime;
@@ -84,13 +84,13 @@ namespace STB.Board
       predictedInternalData.initialFsState = replacementInternalData.initialFsState;
       predictedInternalData.fsState = replacementInternalData.fsState;
 
-      string departureAirportStr =  (string) stbOpFlight [(int)FLIGHT_ITEM_ORDINAL.DEPARTURE_AIRPORT_ICAO];
+      string departureAirportStr =  (string) stbOpFlight [(int)AI_DATA_TABLE_COLUMNS.DEPARTURE_AIRPORT_ICAO];
       Airport departureAirport = _cacheManager.airports.Get( departureAirportStr, false );
 
-      string arrivalAirportStr = (string) stbOpFlight [(int)FLIGHT_ITEM_ORDINAL.ARRIVAL_AIRPORT_ICAO];
+      string arrivalAirportStr = (string) stbOpFlight [(int)AI_DATA_TABLE_COLUMNS.ARRIVAL_AIRPORT_ICAO];
       Airport arrivalAiport = _cacheManager.airports.Get( arrivalAirportStr, false );
 
-      UInt32 flightTime = (UInt32) stbOpFlight [(int)FLIGHT_ITEM_ORDINAL.DEPARTURE_TIME];
+      UInt32 flightTime = (UInt32) stbOpFlight [(int)AI_DATA_TABLE_COLUMNS.SCHEDULED_DEPARTURE_ABSOLUTE_TIME];
       // The preboard time is recalculated from the replacement row's departure time and airports,
       // not taken from the replacement.
       predictedInternalData.preBoardStartAbsTime = CalcPreboardTime( fsObjectId, Flights.SCHEDULE_TYPE.SCHEDULED,  flightTime, departureAirport, arrivalAiport );
@@ -109,22 +109,22 @@ namespace STB.Board
     private void UpdatePredictedBglFlight(DataRow predictedFlight, ref AI_FIXED_DATA_GROUP aiData, uint fsObjectId ) {
 
       if ( TraceLog.isActive ) {
-        TraceLog.Write( String.Format( "UpdatePredictedBglFlight: Allocating AI {0} to predicted flight #{1}#.", fsObjectId, predictedFlight[(int) FLIGHT_ITEM_ORDINAL.STBSIM_ID] ));
+        TraceLog.Write( String.Format( "UpdatePredictedBglFlight: Allocating AI {0} to predicted flight #{1}#.", fsObjectId, predictedFlight[(int)AI_DATA_TABLE_COLUMNS.FS_OBJECT_ID] ));
         // Verification runs only while tracing is active, so with tracing off a prediction is
         // never checked against the real aircraft. It must run before ChangeObjectId and the row
         // updates below, because it compares the row as predicted.
         VerifyBglPrediction( predictedFlight, ref aiData, fsObjectId );
       }
-      uint predictionObjectId = (uint)predictedFlight[(int) FLIGHT_ITEM_ORDINAL.STBSIM_ID];
+      uint predictionObjectId = (uint)predictedFlight[(int)AI_DATA_TABLE_COLUMNS.FS_OBJECT_ID];
 
       // The predicted id is read before the change, since ChangeObjectId rewrites STBSIM_ID.
       ChangeObjectId(predictedFlight, predictionObjectId, fsObjectId, false );
       // When folding is on, the title is stored in upper case, matching how other board text is
       // shown.
-      if ( _liveSettings.foldToUpperCase ) predictedFlight[ (int) FLIGHT_ITEM_ORDINAL.STYLE_AND_LOGO ] = aiData.aircraftTitle.ToUpper(); // Non-Localised Text OK
-      else predictedFlight[ (int) FLIGHT_ITEM_ORDINAL.STYLE_AND_LOGO ] = aiData.aircraftTitle;
+      if ( _liveSettings.foldToUpperCase ) predictedFlight[ (int)AI_DATA_TABLE_COLUMNS.AIRCRAFT_TITLE ] = aiData.aircraftTitle.ToUpper(); // Non-Localised Text OK
+      else predictedFlight[ (int)AI_DATA_TABLE_COLUMNS.AIRCRAFT_TITLE ] = aiData.aircraftTitle;
 
-      InternalData internalData = (InternalData) predictedFlight[ (int) FLIGHT_ITEM_ORDINAL.INTERNAL_DATA ];
+      InternalData internalData = (InternalData) predictedFlight[ (int)AI_DATA_TABLE_COLUMNS.INTERNAL_FLIGHT_DETAILS ];
       InterpretIntitialAircraftState( predictedFlight, ref aiData, internalData ); // Initial if on the ground
       internalData.slewActive = Convert.ToBoolean( aiData.isSlewActive );
       internalData.initialFsState = aiData.fsState;
@@ -157,8 +157,8 @@ namespace STB.Board
       /*
        * Callsign
        */
-      string actualCallsign = (string) materialisedBglRow[(int)FLIGHT_ITEM_ORDINAL.CALL_SIGN];
-      string predictedCallsign = (string) predictedFlight[(int)FLIGHT_ITEM_ORDINAL.CALL_SIGN];
+      string actualCallsign = (string) materialisedBglRow[(int)AI_DATA_TABLE_COLUMNS.TB_FLIGHT_NUMBER];
+      string predictedCallsign = (string) predictedFlight[(int)AI_DATA_TABLE_COLUMNS.TB_FLIGHT_NUMBER];
       if ( actualCallsign != predictedCallsign ) {
         String msg = String.Format( "Mismatch between predicted BGL callsign {0} and actual AI callsign {1} for AI #{2}#.", predictedCallsign, actualCallsign, fsObjectId );
         if ( _config.reportValidationExceptions ) throw new ArgumentException( msg );
@@ -168,8 +168,8 @@ namespace STB.Board
       /*
        * Registration
        */
-      string actualReg = (string) materialisedBglRow[(int)FLIGHT_ITEM_ORDINAL.REG];
-      string predictedReg = (string) predictedFlight[(int)FLIGHT_ITEM_ORDINAL.REG];
+      string actualReg = (string) materialisedBglRow[(int)AI_DATA_TABLE_COLUMNS.ATC_ID];
+      string predictedReg = (string) predictedFlight[(int)AI_DATA_TABLE_COLUMNS.ATC_ID];
       if ( actualReg != predictedReg ) {
         String msg = String.Format( "Mismatch between predicted BGL registration {0} and actual AI registration {1} for AI #{2}#.", predictedReg, actualReg, fsObjectId );
         if ( _config.reportValidationExceptions ) throw new ArgumentException( msg );
@@ -179,8 +179,8 @@ namespace STB.Board
       /*
        * Arrival airport
        */
-      string actualArrApt = (string) materialisedBglRow[(int)FLIGHT_ITEM_ORDINAL.ARRIVAL_AIRPORT_ICAO];
-      string predictedArrApt = (string) predictedFlight[(int)FLIGHT_ITEM_ORDINAL.ARRIVAL_AIRPORT_ICAO];
+      string actualArrApt = (string) materialisedBglRow[(int)AI_DATA_TABLE_COLUMNS.ARRIVAL_AIRPORT_ICAO];
+      string predictedArrApt = (string) predictedFlight[(int)AI_DATA_TABLE_COLUMNS.ARRIVAL_AIRPORT_ICAO];
       if ( actualArrApt != predictedArrApt ) {
         String msg = String.Format( "Mismatch between predicted BGL Arrival ICAO {0} and actual AI Arrival ICAO {1} for AI #{2}#.", predictedArrApt, actualArrApt, fsObjectId );
         if ( _config.reportValidationExceptions ) throw new ArgumentException( msg );
@@ -190,8 +190,8 @@ namespace STB.Board
       /*
        * Departure airport
        */
-      string actualDepApt = (string) materialisedBglRow[(int)FLIGHT_ITEM_ORDINAL.DEPARTURE_AIRPORT_ICAO];
-      string predictedDepApt = (string) predictedFlight[(int)FLIGHT_ITEM_ORDINAL.DEPARTURE_AIRPORT_ICAO];
+      string actualDepApt = (string) materialisedBglRow[(int)AI_DATA_TABLE_COLUMNS.DEPARTURE_AIRPORT_ICAO];
+      string predictedDepApt = (string) predictedFlight[(int)AI_DATA_TABLE_COLUMNS.DEPARTURE_AIRPORT_ICAO];
       if ( actualDepApt != predictedDepApt ) {
         String msg = String.Format( "Mismatch between predicted BGL Departure ICAO {0} and actual AI Departure ICAO {1} for AI #{2}#.", predictedDepApt, actualDepApt, fsObjectId );
         if ( _config.reportValidationExceptions ) throw new ArgumentException( msg );
@@ -203,7 +203,7 @@ namespace STB.Board
        * 
        * Actual is permitted up to 300 seconds either way.
        */
-      uint predictedArrTime = (uint) predictedFlight[(int)FLIGHT_ITEM_ORDINAL.ARRIVAL_TIME];
+      uint predictedArrTime = (uint) predictedFlight[(int)AI_DATA_TABLE_COLUMNS.SCHEDULED_ARRIVAL_ABSOLUTE_TIME];
       // Unsigned arithmetic: a predicted time below 300 wraps the lower bound to near
       // UInt32.MaxValue, so any actual time then falls outside the window. Example: predicted 1000
       // gives a window of 700 to 1300.
@@ -212,7 +212,7 @@ namespace STB.Board
       // always 600 seconds wide, centred on the prediction when no wrap occurs.
       UInt32 predictedArrTimeMax = predictedArrTimeMin + 600;
 
-      uint actualArrTime = (uint) materialisedBglRow[(int)FLIGHT_ITEM_ORDINAL.ARRIVAL_TIME];
+      uint actualArrTime = (uint) materialisedBglRow[(int)AI_DATA_TABLE_COLUMNS.SCHEDULED_ARRIVAL_ABSOLUTE_TIME];
       if ( actualArrTime < predictedArrTimeMin || actualArrTime > predictedArrTimeMax ) {
         // Adding 300 back to the minimum reports the predicted time itself rather than the lower
         // bound.
@@ -226,12 +226,12 @@ namespace STB.Board
        * 
        * Actual is permitted up to 300 seconds either way.
        */
-      uint predDepTime = (uint) predictedFlight[(int)FLIGHT_ITEM_ORDINAL.DEPARTURE_TIME];
+      uint predDepTime = (uint) predictedFlight[(int)AI_DATA_TABLE_COLUMNS.SCHEDULED_DEPARTURE_ABSOLUTE_TIME];
       // Same unsigned window as the arrival check: predicted 5000 accepts 4700 to 5300, and a
       // prediction under 300 wraps the minimum.
       UInt32 predicatedDepTimeMin = predDepTime - 300;
       UInt32 predicatedDepTimeMax = predicatedDepTimeMin + 600;
-      uint actualDepTime = (uint) materialisedBglRow[(int)FLIGHT_ITEM_ORDINAL.DEPARTURE_TIME];
+      uint actualDepTime = (uint) materialisedBglRow[(int)AI_DATA_TABLE_COLUMNS.SCHEDULED_DEPARTURE_ABSOLUTE_TIME];
       if ( actualDepTime < predicatedDepTimeMin || actualDepTime > predicatedDepTimeMax ) {
         String msg = String.Format( "Mismatch between predicted BGL Departure time {0} actual AI Departure Time {1} for AI #{2}#.", predicatedDepTimeMin + 300, actualDepTime, fsObjectId );
         if ( _config.reportValidationExceptions ) throw new ArgumentException( msg );
@@ -241,16 +241,16 @@ namespace STB.Board
       /*
        * Aircraft Name for NLS.
        */ 
-      string predictedNlsName = (string) predictedFlight[(int)FLIGHT_ITEM_ORDINAL.AIRCRAFT_TYPE];
-      string actualNlsName = (string) materialisedBglRow[(int)FLIGHT_ITEM_ORDINAL.AIRCRAFT_TYPE];
+      string predictedNlsName = (string) predictedFlight[(int)AI_DATA_TABLE_COLUMNS.AIRCRAFT_TYPE];
+      string actualNlsName = (string) materialisedBglRow[(int)AI_DATA_TABLE_COLUMNS.AIRCRAFT_TYPE];
       if ( predictedNlsName != actualNlsName ) {
         String msg = String.Format( "Mismatch between predicted BGL NLS Aircraft Name {0} actual Aircraft Name {1} for AI #{2}#.", predictedNlsName, actualNlsName, fsObjectId );
         if ( _config.reportValidationExceptions ) throw new ArgumentException( msg );
         else TraceLog.Write( "VerifyBglPrediction: SPOT " + msg );
       }
 
-      InternalData predInternalData = (InternalData) predictedFlight[ (int) FLIGHT_ITEM_ORDINAL.INTERNAL_DATA ];
-      InternalData actualInternalData = (InternalData) materialisedBglRow[ (int) FLIGHT_ITEM_ORDINAL.INTERNAL_DATA ];
+      InternalData predInternalData = (InternalData) predictedFlight[ (int)AI_DATA_TABLE_COLUMNS.INTERNAL_FLIGHT_DETAILS ];
+      InternalData actualInternalData = (InternalData) materialisedBglRow[ (int)AI_DATA_TABLE_COLUMNS.INTERNAL_FLIGHT_DETAILS ];
 
       /*
        *  fsFlightNumber  // Only a number - not string code

@@ -207,7 +207,7 @@ namespace STB.Board
 
             // Column 33 holds the InternalData object. Changes made to it further down are made to
             // that object, not to a copy.
-            Flights.InternalData internalData = (Flights.InternalData)aiFlight[33];
+            Flights.InternalData internalData = (Flights.InternalData)aiFlight[(int)AI_DATA_TABLE_COLUMNS.INTERNAL_FLIGHT_DETAILS];
             if (TraceLog.isActive) TraceLog.Write(string.Format("ProcessAIMovementDeletion(): {0}", BuildDeleteMsg(aiFlight)));
 
             //Only update the counts if the deletion request came from the Flight Simulator.
@@ -522,7 +522,7 @@ namespace STB.Board
         {
             // Column 16 holds the live object ID here. It is overwritten with the schedule ID
             // below, so the old value is read first.
-            uint internalAiId = (uint)aiFlight[16];
+            uint internalAiId = (uint)aiFlight[(int)AI_DATA_TABLE_COLUMNS.FS_OBJECT_ID];
 
             if (TraceLog.isActive) TraceLog.Write(String.Format("ResetToPredicted, AI #{0}# to schedule id {1}", internalAiId, internalData.scheduleId));
 
@@ -540,7 +540,7 @@ namespace STB.Board
             DeleteScheduleAssociation(internalData.scheduleId, internalAiId);
 
             //Restore the internal ID to match the running plan.
-            aiFlight[16] = internalData.scheduleId;
+            aiFlight[(int)AI_DATA_TABLE_COLUMNS.FS_OBJECT_ID] = internalData.scheduleId;
 
             //Restore general state
             //Clear out the InteralData
@@ -629,7 +629,7 @@ namespace STB.Board
             sb.Append(", Distance (destination):");
             sb.Append(aiFlight[26]);
             sb.Append(", Distance (user):");
-            Flights.InternalData internalData = (Flights.InternalData)aiFlight[33];
+            Flights.InternalData internalData = (Flights.InternalData)aiFlight[(int)AI_DATA_TABLE_COLUMNS.INTERNAL_FLIGHT_DETAILS];
             // The user distance is measured to the last coordinates stored in InternalData, not to
             // a live position.
             sb.Append(Coordinates.CalculateDistance(_userAircraft.vector.latitude,

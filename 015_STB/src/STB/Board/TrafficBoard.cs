@@ -4,10 +4,7 @@ using System.ServiceModel;
 using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 
-using _flights = STB.Messages.flights;
-using _allFlights = STB.Messages.allFlights;
 
-using _IDs = STB.Predictions.IDs;
 
 using STB.Messages;
 using STB.Ut2SqliteApi;
@@ -16,10 +13,7 @@ using STB.Utilities;
 using _exSharing = ExternalSharing;
 
 using FSObjects;
-using STB.Apt.Conditions;
 
-using STB.Profiler;
-using STB.Predictions;
 
 namespace STB.Board
 {
@@ -182,7 +176,7 @@ public abstract partial class TrafficBoard : Form
 			return;
 		}
 		
-		Flights.InternalData intData = (Flights.InternalData) existingFlight[33];
+		Flights.InternalData intData = (Flights.InternalData) existingFlight[(int)AI_DATA_TABLE_COLUMNS.INTERNAL_FLIGHT_DETAILS];
 		
 		String[] flightNumber = ut2FlightData.PublicFlightNumber.Split(',');
 		// A wrong part count is only traced. Indexing flightNumber[1] below still needs at least
@@ -335,13 +329,13 @@ public abstract partial class TrafficBoard : Form
 		//	Parking number
 		predictedFlight[9] = incompleteFlight[9];
 		
-		Flights.InternalData predictedData = (Flights.InternalData) predictedFlight[33];
-		Flights.InternalData incompleteData = (Flights.InternalData) incompleteFlight[33];
+		Flights.InternalData predictedData = (Flights.InternalData) predictedFlight[(int)AI_DATA_TABLE_COLUMNS.INTERNAL_FLIGHT_DETAILS];
+		Flights.InternalData incompleteData = (Flights.InternalData) incompleteFlight[(int)AI_DATA_TABLE_COLUMNS.INTERNAL_FLIGHT_DETAILS];
 
-		//	Check AI_AIRCRAFT_TITLE mismatch
+		//	Check (int)AI_DATA_TABLE_COLUMNS.AIRCRAFT_TITLE mismatch
 		if((string)predictedFlight[25] != (string)incompleteFlight[25]) {
-			uint predictedId = (uint) predictedFlight[16];
-			uint incompleteId = (uint) incompleteFlight[16];
+			uint predictedId = (uint) predictedFlight[(int)AI_DATA_TABLE_COLUMNS.FS_OBJECT_ID];
+			uint incompleteId = (uint) incompleteFlight[(int)AI_DATA_TABLE_COLUMNS.FS_OBJECT_ID];
 			String msg = String.Format(
 				"AIRCRAFT_TITLE mismatch between incomplete flight {0},{1} and predicted flight {2},{3}.",
 				incompleteId, incompleteFlight[25], predictedId, predictedFlight[25]);
@@ -357,14 +351,14 @@ public abstract partial class TrafficBoard : Form
 		{
 			if (TraceLog.isActive)
 			{
-				uint predictedId = (uint) predictedFlight[16];
+				uint predictedId = (uint) predictedFlight[(int)AI_DATA_TABLE_COLUMNS.FS_OBJECT_ID];
 				TraceLog.Write(String.Format("CopyFlight: Predicted Aircraft type is NULL for prediction {0}", predictedId));
 			}
 		}
 		else if((string)predictedFlight[14] != (string)incompleteFlight[14])
 		{
-			uint predictedId = (uint) predictedFlight[16];
-			uint incompleteId = (uint) incompleteFlight[16];
+			uint predictedId = (uint) predictedFlight[(int)AI_DATA_TABLE_COLUMNS.FS_OBJECT_ID];
+			uint incompleteId = (uint) incompleteFlight[(int)AI_DATA_TABLE_COLUMNS.FS_OBJECT_ID];
 			String msg = String.Format(
 				"AIRCRAFT_TYPE mismatch between incomplete flight {0},{1} and predicted flight {2},{3}.",
 				incompleteId, incompleteFlight[14], predictedId, predictedFlight[14]);
@@ -376,8 +370,8 @@ public abstract partial class TrafficBoard : Form
 		
 		//	Mismatch on ATC_AIRLINE
 		if((string)predictedFlight[2] != (string)incompleteFlight[2]) {
-			uint predictedId = (uint) predictedFlight[16];
-			uint incompleteId = (uint) incompleteFlight[16];
+			uint predictedId = (uint) predictedFlight[(int)AI_DATA_TABLE_COLUMNS.FS_OBJECT_ID];
+			uint incompleteId = (uint) incompleteFlight[(int)AI_DATA_TABLE_COLUMNS.FS_OBJECT_ID];
 			String msg = String.Format(
 				"ATC_AIRLINE mismatch between incomplete flight {0},{1} and predicted flight {2},{3}.",
 				incompleteId, incompleteFlight[2], predictedId, predictedFlight[2]);
@@ -389,8 +383,8 @@ public abstract partial class TrafficBoard : Form
 		
 		//	Mismatch on ATC_ID
 		if((string)predictedFlight[15] != (string)incompleteFlight[15]) {
-			uint predictedId = (uint) predictedFlight[16];
-			uint incompleteId = (uint) incompleteFlight[16];
+			uint predictedId = (uint) predictedFlight[(int)AI_DATA_TABLE_COLUMNS.FS_OBJECT_ID];
+			uint incompleteId = (uint) incompleteFlight[(int)AI_DATA_TABLE_COLUMNS.FS_OBJECT_ID];
 			String msg = String.Format(
 				"ATC_ID mismatch between incomplete flight {0},{1} and predicted flight {2},{3}.",
 				incompleteId, incompleteFlight[15], predictedId, predictedFlight[15]);
@@ -418,8 +412,8 @@ public abstract partial class TrafficBoard : Form
 		//  Check the flight type
 		if(!(((Aircraft.FLIGHT_TYPE) predictedFlight[35]) == ((Aircraft.FLIGHT_TYPE) incompleteFlight[35])))
 		{
-			uint predictedId = (uint) predictedFlight[16];				
-			uint incompleteId = (uint) incompleteFlight[16];
+			uint predictedId = (uint) predictedFlight[(int)AI_DATA_TABLE_COLUMNS.FS_OBJECT_ID];				
+			uint incompleteId = (uint) incompleteFlight[(int)AI_DATA_TABLE_COLUMNS.FS_OBJECT_ID];
 
 			String msg = String.Format(
 				"FLIGHT_TYPE mismatch between incomplete flight {0},{1} and predicted flight {2},{3}.",
@@ -435,8 +429,8 @@ public abstract partial class TrafficBoard : Form
 
 		if((string)predictedFlight[24] != (string)incompleteFlight[24])
 		{
-			uint predictedId = (uint) predictedFlight[16];				
-			uint incompleteId = (uint) incompleteFlight[16];
+			uint predictedId = (uint) predictedFlight[(int)AI_DATA_TABLE_COLUMNS.FS_OBJECT_ID];				
+			uint incompleteId = (uint) incompleteFlight[(int)AI_DATA_TABLE_COLUMNS.FS_OBJECT_ID];
 			
 			String msg = String.Format(
 				"NLS_FLIGHT_TYPE mismatch between incomplete flight {0},{1} and predicted flight {2},{3}.",
@@ -451,8 +445,8 @@ public abstract partial class TrafficBoard : Form
 		
 		if((string)predictedFlight[3] != (string)incompleteFlight[3])
 		{
-			uint predictedId = (uint) predictedFlight[16];
-			uint incompleteId = (uint) incompleteFlight[16];
+			uint predictedId = (uint) predictedFlight[(int)AI_DATA_TABLE_COLUMNS.FS_OBJECT_ID];
+			uint incompleteId = (uint) incompleteFlight[(int)AI_DATA_TABLE_COLUMNS.FS_OBJECT_ID];
 			
 			String msg = String.Format(
 				"PUBLIC_AIRLINE_NAME mismatch between incomplete flight {0},{1} and predicted flight {2},{3}.",

@@ -4,14 +4,12 @@ using System.Windows.Forms;
 using System.Data;
 using System.Xml.Serialization;
 using System.Diagnostics;
-using Wizard;
 using FSObjects;
 using STB.Messages;
 using STB.Utilities;
 
 using STB.Ut2Interface;
 using System.Media;
-using STB.STB_UAC_Configurator;
 
 namespace STB.Board
 {
@@ -218,25 +216,25 @@ namespace STB.Board
             else
             {
                 TraceLog.Write(string.Format("VListedFlight: AI aircraft #{0}# already materialised for plan id {1}.  Predicted flight is not added.",
-                    aiFlight[AI_FS_OBJECT_ID], data.flightPlan.id));
-                Flights.InternalData aiInternal = (Flights.InternalData)aiFlight[INTERNAL_DATA];
+                    aiFlight[(int)AI_DATA_TABLE_COLUMNS.FS_OBJECT_ID], data.flightPlan.id));
+                Flights.InternalData aiInternal = (Flights.InternalData)aiFlight[(int)AI_DATA_TABLE_COLUMNS.INTERNAL_FLIGHT_DETAILS];
 
                 // Compare the items in the table with the flight plan.
                 //
                 if (data.flightPlan.aircraftType != aiInternal.fsAircraftName)
                     TraceLog.Write(string.Format("VerifyListedFlight: SPOT Aircraft Mismatch between predicted flight schedule {0} and AI Flight #{1}#.  pfAircraftName {2}, aiAircraftName {3}",
-                        data, aiFlight[AI_FS_OBJECT_ID], data.flightPlan.aircraftType, aiInternal.fsAircraftName));
+                        data, aiFlight[(int)AI_DATA_TABLE_COLUMNS.FS_OBJECT_ID], data.flightPlan.aircraftType, aiInternal.fsAircraftName));
 
                 string NEW_normalisedCallSign = NormaliseCallSign(data.flightPlan.callsign, data.flightPlan.aircraftType, null, data.tailReg);
-                string CUR_aiCallSign = (string)aiFlight[AI_PUBLIC_ID];
+                string CUR_aiCallSign = (string)aiFlight[(int)AI_DATA_TABLE_COLUMNS.TB_FLIGHT_NUMBER];
                 if (NEW_normalisedCallSign != CUR_aiCallSign)
                     TraceLog.Write(string.Format("VerifyListedFlight: SPOT Callsign Mismatch between predicted flight schedule {0} and AI Flight #{1}#.  pfCallsign {2}, aiCallSign {3}",
-                        data, aiFlight[AI_FS_OBJECT_ID], data.flightPlan.callsign, CUR_aiCallSign));
+                        data, aiFlight[(int)AI_DATA_TABLE_COLUMNS.FS_OBJECT_ID], data.flightPlan.callsign, CUR_aiCallSign));
 
                 // Flight numbers are not compared while the AI is in the sleep state.
                 if (aiInternal.fsState != "sleep" && data.flightPlan.flightNumber != aiInternal.fsFlightNumber)
                     TraceLog.Write(string.Format("VerifyListedFlight: SPOT FltNum Mismatch between predicted flight schedule {0} and AI Flight #{1}#.  pfFlightNum {2}, aiFlightNum {3}",
-                        data, aiFlight[AI_FS_OBJECT_ID], data.flightPlan.flightNumber, aiInternal.fsFlightNumber));
+                        data, aiFlight[(int)AI_DATA_TABLE_COLUMNS.FS_OBJECT_ID], data.flightPlan.flightNumber, aiInternal.fsFlightNumber));
             }
         }
 
@@ -255,7 +253,7 @@ namespace STB.Board
             {
                 DataRow newFlight = _aiDataTable.NewRow();
                 Flights.InternalData internalData = new Flights.InternalData();
-                newFlight[INTERNAL_DATA] = internalData;
+                newFlight[(int)AI_DATA_TABLE_COLUMNS.INTERNAL_FLIGHT_DETAILS] = internalData;
 
                 // Work out the schedule type.
                 //
@@ -284,7 +282,7 @@ namespace STB.Board
                     Ut2SqliteApi.Ut2SqliteData.ID_MAP map = _ut2Database.GetScheduleIdMap(data.ut2Database);
                     // The UT2 id is stored relative to the start of its database's id map; for
                     // example id 3500001234 with a map start of 3500000000 is stored as 1234.
-                    newFlight[AI_UT2_ID] = data.scheduleId - map.start;
+                    newFlight[(int)AI_DATA_TABLE_COLUMNS.UT2_DB_ID] = data.scheduleId - map.start;
                     internalData.prevUT2DbId = (int)data.flightPlan.prevId;
                     internalData.nextUT2DbId = (int)data.flightPlan.nextId;
                     // Only weekly and daily repeats are accepted; any other repeat period stops
@@ -303,16 +301,16 @@ namespace STB.Board
                 {
                     string overridenAircraftName = _aircraftDB.OverrideName(internalData.fsAircraftName);
                     if (_liveSettings.foldToUpperCase)
-                        newFlight[AI_FS_AIRCRAFT_NAME] = overridenAircraftName.ToUpper();
+                        newFlight[(int)AI_DATA_TABLE_COLUMNS.AIRCRAFT_TITLE] = overridenAircraftName.ToUpper();
                     else
-                        newFlight[AI_FS_AIRCRAFT_NAME] = overridenAircraftName;
+                        newFlight[(int)AI_DATA_TABLE_COLUMNS.AIRCRAFT_TITLE] = overridenAircraftName;
                 }
 
                 // Process the airline.
                 //
                 Airline.CONFIGURATION_DATA airlineData = GetAirlineData(baseCallsign, internalData.fsAircraftName, data.tailReg);
-                if (_liveSettings.foldToUpperCase) newFlight[AI_PUBLIC_AIRLINE_NAME] = airlineData.publicAirlineName.ToUpper();
-                else newFlight[AI_PUBLIC_AIRLINE_NAME] = airlineData.publicAirlineName;
+                if (_liveSettings.foldToUpperCase) newFlight[(int)AI_DATA_TABLE_COLUMNS.PUBLIC_AIRLINE_NAME] = airlineData.publicAirlineName.ToUpper();
+                else newFlight[(int)AI_DATA_TABLE_COLUMNS.PUBLIC_AIRLINE_NAME] = airlineData.publicAirlineName;
                 string depotFlightCode = airlineData.iataCode;
 
                 // From the flight plan
@@ -356,60 +354,60 @@ namespace STB.Board
                 //
                 if (_liveSettings.foldToUpperCase)
                 {
-                    newFlight[AI_PUBLIC_FLIGHT_CODE] = flightCode.ToUpper();
-                    newFlight[AI_PUBLIC_ID] = baseCallsign.ToUpper();
-                    newFlight[AI_TAIL_REG] = data.tailReg.ToUpper();
-                    newFlight[AI_AIRCRAFT_TYPE] = data.flightPlan.aircraftTitle.ToUpper();
-                    newFlight[AI_FLIGHT_TYPE] = Aircraft.getNlsFlightType(airlineData.flightType).ToUpper();
-                    newFlight[AI_FS_TEXT_STATE] = state.ToUpper();
-                    newFlight[CLIENT_ARRIVAL_STATE] = TranslateArrivalState(Flights.NORMALISED_ARRIVAL_STATE.SCHEDULED, airlineData.flightType).ToUpper();
-                    newFlight[CLIENT_DEPARTURE_STATE] = TranslateDepartureState(Flights.NORMALISED_DEPARTURE_STATE.SCHEDULED, airlineData.flightType).ToUpper();
-                    newFlight[CLIENT_PLANNED_DEPARTURE] = data.departureClock.display.ToUpper();
-                    newFlight[CLIENT_PLANNED_ARRIVAL] = data.arrivalClock.display.ToUpper();
+                    newFlight[(int)AI_DATA_TABLE_COLUMNS.TB_FLIGHT_NUMBER] = flightCode.ToUpper();
+                    newFlight[(int)AI_DATA_TABLE_COLUMNS.TB_FLIGHT_NUMBER] = baseCallsign.ToUpper();
+                    newFlight[(int)AI_DATA_TABLE_COLUMNS.ATC_ID] = data.tailReg.ToUpper();
+                    newFlight[(int)AI_DATA_TABLE_COLUMNS.AIRCRAFT_TYPE] = data.flightPlan.aircraftTitle.ToUpper();
+                    newFlight[(int)AI_DATA_TABLE_COLUMNS.NLS_FLIGHT_TYPE] = Aircraft.getNlsFlightType(airlineData.flightType).ToUpper();
+                    newFlight[(int)AI_DATA_TABLE_COLUMNS.NLS_FS_STATE] = state.ToUpper();
+                    newFlight[(int)AI_DATA_TABLE_COLUMNS.ARRIVAL_STATE_DESCRIPTION] = TranslateArrivalState(Flights.NORMALISED_ARRIVAL_STATE.SCHEDULED, airlineData.flightType).ToUpper();
+                    newFlight[(int)AI_DATA_TABLE_COLUMNS.DEPARTURE_STATE_DESCRIPTION] = TranslateDepartureState(Flights.NORMALISED_DEPARTURE_STATE.SCHEDULED, airlineData.flightType).ToUpper();
+                    newFlight[(int)AI_DATA_TABLE_COLUMNS.SCHEDULED_DEPARTURE_ABSOLUTE_TIME] = data.departureClock.display.ToUpper();
+                    newFlight[(int)AI_DATA_TABLE_COLUMNS.SCHEDULED_ARRIVAL_ABSOLUTE_TIME] = data.arrivalClock.display.ToUpper();
                     if (data.isDeparture)
                     {
-                        newFlight[AI_TO_ICAO_CODE] = data.flightPlan.remoteAirport;
-                        newFlight[AI_TO_NAME] = remoteAirportName.ToUpper();
+                        newFlight[(int)AI_DATA_TABLE_COLUMNS.ARRIVAL_AIRPORT_ICAO] = data.flightPlan.remoteAirport;
+                        newFlight[(int)AI_DATA_TABLE_COLUMNS.ARRIVAL_AIRPORT_DESCRIPTION] = remoteAirportName.ToUpper();
 
-                        newFlight[AI_FROM_ICAO_CODE] = theAirport.icaoCode;
-                        newFlight[AI_FROM_NAME] = theAirport.description.ToUpper();
+                        newFlight[(int)AI_DATA_TABLE_COLUMNS.DEPARTURE_AIRPORT_ICAO] = theAirport.icaoCode;
+                        newFlight[(int)AI_DATA_TABLE_COLUMNS.DEPARTURE_AIRPORT_DESCRIPTION] = theAirport.description.ToUpper();
                     }
                     else
                     {
-                        newFlight[AI_TO_ICAO_CODE] = theAirport.icaoCode.ToUpper();
-                        newFlight[AI_TO_NAME] = theAirport.description.ToUpper();
+                        newFlight[(int)AI_DATA_TABLE_COLUMNS.ARRIVAL_AIRPORT_ICAO] = theAirport.icaoCode.ToUpper();
+                        newFlight[(int)AI_DATA_TABLE_COLUMNS.ARRIVAL_AIRPORT_DESCRIPTION] = theAirport.description.ToUpper();
 
-                        newFlight[AI_FROM_ICAO_CODE] = data.flightPlan.remoteAirport;
-                        newFlight[AI_FROM_NAME] = remoteAirportName.ToUpper();
+                        newFlight[(int)AI_DATA_TABLE_COLUMNS.DEPARTURE_AIRPORT_ICAO] = data.flightPlan.remoteAirport;
+                        newFlight[(int)AI_DATA_TABLE_COLUMNS.DEPARTURE_AIRPORT_DESCRIPTION] = remoteAirportName.ToUpper();
                     }
                 }
                 else
                 {
-                    newFlight[AI_PUBLIC_FLIGHT_CODE] = flightCode;
-                    newFlight[AI_PUBLIC_ID] = baseCallsign;
-                    newFlight[AI_TAIL_REG] = data.tailReg;
-                    newFlight[AI_AIRCRAFT_TYPE] = data.flightPlan.aircraftTitle;
-                    newFlight[AI_FLIGHT_TYPE] = Aircraft.getNlsFlightType(airlineData.flightType);
-                    newFlight[AI_FS_TEXT_STATE] = state;
-                    newFlight[CLIENT_ARRIVAL_STATE] = TranslateArrivalState(Flights.NORMALISED_ARRIVAL_STATE.SCHEDULED, airlineData.flightType);
-                    newFlight[CLIENT_DEPARTURE_STATE] = TranslateDepartureState(Flights.NORMALISED_DEPARTURE_STATE.SCHEDULED, airlineData.flightType);
-                    newFlight[CLIENT_PLANNED_DEPARTURE] = data.departureClock.display;
-                    newFlight[CLIENT_PLANNED_ARRIVAL] = data.arrivalClock.display;
+                    newFlight[(int)AI_DATA_TABLE_COLUMNS.TB_FLIGHT_NUMBER] = flightCode;
+                    newFlight[(int)AI_DATA_TABLE_COLUMNS.TB_FLIGHT_NUMBER] = baseCallsign;
+                    newFlight[(int)AI_DATA_TABLE_COLUMNS.ATC_ID] = data.tailReg;
+                    newFlight[(int)AI_DATA_TABLE_COLUMNS.AIRCRAFT_TYPE] = data.flightPlan.aircraftTitle;
+                    newFlight[(int)AI_DATA_TABLE_COLUMNS.NLS_FLIGHT_TYPE] = Aircraft.getNlsFlightType(airlineData.flightType);
+                    newFlight[(int)AI_DATA_TABLE_COLUMNS.NLS_FS_STATE] = state;
+                    newFlight[(int)AI_DATA_TABLE_COLUMNS.ARRIVAL_STATE_DESCRIPTION] = TranslateArrivalState(Flights.NORMALISED_ARRIVAL_STATE.SCHEDULED, airlineData.flightType);
+                    newFlight[(int)AI_DATA_TABLE_COLUMNS.DEPARTURE_STATE_DESCRIPTION] = TranslateDepartureState(Flights.NORMALISED_DEPARTURE_STATE.SCHEDULED, airlineData.flightType);
+                    newFlight[(int)AI_DATA_TABLE_COLUMNS.SCHEDULED_DEPARTURE_ABSOLUTE_TIME] = data.departureClock.display;
+                    newFlight[(int)AI_DATA_TABLE_COLUMNS.SCHEDULED_ARRIVAL_ABSOLUTE_TIME] = data.arrivalClock.display;
                     if (data.isDeparture)
                     {
-                        newFlight[AI_TO_ICAO_CODE] = data.flightPlan.remoteAirport;
-                        newFlight[AI_TO_NAME] = remoteAirportName;
+                        newFlight[(int)AI_DATA_TABLE_COLUMNS.ARRIVAL_AIRPORT_ICAO] = data.flightPlan.remoteAirport;
+                        newFlight[(int)AI_DATA_TABLE_COLUMNS.ARRIVAL_AIRPORT_DESCRIPTION] = remoteAirportName;
 
-                        newFlight[AI_FROM_ICAO_CODE] = theAirport.icaoCode;
-                        newFlight[AI_FROM_NAME] = theAirport.description;
+                        newFlight[(int)AI_DATA_TABLE_COLUMNS.DEPARTURE_AIRPORT_ICAO] = theAirport.icaoCode;
+                        newFlight[(int)AI_DATA_TABLE_COLUMNS.DEPARTURE_AIRPORT_DESCRIPTION] = theAirport.description;
                     }
                     else
                     {
-                        newFlight[AI_TO_ICAO_CODE] = theAirport.icaoCode;
-                        newFlight[AI_TO_NAME] = theAirport.description;
+                        newFlight[(int)AI_DATA_TABLE_COLUMNS.ARRIVAL_AIRPORT_ICAO] = theAirport.icaoCode;
+                        newFlight[(int)AI_DATA_TABLE_COLUMNS.ARRIVAL_AIRPORT_DESCRIPTION] = theAirport.description;
 
-                        newFlight[AI_FROM_ICAO_CODE] = data.flightPlan.remoteAirport;
-                        newFlight[AI_FROM_NAME] = remoteAirportName;
+                        newFlight[(int)AI_DATA_TABLE_COLUMNS.DEPARTURE_AIRPORT_ICAO] = data.flightPlan.remoteAirport;
+                        newFlight[(int)AI_DATA_TABLE_COLUMNS.DEPARTURE_AIRPORT_DESCRIPTION] = remoteAirportName;
                     }
 
                 }
@@ -419,13 +417,13 @@ namespace STB.Board
                 internalData.fsFlightNumber = depotFlightNumber;
                 // The schedule id is stored as the object id, which is how the Contains checks on
                 // schedule ids find predicted rows.
-                newFlight[AI_FS_OBJECT_ID] = data.scheduleId;
+                newFlight[(int)AI_DATA_TABLE_COLUMNS.FS_OBJECT_ID] = data.scheduleId;
                 UpdateAirlineLogoCache(baseCallsign);
 
                 // Save any required details
                 //
                 internalData.scheduleId = data.scheduleId;
-                newFlight[AI_FLIGHT_TYPE_INT] = airlineData.flightType;
+                newFlight[(int)AI_DATA_TABLE_COLUMNS.FLIGHT_TYPE] = airlineData.flightType;
                 internalData.flightType = airlineData.flightType;
                 internalData.normalisedArrivalState = Flights.NORMALISED_ARRIVAL_STATE.SCHEDULED;
                 internalData.normalisedDepartureState = Flights.NORMALISED_DEPARTURE_STATE.SCHEDULED;
@@ -434,12 +432,12 @@ namespace STB.Board
                 // The row records the time zone offset in force at prediction time.
                 internalData.scheduleTimeZone = (short)_simTime.timeZoneOffset;
                
-                newFlight[AI_DEP_SIM_DAY] = data.departureClock.simDay;
-                newFlight[AI_DEP_ABSOLUTE_TIME] = data.departureClock.absoluteTime;
+                newFlight[(int)AI_DATA_TABLE_COLUMNS.DEPARTURE_DAY_OF_THE_WEEK] = data.departureClock.simDay;
+                newFlight[(int)AI_DATA_TABLE_COLUMNS.SCHEDULED_DEPARTURE_ABSOLUTE_TIME] = data.departureClock.absoluteTime;
                 internalData.departureDaySeconds = data.departureClock.daySeconds;
 
-                newFlight[AI_ARR_SIM_DAY] = data.arrivalClock.simDay;
-                newFlight[AI_ARR_ABSOLUTE_TIME] = data.arrivalClock.absoluteTime;
+                newFlight[(int)AI_DATA_TABLE_COLUMNS.ARRIVAL_DAY_OF_THE_WEEK] = data.arrivalClock.simDay;
+                newFlight[(int)AI_DATA_TABLE_COLUMNS.SCHEDULED_ARRIVAL_ABSOLUTE_TIME] = data.arrivalClock.absoluteTime;
                 internalData.arrivalDaySeconds = data.arrivalClock.daySeconds;
                
 
@@ -628,7 +626,7 @@ namespace STB.Board
                         userVector.longitude);
                     // A zero result would overwrite the last good distance, so it is skipped.
                     if (distance != 0) // Do not zero out the old distance when the AI crosses the user.
-                        internalAiRow[AI_DYNAMIC_ARRIVAL_DISTANCE] = Math.Round(distance, _liveSettings.distancePrecision);
+                        internalAiRow[(int)AI_DATA_TABLE_COLUMNS.ARRIVAL_DISTANCE] = Math.Round(distance, _liveSettings.distancePrecision);
                 }
             }
 
@@ -642,7 +640,7 @@ namespace STB.Board
                     double distance = _userAircraft.DepartureAirport.CalculateDepartureDistance(_userAircraft.internalData, userVector.latitude,
                         userVector.longitude);
                     if (distance != 0) // Do not zero out the old distance when the AI crosses the user.
-                        internalAiRow[AI_DYNAMIC_DEPARTURE_DISTANCE] = Math.Round(distance, _liveSettings.distancePrecision);
+                        internalAiRow[(int)AI_DATA_TABLE_COLUMNS.DEPARTURE_DISTANCE] = Math.Round(distance, _liveSettings.distancePrecision);
                 }
             }
 
@@ -650,12 +648,12 @@ namespace STB.Board
             //
             if (internalAiRow != null)
             {
-                internalAiRow[AI_TRUE_HEADING] = userVector.trueHeading;
+                internalAiRow[(int)AI_DATA_TABLE_COLUMNS.HEADING] = userVector.trueHeading;
                 // Air speed is copied only when it is below int.MaxValue, the limit of the older
                 // integer column.
                 if (userVector.airSpeed < int.MaxValue)
-                    internalAiRow[AI_FS_AIR_SPEED] = userVector.airSpeed;
-                internalAiRow[AI_FS_ALTITUDE] = userVector.altitude;
+                    internalAiRow[(int)AI_DATA_TABLE_COLUMNS.SPEED] = userVector.airSpeed;
+                internalAiRow[(int)AI_DATA_TABLE_COLUMNS.ALTITUDE] = userVector.altitude;
             }
         }
 
@@ -796,13 +794,13 @@ namespace STB.Board
                 }
             }
 
-            Flights.InternalData data = (Flights.InternalData)flight[INTERNAL_DATA];
+            Flights.InternalData data = (Flights.InternalData)flight[(int)AI_DATA_TABLE_COLUMNS.INTERNAL_FLIGHT_DETAILS];
             if (setSlewOn)
             {
                 TransmitClientAIEvent(StbSimConnect.SYSTEM_EVENTS.SLEW_ON, fsObjectId, 0);
                 data.slewActive = true;
                 data.fsState = "slew";
-                flight[AI_FS_TEXT_STATE] = Language.GetNLSText(Language.STRING_KEYS.SLW);
+                flight[(int)AI_DATA_TABLE_COLUMNS.NLS_FS_STATE] = Language.GetNLSText(Language.STRING_KEYS.SLW);
 
                 if (TraceLog.isActive)
                     TraceLog.Write(string.Format("SetAISlewState: Switching slew on for object #{0}#.", fsObjectId));
@@ -836,7 +834,7 @@ namespace STB.Board
 
             // This reads the user's arrival airport without a null check, so callers must ensure
             // one is set.
-            if (!aiFlight[AI_TO_ICAO_CODE].Equals(_userAircraft.ArrivalAirport.icaoCode))
+            if (!aiFlight[(int)AI_DATA_TABLE_COLUMNS.ARRIVAL_AIRPORT_ICAO].Equals(_userAircraft.ArrivalAirport.icaoCode))
                 return false;
 
             // Don't pick on me.
@@ -857,7 +855,7 @@ namespace STB.Board
 
             // Determine if the aircraft are pointing towards one another.
             //
-            int aiHeading = (int)aiFlight[AI_TRUE_HEADING];
+            int aiHeading = (int)aiFlight[(int)AI_DATA_TABLE_COLUMNS.HEADING];
             if (!FSObjects.Coordinates.CompareHeadings(_userAircraft.vector.trueHeading, aiHeading, 20))
             {
                 if (TraceLog.isActive)
