@@ -15,6 +15,7 @@ using System.Data;
 using STB.Utilities;
 using STB.Messages;
 using FSObjects;
+using static FSObjects.Flights;
 
 
 namespace STB.Board

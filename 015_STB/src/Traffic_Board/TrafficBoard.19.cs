@@ -8,6 +8,7 @@ using System.Text;
 using System.Windows.Forms;
 
 using FSObjects;
+using STB.DeployableObjects;
 using STB.Utilities;
 using STB.Messages;
 

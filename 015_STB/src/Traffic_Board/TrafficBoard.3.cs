@@ -223,7 +223,7 @@ namespace STB.Board
 			}
 			else
 			{
-				STB.SharedComponents.TraceLog.Write( msg );
+				STB.Messages.TraceLog.Write( msg );
 			}
 		}
 
@@ -437,9 +437,9 @@ namespace STB.Board
 		/// <param name="msg">a message explaining how compiling ended</param>
 		private void HandleAirportCompilationEnded( string msg )
 		{
-			if (STB.SharedComponents.TraceLog.isActive)
+			if (STB.Messages.TraceLog.isActive)
 			{
-				STB.SharedComponents.TraceLog.Write(string.Format("AirportCompilationEnded(): {0}", msg) );
+				STB.Messages.TraceLog.Write(string.Format("AirportCompilationEnded(): {0}", msg) );
 			}
 
 			// The trace write above runs on the calling thread before marshalling, so each compile
@@ -464,9 +464,9 @@ namespace STB.Board
 					_autoReconnect = false;
 					ConnectButton_Click( null, null );
 				}
-				if (STB.SharedComponents.TraceLog.isActive)
+				if (STB.Messages.TraceLog.isActive)
 				{
-					STB.SharedComponents.TraceLog.Write("< AirportCompilationEnded()");
+					STB.Messages.TraceLog.Write("< AirportCompilationEnded()");
 				}
 			}
 		}
@@ -494,9 +494,9 @@ namespace STB.Board
 		/// </summary>
 		private void ClearNonUserFlights()
 		{
-			if (STB.SharedComponents.TraceLog.isActive)
+			if (STB.Messages.TraceLog.isActive)
 			{
-				STB.SharedComponents.TraceLog.Write(String.Format("ClearNonUserFlights(): Pre-deletion, flights count {0} and logos count {1}.", 
+				STB.Messages.TraceLog.Write(String.Format("ClearNonUserFlights(): Pre-deletion, flights count {0} and logos count {1}.", 
 									_aiDataTable.Rows.Count, _airlineLogoCache.Rows.Count));
 			}
 			FSObjects.Flights.InternalData internalState;
@@ -514,17 +514,17 @@ namespace STB.Board
 				{
 					if ((cacheId < UniqueNumbers.GENERATED_FLIGHT_MIN) || (cacheId > UniqueNumbers.GENERATED_FLIGHT_MAX))
 					{
-						if (STB.SharedComponents.TraceLog.isActive)
+						if (STB.Messages.TraceLog.isActive)
 						{
-							STB.SharedComponents.TraceLog.Write(String.Format("ClearNonUserFlights(): Removing aircraft #{0}#", cacheId));
+							STB.Messages.TraceLog.Write(String.Format("ClearNonUserFlights(): Removing aircraft #{0}#", cacheId));
 						}
 						RemoveFlight(cacheId, aircraft, internalState);
 					}
 				}
 			}
-			if (STB.SharedComponents.TraceLog.isActive)
+			if (STB.Messages.TraceLog.isActive)
 			{
-				STB.SharedComponents.TraceLog.Write(
+				STB.Messages.TraceLog.Write(
 					String.Format("ClearNonUserFlights(): Post Flight deletion, flights count {0} and logos count {1}.", 
 								  _aiDataTable.Rows.Count, _airlineLogoCache.Rows.Count));
 			}

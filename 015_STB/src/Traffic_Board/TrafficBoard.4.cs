@@ -40,10 +40,10 @@ namespace STB.Board
             // hence, this lookup absolutely requires the arrival airport binary table entry,
             // that is a departure plans binary table entry, to have been loaded and 
             // converted into a cache entry.
-            Airport fromAirport = _cacheManager.airports.Get(aiData.departureIcao);
+            Airport fromAirport = _cacheManager.airports.Get(aiData.departureIcao, true);
             // A null schedule means the airport has no matching STB plan. That case falls through
             // to listing the flight as a new board entry with no plan.
-            FlightSchedule stbDep = fromAirport.FindCurrentSchedule(ref aiData);
+            FlightSchedule stbDep = fromAirport.FindCurrentSchedule(ref aiData, true);
             if (stbDep != null)
             {
                 System.Data.DataRow arrivedFlight = _aiDataTable.Rows.Find(stbDep.id);
@@ -289,7 +289,7 @@ namespace STB.Board
 
             // Increment the departure airport count.
             String depAirport = (string)flight[(int)AI_DATA_TABLE_COLUMNS.DEPARTURE_AIRPORT_ICAO];
-            Airport from = _cacheManager.airports.Get(depAirport);
+            Airport from = _cacheManager.airports.Get(depAirport, true);
             from.IncreaseDeparturesCount();
 
             // Increment the arrival airport count.
@@ -301,7 +301,7 @@ namespace STB.Board
                 String arrAirport = (string)flight[(int)AI_DATA_TABLE_COLUMNS.ARRIVAL_AIRPORT_ICAO];
                 if (arrAirport != "")
                 {
-                    to = _cacheManager.airports.Get(arrAirport);
+                    to = _cacheManager.airports.Get(arrAirport, true);
                     to.IncreaseArrivalsCount();
                 }
             }
@@ -335,7 +335,7 @@ namespace STB.Board
 
             // Decrement the departure airport count.
             String depAirport = (string)flight[(int)AI_DATA_TABLE_COLUMNS.DEPARTURE_AIRPORT_ICAO];
-            Airport from = _cacheManager.airports.Get(depAirport);
+            Airport from = _cacheManager.airports.Get(depAirport, true);
             // Each decrease returns an outcome. The handler may evict the airport or rebuild its
             // counts, so the result must not be ignored.
             Airport.DECREASE_MOVEMENT_OUTCOME outCome = from.DecreaseDeparturesCount();
@@ -348,7 +348,7 @@ namespace STB.Board
                 String arrAirport = (string)flight[(int)AI_DATA_TABLE_COLUMNS.ARRIVAL_AIRPORT_ICAO];
                 if (arrAirport != "")
                 {
-                    to = _cacheManager.airports.Get(arrAirport);
+                    to = _cacheManager.airports.Get(arrAirport, true);
                     outCome = to.DecreaseArrivalsCount();
                     HandleDecreaseAirportCountResult("Arrivals", to, outCome);
 
@@ -583,7 +583,7 @@ namespace STB.Board
 
             // Now calculate FlightData.InternalData
             string depStbFlightNo;
-            CONFIGURATION_DATA airlineInfo;
+            Airline.CONFIGURATION_DATA airlineInfo;
             InternalData intData = new InternalData();
             string warpedIcao = (string)warpedFlight[(int)AI_DATA_TABLE_COLUMNS.ATC_AIRLINE_NAME];
             if (_airlineDatabase.TryGetValue(warpedIcao, out airlineInfo))

@@ -471,11 +471,11 @@ namespace STB.Board
             {
                 // The difference in sim days is passed to AdjustToEarlier to move the time back
                 // onto the correct earlier day.
-                STB.SharedComponents.FsTime.AdjustToEarlier(_simTime.zuluSimDay - previousSchedule.arrivalClock.simDays, ref arrivalTime);
+                STB.Utilities.FsTime.AdjustToEarlier(_simTime.zuluSimDay - previousSchedule.arrivalClock.simDays, ref arrivalTime);
             }
             if (previousSchedule.departureClock.simDays != _simTime.zuluSimDay)
             {
-                STB.SharedComponents.FsTime.AdjustToEarlier(_simTime.zuluSimDay - previousSchedule.departureClock.simDays, ref departureTime);
+                STB.Utilities.FsTime.AdjustToEarlier(_simTime.zuluSimDay - previousSchedule.departureClock.simDays, ref departureTime);
             }
 
             // Ensure flight falls before the end of the reclaim period.
@@ -515,7 +515,7 @@ namespace STB.Board
 
             // The row is placed at the stand in the baggage reclaim state, because by now the
             // aircraft has already arrived.
-            SetFlightEndData(preceedingArrival, FSObjects.Aircraft.FLIGHT_CONTEXT.AI_BGL, FSObjects.Flights.NORMALISED_ARRIVAL_STATE.AT_STAND_ARRIVAL, STB.SharedComponents.Language.STRING_KEYS.S_ARRIVE_BAGGAGE_RECLAIM);
+            SetFlightEndData(preceedingArrival, FSObjects.Aircraft.FLIGHT_CONTEXT.AI_BGL, FSObjects.Flights.NORMALISED_ARRIVAL_STATE.AT_STAND_ARRIVAL, STB.Messages.Language.STRING_KEYS.S_ARRIVE_BAGGAGE_RECLAIM);
 
             if (TraceLog.isActive) TraceLog.Write(string.Format("< CreatePreceedingBglArrival: Created {0}.", preceedingArrival[(int)AI_DATA_TABLE_COLUMNS.FS_OBJECT_ID]));
             return preceedingArrival;
@@ -759,7 +759,7 @@ namespace STB.Board
                 min = 1500 + _config.preboardPeriod;
                 max = 3000 + _config.preboardPeriod;
             }
-            int brdDelta = STB.SharedComponents.RandomNumbers.generator.Next(min, max);
+            int brdDelta = STB.Utilities.RandomNumbers.generator.Next(min, max);
 
             // Computed in long, but a departure earlier than the lead wraps around to a large
             // uint.

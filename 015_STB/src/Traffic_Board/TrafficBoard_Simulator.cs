@@ -8,9 +8,9 @@ namespace STB.Board
 	{
 		private void HandleMouseDown(FlightView flightView, MouseEventArgs e)
 		{
-			if (STB.SharedComponents.TraceLog.isActive)
+			if (STB.Messages.TraceLog.isActive)
 			{
-				STB.SharedComponents.TraceLog.Write(String.Format("> HandleMouseDown() FlightView:{0}, Mouse:{1}, Clicks:{2} ", flightView.ToString(), e.Button.ToString(), e.Clicks.ToString())); 
+				STB.Messages.TraceLog.Write(String.Format("> HandleMouseDown() FlightView:{0}, Mouse:{1}, Clicks:{2} ", flightView.ToString(), e.Button.ToString(), e.Clicks.ToString())); 
 			}
 
 			DataGridView.HitTestInfo hitTest = flightView.grid.HitTest(e.X, e.Y);
@@ -18,10 +18,10 @@ namespace STB.Board
 			// further.
 			if (hitTest.ColumnIndex > -1 && hitTest.RowIndex > -1)
 			{
-				if (STB.SharedComponents.TraceLog.isActive)
+				if (STB.Messages.TraceLog.isActive)
 				{
 					uint flight = (uint)flightView.grid.Rows[hitTest.RowIndex].Cells[(int)AI_DATA_TABLE_COLUMNS.FS_OBJECT_ID].Value;
-					STB.SharedComponents.TraceLog.Write("HandleMouseDown() Clicked flight:" + flight.ToString());
+					STB.Messages.TraceLog.Write("HandleMouseDown() Clicked flight:" + flight.ToString());
 				}
 
 				// Set for any click on a cell, with any button, before the reselect check can
@@ -35,17 +35,17 @@ namespace STB.Board
 					uint selectedFsId = (uint)flightView.grid.SelectedRows[0].Cells[(int)AI_DATA_TABLE_COLUMNS.FS_OBJECT_ID].Value;
 					uint clickedFsId  = (uint)flightView.grid.Rows[hitTest.RowIndex].Cells[(int)AI_DATA_TABLE_COLUMNS.FS_OBJECT_ID].Value;
 
-					if (STB.SharedComponents.TraceLog.isActive)
+					if (STB.Messages.TraceLog.isActive)
 					{
-						STB.SharedComponents.TraceLog.Write(String.Format("HandleMouseDown() selectedFsId:{0}, clickedFsId:{1}",selectedFsId, clickedFsId)); 
+						STB.Messages.TraceLog.Write(String.Format("HandleMouseDown() selectedFsId:{0}, clickedFsId:{1}",selectedFsId, clickedFsId)); 
 					}
 
 					// The user clicked a row that is already selected.
 					if (clickedFsId == selectedFsId)
 					{
-						if (STB.SharedComponents.TraceLog.isActive)
+						if (STB.Messages.TraceLog.isActive)
 						{
-							STB.SharedComponents.TraceLog.Write("HandleMouseDown() Clicked row that is already selected.  Requesting deselection.");
+							STB.Messages.TraceLog.Write("HandleMouseDown() Clicked row that is already selected.  Requesting deselection.");
 						}
 
 						// A second left click on the selected flight asks for deselection and
@@ -56,9 +56,9 @@ namespace STB.Board
 				}
 			}
 
-			if (STB.SharedComponents.TraceLog.isActive)
+			if (STB.Messages.TraceLog.isActive)
 			{
-				STB.SharedComponents.TraceLog.Write("< HandleMouseDown()"); 
+				STB.Messages.TraceLog.Write("< HandleMouseDown()"); 
 			}
 		}
 
@@ -74,23 +74,23 @@ namespace STB.Board
 
 		private void upperGrid_Scroll(object sender, ScrollEventArgs e)
 		{
-			if(STB.SharedComponents.TraceLog.isActive)
+			if(STB.Messages.TraceLog.isActive)
 				HandleScroll(_upperView, e);
 		}
 
 		private void lowerGrid_Scroll(object sender, ScrollEventArgs e)
 		{
-			if (STB.SharedComponents.TraceLog.isActive)
+			if (STB.Messages.TraceLog.isActive)
 				HandleScroll(_lowerView, e);
 		}
 
 		private void HandleScroll(FlightView view, ScrollEventArgs e)
 		{
-			if (STB.SharedComponents.TraceLog.isActive)
+			if (STB.Messages.TraceLog.isActive)
 			{
 				string data = String.Format("HandleScroll() View:{0}, OldScr:{1}, NewScr:{2}, ScrType:{3}, ScrDir:{4}",
 					 view, e.OldValue, e.NewValue, e.Type, e.ScrollOrientation);
-				STB.SharedComponents.TraceLog.Write(data);
+				STB.Messages.TraceLog.Write(data);
 			}
 
 		}
@@ -100,16 +100,16 @@ namespace STB.Board
 			DisplayBoxMessage("Running Unit Tests.");
 			// Tests run in order and stop at the first failure. A null result means the test
 			// passed.
-			string result = STB.SharedComponents.FsCameraDeployer.UnitTest();
+			string result = STB.DeployableObjects.FsCameraDeployer.UnitTest();
 
 			if(result == null)
-				result = STB.SharedComponents.FileHelper.UnitTest();
+				result = STB.Utilities.FileHelper.UnitTest();
 
 			if (result == null)
 				result = Ut2SqliteInterface.SqliteApiFactory.UnitTest();
 
 			if (result == null)
-				result = STB.SharedComponents.SimConnectServerDeployer.UnitTest();
+				result = STB.DeployableObjects.SimConnectServerDeployer.UnitTest();
 
 			if(result == null)
 				MessageBox.Show("All unit test ran successfully");

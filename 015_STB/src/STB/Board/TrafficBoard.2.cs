@@ -402,7 +402,7 @@ namespace STB.Board
             if ( TraceLog.isActive ) TraceLog.Write("ConnectToFs: Exception");
             // The connection is closed before the state is set to disconnected, so the board never
             // shows disconnected while a half-open connection remains.
-            CloseFSConnection(false);
+            CloseSimConnect(false);
             String[] args2 = {FlightSimulator.GetSimulatorName() }; 
             Language.Dialogue(Language.STRING_KEYS.SIM_CONNECT_INIT_ERROR,args2);
             SetConnectionState(StbSimConnect.FS_CONNECTION_STATE.DISCONNECTED);
@@ -484,7 +484,7 @@ namespace STB.Board
         public void Disconnect() {
           if ( TraceLog.isActive ) TraceLog.Write( "> Disconnect" );
             BoardLoadBar.Visible = false; // Just in case
-          CloseFSConnection(false);
+          CloseSimConnect(false);
             SetConnectionState(StbSimConnect.FS_CONNECTION_STATE.DISCONNECTED);
             SetPageCounterVisibility();
           if ( TraceLog.isActive ) TraceLog.Write( "< Disconnect" );

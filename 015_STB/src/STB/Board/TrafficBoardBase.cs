@@ -577,7 +577,7 @@ namespace STB.Board
 
             // The board state is set to disconnected before the connection is closed.
             SetConnectionState(StbSimConnect.FS_CONNECTION_STATE.DISCONNECTED);
-            CloseFSConnection(true);
+            CloseSimConnect(true);
 
             if (TraceLog.isActive)
                 TraceLog.Write("< FSClosed");
