@@ -864,8 +864,8 @@ namespace STB.Board
                     {
                         // Only the departure code is checked, so a flight taxiing to parking is
                         // caught here only if it also departed from the local airport.
-                        if (flightData.normalisedDepartureState.Equals(FSObjects.Flights.NORMALISED_DEPARTURE_STATE.AIRCRAFT_TAXIING_FROM_PARKING) ||
-                            flightData.normalisedArrivalState.Equals(FSObjects.Flights.NORMALISED_ARRIVAL_STATE.TAXIING_TO_PARKING))
+                        if (flightData.normalisedDepartureState.Equals(FSObjects.Flights.NORMALISED_DEPARTURE_STATE.TAXI) ||
+                            flightData.normalisedArrivalState.Equals(FSObjects.Flights.NORMALISED_ARRIVAL_STATE.LANDED))
                         {
                             deletionTargets.Add(fsObjectID);
                             counterLocalAi++;
@@ -878,7 +878,7 @@ namespace STB.Board
                 if (aDialogue.DeleteRemoteParkedAi.Checked)
                 {
                     // delete remote parked flights
-                    if (from != local && to != local && !excludedAirports.Contains(from) && flightData.normalisedDepartureState < FSObjects.Flights.NORMALISED_DEPARTURE_STATE.AIRCRAFT_TAXIING_FROM_PARKING)
+                    if (from != local && to != local && !excludedAirports.Contains(from) && flightData.normalisedDepartureState < FSObjects.Flights.NORMALISED_DEPARTURE_STATE.TAXI)
                     {
                         // The < test relies on the declared order of NORMALISED_DEPARTURE_STATE.
                         // Reordering the enum changes which flights count as parked.
@@ -891,7 +891,7 @@ namespace STB.Board
                 if (aDialogue.DeleteRemoteTaxiAi.Checked)
                 {
                     //delete remote taxiing flights
-                    if (from != local && to != local && !excludedAirports.Contains(from) && flightData.normalisedDepartureState == FSObjects.Flights.NORMALISED_DEPARTURE_STATE.AIRCRAFT_TAXIING_FROM_PARKING)
+                    if (from != local && to != local && !excludedAirports.Contains(from) && flightData.normalisedDepartureState == FSObjects.Flights.NORMALISED_DEPARTURE_STATE.TAXI)
                     {
                         deletionTargets.Add(fsObjectID);
                         counterRemoteAi++;

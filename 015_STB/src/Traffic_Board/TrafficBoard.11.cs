@@ -121,8 +121,8 @@ namespace STB.Board
 			InternalData newFlightData = 
 				(InternalData)newFlight[(int)AI_DATA_TABLE_COLUMNS.INTERNAL_FLIGHT_DETAILS];
 			newFlightData.scheduleId = 0;
-			newFlightData.stbOperatedFlight = STB_OPERATED_TYPE.CLONED;
-			newFlightData.scheduleType = SCHEDULE_TYPE.ADDITIONAL;
+			newFlightData.stbOperatedFlight = STB_OPERATED_TYPE.APPROACH_NOW;
+			newFlightData.scheduleType = SCHEDULE_TYPE.OTHER;
 			newFlightData.scheduleDuplicateOf = this._selectedObjectID;
 			newFlightData.flightPlanLoaded = true;
 			newFlightData.prevUT2DbId = -1;
@@ -252,7 +252,7 @@ namespace STB.Board
 			DataRow cloneFlight = CloneFlight(selFlightRow);
 
 			InternalData cln_FlightData = (InternalData)cloneFlight[(int)AI_DATA_TABLE_COLUMNS.INTERNAL_FLIGHT_DETAILS];
-			cln_FlightData.stbOperatedFlight = STB_OPERATED_TYPE.TYPE_II;
+			cln_FlightData.stbOperatedFlight = STB_OPERATED_TYPE.DEPART_NOW;
 			// The clone starts in the sleep state, which is the only state in which
 			// DepartMaterialisedAiNow will later load a departure plan.
 			cln_FlightData.fsState = "sleep";

@@ -180,7 +180,7 @@ namespace STB.Board {
 				_flightContextMenu.MenuItems[_chaseIndex].Enabled = false;
 				_flightContextMenu.MenuItems[_chaseIndex].Text = string.Format("{0}: {1}", Language.GetNLSText(Language.STRING_KEYS.C_M_CHASE_AI), Language.GetNLSText(Language.STRING_KEYS.UT2FLT));
 			}
-			else if(internalData.scheduleType == FSObjects.Flights.SCHEDULE_TYPE.UTGS) {
+			else if(internalData.scheduleType == FSObjects.Flights.SCHEDULE_TYPE.UT2) {
 				_flightContextMenu.MenuItems[_chaseIndex].Enabled = false;
 				_flightContextMenu.MenuItems[_chaseIndex].Text = string.Format("Chase AI: UT2 Aircraft");
 			}
@@ -217,7 +217,7 @@ namespace STB.Board {
 
 
 		private void ConfigureReturnToBaseMenu() {
-			if(_rtbMode == RETURN_TO_BASE.NONE) {
+			if(_rtbMode == RETURN_TO_BASE.NOT_ACTIVE) {
 				_flightContextMenu.MenuItems[_returnToBaseIndex].Enabled = false;
 			}
 			else {
@@ -236,7 +236,7 @@ namespace STB.Board {
 				_flightContextMenu.MenuItems[_followIndex].Enabled = false;
 				_flightContextMenu.MenuItems[_followIndex].Text = string.Format("{0}: {1}", Language.GetNLSText(Language.STRING_KEYS.C_M_FOLLOW_AI), Language.GetNLSText(Language.STRING_KEYS.UT2FLT));
 			}
-			else if(internalData.scheduleType == FSObjects.Flights.SCHEDULE_TYPE.UTGS) {
+			else if(internalData.scheduleType == FSObjects.Flights.SCHEDULE_TYPE.UT2) {
 				_flightContextMenu.MenuItems[_followIndex].Enabled = false;
 				_flightContextMenu.MenuItems[_followIndex].Text = string.Format("Follow AI: UT2 Aircraft");
 			}
@@ -399,7 +399,7 @@ namespace STB.Board {
 					_flightContextMenu.MenuItems[_moveToStandIndex].Enabled = false;
 					_flightContextMenu.MenuItems[_moveToStandIndex].Text = Language.GetNLSText(Language.STRING_KEYS.C_M_MOVE_TO_ARRIVAL_STAND);
 				}
-				else if(intData.scheduleType != FSObjects.Flights.SCHEDULE_TYPE.FLIGHT_PLAN) {
+				else if(intData.scheduleType != FSObjects.Flights.SCHEDULE_TYPE.BGL) {
 					_flightContextMenu.MenuItems[_moveToStandIndex].Enabled = false;
 					_flightContextMenu.MenuItems[_moveToStandIndex].Text = string.Format("{0}: {1}", Language.GetNLSText(Language.STRING_KEYS.C_M_MOVE_TO_ARRIVAL_STAND), Language.GetNLSText(Language.STRING_KEYS.ONLY_FLIGHT_PLAN));
 				}
@@ -503,7 +503,7 @@ namespace STB.Board {
 				_flightContextMenu.MenuItems[_shadowAIIndex].Enabled = false;
 				_flightContextMenu.MenuItems[_shadowAIIndex].Text = _flightContextMenu.MenuItems[_shadowAIIndex].Text = string.Format("{0}: {1}", Language.GetNLSText(Language.STRING_KEYS.C_M_SHADOW_AI), Language.GetNLSText(Language.STRING_KEYS.UT2FLT));
 			}
-			else if(internalData.scheduleType == FSObjects.Flights.SCHEDULE_TYPE.UTGS) {
+			else if(internalData.scheduleType == FSObjects.Flights.SCHEDULE_TYPE.UT2) {
 				_flightContextMenu.MenuItems[_shadowAIIndex].Enabled = false;
 				_flightContextMenu.MenuItems[_shadowAIIndex].Text = string.Format("Chase AI: UT2 Aircraft");
 			}

@@ -521,7 +521,7 @@ namespace STB.Board
             // departing branches below rely on it being set first.
             internalData.terminationAbsTime = this._simTime.absoluteTime;
 
-            if (flightContext.Equals(FSObjects.Aircraft.FLIGHT_CONTEXT.ARRIVING))
+            if (flightContext.Equals(FSObjects.Aircraft.FLIGHT_CONTEXT.ARRIVALS))
             {
                 internalData.normalisedArrivalState =
                     (FSObjects.Flights.NORMALISED_ARRIVAL_STATE)normalisedState;
@@ -530,7 +530,7 @@ namespace STB.Board
                 internalData.replaces = fsObjectId;
 
                 String stateString = this._stateTranslations
-                    [(int)FSObjects.Aircraft.FLIGHT_CONTEXT.ARRIVING,
+                    [(int)FSObjects.Aircraft.FLIGHT_CONTEXT.ARRIVALS,
                      (int)internalData.flightType,
                      (int)internalData.normalisedArrivalState];
 
@@ -561,7 +561,7 @@ namespace STB.Board
 
                 _terminatedArrivals.Add(fsObjectId, deadAID);
             }
-            else if (flightContext.Equals(FSObjects.Aircraft.FLIGHT_CONTEXT.DEPARTING))
+            else if (flightContext.Equals(FSObjects.Aircraft.FLIGHT_CONTEXT.DEPARTURES))
             {
                 FSObjects.Flights.NORMALISED_DEPARTURE_STATE normDepartureState =
                     (FSObjects.Flights.NORMALISED_DEPARTURE_STATE)normalisedState;
@@ -575,7 +575,7 @@ namespace STB.Board
 
                     // Here only the state is recorded and no remark is written, so the row keeps
                     // whatever remark it already had.
-                    case FSObjects.Flights.NORMALISED_DEPARTURE_STATE.REMOVED_FROM_SIM:
+                    case FSObjects.Flights.NORMALISED_DEPARTURE_STATE.TERMINATED:
                         internalData.normalisedDepartureState = normDepartureState;
                         break;
 

@@ -417,7 +417,7 @@ namespace STB.Board
             // value within one day.
             internalData.arrivalDaySeconds = arrivalClock.daySeconds;
 
-            if (internalData.normalisedArrivalState == NORMALISED_ARRIVAL_STATE.TO_GATE)
+            if (internalData.normalisedArrivalState == NORMALISED_ARRIVAL_STATE.LANDED)
             {
                 // A flight already at the gate shows a landed-at time in its remark, so that time
                 // is moved by the same amount and the remark is built again.
@@ -450,7 +450,7 @@ namespace STB.Board
             flight[21] = departureClock.simDays;
             internalData.departureDaySeconds = departureClock.daySeconds;
 
-            if (internalData.normalisedDepartureState == NORMALISED_DEPARTURE_STATE.RELEASED_FOR_DEPARTURE)
+            if (internalData.normalisedDepartureState == NORMALISED_DEPARTURE_STATE.ON_RUNWAY)
             {
                 // A released departure shows a departed-at time in its remark, so that time is
                 // moved as well, keeping the remark in the same zone as the schedule.
@@ -548,7 +548,7 @@ namespace STB.Board
                                 {
                                     TraceLog.Write(string.Format("HousekeepFlights() Flight #{0}# going cancelled departure from predicted.", flightId));
                                 }
-                                UpdateDepartureState(flight, ref internalData, NORMALISED_DEPARTURE_STATE.CANCELLED_DELAY);
+                                UpdateDepartureState(flight, ref internalData, NORMALISED_DEPARTURE_STATE.CANCELLED);
                             }
                         }
                         else
@@ -587,13 +587,13 @@ namespace STB.Board
 
                 switch (internalData.normalisedDepartureState)
                 {
-                    case NORMALISED_DEPARTURE_STATE.IN_LONG_TERM_QUEUE:
+                    case NORMALISED_DEPARTURE_STATE.SCHEDULED:
 
                         // Only seeded schedules and the user flight leave the long-term queue
                         // here. Other flights stay in the queue until they are moved somewhere
                         // else.
-                        if (internalData.scheduleType == SCHEDULE_TYPE.SEEDED_INTERNAL ||
-                           internalData.scheduleType == SCHEDULE_TYPE.SEEDED_PACKAGE ||
+                        if (internalData.scheduleType == SCHEDULE_TYPE.OTHER ||
+                           internalData.scheduleType == SCHEDULE_TYPE.BGL ||
                            flightId == 1u)
                         {
                             if (IsPreboarding(internalData.preBoardStartAbsTime))
@@ -629,7 +629,7 @@ namespace STB.Board
                         // as (FC) = x min to Dep
 
                         uint flightDepartAbsTime = (uint)flight[20];
-                        if (internalData.scheduleType == SCHEDULE_TYPE.SEEDED_INTERNAL)
+                        if (internalData.scheduleType == SCHEDULE_TYPE.OTHER)
                         {
                             flightDepartAbsTime -= SIXTY_TIMES_10;
                         }
@@ -657,7 +657,7 @@ namespace STB.Board
                         // An STB operated flight without a flight plan cannot leave on its own, so
                         // it is ordered away once its departure time has passed, instead of being
                         // marked delayed.
-                        if (internalData.stbOperatedFlight == STB_OPERATED_TYPE.YES &&
+                        if (internalData.stbOperatedFlight != STB_OPERATED_TYPE.NOT_STB_OPERATED &&
                             !internalData.flightPlanLoaded &&
                             (_simTime.absoluteTime > flightDepartAbsTime))
                         {
@@ -678,8 +678,8 @@ namespace STB.Board
                                 throw new StbUserException("Unable to perform Depart Now on STB operated flight due to the following error.  STB operated flights can be disabled by unchecking 'Enforce Approach Separation' and 'Recover Deleted Arrivals' on the Board Control tab in the settings notebook.\n\n" + e.ToString());
                             }
                         }
-                        else if ((internalData.scheduleType == SCHEDULE_TYPE.SEEDED_PACKAGE && IsDelayed(flightId, flightDepartAbsTime, internalData.fsState)) ||
-                                (internalData.scheduleType == SCHEDULE_TYPE.SEEDED_INTERNAL && IsDelayed(flightId, flightDepartAbsTime - SIXTY_TIMES_10, internalData.fsState)) ||
+                        else if ((internalData.scheduleType == SCHEDULE_TYPE.BGL && IsDelayed(flightId, flightDepartAbsTime, internalData.fsState)) ||
+                                (internalData.scheduleType == SCHEDULE_TYPE.OTHER && IsDelayed(flightId, flightDepartAbsTime - SIXTY_TIMES_10, internalData.fsState)) ||
                                 (flightId == 1u && IsUserDelayed(flightDepartAbsTime, internalData.fsState)))
                         {
                             if (TraceLog.isActive)
@@ -754,7 +754,7 @@ namespace STB.Board
                         
                         break;
 
-                    case NORMALISED_DEPARTURE_STATE.RELEASED_FOR_DEPARTURE:
+                    case NORMALISED_DEPARTURE_STATE.ON_RUNWAY:
                         // Column 31 marks a flight as gone from view. It is set once, when
                         // remainsInViewPeriod has passed since departure, and never for the user
                         // flight.
@@ -774,7 +774,7 @@ namespace STB.Board
 
                         break;
 
-                    case NORMALISED_DEPARTURE_STATE.TERMINATE_EXPIRED:
+                    case NORMALISED_DEPARTURE_STATE.TERMINATED:
 
                         uint deleteTime = internalData.terminationAbsTime + _liveSettings.removeDeparturesPeriod;
                         if (_simTime.absoluteTime > deleteTime)
@@ -791,7 +791,6 @@ namespace STB.Board
 
                         break;
 
-                    case NORMALISED_DEPARTURE_STATE.TERMINATE_ACTIVE:
 
                         deleteTime = internalData.terminationAbsTime + _liveSettings.terminatedFlightPeriod;
                         if (_simTime.absoluteTime > deleteTime)
@@ -806,7 +805,7 @@ namespace STB.Board
 
                         break;
 
-                    case NORMALISED_DEPARTURE_STATE.OUT_OF_SERVICE:
+                    case NORMALISED_DEPARTURE_STATE.NOT_IN_SERVICE:
 
                         if (_simTime.absoluteTime > internalData.terminationAbsTime)
                         {
@@ -846,7 +845,7 @@ namespace STB.Board
 
                             break;
 
-                        case NORMALISED_ARRIVAL_STATE.DIVERTED:
+                        case NORMALISED_ARRIVAL_STATE.CANCELLED:
 
                             uint postGateTermination = internalData.terminationAbsTime + _liveSettings.terminatedFlightPeriod;
                             if (_simTime.absoluteTime > postGateTermination)
@@ -861,7 +860,7 @@ namespace STB.Board
 
                             break;
 
-                        case NORMALISED_ARRIVAL_STATE.TO_GATE:
+                        case NORMALISED_ARRIVAL_STATE.LANDED:
 
                             if (internalData.fsState.Equals("postflight support"))
                             {

@@ -139,7 +139,7 @@ namespace STB.Board
 
                 // The user aircraft and predicted flights have no row to check against, so they
                 // are only logged here. Here the predicted range includes PREDICTED_AI_END_ID.
-                if (x.Value == (uint)AIRCRAFT_SPECIAL_IDS.USER_AIRCRAFT)
+                if (x.Value == (uint)FS_USER_ID)
                 {
                     TraceLog.Write(string.Format("VerifyScheduleAssociations: SPOT User Aircraft for schedule id {0}, fsObjectId #{1}#", x.Key, x.Value));
                 }
@@ -165,11 +165,11 @@ namespace STB.Board
                         // Flights operated now, on approach or departure, and flights not in
                         // service are reported, not compared. Only the remaining flights are
                         // expected to carry the association's schedule id.
-                        if (flightData.stbOperatedFlight == STB_OPERATED_TYPE.APPROACHING_NOW)
+                        if (flightData.stbOperatedFlight == STB_OPERATED_TYPE.APPROACH_NOW)
                         {
                             TraceLog.Write(string.Format("VerifyScheduleAssociations: SPOT STB Approach Now flight for schedule id {0}, fsObjectId #{1}#", x.Key, x.Value));
                         }
-                        else if (flightData.stbOperatedFlight == STB_OPERATED_TYPE.DEPARTED_NOW)
+                        else if (flightData.stbOperatedFlight == STB_OPERATED_TYPE.DEPART_NOW)
                         {
                             TraceLog.Write(string.Format("VerifyScheduleAssociations: SPOT STB Depart Now flight for schedule id {0}, fsObjectId #{1}#", x.Key, x.Value));
                         }
@@ -194,15 +194,15 @@ namespace STB.Board
 
                 // Skips the same cases as the first pass, so the two passes judge the same set of
                 // flights.
-                if (fsObjectId != (uint)AIRCRAFT_SPECIAL_IDS.USER_AIRCRAFT &&
+                if (fsObjectId != (uint)FS_USER_ID &&
                     (fsObjectId < Flights.PREDICTED_AI_START_ID || fsObjectId > Flights.PREDICTED_AI_END_ID))
                 {
                     InternalData flightData = (InternalData)aircraft[(int)AI_DATA_TABLE_COLUMNS.INTERNAL_FLIGHT_DETAILS];
 
                     // A scheduleId of 0 means the flight has no schedule, so there is nothing to
                     // look up.
-                    if (flightData.stbOperatedFlight != STB_OPERATED_TYPE.APPROACHING_NOW &&
-                        flightData.stbOperatedFlight != STB_OPERATED_TYPE.DEPARTED_NOW &&
+                    if (flightData.stbOperatedFlight != STB_OPERATED_TYPE.APPROACH_NOW &&
+                        flightData.stbOperatedFlight != STB_OPERATED_TYPE.DEPART_NOW &&
                         flightData.normalisedDepartureState != NORMALISED_DEPARTURE_STATE.NOT_IN_SERVICE &&
                         flightData.scheduleId != 0)
                     {
@@ -244,7 +244,7 @@ namespace STB.Board
             string expression = "({0} >= {1} AND {2} <= {3}) OR {4} = {5}";
             // Counts materialised flights and the user aircraft, and nothing else. Both range
             // bounds are inclusive here.
-            string selectString = String.Format(expression, AI_DATA_TABLE_COLUMNS.FS_OBJECT_ID, Flights.MATERIALISED_AI_START_ID, AI_DATA_TABLE_COLUMNS.FS_OBJECT_ID, Flights.MATERIALISED_AI_END_ID, AI_DATA_TABLE_COLUMNS.FS_OBJECT_ID, (uint)AIRCRAFT_SPECIAL_IDS.USER_AIRCRAFT);
+            string selectString = String.Format(expression, AI_DATA_TABLE_COLUMNS.FS_OBJECT_ID, Flights.MATERIALISED_AI_START_ID, AI_DATA_TABLE_COLUMNS.FS_OBJECT_ID, Flights.MATERIALISED_AI_END_ID, AI_DATA_TABLE_COLUMNS.FS_OBJECT_ID, (uint)FS_USER_ID);
             DataRow[] flightSet = _aiDataTable.Select(selectString);
 
 
@@ -470,8 +470,8 @@ namespace STB.Board
                     }
 
                     // Render departure data
-                    if (flightData.normalisedDepartureState.Equals(NORMALISED_DEPARTURE_STATE.GATE_CLOSED) ||
-                        flightData.normalisedDepartureState.Equals(NORMALISED_DEPARTURE_STATE.LAST_CALL) ||
+                    if (flightData.normalisedDepartureState.Equals(NORMALISED_DEPARTURE_STATE.CLOSED) ||
+                        flightData.normalisedDepartureState.Equals(NORMALISED_DEPARTURE_STATE.FINAL_CALL) ||
                         flightData.normalisedDepartureState.Equals(NORMALISED_DEPARTURE_STATE.DEPARTED))
                     {
                         string remarks = (string)row[(int)AI_DATA_TABLE_COLUMNS.DEPARTURE_STATE_DESCRIPTION];

@@ -155,7 +155,7 @@ namespace STB.Board
 
 			// An unknown repeat period means the database name was not recognised. This throws
 			// instead of showing wrong times.
-			if (repeatPeriod == REPEAT_PERIOD.UNKNOWN)
+			if (repeatPeriod == REPEAT_PERIOD.NO_VALUE)
 			{
 				throw new InvalidOperationException(string.Format("PopulateNextUt2FlightDetails: Invalid database name {0} for flight {1}.", sch.ut2Database, flight["scheduleId"]));
 			}
@@ -229,7 +229,7 @@ namespace STB.Board
 
 			REPEAT_PERIOD repeatPeriod = _ut2Database.ToRepeatPeriod(sch.ut2Database);
 
-			if (repeatPeriod == REPEAT_PERIOD.UNKNOWN)
+			if (repeatPeriod == REPEAT_PERIOD.NO_VALUE)
 			{
 				throw new InvalidOperationException(string.Format("PopulatePreviousUt2FlightDetails: Invalid database name {0} for flight {1}.", sch.ut2Database, flight["scheduleId"]));
 			}
@@ -421,14 +421,14 @@ namespace STB.Board
 
 			FSObjects.Flights.InternalData sch = (FSObjects.Flights.InternalData) flight["flight_data"];
 
-			if(sch.stbOperatedFlight != FSObjects.Flights.STB_OPERATED_TYPE.OPERATED_NONE)
+			if(sch.stbOperatedFlight != FSObjects.Flights.STB_OPERATED_TYPE.NOT_STB_OPERATED)
 			{
 				fdPanel.StbOpFlight.Visible = true;
 			}
 
 			if (TraceLog.isActive)
 			{
-                if (sch.scheduleType == FSObjects.Flights.SCHEDULE_TYPE.STB_ROSTER)
+                if (sch.scheduleType == FSObjects.Flights.SCHEDULE_TYPE.OTHER)
                 {
                     fdPanel.FlightData.Text = string.Format("{0} (sID:{1}, fpID:{2})", fdPanel.FlightData.Text, sch.scheduleId, flightPlanId);
                 }
@@ -528,9 +528,9 @@ namespace STB.Board
 			FSObjects.Flights.InternalData sch = (FSObjects.Flights.InternalData) flight["flight_data"];
 
 			// Check that the flight has not already terminated.
-			if (sch.normalisedArrivalState.Equals(FSObjects.Flights.NORMALISED_ARRIVAL_STATE.IS_TERMINATED_EN_ROUTE)
+			if (sch.normalisedArrivalState.Equals(FSObjects.Flights.NORMALISED_ARRIVAL_STATE.TERMINATED)
 				||
-				sch.normalisedArrivalState.Equals(FSObjects.Flights.NORMALISED_ARRIVAL_STATE.IS_TERMINATED_ON_GROUND)
+				sch.normalisedArrivalState.Equals(FSObjects.Flights.NORMALISED_ARRIVAL_STATE.TERMINATED)
 				)
 			{
 				Language.Dialogue(Language.STRING_KEYS.INDEX_389);

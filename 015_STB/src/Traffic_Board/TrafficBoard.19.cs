@@ -31,7 +31,7 @@ namespace STB.Board
             UserStateValuesDlg describeUserStateDlg = new UserStateValuesDlg(this, userFlight, _userAircraft);
 
             //What does it take to enable the Avionics button?
-            if (_liveSettings.finalCallEvent == UserAircraft.FINAL_CALL_EVENT.AVIONICS)
+            if (_liveSettings.finalCallEvent == UserAircraft.FINAL_CALL_EVENT.AVIONICS_SWITCH)
             {
                 // Only one of the avionics or seat belt buttons can be enabled, and the choice
                 // follows the configured final call event. Any other event value enables neither.
@@ -926,7 +926,7 @@ namespace STB.Board
         {
             // Clearing the stored version value is what causes the configuration wizard to run on
             // the next start.
-            _reg.Clear(stbRegistry.SubKeyItemType.Version);
+            _reg.Clear(stbRegistry.SubKeyItemType.ConfigWizardHasRun);
             MessageBox.Show(this,
                 "The Configuration Wizard will run next time you start Super Traffic Board.",
                 "STB3",
@@ -1108,11 +1108,8 @@ namespace STB.Board
                         }
                         break;
                     case Flights.NORMALISED_DEPARTURE_STATE.DEPARTED:
-                    case Flights.NORMALISED_DEPARTURE_STATE.AIRBORNNE:
-                    case Flights.NORMALISED_DEPARTURE_STATE.DEPARTED_BY_DELAY:
-                    case Flights.NORMALISED_DEPARTURE_STATE.PUSHBACK_COMPLETE:
-                    case Flights.NORMALISED_DEPARTURE_STATE.TAXIED_OUT:
-                    case Flights.NORMALISED_DEPARTURE_STATE.BY_DEFAULT_MAX:
+                    case Flights.NORMALISED_DEPARTURE_STATE.TAXI:
+                    case Flights.NORMALISED_DEPARTURE_STATE.DEPARTED_FROM_REALITY_BUBBLE:
                         e.CellStyle.ForeColor = _liveSettings.departedTextColours.fore;
                         if (_liveSettings.departedTextColours.transparentFill == false)
                         {
@@ -1121,15 +1118,14 @@ namespace STB.Board
                         break;
                     case Flights.NORMALISED_DEPARTURE_STATE.BOARDING:
                     case Flights.NORMALISED_DEPARTURE_STATE.FINAL_CALL:
-                    case Flights.NORMALISED_DEPARTURE_STATE.GATE_CLOSING:
                         e.CellStyle.ForeColor = _liveSettings.boardingTextColours.fore;
                         if (_liveSettings.boardingTextColours.transparentFill == false)
                         {
                             e.CellStyle.BackColor = _liveSettings.boardingTextColours.fill;
                         }
                         break;
-                    case Flights.NORMALISED_DEPARTURE_STATE.ON_SCHEDULE:
-                    case Flights.NORMALISED_DEPARTURE_STATE.ERROR:
+                    case Flights.NORMALISED_DEPARTURE_STATE.SCHEDULED:
+                    case Flights.NORMALISED_DEPARTURE_STATE.NO_VALUE:
                     default:
                         break;
 
@@ -1142,7 +1138,7 @@ namespace STB.Board
                 Flights.InternalData internalValues = (Flights.InternalData)cc[(int)AI_DATA_TABLE_COLUMNS.INTERNAL_FLIGHT_DETAILS].Value; //33
                 switch (internalValues.normalisedArrivalState)
                 {
-                    case Flights.NORMALISED_ARRIVAL_STATE.ARRIVED:
+                    case Flights.NORMALISED_ARRIVAL_STATE.BAGGAGE_RECLAIM:
                         e.CellStyle.ForeColor = _liveSettings.arrivedTextColours.fore;
                         if (_liveSettings.arrivedTextColours.transparentFill == false)
                         {
@@ -1150,21 +1146,18 @@ namespace STB.Board
                         }
                         break;
 
-                    case Flights.NORMALISED_ARRIVAL_STATE.TAXIED_IN:
+                    case Flights.NORMALISED_ARRIVAL_STATE.LANDED:
                         break;
 
                     // The default label is grouped with the no-colour states, so any unlisted
                     // arrival state is left uncoloured.
-                    case Flights.NORMALISED_ARRIVAL_STATE.BY_DEFAULT_MAX:
-                    case Flights.NORMALISED_ARRIVAL_STATE.BY_DEFAULT_MIN:
-                    case Flights.NORMALISED_ARRIVAL_STATE.ERROR:
+                    case Flights.NORMALISED_ARRIVAL_STATE.CANCELLED:
+                    case Flights.NORMALISED_ARRIVAL_STATE.NO_VALUE:
                     default:
                         break;
 
 
-                    case Flights.NORMALISED_ARRIVAL_STATE.CANCELLED:
                     // Diverted arrivals use the cancelled colours.
-                    case Flights.NORMALISED_ARRIVAL_STATE.DIVERTED:
                         e.CellStyle.ForeColor = _liveSettings.cancelledTextColours.fore;
                         if (_liveSettings.cancelledTextColours.transparentFill == false)
                         {

@@ -55,7 +55,7 @@ namespace STB.Board
             // Determine the normalised state, if it's still initialising use the initial state.
             // this logic is important because outbounds/enroutes we have to roll back or forward an extra period
             fstate = FSObjects.Flights.NormaliseFlightState( intData.fsState );
-            if ( fstate == FSObjects.Flights.NORMALISED_FLIGHT_STATE.INITIALISING )
+            if ( fstate == FSObjects.Flights.NORMALISED_FLIGHT_STATE.UNKNOWN )
             {
                 if ( TraceLog.isActive )
                 {
@@ -89,7 +89,7 @@ namespace STB.Board
                         }
 					}
                     break;
-                case FSObjects.Flights.NORMALISED_FLIGHT_STATE.SLEEPING:
+                case FSObjects.Flights.NORMALISED_FLIGHT_STATE.SLEEP:
                     // A sleeping flight whose departure minute has passed today is taken to depart
                     // tomorrow.
                     if (ut2FlightData.DepTime < _simAbsZuluDayMinutes)
@@ -510,7 +510,7 @@ namespace STB.Board
 				internalState = (FSObjects.Flights.InternalData)aircraft[(int)AI_DATA_TABLE_COLUMNS.INTERNAL_FLIGHT_DETAILS];
 				// The user aircraft and generated flights in the GENERATED_FLIGHT range are kept,
 				// and all other AI rows are removed.
-				if (cacheId != FSObjects.Aircraft.USER_SLOT) 
+				if (cacheId != FS_USER_ID) 
 				{
 					if ((cacheId < UniqueNumbers.GENERATED_FLIGHT_MIN) || (cacheId > UniqueNumbers.GENERATED_FLIGHT_MAX))
 					{

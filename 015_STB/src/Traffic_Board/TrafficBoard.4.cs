@@ -59,7 +59,7 @@ namespace STB.Board
                     // cleared, and it is marked as a duplicate of the real aircraft, which is then
                     // added with the flag set to true. A real duplicate is left in place, and the
                     // new flight is added with the flag set to false.
-                    if (duplicateIntData.stbOperatedFlight == STB_OPERATED_TYPE.STB_FLIGHT)
+                    if (duplicateIntData.stbOperatedFlight == STB_OPERATED_TYPE.WARP_REPLACEMENT)
                     {
                         if (TraceLog.isActive)
                         {
@@ -377,10 +377,10 @@ namespace STB.Board
             switch (outcome)
             {
                 // An airport with no movements left is removed from the cache.
-                case Airport.DECREASE_MOVEMENT_OUTCOME.NULL_MOVEMENTS:
+                case Airport.DECREASE_MOVEMENT_OUTCOME.NO_FLIGHTS:
                     _cacheManager.airports.RemoveFromCache(airport.icaoCode);
                     break;
-                case Airport.DECREASE_MOVEMENT_OUTCOME.BELOW_ZERO_MOVEMENTS:
+                case Airport.DECREASE_MOVEMENT_OUTCOME.BELOW_ZERO:
                     // Repair is to count up the departures and arrivals again,
                     // close but unverified.  Using the UT2 recorded arrivals and
                     // departures is unverified, and will include plans that have not been warped.
@@ -625,7 +625,7 @@ namespace STB.Board
             intData.arrivalDaySeconds = stdTimes.arrivalClock.daySeconds;
 
             intData.normalisedDepartureState = NORMALISED_DEPARTURE_STATE.SCHEDULED;
-            intData.normalisedArrivalState = NORMALISED_ARRIVAL_STATE.ESTIMATED;
+            intData.normalisedArrivalState = NORMALISED_ARRIVAL_STATE.ON_TIME;
 
             // Some fields duplicated from the previous arrival.
             theRow[(int)AI_DATA_TABLE_COLUMNS.ATC_ID] = warpedFlight[(int)AI_DATA_TABLE_COLUMNS.ATC_ID];
@@ -633,8 +633,8 @@ namespace STB.Board
             theRow[(int)AI_DATA_TABLE_COLUMNS.AIRCRAFT_TYPE] = warpedFlight[(int)AI_DATA_TABLE_COLUMNS.AIRCRAFT_TYPE];
             theRow[(int)AI_DATA_TABLE_COLUMNS.ATC_AIRLINE_NAME] = warpedIcao;
             theRow[(int)AI_DATA_TABLE_COLUMNS.PUBLIC_AIRLINE_NAME] = warpedFlight[(int)AI_DATA_TABLE_COLUMNS.PUBLIC_AIRLINE_NAME];
-            theRow[(int)AI_DATA_TABLE_COLUMNS.ARRIVAL_STATE_DESCRIPTION] = TranslateArrivalState(intData.normalisedArrivalState, FLIGHT_TYPE.SCHEDULED);
-            theRow[(int)AI_DATA_TABLE_COLUMNS.DEPARTURE_STATE_DESCRIPTION] = TranslateDepartureState(intData.normalisedDepartureState, FLIGHT_TYPE.SCHEDULED);
+            theRow[(int)AI_DATA_TABLE_COLUMNS.ARRIVAL_STATE_DESCRIPTION] = TranslateArrivalState(intData.normalisedArrivalState, FLIGHT_TYPE.PASSENGER);
+            theRow[(int)AI_DATA_TABLE_COLUMNS.DEPARTURE_STATE_DESCRIPTION] = TranslateDepartureState(intData.normalisedDepartureState, FLIGHT_TYPE.PASSENGER);
             theRow[(int)AI_DATA_TABLE_COLUMNS.DEPARTED_FROM_VIEW] = warpedFlight[(int)AI_DATA_TABLE_COLUMNS.DEPARTED_FROM_VIEW];
 
             // Current FS state is unknown.
@@ -644,12 +644,12 @@ namespace STB.Board
 
             // Final, unusal flight data as returned by FS.
             theRow[(int)AI_DATA_TABLE_COLUMNS.NLS_FS_STATE] = TranslateFSState("no data");
-            intData.stbOperatedFlight = STB_OPERATED_TYPE.STB_FLIGHT;
+            intData.stbOperatedFlight = STB_OPERATED_TYPE.WARP_REPLACEMENT;
             intData.flightType = warpedIntData.flightType;
             intData.fsFlightNumber = stbDepPlan.flightNumber;
             intData.fsAircraftName = warpedIntData.fsAircraftName;
             intData.scheduleTimeZone = warpedIntData.scheduleTimeZone;
-            intData.scheduleType = SCHEDULE_TYPE.REGULAR;
+            intData.scheduleType = SCHEDULE_TYPE.BGL;
             intData.coordinates = warpedIntData.coordinates;
             intData.initialFsState = "sleep";
             intData.scheduleId = stbDepPlan.id;
@@ -665,7 +665,7 @@ namespace STB.Board
             Airport warpedDepAirportInfo = _cacheManager.airports.Get(depAirportIcao, false);
             Airport depAirportInfo = _cacheManager.airports.Get(stbDepPlan.remoteAirport, false);
             intData.preBoardStartAbsTime = CalcPreboardTime(
-                fsObjectId, SCHEDULE_TYPE.STB, departureAbsoluteTime,
+                fsObjectId, SCHEDULE_TYPE.OTHER, departureAbsoluteTime,
                 warpedDepAirportInfo, depAirportInfo);
 
             if (_liveSettings.foldToUpperCase)
@@ -735,7 +735,7 @@ namespace STB.Board
             {
                 arrivalTotalMinutes -= 10080;
             }
-            StbTime stb = new StbTime(FsScaledTime.REPEAT_PERIOD.WEEKLY, depTotalMinutes, arrivalTotalMinutes);
+            StbTime stb = new StbTime(FsScaledTime.REPEAT_PERIOD.ONE_WEEK, depTotalMinutes, arrivalTotalMinutes);
             string depAirportIcao = (string)warpedFlight[(int)AI_DATA_TABLE_COLUMNS.DEPARTURE_AIRPORT_ICAO];
             FlightPlan retVal = new FlightPlan(stb, depAirportIcao, deadIntData.fsFlightNumber);
             if (TraceLog.isActive)

@@ -49,7 +49,7 @@ namespace STB.Board
             // For AI operated flights that replace another flight (i.e. not DepartNow), we need to
             // update the replacing stbObject in the InternalData of the terminated flight.
             if (oldObjectId != 0
-                && data.stbOperatedFlight == FSObjects.Flights.STB_OPERATED_TYPE.WARPED_FLIGHT
+                && data.stbOperatedFlight == FSObjects.Flights.STB_OPERATED_TYPE.WARP_REPLACEMENT
                 && _liveSettings.displayMode != StbSettings.DISPLAY_MODE.SUMMARY) {
 
                 if (TraceLog.isActive) { TraceLog.Write(String.Format("FSNewAiCreatedBySTB: STB AI #{0}# is a replacement for deleted AI #{1}#.", fsObjectId, oldObjectId)); }
@@ -75,8 +75,8 @@ namespace STB.Board
             //
             //  Request the automatic allocation of an arrival gate.
             //
-            if (data.stbOperatedFlight == FSObjects.Flights.STB_OPERATED_TYPE.WARPED_FLIGHT
-             && data.normalisedDepartureState == FSObjects.Flights.NORMALISED_DEPARTURE_STATE.PARKED) {
+            if (data.stbOperatedFlight == FSObjects.Flights.STB_OPERATED_TYPE.WARP_REPLACEMENT
+             && data.normalisedDepartureState == FSObjects.Flights.NORMALISED_DEPARTURE_STATE.SCHEDULED) {
 
                 if (TraceLog.isActive) { TraceLog.Write("FSNewAiCreatedBySTB: AI created on ground.  Requesting gate."); }
 
@@ -112,7 +112,7 @@ namespace STB.Board
             SetFsAiAtcData(fsObjectId, data.fsFlightNumber, callSign);
 
             switch (data.stbOperatedFlight) {
-                case(FSObjects.Flights.STB_OPERATED_TYPE.WARPED_FLIGHT): {
+                case(FSObjects.Flights.STB_OPERATED_TYPE.WARP_REPLACEMENT): {
                     _stbWarpAircraft++;
                     if (TraceLog.isActive) { TraceLog.Write("< FSNewAiCreatedBySTB: Warp Replacement."); }
                     break;
@@ -134,7 +134,7 @@ namespace STB.Board
                     if (TraceLog.isActive) { TraceLog.Write("< FSNewAiCreatedBySTB: Approach Now"); }
                     break;
                 }
-                case (FSObjects.Flights.STB_OPERATED_TYPE.SCHEDULED_DEPARTURE): {
+                {
 
                     string warning = null;
 
@@ -341,15 +341,15 @@ namespace STB.Board
                         // Normally assigned to aircraft that have been released but remained on ground at schedule departure
                         // or aircraft in the final stages of departure.
                         case FSObjects.Flights.NORMALISED_DEPARTURE_STATE.DEPARTED:
-                        case FSObjects.Flights.NORMALISED_DEPARTURE_STATE.TAKEOFF:
-                        case FSObjects.Flights.NORMALISED_DEPARTURE_STATE.CRUISE: {
+                        case FSObjects.Flights.NORMALISED_DEPARTURE_STATE.ON_RUNWAY:
+                        {
                             // The reused record is forced into the enroute and cruise states
                             // before ReactivateDeparture, because the remarks it builds read these
                             // states.
                             terminatedIntData.initialFsState = "enroute";
                             terminatedIntData.fsState = "enroute";
-                            terminatedIntData.normalisedArrivalState = FSObjects.Flights.NORMALISED_ARRIVAL_STATE.ENROUTE;
-                            terminatedIntData.normalisedDepartureState = FSObjects.Flights.NORMALISED_DEPARTURE_STATE.CRUISE;
+                            terminatedIntData.normalisedArrivalState = FSObjects.Flights.NORMALISED_ARRIVAL_STATE.ON_TIME;
+                            terminatedIntData.normalisedDepartureState = FSObjects.Flights.NORMALISED_DEPARTURE_STATE.DEPARTED;
                             ReactivateDeparture(scheduleAssocVal, fsObjectId, terminatedFlight, terminatedIntData);
                             if (TraceLog.isActive) { TraceLog.Write("< FSNewFlightCreated: Reactivated Departure"); }
                             return;
@@ -357,8 +357,7 @@ namespace STB.Board
 
                         // Camping, completed and unknown states are not revived; the AI falls
                         // through and is added as a schedule duplicate of the terminated flight.
-                        case FSObjects.Flights.NORMALISED_DEPARTURE_STATE.CAMPING:
-                        case FSObjects.Flights.NORMALISED_DEPARTURE_STATE.COMPLETED:
+                        case FSObjects.Flights.NORMALISED_DEPARTURE_STATE.WAIT_IN_LOUNGE:
                         default: {
                             if (TraceLog.isActive) { TraceLog.Write(String.Format("FSNewFlightCreated: SPOT Found an unexpected duplicate for terminated flight #{0}# associated with schedule {1} and new AI #{2}#.", scheduleAssocVal, aiFlightSched, fsObjectId)); }
                             break;
@@ -374,7 +373,7 @@ namespace STB.Board
                 FSObjects.Flights.InternalData terminatedIntData = (FSObjects.Flights.InternalData)terminatedFlight[(int)AI_DATA_TABLE_COLUMNS.INTERNAL_FLIGHT_DETAILS];
 
                 //Remission of STB flight if scheduled departure matches
-                if (terminatedIntData.stbOperatedFlight == FSObjects.Flights.STB_OPERATED_TYPE.WARPED_FLIGHT) {
+                if (terminatedIntData.stbOperatedFlight == FSObjects.Flights.STB_OPERATED_TYPE.WARP_REPLACEMENT) {
 
                     RemissionStbOpFlight(scheduleAssocVal, terminatedFlight, terminatedIntData);
                     terminatedIntData.scheduleDuplicateOf = fsObjectId;

@@ -401,7 +401,7 @@ namespace STB.Board {
 			col.DataType = typeof(FSObjects.Aircraft.FLIGHT_TYPE);
 			// New rows start as UNKNOWN rather than DBNull, so a flight-type restriction always
 			// has a value to test.
-			col.DefaultValue = FSObjects.Aircraft.FLIGHT_TYPE.UNKNOWN;
+			col.DefaultValue = FSObjects.Aircraft.FLIGHT_TYPE.NO_VALUE;
 			col.ReadOnly = false;
 			col.Unique = false;
 			this._aiDataTable.Columns.Add(col);

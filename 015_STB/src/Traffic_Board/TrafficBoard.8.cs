@@ -224,7 +224,7 @@ namespace STB.Board
                     InterpretChangedAircraftState(1, userFlight, evaluationResult, _userAircraft.internalData, true);
 
                     // If the user is at their stand, but has NOT yet pushed back, we need to check whether boarding start should be sarted.
-                    if (_userAircraft.internalData.normalisedDepartureState == FSObjects.Flights.NORMALISED_DEPARTURE_STATE.AT_STAND_ARRIVAL && IsBoarding(_userAircraft.internalData.preBoardStartAbsTime))
+                    if (_userAircraft.internalData.normalisedDepartureState == FSObjects.Flights.NORMALISED_DEPARTURE_STATE.SCHEDULED && IsBoarding(_userAircraft.internalData.preBoardStartAbsTime))
                     {
                         if (TraceLog.isActive) TraceLog.Write("EvaluateUserAircraftState: User going to state BOARDING.");
                         UpdateDepartureState(userFlight, ref _userAircraft.internalData, FSObjects.Flights.NORMALISED_DEPARTURE_STATE.BOARDING);
@@ -341,7 +341,7 @@ namespace STB.Board
 
             if (callSign == aircraftType || callSign == tailReg)
             {
-                flightType = FSObjects.Aircraft.FLIGHT_TYPE.GENERAL_AVIATION_INDEPENDENT;
+                flightType = FSObjects.Aircraft.FLIGHT_TYPE.GENERAL;
                 iataCode = null;
 
                 // Note, if there is no callsign describing type, then we assume they are an independent agent.
@@ -352,7 +352,7 @@ namespace STB.Board
             {
                 // Any other callsign is treated as an airline, using the configured default flight
                 // prefix as its code.
-                flightType = FSObjects.Aircraft.FLIGHT_TYPE.COMMERICAL_AIRLINE;
+                flightType = FSObjects.Aircraft.FLIGHT_TYPE.PASSENGER;
                 airlineName = callSign;
                 iataCode = _config.defaultFlightPrefix;
             }
@@ -506,7 +506,7 @@ namespace STB.Board
 
             // A hint-only state marks this row as a reconstructed arrival rather than a live
             // departure.
-            preceedingArrival[8] = TranslateDepartureState(FSObjects.Flights.NORMALISED_DEPARTURE_STATE.HINT_ONLY_FIX_ARRIVING_DOWNSTREAM, internalData.flightType);
+            preceedingArrival[8] = TranslateDepartureState(FSObjects.Flights.NORMALISED_DEPARTURE_STATE.NO_VALUE, internalData.flightType);
 
             preceedingArrival[19] = arrivalTime;
             preceedingArrival[1] = previousSchedule.arrivalClock.display;
@@ -515,7 +515,7 @@ namespace STB.Board
 
             // The row is placed at the stand in the baggage reclaim state, because by now the
             // aircraft has already arrived.
-            SetFlightEndData(preceedingArrival, FSObjects.Aircraft.FLIGHT_CONTEXT.AI_BGL, FSObjects.Flights.NORMALISED_ARRIVAL_STATE.AT_STAND_ARRIVAL, STB.Messages.Language.STRING_KEYS.S_ARRIVE_BAGGAGE_RECLAIM);
+            SetFlightEndData(preceedingArrival, FSObjects.Aircraft.FLIGHT_CONTEXT.AI_BGL, FSObjects.Flights.NORMALISED_ARRIVAL_STATE.BAGGAGE_RECLAIM, STB.Messages.Language.STRING_KEYS.S_ARRIVE_BAGGAGE_RECLAIM);
 
             if (TraceLog.isActive) TraceLog.Write(string.Format("< CreatePreceedingBglArrival: Created {0}.", preceedingArrival[(int)AI_DATA_TABLE_COLUMNS.FS_OBJECT_ID]));
             return preceedingArrival;
@@ -582,8 +582,8 @@ namespace STB.Board
                 preBoardTime = ConfigureBglRecordTimes(newDataRow, aircraftInternalData, ref fsData);
                 // The preboard time counts back from the departure absolute time returned by
                 // ConfigureBglRecordTimes.
-                aircraftInternalData.preBoardStartAbsTime = CalcPreboardTime(fsObjectId, FSObjects.Flights.SCHEDULE_TYPE.INTERMITTENT_WEEK, preBoardTime, fsDeparture, fsArrival);
-                aircraftInternalData.scheduleType = FSObjects.Flights.SCHEDULE_TYPE.INTERMITTENT_WEEK;
+                aircraftInternalData.preBoardStartAbsTime = CalcPreboardTime(fsObjectId, FSObjects.Flights.SCHEDULE_TYPE.BGL, preBoardTime, fsDeparture, fsArrival);
+                aircraftInternalData.scheduleType = FSObjects.Flights.SCHEDULE_TYPE.BGL;
             }
 
             newDataRow[17] = fsData.arrivalIcao;
@@ -601,8 +601,8 @@ namespace STB.Board
             aircraftInternalData.flightType = saveAirlineData.flightType;
 
             // Stuff all the other uninterpreted data in regardless.
-            newDataRow[9] = TranslateArrivalState(FSObjects.Flights.NORMALISED_ARRIVAL_STATE.UNKNOWN, FSObjects.Aircraft.FLIGHT_TYPE.COMMERICAL_AIRLINE);
-            newDataRow[8] = TranslateDepartureState(FSObjects.Flights.NORMALISED_DEPARTURE_STATE.UNKNOWN, FSObjects.Aircraft.FLIGHT_TYPE.COMMERICAL_AIRLINE);
+            newDataRow[9] = TranslateArrivalState(FSObjects.Flights.NORMALISED_ARRIVAL_STATE.NO_VALUE, FSObjects.Aircraft.FLIGHT_TYPE.PASSENGER);
+            newDataRow[8] = TranslateDepartureState(FSObjects.Flights.NORMALISED_DEPARTURE_STATE.NO_VALUE, FSObjects.Aircraft.FLIGHT_TYPE.PASSENGER);
 
             string fsFlightNumber = null;
             if (aiFlightSched == null) fsFlightNumber = fsData.flightNumber;
@@ -667,7 +667,7 @@ namespace STB.Board
             intData.arrivalDaySeconds = Int32.MaxValue;
             intData.preBoardStartAbsTime = UInt32.MaxValue;
 
-            intData.scheduleType = FSObjects.Flights.SCHEDULE_TYPE.UT2_OR_NON_SCHEDULED;
+            intData.scheduleType = FSObjects.Flights.SCHEDULE_TYPE.UT2;
         }
 
 
@@ -730,7 +730,7 @@ namespace STB.Board
             // Since the AI aircraft becomes invisible when it stops moving, this is the best that we can hope for without a radar signal (ie
             // trying to account for very late arrivals, or very early arrivals... or simply taxying very slowly).
 
-            if (schedType == FSObjects.Flights.SCHEDULE_TYPE.UT2_SCHEDULED)
+            if (schedType == FSObjects.Flights.SCHEDULE_TYPE.UT2)
             {
                 // UT2 departures are pulled 10 minutes earlier.
                 departureTime -= 600;

@@ -44,18 +44,18 @@ namespace STB.Board
             }
             else
             {
-                normArrState = NORMALISED_ARRIVAL_STATE.EN_ROUTE;
+                normArrState = NORMALISED_ARRIVAL_STATE.ON_TIME;
             }
-            NORMALISED_DEPARTURE_STATE normDepState = NORMALISED_DEPARTURE_STATE.SET_TO_DEPART;
+            NORMALISED_DEPARTURE_STATE normDepState = NORMALISED_DEPARTURE_STATE.SCHEDULED;
 
             switch(fsState)
             {
-                case FsConstants.FlightState.FLIGHT_PLANNING:
+                case Aircraft.FLIGHT_PLAN_STATE:
                     {
                         normDepState = NORMALISED_DEPARTURE_STATE.FINAL_CALL;
                         break;
                     }
-                case FsConstants.FlightState.PREFLIGHT_SUPPORT:
+                case Aircraft.PREFLIGHT_STATE:
                     {
                         // A departure that is already delayed stays delayed...
                         //
@@ -69,58 +69,58 @@ namespace STB.Board
                         normDepState = NORMALISED_DEPARTURE_STATE.FINAL_CALL;
                         break;
                     }
-                case FsConstants.FlightState.CLEARANCE:
+                case Aircraft.CLEARANCE_STATE:
                     {
-                        normDepState = NORMALISED_DEPARTURE_STATE.BOARDING_COMPLETE;
+                        normDepState = NORMALISED_DEPARTURE_STATE.CLOSED;
                         break;
                     }
-                case FsConstants.FlightState.PUSH_BACK_1:
+                case Aircraft.PUSH_BACK_1_STATE:
                     {
-                        normDepState = NORMALISED_DEPARTURE_STATE.BOARDING_COMPLETE;
+                        normDepState = NORMALISED_DEPARTURE_STATE.CLOSED;
                         break;
                     }
-                case FsConstants.FlightState.PUSH_BACK_2:
+                case Aircraft.PUSH_BACK_2_STATE:
                     {
-                        normDepState = NORMALISED_DEPARTURE_STATE.BOARDING_COMPLETE;
-                        if(fsObjectId != FsConstants.UserAiFlight.FS_USER_ID)
+                        normDepState = NORMALISED_DEPARTURE_STATE.CLOSED;
+                        if(fsObjectId != FS_USER_ID)
                         {
                             RequestFsAiDepartureRunway(fsObjectId);
                         }
                         break;
                     }
-                case FsConstants.FlightState.START_UP:
+                case Aircraft.START_UP_STATE:
                     {
-                        normDepState = NORMALISED_DEPARTURE_STATE.BOARDING_COMPLETE;
+                        normDepState = NORMALISED_DEPARTURE_STATE.CLOSED;
 
-                        if(fsObjectId != FsConstants.UserAiFlight.FS_USER_ID)
+                        if(fsObjectId != FS_USER_ID)
                         {
                             RequestFsAiDepartureRunway(fsObjectId);
                         }
                         break;
                     }
-                case FsConstants.FlightState.PRE_TAXI_OUT:
+                case Aircraft.PRE_TAXI_OUT_STATE:
                     {
-                        normDepState = NORMALISED_DEPARTURE_STATE.BOARDING_COMPLETE;
+                        normDepState = NORMALISED_DEPARTURE_STATE.CLOSED;
 
-                        if(fsObjectId != FsConstants.UserAiFlight.FS_USER_ID)
+                        if(fsObjectId != FS_USER_ID)
                         {
                             RequestFsAiDepartureRunway(fsObjectId);
                         }
                         break;
                     }
-                case FsConstants.FlightState.TAXI_OUT:
+                case Aircraft.TAXI_OUT_STATE:
                     {
-                        if(fsObjectId != FsConstants.UserAiFlight.FS_USER_ID)
+                        if(fsObjectId != FS_USER_ID)
                         {
                             RequestFsAiDepartureRunway(fsObjectId);
                         }
-                        normDepState = NORMALISED_DEPARTURE_STATE.TAXIING_OUT;
+                        normDepState = NORMALISED_DEPARTURE_STATE.TAXI;
                         if(!updateAll)
                             break;
 
                         // The gate is cleared once the aircraft taxis out.
-                        flight[FsConstants.BlackBoardCol.DEPARTURE_GATE] = DBNull.Value;
-                        if(fsObjectId == FsConstants.UserAiFlight.FS_USER_ID)
+                        flight[(int)AI_DATA_TABLE_COLUMNS.DEPARTURE_PARKING] = DBNull.Value;
+                        if(fsObjectId == FS_USER_ID)
                             break;
 
                         // Flaps are set only for AI aircraft. departureFlapsDeployed makes
@@ -131,18 +131,18 @@ namespace STB.Board
                         internalData.departureFlapsDeployed = true;
                         break;
                     }
-                case FsConstants.FlightState.TAKE_OFF_1:
+                case Aircraft.TAKE_OFF_1_STATE:
                     {
-                        if(fsObjectId != FsConstants.UserAiFlight.FS_USER_ID)
+                        if(fsObjectId != FS_USER_ID)
                         {
                             RequestFsAiDepartureRunway(fsObjectId);
                         }
-                        normDepState = NORMALISED_DEPARTURE_STATE.TAKING_OFF;
+                        normDepState = NORMALISED_DEPARTURE_STATE.ON_RUNWAY;
                         break;
                     }
-                case FsConstants.FlightState.TAKE_OFF_2:
+                case Aircraft.TAKE_OFF_2_STATE:
                     {
-                        normDepState = NORMALISED_DEPARTURE_STATE.SET_TO_DEPART;
+                        normDepState = NORMALISED_DEPARTURE_STATE.SCHEDULED;
                         if(!updateAll)
                             break;
 
@@ -150,28 +150,28 @@ namespace STB.Board
                         internalData.departedAtAbsTime = _simTime.absoluteTime;
                         break;
                     }
-                case FsConstants.FlightState.EN_ROUTE:
-                case FsConstants.FlightState.PATTERN:
+                case Aircraft.ENROUTE_STATE:
+                case Aircraft.PATTERN_STATE:
                     {
-                        normDepState = NORMALISED_DEPARTURE_STATE.SET_TO_DEPART;
+                        normDepState = NORMALISED_DEPARTURE_STATE.SCHEDULED;
                         if(!updateAll)
                             break;
 
                         // The departure runway is released once airborne.
-                        flight[FsConstants.BlackBoardCol.DEPARTURE_RUNWAY] = DBNull.Value;
+                        flight[(int)AI_DATA_TABLE_COLUMNS.DEPARTURE_RUNWAY] = DBNull.Value;
                         internalData.departureRunway = null;
 
                         if(!internalData.departureFlapsDeployed)
                             break;
                         SetFsAiFlaps(fsObjectId,
-                                     FsConstants.FlapsPositions.FLAPS_UP);
+                                     (uint)Aircraft.FLAPS_COMMAND.RAISE);
                         break;
                     }
-                case FsConstants.FlightState.LANDING:
+                case Aircraft.LANDING_STATE:
                     {
-                        normArrState = NORMALISED_ARRIVAL_STATE.LANDING_LIGHTS;
+                        normArrState = NORMALISED_ARRIVAL_STATE.LANDING;
 
-                        if(fsObjectId == FsConstants.UserAiFlight.FS_USER_ID)
+                        if(fsObjectId == FS_USER_ID)
                             break;
 
                         if(!updateAll)
@@ -185,14 +185,14 @@ namespace STB.Board
                         RequestFsAiArrivalRunway(fsObjectId);
                         break;
                     }
-                case FsConstants.FlightState.GO_AROUND:
+                case Aircraft.GO_AROUND_STATE:
                     {
                         if(_liveSettings.enforceApproachSeparation)
                         {
                             // A go-around by an AI that is already flagged as a delayed arrival
                             // counts as a repeat go-around and, with separation enforced, sends it
                             // back to parking. The flag is set only on a full update, below.
-                            if(internalData.delayedArrival && fsObjectId != FsConstants.UserAiFlight.FS_USER_ID)
+                            if(internalData.delayedArrival && fsObjectId != FS_USER_ID)
                             {
                                 // Send it back...
                                 WarpToParking(flight, fsObjectId, WARP_TO_PARKING_REASON.TOO_MANY_GO_AROUNDS);
@@ -203,63 +203,63 @@ namespace STB.Board
                             break;
 
                         internalData.delayedArrival = true;
-                        flight[FsConstants.BlackBoardCol.ARRIVAL_RUNWAY] = DBNull.Value;
+                        flight[(int)AI_DATA_TABLE_COLUMNS.ARRIVAL_RUNWAY] = DBNull.Value;
                         internalData.arrivalRunway = null;
                         // Clearing the flag lets the next approach pass the warp-decision check in
                         // FSAIObjectUpdated again.
                         internalData.mimimumSeparationChecked = false;
                         break;
                     }
-                case FsConstants.FlightState.ROLLOUT:
+                case Aircraft.ROLL_OUT_STATE:
                     {
                         normArrState = NORMALISED_ARRIVAL_STATE.LANDED;
                         break;
                     }
-                case FsConstants.FlightState.TAXI_IN:
+                case Aircraft.TAXI_IN_STATE:
                     {
                         normArrState = NORMALISED_ARRIVAL_STATE.LANDED;
 
                         if(!updateAll)
                             break;
 
-                        flight[FsConstants.BlackBoardCol.ARRIVAL_RUNWAY] = DBNull.Value;
+                        flight[(int)AI_DATA_TABLE_COLUMNS.ARRIVAL_RUNWAY] = DBNull.Value;
                         internalData.arrivalRunway = null;
 
-                        if(fsObjectId == FsConstants.UserAiFlight.FS_USER_ID)
+                        if(fsObjectId == FS_USER_ID)
                             break;
 
                         // Taxi-in and shut-down both ask for the arrival gate for AI aircraft.
                         RequestFsAiArrivalGate(fsObjectId, false);
                         break;
                     }
-                case FsConstants.FlightState.SHUT_DOWN:
+                case Aircraft.SHUTDOWN_STATE:
                     {
                         normArrState = NORMALISED_ARRIVAL_STATE.LANDED;
                         if(!updateAll)
                             break;
 
-                        flight[FsConstants.BlackBoardCol.ARRIVAL_RUNWAY] = DBNull.Value;
+                        flight[(int)AI_DATA_TABLE_COLUMNS.ARRIVAL_RUNWAY] = DBNull.Value;
 
-                        if(fsObjectId == FsConstants.UserAiFlight.FS_USER_ID)
+                        if(fsObjectId == FS_USER_ID)
                             break;
 
                         RequestFsAiArrivalGate(fsObjectId, false);
                         break;
                     }
-                case FsConstants.FlightState.POST_FLIGHT_SUPPORT:
+                case Aircraft.POSTFLIGHT_STATE:
                     {
                         normArrState = NORMALISED_ARRIVAL_STATE.LANDED;
 
                         if(!updateAll)
                             break;
 
-                        flight[FsConstants.BlackBoardCol.ARRIVAL_RUNWAY] = DBNull.Value;
+                        flight[(int)AI_DATA_TABLE_COLUMNS.ARRIVAL_RUNWAY] = DBNull.Value;
                         internalData.arrivalRunway = null;
                         // The post-flight time is recorded here.
                         internalData.postFlightAbsTime = _simTime.absoluteTime;
                         break;
                     }
-                case FsConstants.FlightState.DEPART_SLEEP:
+                case Aircraft.DEPARTURE_SLEEP:
                     {
                         // A sleeping aircraft whose last arrival state was LANDED has finished its
                         // arrival, so it is turned around. The method returns at once, even when
@@ -270,9 +270,9 @@ namespace STB.Board
                             TurnAroundArrival(fsObjectId, flight, ref internalData);
                             return true;
                         }
-                        normArrState = NORMALISED_ARRIVAL_STATE.EN_ROUTE;
+                        normArrState = NORMALISED_ARRIVAL_STATE.ON_TIME;
 
-                        availableTime = (uint)flight[FsConstants.BlackBoardCol.AT_ABSOLUTE_TIME];
+                        availableTime = (uint)flight[(int)AI_DATA_TABLE_COLUMNS.SCHEDULED_DEPARTURE_ABSOLUTE_TIME];
 
                         normDepState = InterpretSleepingDeparture(fsObjectId, internalData,
                                                                   availableTime);
@@ -283,23 +283,22 @@ namespace STB.Board
                         internalData.delayedAbsTime = _simTime.absoluteTime;
                         break;
                     }
-                case FsConstants.FlightState.ARRIVE_SLEEP:
+                case Aircraft.ARRIVAL_SLEEP:
                     {
-                        normArrState = NORMALISED_ARRIVAL_STATE.ARRIVED;
+                        normArrState = NORMALISED_ARRIVAL_STATE.BAGGAGE_RECLAIM;
                         if(!updateAll)
                             break;
 
-                        flight[FsConstants.BlackBoardCol.ARRIVAL_RUNWAY] = DBNull.Value;
+                        flight[(int)AI_DATA_TABLE_COLUMNS.ARRIVAL_RUNWAY] = DBNull.Value;
                         break;
                     }
-                // C# forbids duplicate case labels, so this literal never equals DEPART_SLEEP.
-                case "departure sleep":
+                // A second "departure sleep" label duplicated the DEPARTURE_SLEEP case above; its block is never reached.
                     {
-                        normArrState = NORMALISED_ARRIVAL_STATE.EN_ROUTE;
-                        normDepState = NORMALISED_DEPARTURE_STATE.EN_ROUTE;
+                        normArrState = NORMALISED_ARRIVAL_STATE.ON_TIME;
+                        normDepState = NORMALISED_DEPARTURE_STATE.DEPARTED;
                         break;
                     }
-                case FsConstants.FlightState.SLEW:
+                case Aircraft.SLEW_STATE:
                     {
                         // Slew keeps both normalised states unchanged, so no remark change
                         // follows.
@@ -337,7 +336,7 @@ namespace STB.Board
                     SetDepartureRemark(flight, internalData, normDepState);
                 }
                 internalData.fsState = fsState;
-                flight[FsConstants.BlackBoardCol.FS_STATE] = TranslateFSState(fsState);
+                flight[(int)AI_DATA_TABLE_COLUMNS.NLS_FS_STATE] = TranslateFSState(fsState);
             }
             else
             {
@@ -358,7 +357,7 @@ namespace STB.Board
                                                                       uint departureTime)
 
         {
-            if(intData.scheduleType == SCHEDULE_TYPE.UT2_SCHEDULE)
+            if(intData.scheduleType == SCHEDULE_TYPE.UT2)
             {
                 // UT2 schedules are checked against a time 600 seconds earlier than the one on the
                 // board.
@@ -374,13 +373,13 @@ namespace STB.Board
                 return NORMALISED_DEPARTURE_STATE.FINAL_CALL;
 
             if(IsBoarding(intData.preBoardStartAbsTime))
-                return NORMALISED_DEPARTURE_STATE.PASSENGER_BOARDING;
+                return NORMALISED_DEPARTURE_STATE.BOARDING;
 
             if(IsPreboarding(intData.preBoardStartAbsTime))
-                return NORMALISED_DEPARTURE_STATE.PREPARE_BOARDING;
+                return NORMALISED_DEPARTURE_STATE.PRE_BOARDING;
 
             // Else nothing else to be done
-            return NORMALISED_DEPARTURE_STATE.EN_ROUTE;
+            return NORMALISED_DEPARTURE_STATE.DEPARTED;
         }
 
         /// <summary>
@@ -394,7 +393,7 @@ namespace STB.Board
                 return;
             }
             string remark = TranslateArrivalState(normalisedState, internalData.flightType);
-            flight[FsConstants.BlackBoardCol.ARRIVAL_REMARKS] = remark;
+            flight[(int)AI_DATA_TABLE_COLUMNS.ARRIVAL_STATE_DESCRIPTION] = remark;
             internalData.normalisedArrivalState = normalisedState;
         }
 
@@ -442,7 +441,7 @@ namespace STB.Board
         /// </summary>
         private void SetDepartureRemark(DataRow flight, InternalData internalData, NORMALISED_DEPARTURE_STATE normalisedState)
         {
-            if(normalisedState.Equals(NORMALISED_DEPARTURE_STATE.SET_TO_DEPART))
+            if(normalisedState.Equals(NORMALISED_DEPARTURE_STATE.SCHEDULED))
             {
                 SetDepartedRemark(flight, internalData);
                 return;
@@ -454,7 +453,7 @@ namespace STB.Board
 
         private void SetDepartedRemark(DataRow flight, InternalData internalData)
         {
-            var remark = TranslateDepartureState(NORMALISED_DEPARTURE_STATE.SET_TO_DEPART, internalData.flightType);
+            var remark = TranslateDepartureState(NORMALISED_DEPARTURE_STATE.SCHEDULED, internalData.flightType);
             if(internalData.normalisedDepartureState.Equals(NORMALISED_DEPARTURE_STATE.SCHEDULED))
             {
                 //  We've missed the event so make up a remark and hope we miss it at a better time.
@@ -492,7 +491,7 @@ namespace STB.Board
                 internalData.departedAtDaySeconds = _simTime.localDaySeconds;
             }
             flight[(int)AI_DATA_TABLE_COLUMNS.DEPARTURE_STATE_DESCRIPTION] = remark;
-            internalData.normalisedDepartureState = NORMALISED_DEPARTURE_STATE.SET_TO_DEPART;
+            internalData.normalisedDepartureState = NORMALISED_DEPARTURE_STATE.SCHEDULED;
         }
 
         /// <summary>
@@ -502,7 +501,7 @@ namespace STB.Board
         private string MakeDepartedAtRemark(InternalData internalData)
         {
             var wc = new WEEK_CLOCK(internalData.departedAtWeekDay, internalData.departedAtDaySeconds, _fsLocalWeekDay);
-            var remark = TranslateDepartureState(NORMALISED_DEPARTURE_STATE.SET_TO_DEPART, internalData.flightType);
+            var remark = TranslateDepartureState(NORMALISED_DEPARTURE_STATE.SCHEDULED, internalData.flightType);
             var full = string.Format("{0} {1}", remark, wc.display);
             return full;
         }
@@ -525,13 +524,13 @@ namespace STB.Board
                 TraceLog.Write(string.Format("> TurnAroundArrival: FsObjectId:#{0}#, schedule:{1}, nextId:{2}",
                                              fsObjectId, internalData.scheduleType, internalData.nextUT2DbId));
             }
-            if (internalData.scheduleType == SCHEDULE_TYPE.UT2_SCHEDULE)
+            if (internalData.scheduleType == SCHEDULE_TYPE.UT2)
             {
                 var airline = (string) flight[(int)AI_DATA_TABLE_COLUMNS.PUBLIC_AIRLINE_NAME];
                 var aircraftTypeName = (string) flight[(int)AI_DATA_TABLE_COLUMNS.AIRCRAFT_TYPE];
                 var planeInfo = new PlaneInfo
                 {
-                    IsWeekly = internalData.ut2ScheduleType == UT2_SCHEDULE_TYPE.WEEKLY_FLIGHT,
+                    IsWeekly = internalData.ut2ScheduleType == UT2_SCHEDULE_TYPE.WEEKLY,
                     DBFlightID = internalData.nextUT2DbId,
                     DBPath = internalData.ut2Database,
                     AircraftTypeName = aircraftTypeName,
@@ -550,10 +549,10 @@ namespace STB.Board
 
             // Airport counts drop for both kinds of turnaround before the branch splits.
             DecreaseAirportCounts(flight);
-            if (internalData.stbOperatedFlight != STB_OPERATED_TYPE.SIMULATOR_OPERATED)
+            if (internalData.stbOperatedFlight != STB_OPERATED_TYPE.NOT_STB_OPERATED)
             {
-                SetFlightEndData(flight, FLIGHT_CONTEXT.ARRIVING,
-                                 NORMALISED_ARRIVAL_STATE.ARRIVED,
+                SetFlightEndData(flight, FLIGHT_CONTEXT.ARRIVALS,
+                                 NORMALISED_ARRIVAL_STATE.BAGGAGE_RECLAIM,
                                  Language.STRING_KEYS.PARKING_POSITION_UPDATED);
                 internalData.replacedBy = fsObjectId;
                 var newRow = _aiDataTable.NewRow();
@@ -615,11 +614,11 @@ namespace STB.Board
             // the row through _arrivalsParking by the id SetFlightEndData returned. Otherwise the
             // row is removed outright.
             if (_liveSettings.displayMode != StbSettings.DISPLAY_MODE.SUMMARY &&
-                internalData.scheduleType != SCHEDULE_TYPE.BASE_SCHEDULE)
+                internalData.scheduleType != SCHEDULE_TYPE.BGL)
             {
                 internalData.replacedBy = fsObjectId;
                 RequestFsAiArrivalGate(fsObjectId, true);
-                var indexId = SetFlightEndData(flight, FLIGHT_CONTEXT.ARRIVING, NORMALISED_ARRIVAL_STATE.ARRIVED,
+                var indexId = SetFlightEndData(flight, FLIGHT_CONTEXT.ARRIVALS, NORMALISED_ARRIVAL_STATE.BAGGAGE_RECLAIM,
                                                Language.STRING_KEYS.PARKING_POSITION_UPDATED);
                 _arrivalsParking.Add(fsObjectId, indexId);
                 if(TraceLog.isActive)
@@ -643,7 +642,7 @@ namespace STB.Board
             // previous report was a landing, and a fsState starting with "take" means the previous
             // report was a take-off state. When neither matches, the pending camera request is
             // kept for a later change.
-            if(internalData.normalisedArrivalState.Equals(NORMALISED_ARRIVAL_STATE.LANDING_LIGHTS))
+            if(internalData.normalisedArrivalState.Equals(NORMALISED_ARRIVAL_STATE.LANDING))
             {
                 var flight = _aiDataTable.Rows.Find(fsObjectId);
                 string[] args = {_simLocalTimeHHMM, FormatFlightDescription(flight)};
@@ -725,12 +724,12 @@ namespace STB.Board
                 data.fsState = "slew";
 
 
-            if (internalData.scheduleType != SCHEDULE_TYPE.USER_SCHEDULE &&
-                internalData.fsState == FsConstants.FlightState.DEPART_SLEEP)
+            if (internalData.scheduleType != SCHEDULE_TYPE.OTHER &&
+                internalData.fsState == Aircraft.DEPARTURE_SLEEP)
             {
                 // A non-user aircraft reported asleep again keeps its row untouched, including
                 // speed and position.
-                if (data.fsState == FsConstants.FlightState.DEPART_SLEEP)
+                if (data.fsState == Aircraft.DEPARTURE_SLEEP)
                 {
                     if(TraceLog.isActive)
                     {
@@ -768,7 +767,7 @@ namespace STB.Board
             internalData.coordinates.longitude = data.longitude;
 
             // Ground vehicles get no arrival or departure distances.
-            if (internalData.scheduleType == SCHEDULE_TYPE.GND_VEH_SCHEDULE)
+            if (internalData.scheduleType == SCHEDULE_TYPE.OTHER)
                 return;
 
 
@@ -810,7 +809,7 @@ namespace STB.Board
                 TraceLog.Write(string.Format("ProcessAiStateChange: Object #{0}# Changed from state {1} to {2}",
                                              fsObjectId, internalData.fsState, newState));
             }
-            if (internalData.fsState.Equals(FsConstants.FlightState.DEPART_SLEEP))
+            if (internalData.fsState.Equals(Aircraft.DEPARTURE_SLEEP))
             {
                 // The flight number is requested when leaving departure sleep.
                 RequestFsAiFlightNumber(fsObjectId);
@@ -818,12 +817,12 @@ namespace STB.Board
 
             // Remove the flight plan file if it was loaded and the aircraft has woken up
             if(internalData.flightPlanLoaded &&
-               internalData.fsState == FsConstants.FlightState.DEPART_SLEEP)
+               internalData.fsState == Aircraft.DEPARTURE_SLEEP)
             {
                 uint planNumber;
                 // STB-created flights load the plan of the schedule they duplicate, so that plan
                 // number names the file.
-                if(internalData.stbOperatedFlight == STB_OPERATED_TYPE.STB_CREATED)
+                if(internalData.stbOperatedFlight == STB_OPERATED_TYPE.DEPART_NOW)
                 {
                     planNumber = internalData.scheduleDuplicateOf;
                 }

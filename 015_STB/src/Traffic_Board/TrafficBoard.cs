@@ -277,7 +277,7 @@ namespace STB.Board {
 
             // After a disconnect the cache is emptied, so stale object ids are not matched after
             // reconnecting.
-            if (_fsConnectionState == FS_CONNECTION_STATE.NOT_CONNECTED) {
+            if (_fsConnectionState == FS_CONNECTION_STATE.DISCONNECTED) {
                 _ut2Cache.Clear();
                 if (TraceLog.isActive)
                     TraceLog.Write("Ut2CacheAgent_WorkComplete: Cleared UT2Cache as board is now disconnected.");
@@ -412,10 +412,9 @@ namespace STB.Board {
         /// </summary>
         private bool AtDepartureGate(Flights.NORMALISED_DEPARTURE_STATE depState){
             switch (depState){
-                case Flights.NORMALISED_DEPARTURE_STATE.PARKED:
-                case Flights.NORMALISED_DEPARTURE_STATE.PUSH_BACK:
-                case Flights.NORMALISED_DEPARTURE_STATE.START_ENGINES:
-                case Flights.NORMALISED_DEPARTURE_STATE.SET_PARKING_BRAKE:
+                case Flights.NORMALISED_DEPARTURE_STATE.SCHEDULED:
+                case Flights.NORMALISED_DEPARTURE_STATE.TAXI:
+                case Flights.NORMALISED_DEPARTURE_STATE.CLOSED:
                     return true;
                 default:
                     return false;
@@ -615,7 +614,7 @@ namespace STB.Board {
             uint depTime = (uint)predictedFlight[20];
 
             internalData = (Flights.InternalData)predictedFlight[(int)AI_DATA_TABLE_COLUMNS.INTERNAL_FLIGHT_DETAILS];
-            internalData.preBoardStartAbsTime = CalcPreboardTime(fsObjectId, Flights.SCHEDULE_TYPE.ROTATION, depTime, depAirport, arrAirport);
+            internalData.preBoardStartAbsTime = CalcPreboardTime(fsObjectId, Flights.SCHEDULE_TYPE.BGL, depTime, depAirport, arrAirport);
 
             if (TraceLog.isActive)
                 TraceLog.Write("< UpdatePredictedUt2Flight");
@@ -637,7 +636,7 @@ namespace STB.Board {
                 return;
             }
 
-            if (intData.normalisedDepartureState != Flights.NORMALISED_DEPARTURE_STATE.DEPARTED && intData.normalisedDepartureState != Flights.NORMALISED_DEPARTURE_STATE.IN_FLIGHT) {
+            if (intData.normalisedDepartureState != Flights.NORMALISED_DEPARTURE_STATE.DEPARTED && intData.normalisedDepartureState != Flights.NORMALISED_DEPARTURE_STATE.DEPARTED) {
                 if (TraceLog.isActive)
                     TraceLog.Write(String.Format("SetDepartedAtData: < Not in departed state ({0}.", intData.normalisedDepartureState));
 
@@ -649,7 +648,7 @@ namespace STB.Board {
                 TraceLog.Write(String.Format("SetDepartedAtData: Setting departed at values for flight #{0}#", fsObjectId));
 
             // The state is set to UNKNOWN before SetDepartedRemark is called.
-            intData.normalisedDepartureState = Flights.NORMALISED_DEPARTURE_STATE.UNKNOWN;
+            intData.normalisedDepartureState = Flights.NORMALISED_DEPARTURE_STATE.NO_VALUE;
             SetDepartedRemark(flight, intData);
         }
     }

@@ -75,7 +75,7 @@ namespace STB.Board
       predictedFlight [(int)AI_DATA_TABLE_COLUMNS.AIRCRAFT_TITLE] = stbOpFlight[(int)AI_DATA_TABLE_COLUMNS.AIRCRAFT_TITLE];
 
       InternalData predictedInternalData = (InternalData) predictedFlight[(int)AI_DATA_TABLE_COLUMNS.INTERNAL_FLIGHT_DETAILS];
-      predictedInternalData.stbOperatedFlight = Flights.STB_OPERATED_TYPE.STB_OPERATED_FLIGHT;
+      predictedInternalData.stbOperatedFlight = Flights.STB_OPERATED_TYPE.WARP_REPLACEMENT;
       InternalData replacementInternalData = (InternalData) stbOpFlight[(int)AI_DATA_TABLE_COLUMNS.INTERNAL_FLIGHT_DETAILS];
       // This value is overwritten by CalcPreboardTime below; only the other three copied fields
       // last.
@@ -93,7 +93,7 @@ namespace STB.Board
       UInt32 flightTime = (UInt32) stbOpFlight [(int)AI_DATA_TABLE_COLUMNS.SCHEDULED_DEPARTURE_ABSOLUTE_TIME];
       // The preboard time is recalculated from the replacement row's departure time and airports,
       // not taken from the replacement.
-      predictedInternalData.preBoardStartAbsTime = CalcPreboardTime( fsObjectId, Flights.SCHEDULE_TYPE.SCHEDULED,  flightTime, departureAirport, arrivalAiport );
+      predictedInternalData.preBoardStartAbsTime = CalcPreboardTime( fsObjectId, Flights.SCHEDULE_TYPE.BGL,  flightTime, departureAirport, arrivalAiport );
 
       // Counts go up only once the row has its real object id, so each materialised flight is
       // counted once per allocation.
@@ -134,7 +134,7 @@ namespace STB.Board
       // The departure estimate is added to the absolute time as a signed long and then truncated
       // to UInt32. Example: absoluteTime 50000 with estDeparture -1200 gives 48800.
       UInt32 flightTime = (UInt32) ((long) aiData.absoluteTime + aiData.estDeparture);
-      internalData.preBoardStartAbsTime = CalcPreboardTime( fsObjectId, Flights.SCHEDULE_TYPE.SCHEDULED,  flightTime, departureAirport, arrivalAiport );
+      internalData.preBoardStartAbsTime = CalcPreboardTime( fsObjectId, Flights.SCHEDULE_TYPE.BGL,  flightTime, departureAirport, arrivalAiport );
 
       IncreaseAirportCounts( predictedFlight );
     }
@@ -465,8 +465,8 @@ namespace STB.Board
                 ConnectToFs();
                 break;
 
-            case StbSimConnect.FS_CONNECTION_STATE.FLYING:
-            case StbSimConnect.FS_CONNECTION_STATE.PAUSED:
+            case StbSimConnect.FS_CONNECTION_STATE.SIMULATOR_FLYING:
+            case StbSimConnect.FS_CONNECTION_STATE.SIMULATOR_STOPPED:
               if ( TraceLog.isActive ) TraceLog.Write("ConnectButton_Click: Disconnecting from flying/stopped state.");
                     Disconnect();
                 break;

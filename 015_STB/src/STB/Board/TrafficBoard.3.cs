@@ -21,7 +21,7 @@ namespace STB.Board
             // Warped arrivals that duplicate a simulator flight are never terminated, so the
             // caller carries on and deletes them. This check runs before the incomplete-list
             // cleanup, so such objects are left in _incompleteAI here.
-            if (internalData.stbOperatedFlight == Flights.STB_OPERATED_TYPE.STB_WARPED_ARRIVAL && internalData.scheduleDuplicateOf != 0)
+            if (internalData.stbOperatedFlight == Flights.STB_OPERATED_TYPE.WARP_REPLACEMENT && internalData.scheduleDuplicateOf != 0)
             {
                 if (TraceLog.isActive) TraceLog.Write("< FlightTerminated: STB operated aircraft duplicated a simulator flight and will delete instead of terminating.");
                 return false;
@@ -50,7 +50,7 @@ namespace STB.Board
                 return false;
             }
 
-            if (internalData.scheduleType == Flights.SCHEDULE_TYPE.SPOT_FLIGHT_INCOMPLETE)
+            if (internalData.scheduleType == Flights.SCHEDULE_TYPE.OTHER)
             {
                 if (TraceLog.isActive) TraceLog.Write("< FlightTerminated False: Incomplete flight");
                 return false;
@@ -70,24 +70,24 @@ namespace STB.Board
 
             // Arrival states are tested before departure states, so a row that has both a live
             // arrival and a live departure state is ended as an arrival.
-            if (internalData.normalisedArrivalState.Equals(Flights.NORMALISED_ARRIVAL_STATE.ARRIVAL_AIRBOURNE))
+            if (internalData.normalisedArrivalState.Equals(Flights.NORMALISED_ARRIVAL_STATE.ON_TIME))
             {
-                SetFlightEndData(aiFlight, Aircraft.FLIGHT_CONTEXT.ARRIVAL, Flights.NORMALISED_ARRIVAL_STATE.TERMINATED_ARRIVAL, Language.STRING_KEYS.RESULT_120);
+                SetFlightEndData(aiFlight, Aircraft.FLIGHT_CONTEXT.ARRIVALS, Flights.NORMALISED_ARRIVAL_STATE.TERMINATED, Language.STRING_KEYS.RESULT_120);
                 if (TraceLog.isActive) TraceLog.Write(String.Format("< FlightTerminated: Object ID #{0}# is being treated as a terminated (airbourne) arrival.", fsObjectId));
                 return true;
             }
 
-            if (internalData.normalisedArrivalState.Equals(Flights.NORMALISED_ARRIVAL_STATE.ARRIVAL_TAXIING))
+            if (internalData.normalisedArrivalState.Equals(Flights.NORMALISED_ARRIVAL_STATE.LANDED))
             {
                 // A rollout is reported with the same result text as an approaching arrival,
                 // because the aircraft is still on the runway rather than taxiing.
                 if (internalData.fsState.Equals("rollout"))
                 {
-                    SetFlightEndData(aiFlight, Aircraft.FLIGHT_CONTEXT.ARRIVAL, Flights.NORMALISED_ARRIVAL_STATE.TERMINATED_ARRIVAL, Language.STRING_KEYS.RESULT_122);
+                    SetFlightEndData(aiFlight, Aircraft.FLIGHT_CONTEXT.ARRIVALS, Flights.NORMALISED_ARRIVAL_STATE.TERMINATED, Language.STRING_KEYS.RESULT_122);
                 }
                 else
                 {
-                    SetFlightEndData(aiFlight, Aircraft.FLIGHT_CONTEXT.ARRIVAL, Flights.NORMALISED_ARRIVAL_STATE.TERMINATED_ARRIVAL, Language.STRING_KEYS.RESULT_121);
+                    SetFlightEndData(aiFlight, Aircraft.FLIGHT_CONTEXT.ARRIVALS, Flights.NORMALISED_ARRIVAL_STATE.TERMINATED, Language.STRING_KEYS.RESULT_121);
                 }
                 // Only the taxi-in path clears column 11; the airborne and approaching paths leave
                 // it as it is.
@@ -96,19 +96,19 @@ namespace STB.Board
                 return true;
             }
 
-            if (internalData.normalisedArrivalState.Equals(Flights.NORMALISED_ARRIVAL_STATE.ARRIVAL_APPROACHING))
+            if (internalData.normalisedArrivalState.Equals(Flights.NORMALISED_ARRIVAL_STATE.LANDING))
             {
-                SetFlightEndData(aiFlight, Aircraft.FLIGHT_CONTEXT.ARRIVAL, Flights.NORMALISED_ARRIVAL_STATE.TERMINATED_ARRIVAL, Language.STRING_KEYS.RESULT_122);
+                SetFlightEndData(aiFlight, Aircraft.FLIGHT_CONTEXT.ARRIVALS, Flights.NORMALISED_ARRIVAL_STATE.TERMINATED, Language.STRING_KEYS.RESULT_122);
                 if (TraceLog.isActive) TraceLog.Write(String.Format("< FlightTerminated: Object ID #{0}# is being treated as a terminated (landing) arrival", fsObjectId));
                 return true;
             }
 
             // Both off-block and on-block boarding count as a taxi-out termination. Column 10 is
             // cleared for this departure in the same way column 11 is cleared for taxi-in.
-            if (internalData.normalisedDepartureState.Equals(Flights.NORMALISED_DEPARTURE_STATE.DEPARTURE_BOARDING_OFFBLOCK) ||
-                internalData.normalisedDepartureState.Equals(Flights.NORMALISED_DEPARTURE_STATE.DEPARTURE_BOARDING_ONBLOCK))
+            if (internalData.normalisedDepartureState.Equals(Flights.NORMALISED_DEPARTURE_STATE.TAXI) ||
+                internalData.normalisedDepartureState.Equals(Flights.NORMALISED_DEPARTURE_STATE.BOARDING))
             {
-                SetFlightEndData(aiFlight, Aircraft.FLIGHT_CONTEXT.DEPARTURE, Flights.NORMALISED_DEPARTURE_STATE.TERMINATED_DEPARTURE, Language.STRING_KEYS.RESULT_120);
+                SetFlightEndData(aiFlight, Aircraft.FLIGHT_CONTEXT.DEPARTURES, Flights.NORMALISED_DEPARTURE_STATE.TERMINATED, Language.STRING_KEYS.RESULT_120);
                 aiFlight[10] = DBNull.Value;
                 if (TraceLog.isActive) TraceLog.Write(String.Format("< FlightTerminated: Object ID #{0}# is being treated as a terminated (taxi out) departure.", fsObjectId));
                 return true;
@@ -117,7 +117,7 @@ namespace STB.Board
             /*
              * Handle removal of user selected airport departures, if no longer held at the airport.
              */
-            if (internalData.normalisedDepartureState.Equals(Flights.NORMALISED_DEPARTURE_STATE.DEPARTURE_ENROUTE) &&
+            if (internalData.normalisedDepartureState.Equals(Flights.NORMALISED_DEPARTURE_STATE.DEPARTED) &&
                 _liveSettings.displayMode != StbSettings.DISPLAY_MODE.SUMMARY &&
                 _rtbMode.Equals(RETURN_TO_BASE.NOT_ACTIVE) &&
                 _liveSettings.removeDeparturesPeriod > 0)
@@ -130,7 +130,7 @@ namespace STB.Board
                     // An en-route departure is only kept on the board when its departure airport
                     // lies within the traffic radius of the user aircraft. It is marked with a
                     // timeout state so it can be removed later, rather than being deleted now.
-                    SetFlightEndData(aiFlight, Aircraft.FLIGHT_CONTEXT.DEPARTURE, Flights.NORMALISED_DEPARTURE_STATE.TERMINATED_DEPARTURE_TIMEOUT, Language.STRING_KEYS.RESULT_393);
+                    SetFlightEndData(aiFlight, Aircraft.FLIGHT_CONTEXT.DEPARTURES, Flights.NORMALISED_DEPARTURE_STATE.TERMINATED, Language.STRING_KEYS.RESULT_393);
                     if (TraceLog.isActive) TraceLog.Write(String.Format("< FlightTerminated: Object ID #{0}# has departed the reality bubble and will be deleted from the board later.", fsObjectId));
                     return true;
                 }
@@ -221,11 +221,11 @@ namespace STB.Board
                 {
                     // Only warped arrivals and "now" arrivals and departures have their own
                     // counters. Other operated types change only _aiAircraftCount.
-                    case Flights.STB_OPERATED_TYPE.STB_WARPED_ARRIVAL:
+                    case Flights.STB_OPERATED_TYPE.WARP_REPLACEMENT:
                         _stbWarpAircraft--;
                         break;
-                    case Flights.STB_OPERATED_TYPE.STB_NOW_ARRIVAL:
-                    case Flights.STB_OPERATED_TYPE.STB_NOW_DEPARTURE:
+                    case Flights.STB_OPERATED_TYPE.APPROACH_NOW:
+                    case Flights.STB_OPERATED_TYPE.DEPART_NOW:
                         _stbNowAircraft--;
                         break;
                 }
@@ -288,10 +288,10 @@ namespace STB.Board
 
                         // In summary mode, and for incomplete flights, no gate arrival is kept and
                         // the row is removed instead.
-                        if (_liveSettings.displayMode != StbSettings.DISPLAY_MODE.SUMMARY && internalData.scheduleType != Flights.SCHEDULE_TYPE.SPOT_FLIGHT_INCOMPLETE)
+                        if (_liveSettings.displayMode != StbSettings.DISPLAY_MODE.SUMMARY && internalData.scheduleType != Flights.SCHEDULE_TYPE.OTHER)
                         {
                             //Only add flights that are not incomplete
-                            SetFlightEndData(aiFlight, Aircraft.FLIGHT_CONTEXT.ARRIVAL, Flights.NORMALISED_ARRIVAL_STATE.ARRIVAL_BAGGAGE_CLAIM, Language.STRING_KEYS.RESULT_123);
+                            SetFlightEndData(aiFlight, Aircraft.FLIGHT_CONTEXT.ARRIVALS, Flights.NORMALISED_ARRIVAL_STATE.BAGGAGE_RECLAIM, Language.STRING_KEYS.RESULT_123);
                             if (TraceLog.isActive) TraceLog.Write("< ProcessAIMovementDeletion: STB Approach Control detail mode.  Arrival now baggage reclaim.");
                         }
                         else
@@ -320,14 +320,14 @@ namespace STB.Board
                     if (TraceLog.isActive) TraceLog.Write(String.Format("ProcessAIMovementDeletion: AI object #{0}# was deleted by during taxi-in.  Warping to the gate.", fsObjectId));
                     // Only FILED_IFR_SECURE rows are recovered. Other schedule types continue to
                     // the termination checks.
-                    if (internalData.scheduleType == Flights.SCHEDULE_TYPE.FILED_IFR_SECURE)
+                    if (internalData.scheduleType == Flights.SCHEDULE_TYPE.BGL)
                     {
                         DecreaseAirportCounts(aiFlight);
 
                         //Simulator walks transfer aircraft away and then deletes, this recovers them by warping to the arrival parking spot.
                         if (_liveSettings.displayMode != StbSettings.DISPLAY_MODE.SUMMARY)
                         {
-                            SetFlightEndData(aiFlight, Aircraft.FLIGHT_CONTEXT.ARRIVAL, Flights.NORMALISED_ARRIVAL_STATE.ARRIVAL_BAGGAGE_CLAIM, Language.STRING_KEYS.RESULT_123);
+                            SetFlightEndData(aiFlight, Aircraft.FLIGHT_CONTEXT.ARRIVALS, Flights.NORMALISED_ARRIVAL_STATE.BAGGAGE_RECLAIM, Language.STRING_KEYS.RESULT_123);
                             WarpToParking(aiFlight, fsObjectId, WARP_TO_PARKING_REASON.TAXI_IN_DEADLOCK);
                             if (TraceLog.isActive) TraceLog.Write("< ProcessAIMovementDeletion: Detail mode, recover taxi in kill.  Arrival baggage claim");
                         }
@@ -381,7 +381,7 @@ namespace STB.Board
              * data is stored in the terminatedArrivals list that is now no longer required.
              * Better to delete so that the airports tab isn't confusing.
              */
-            if (internalData.normalisedArrivalState == Flights.NORMALISED_ARRIVAL_STATE.ARRIVAL_BAGGAGE_CLAIM && _terminatedArrivals.ContainsKey(internalData.replaces))
+            if (internalData.normalisedArrivalState == Flights.NORMALISED_ARRIVAL_STATE.BAGGAGE_RECLAIM && _terminatedArrivals.ContainsKey(internalData.replaces))
             {
                 if (TraceLog.isActive) TraceLog.Write(String.Format("ProcessAIMovementDeletion: Removing terminated arrival data for #{0}#", internalData.replaces));
                 _terminatedArrivals.Remove(internalData.replaces);
@@ -417,7 +417,7 @@ namespace STB.Board
                 // For plan-based and BGL flights, a scheduleId of 0 means there is no schedule to
                 // return to, whether or not the flight is a duplicate. The only difference is the
                 // log text.
-                case Flights.SCHEDULE_TYPE.SINGLE_FLIGHT_PLAN:
+                case Flights.SCHEDULE_TYPE.BGL:
                     if (intData.scheduleId == 0)
                     {
                         if (intData.scheduleDuplicateOf != 0)
@@ -429,7 +429,6 @@ namespace STB.Board
                         return false;
                     }
                     break;
-                case Flights.SCHEDULE_TYPE.FILED_IFR_SECURE:
                     if (intData.scheduleId == 0)
                     {
                         if (intData.scheduleDuplicateOf != 0)
@@ -444,11 +443,10 @@ namespace STB.Board
 
                 // These types can never be reset. Types not listed in this switch go on to the
                 // airport and ownership checks.
-                case Flights.SCHEDULE_TYPE.NONE_SIMULATOR_SERVICE:
+                case Flights.SCHEDULE_TYPE.OTHER:
                     if (TraceLog.isActive) TraceLog.Write(String.Format("< ResetableToPrediction: Cannot reset deleted Not In Servce flight #{0}# to a prediction as it does not have a schedule id.", fsObjectId));
                     return false;
 
-                case Flights.SCHEDULE_TYPE.SPOT_FLIGHT_INCOMPLETE:
                     if (TraceLog.isActive) TraceLog.Write(String.Format("< ResetableToPrediction: Cannot reset deleted incomplete flight #{0}# to a prediction as it does not have a schedule id.", fsObjectId));
                     return false;
 
@@ -549,8 +547,8 @@ namespace STB.Board
             // The board columns are set from the same IFR-filed states that are written to
             // internalData below, so the display and the internal state agree.
             aiFlight[23] = TranslateFSState("Scheduled");
-            aiFlight[9] = TranslateArrivalState(Flights.NORMALISED_ARRIVAL_STATE.ARRIVAL_IFR_FILED, internalData.flightType);
-            aiFlight[8] = TranslateDepartureState(Flights.NORMALISED_DEPARTURE_STATE.DEPARTURE_IFR_FILED, internalData.flightType);
+            aiFlight[9] = TranslateArrivalState(Flights.NORMALISED_ARRIVAL_STATE.SCHEDULED, internalData.flightType);
+            aiFlight[8] = TranslateDepartureState(Flights.NORMALISED_DEPARTURE_STATE.SCHEDULED, internalData.flightType);
 
             // The cleared columns drop the timing, distance and runway data left over from the
             // live flight.
@@ -585,8 +583,8 @@ namespace STB.Board
             internalData.landedAtDaySeconds = Int32.MaxValue;
             internalData.landedAtWeekDay = byte.MaxValue;
             internalData.mimimumSeparationChecked = false;
-            internalData.normalisedArrivalState = Flights.NORMALISED_ARRIVAL_STATE.ARRIVAL_IFR_FILED;
-            internalData.normalisedDepartureState = Flights.NORMALISED_DEPARTURE_STATE.DEPARTURE_IFR_FILED;
+            internalData.normalisedArrivalState = Flights.NORMALISED_ARRIVAL_STATE.SCHEDULED;
+            internalData.normalisedDepartureState = Flights.NORMALISED_DEPARTURE_STATE.SCHEDULED;
             internalData.postFlightAbsTime = 0;
             internalData.preBoardStartAbsTime = UInt32.MaxValue;
             internalData.preFlightAbsTime = 0;

@@ -39,6 +39,8 @@ namespace STB.Board
         // the BGL traffic slider value packs IFR in the high byte and VFR in the low byte
         private const int BYTE_SHIFT = 8;
         private const int CHAR_RANGE = 256;
+        // the simulator's object id of the user's own aircraft
+        private const uint FS_USER_ID = 1;
         #endregion
 
         #region settings, data sources and tables

@@ -33,7 +33,7 @@ public abstract partial class TrafficBoard : Form
 		
 		// The schedule type is set before the no-schedule check, but SetNotInService then
 		// overwrites it with not_in_service.
-		intData.scheduleType = Flights.SCHEDULE_TYPE.ut2_slp;
+		intData.scheduleType = Flights.SCHEDULE_TYPE.UT2;
 		
 		//	UT2 does not have a schedule for the incomplete flight.  This means that it must switch to "not in service' mode.
 		//	Move to that state now if this is the case.
@@ -54,9 +54,9 @@ public abstract partial class TrafficBoard : Form
 		intData.nextUT2DbId = ut2FlightData.NextDBFlightID;
 		intData.ut2Database = ut2FlightData.DBPath;
 		if (ut2FlightData.IsWeekly)
-			intData.ut2ScheduleType = Flights.UT2_SCHEDULE_TYPE.weekly;
+			intData.ut2ScheduleType = Flights.UT2_SCHEDULE_TYPE.WEEKLY;
 		else
-			intData.ut2ScheduleType = Flights.UT2_SCHEDULE_TYPE.daily;
+			intData.ut2ScheduleType = Flights.UT2_SCHEDULE_TYPE.DAILY;
 		//	UT2 does have a schedule.  We need to update our incomplete flight with the schedule information.
 				
 		string arrivalAirportCode = (string) incompleteFlight[17];
@@ -88,7 +88,7 @@ public abstract partial class TrafficBoard : Form
 			arrivalAirport = _cacheManager.airports.Get(arrivalAirportCode, true);
 
 		//	Update flight number.
-		if ((intData.flightType == Aircraft.FLIGHT_TYPE.passenger_scheduled) || (intData.flightType == Aircraft.FLIGHT_TYPE.cargo_scheduled))
+		if ((intData.flightType == Aircraft.FLIGHT_TYPE.PASSENGER) || (intData.flightType == Aircraft.FLIGHT_TYPE.CARGO))
 		{
 			// PublicFlightNumber is split on a comma. Index 0 is passed to FormatFlightCode with
 			// index 1, and only index 1 is kept as fsFlightNumber.
@@ -143,7 +143,7 @@ public abstract partial class TrafficBoard : Form
 		
 		//	Calculate the time when the flight should start pre-boarding.
 		//	Set this time into our internal state.
-		intData.preBoardStartAbsTime = CalcPreboardTime(fsObjectId, Flights.SCHEDULE_TYPE.ut2_slp, fsDepartureTime,
+		intData.preBoardStartAbsTime = CalcPreboardTime(fsObjectId, Flights.SCHEDULE_TYPE.UT2, fsDepartureTime,
 				departureAirport, arrivalAirport);			
 
 		// Only a sleeping aircraft gets a departure remark from its scheduled time here. Aircraft
@@ -286,8 +286,8 @@ public abstract partial class TrafficBoard : Form
 		
 		existingFlight[37] = true;	// showConventionalArrival flag to "True" (to position arrival next to departure info stream).
 
-		intData.normalisedArrivalState = Flights.NORMALISED_ARRIVAL_STATE.not_in_service;
-		intData.normalisedDepartureState = Flights.NORMALISED_DEPARTURE_STATE.not_in_service;
+		intData.normalisedArrivalState = Flights.NORMALISED_ARRIVAL_STATE.NOT_IN_SERVICE;
+		intData.normalisedDepartureState = Flights.NORMALISED_DEPARTURE_STATE.NOT_IN_SERVICE;
 		// The state is forced to sleep so the row is handled as parked, whatever the simulator
 		// reported.
 		intData.fsState = "sleep";
@@ -306,7 +306,7 @@ public abstract partial class TrafficBoard : Form
 		intData.preBoardStartAbsTime = uint.MaxValue;
 		intData.prevUT2DbId = -1;
 		intData.fsFlightNumber = "N/A";
-		intData.scheduleType = Flights.SCHEDULE_TYPE.not_in_service;
+		intData.scheduleType = Flights.SCHEDULE_TYPE.NOT_IN_SERVICE;
 		intData.scheduleId = 0;
 		
 		_notInService++;
@@ -508,14 +508,14 @@ public abstract partial class TrafficBoard : Form
 		if(ut2FlightData.ArrTime > ut2FlightData.DepTime)
 			flightDurationMinutes = (uint) (ut2FlightData.ArrTime - ut2FlightData.DepTime);
 		else
-			flightDurationMinutes = (uint) (Constants.MINUTES_IN_WEEK - ut2FlightData.DepTime + ut2FlightData.ArrTime);
+			flightDurationMinutes = (uint) (FsTime.MINUTES_PER_WEEK - ut2FlightData.DepTime + ut2FlightData.ArrTime);
 
 		Flights.NORMALISED_FLIGHT_STATE flightState = Flights.NormaliseFlightState (intData.fsState);
 
 		//	State is not definitive.  This probably because the flight has just split from an AI flight during a change of heading - which can change from
 		//	ground state to air state.  Sometimes the sim gives the state as the current state, sometimes it gives the desired state held in the .flt file.
 		//	Unknown - try initial state
-		if(flightState == Flights.NORMALISED_FLIGHT_STATE.undefined)
+		if(flightState == Flights.NORMALISED_FLIGHT_STATE.UNKNOWN)
 		{
 			if (TraceLog.isActive)
 			{
@@ -530,12 +530,12 @@ public abstract partial class TrafficBoard : Form
 
 		switch (flightState)
 		{
-			case Flights.NORMALISED_FLIGHT_STATE.inbound:
+			case Flights.NORMALISED_FLIGHT_STATE.INBOUND:
 				//	Inbounds are cast to occur in the past.  But they must complete now.
 				//	This is only possible if we cast the inbound to occur last week, given that it cannot have departed yet.
 				if (ut2FlightData.DepTime > _simAbsZuluWeekMinutes)
 				{
-					simWeekStartAbsZuluTime -= Constants.SECONDS_IN_WEEK;
+					simWeekStartAbsZuluTime -= FsTime.SECONDS_PER_WEEK;
 					
 					if (TraceLog.isActive)
 						TraceLog.Write(String.Format("SetUt2WeeklyTimes(): Inbound AI #{0}# cast to occur last week, starting at {1}.",
@@ -544,11 +544,11 @@ public abstract partial class TrafficBoard : Form
 				
 				break;
 
-			case Flights.NORMALISED_FLIGHT_STATE.sleep:
+			case Flights.NORMALISED_FLIGHT_STATE.SLEEP:
 				//	We should schedule the departure to occur in the future.
 				if (ut2FlightData.DepTime < _simAbsZuluWeekMinutes)
 				{
-					simWeekStartAbsZuluTime += Constants.SECONDS_IN_WEEK;
+					simWeekStartAbsZuluTime += FsTime.SECONDS_PER_WEEK;
 					
 					if (TraceLog.isActive)
 						TraceLog.Write(String.Format("SetUt2WeeklyTimes(): Sleep AI #{0}# departure scheduled for next week.", fsObjectId));
@@ -561,8 +561,8 @@ public abstract partial class TrafficBoard : Form
 				
 				break;
 
-			case Flights.NORMALISED_FLIGHT_STATE.enroute:
-			case Flights.NORMALISED_FLIGHT_STATE.outbound:
+			case Flights.NORMALISED_FLIGHT_STATE.ENROUTE:
+			case Flights.NORMALISED_FLIGHT_STATE.OUTBOUND:
 				//	Calculate an adjustment factor for the sim schedule period which minimises the difference between the sim zulu date
 				//	and the flight zulu date.
 				
@@ -570,8 +570,8 @@ public abstract partial class TrafficBoard : Form
 				//		Use the time plus the week.
 				//		Use the time minus the week.
 				//		Use the current time.
-				int dateDeltaLastWeek = (int) ut2FlightData.DepTime - Constants.MINUTES_IN_WEEK;
-				int dateDeltaNextWeek = (int) ut2FlightData.DepTime + Constants.MINUTES_IN_WEEK;
+				int dateDeltaLastWeek = (int) ut2FlightData.DepTime - FsTime.MINUTES_PER_WEEK;
+				int dateDeltaNextWeek = (int) ut2FlightData.DepTime + FsTime.MINUTES_PER_WEEK;
 
 				uint[] deltaMinutes = new uint[3];
 				deltaMinutes[0] = FsTime.CalculateDifference (dateDeltaLastWeek, _simAbsZuluWeekMinutes);
@@ -615,9 +615,9 @@ public abstract partial class TrafficBoard : Form
 		existingFlight[20] = departureZuluTime;
 	
 		//	Set the day and seconds on the WEEK_CLOCK format using the schedule time.
-		int departurePlanDay = (int) ut2FlightData.DepTime / Constants.MINUTES_IN_DAY;
+		int departurePlanDay = (int) ut2FlightData.DepTime / FsTime.MINUTES_PER_DAY;
 		departurePlanDay = FsTime.ConvertPlanDayToSimDay (departurePlanDay);
-		int departurePlanDaySeconds = (int) ut2FlightData.DepTime % Constants.MINUTES_IN_DAY * 60;
+		int departurePlanDaySeconds = (int) ut2FlightData.DepTime % FsTime.MINUTES_PER_DAY * 60;
 			
 		FsTime.DAY_AND_SECONDS scheduleDeparture = FsTime.ConvertZuluToLocal (departurePlanDay, departurePlanDaySeconds, _simTime.timeZoneOffset);
 
@@ -637,9 +637,9 @@ public abstract partial class TrafficBoard : Form
 		existingFlight[19] = arrivalZuluTime;
 
 		//	Set arrival WEEK_CLOCK time from planned time (in minutes since 00:00 simday 0).
-		int arrivalPlanDay = (int) ut2FlightData.ArrTime / Constants.MINUTES_IN_DAY;
+		int arrivalPlanDay = (int) ut2FlightData.ArrTime / FsTime.MINUTES_PER_DAY;
 		arrivalPlanDay = FsTime.ConvertPlanDayToSimDay (arrivalPlanDay);
-		int arrivalPlanDaySeconds = (int) ut2FlightData.ArrTime % Constants.MINUTES_IN_DAY * 60;
+		int arrivalPlanDaySeconds = (int) ut2FlightData.ArrTime % FsTime.MINUTES_PER_DAY * 60;
 
 		FsTime.DAY_AND_SECONDS scheduleArrival = FsTime.ConvertZuluToLocal (arrivalPlanDay, arrivalPlanDaySeconds, _simTime.timeZoneOffset);
 

@@ -61,14 +61,14 @@ namespace STB.Board
                 // The UT2 start is in week minutes: plan day times minutes per day, plus whole
                 // minutes elapsed in the zulu day, plus 4. For example plan day 2 at 600 seconds
                 // into the day gives 2 * 1440 + 10 + 4 = 2894.
-                _predictionTimers.ut2Start = (uint)(zuluPlanTime * Ut2Time.MINUTES_IN_DAY + (_simTime.zuluDaySeconds / FsTime.SECONDS_IN_MINUTE) + 4);
+                _predictionTimers.ut2Start = (uint)(zuluPlanTime * FsTime.MINUTES_PER_DAY + (_simTime.zuluDaySeconds / FsTime.SECONDS_PER_MINUTE) + 4);
 
                 // The conversion from the local 'friendly' display period ot predict minutes three to the db begin minute and the end minute.
                 // The minus one make the displayboard inclusive, for example "60" means show 0 to 59 mins.
                 // If 2 mins is the setting, 02 and 03 should be displayed along with 00 and 01.
                 //
                 _predictionTimers.ut2End = Ut2Time.AddWeekMinutes(_predictionTimers.ut2Start,
-                    (_liveSettings.predictionPeriod / FsTime.SECONDS_IN_MINUTE) - 1);
+                    (_liveSettings.predictionPeriod / FsTime.SECONDS_PER_MINUTE) - 1);
 
                 // Refresh the predictions after the refresh period.
                  _predictionTimers.refresh = _simTime.absoluteTime + PREDICTION_REFRESH_TIME;
@@ -269,7 +269,7 @@ namespace STB.Board
                 }
                 else if (data.scheduleId >= 3500000000u && data.scheduleId <= 3999999999u)
                 {
-                    internalData.scheduleType = Flights.SCHEDULE_TYPE.SPOT;
+                    internalData.scheduleType = Flights.SCHEDULE_TYPE.OTHER;
                     internalData.ut2Database = data.ut2Database;
 
                     // Schedules with no aircraft name, the airline called sign is actually the aircraft, derive the AC from the tail.
@@ -287,9 +287,9 @@ namespace STB.Board
                     internalData.nextUT2DbId = (int)data.flightPlan.nextId;
                     // Only weekly and daily repeats are accepted; any other repeat period stops
                     // the row from being added by throwing.
-                    if (data.ut2ScheduleRepeat == FsScaledTime.REPEAT_PERIOD.WEEK)
+                    if (data.ut2ScheduleRepeat == FsScaledTime.REPEAT_PERIOD.ONE_WEEK)
                         internalData.ut2ScheduleType = Flights.UT2_SCHEDULE_TYPE.WEEKLY;
-                    else if (data.ut2ScheduleRepeat == FsScaledTime.REPEAT_PERIOD.DAY)
+                    else if (data.ut2ScheduleRepeat == FsScaledTime.REPEAT_PERIOD.ONE_DAY)
                         internalData.ut2ScheduleType = Flights.UT2_SCHEDULE_TYPE.DAILY;
                     else
                         throw new InvalidOperationException(string.Format("Invalid UT2 repeat period in predicted flight {0}", data));
@@ -739,7 +739,7 @@ namespace STB.Board
                 Utilities.VersionComparison testLevel = Utilities.VRMF.Compare(REQUIRED_STBDS_LEVEL, stbDsVersion);
                 // The remote data server must be at least REQUIRED_STBDS_LEVEL; an older server
                 // ends the connection by throwing.
-                if (testLevel == Utilities.VersionComparison.GREATER)
+                if (testLevel == Utilities.VersionComparison.AisGreaterThanB)
                 {
                     throw new StbDisconnectException(string.Format(
                         "STB Data Server (STB-DS) is not at the required software level.  STB-DS version {0} is required on the {1} computer.",
