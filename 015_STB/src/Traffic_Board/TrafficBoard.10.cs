@@ -515,18 +515,18 @@ namespace STB.Board
         private void AddConfigureFlightToMenu()
         {
             // A submenu of three configure actions, by airline, callsign and model code.
-            var menuItem = new MenuItem(Language.GetNLSText(STRING_KEYS.CONFIGURE_RECORD));
+            var menuItem = new MenuItem(Language.GetNLSText(STRING_KEYS.CM_CONFIGURE_FLIGHT));
             menuItem.MenuItems.Add(
                 new
-                MenuItem(Language.GetNLSText(STRING_KEYS.CONFIGURE_BY_AIRLINE),
+                MenuItem(Language.GetNLSText(STRING_KEYS.CM_CONFIGURE_AIRLINE),
                     new EventHandler(ConfigureFlight_Airline)));
             menuItem.MenuItems.Add(
                 new
-                MenuItem(Language.GetNLSText(STRING_KEYS.CONFIGURE_BY_CALLSIGN),
+                MenuItem(Language.GetNLSText(STRING_KEYS.CM_CONFIGURE_CALLSIGN_OVERRIDE),
                     new EventHandler(ConfigureFlight_Callsign)));
             menuItem.MenuItems.Add(
                 new
-                MenuItem(Language.GetNLSText(STRING_KEYS.CONFIGURE_BY_MODELCODE),
+                MenuItem(Language.GetNLSText(STRING_KEYS.CM_CONFIGURE_AIRCRAFT),
                     new EventHandler(ConfigureFlight_Aircraft)));
             _flightContextMenu.MenuItems.Add(menuItem);
             // A "-" caption makes a separator item, which still takes a position in the menu.
@@ -540,14 +540,14 @@ namespace STB.Board
         /// </summary>
         private void AddAIRoundToMenu()
         {
-            var menuItem = new MenuItem(Language.GetNLSText(STRING_KEYS.AI_ROUND_COMMANDS));
-            menuItem.MenuItems.Add(Language.GetNLSText(STRING_KEYS.AIR_FLYBY), new EventHandler(AIRound_FlyBy));
-            menuItem.MenuItems.Add(Language.GetNLSText(STRING_KEYS.AIR_FORWARD), new EventHandler(AIRound_Forward));
-            menuItem.MenuItems.Add(Language.GetNLSText(STRING_KEYS.AIR_LOCKED), new EventHandler(AIRound_LockedSpot));
-            menuItem.MenuItems.Add(Language.GetNLSText(STRING_KEYS.AIR_RUNWAY_FIXED), new EventHandler(AIRound_Runway_Fixed));
-            menuItem.MenuItems.Add(Language.GetNLSText(STRING_KEYS.AIR_RUNWAY_MOBILE), new EventHandler(AIRound_Runway_Mobile));
-            menuItem.MenuItems.Add(Language.GetNLSText(STRING_KEYS.AIR_TOPDOWN), new EventHandler(AIRound_TopDown));
-            menuItem.MenuItems.Add(Language.GetNLSText(STRING_KEYS.AIR_RESET_PENDING), new EventHandler(AIRound_ResetPending));
+            var menuItem = new MenuItem(Language.GetNLSText(STRING_KEYS.CM_AIROUND));
+            menuItem.MenuItems.Add(Language.GetNLSText(STRING_KEYS.CM_AIROUND_FLYBY), new EventHandler(AIRound_FlyBy));
+            menuItem.MenuItems.Add(Language.GetNLSText(STRING_KEYS.CM_AIROUND_FORWARD), new EventHandler(AIRound_Forward));
+            menuItem.MenuItems.Add(Language.GetNLSText(STRING_KEYS.CM_AIROUND_LOCKED_SPOT), new EventHandler(AIRound_LockedSpot));
+            menuItem.MenuItems.Add(Language.GetNLSText(STRING_KEYS.CM_AIROUND_RUNWAY_FIXED), new EventHandler(AIRound_Runway_Fixed));
+            menuItem.MenuItems.Add(Language.GetNLSText(STRING_KEYS.CM_AIROUND_RUNWAY_MOBILE), new EventHandler(AIRound_Runway_Mobile));
+            menuItem.MenuItems.Add(Language.GetNLSText(STRING_KEYS.CM_AIROUND_TOPDOWN), new EventHandler(AIRound_TopDown));
+            menuItem.MenuItems.Add(Language.GetNLSText(STRING_KEYS.CM_AIROUND_RESET_PENDING), new EventHandler(AIRound_ResetPending));
             _flightContextMenu.MenuItems.Add(menuItem);
             // This index points at the AI-Round submenu itself, not at its child commands.
             _aiRoundIndex = (byte)(_flightContextMenu.MenuItems.Count - 1);
@@ -563,7 +563,7 @@ namespace STB.Board
             // therefore fix these values, and inserting an item earlier shifts every later index.
             // The positions are: configure submenu 0, separator 1, View AI 2, AI-Round 3, Return
             // to Cockpit 4, Flight Details 5, separator 6.
-            _flightContextMenu.MenuItems.Add(Language.GetNLSText(STRING_KEYS.VIEW_AI), new EventHandler(ViewAI));
+            _flightContextMenu.MenuItems.Add(Language.GetNLSText(STRING_KEYS.VIEW_AIRCRAFT_COMMAND), new EventHandler(ViewAI));
             _viewAIIndex = (byte)(_flightContextMenu.MenuItems.Count - 1);
 
             // The AI-Round submenu sits between View AI and Return to Cockpit, so
@@ -571,7 +571,7 @@ namespace STB.Board
             AddAIRoundToMenu();
             _flightContextMenu.MenuItems.Add(Language.GetNLSText(STRING_KEYS.RETURN_TO_COCKPIT_DEPARTURES), new EventHandler(ReturnToCockpitView));
             _returnToCockpitIndex = (byte)(_flightContextMenu.MenuItems.Count - 1);
-            _flightContextMenu.MenuItems.Add(Language.GetNLSText(STRING_KEYS.VIEW_FLIGHT_DETAILS), new EventHandler(ViewFlightDetails));
+            _flightContextMenu.MenuItems.Add(Language.GetNLSText(STRING_KEYS.VIEW_AIRCRAFT_DATA_COMMAND), new EventHandler(ViewFlightDetails));
             _flightContextMenu.MenuItems.Add("-");
         }
 
@@ -584,7 +584,7 @@ namespace STB.Board
             // is at 7 without shadow support and at 8 with it.
             if (_isShadowAiSupported)
             {
-                _flightContextMenu.MenuItems.Add(Language.GetNLSText(STRING_KEYS.SHADOW_AI), new EventHandler(ShadowAI));
+                _flightContextMenu.MenuItems.Add(Language.GetNLSText(STRING_KEYS.CM_SHADOW_AI), new EventHandler(ShadowAI));
                 _shadowAIIndex = (byte)(_flightContextMenu.MenuItems.Count - 1);
             }
             else
@@ -592,41 +592,41 @@ namespace STB.Board
                 _shadowAIIndex = 0;
             }
             // Indices are stored as byte, so a menu of more than 256 items would wrap them.
-            _flightContextMenu.MenuItems.Add(Language.GetNLSText(STRING_KEYS.FOLLOW_AI), new EventHandler(FollowAI));
+            _flightContextMenu.MenuItems.Add(Language.GetNLSText(STRING_KEYS.CM_FOLLOW_AI), new EventHandler(FollowAI));
             _followIndex = (byte)(_flightContextMenu.MenuItems.Count - 1);
-            _flightContextMenu.MenuItems.Add(Language.GetNLSText(STRING_KEYS.CHASE_AI), new EventHandler(ChaseAI));
+            _flightContextMenu.MenuItems.Add(Language.GetNLSText(STRING_KEYS.CM_CHASE_AI), new EventHandler(ChaseAI));
             _chaseIndex = (byte)(_flightContextMenu.MenuItems.Count - 1);
-            _flightContextMenu.MenuItems.Add(Language.GetNLSText(STRING_KEYS.RTB_AI), new EventHandler(ReturnToBase));
+            _flightContextMenu.MenuItems.Add(Language.GetNLSText(STRING_KEYS.RETURN_TO_BASE_CONTEXT_MENU), new EventHandler(ReturnToBase));
             _returnToBaseIndex = (byte)(_flightContextMenu.MenuItems.Count - 1);
             _flightContextMenu.MenuItems.Add("-");
         }
 
         private void AddListenAiToMenu()
         {
-            _flightContextMenu.MenuItems.Add(Language.GetNLSText(STRING_KEYS.LISTEN_RADIO_AI), new EventHandler(ListenAI));
+            _flightContextMenu.MenuItems.Add(Language.GetNLSText(STRING_KEYS.LISTEN_AI), new EventHandler(ListenAI));
             _listenToAIIndex = (byte)(_flightContextMenu.MenuItems.Count - 1);
 
-            _flightContextMenu.MenuItems.Add(Language.GetNLSText(STRING_KEYS.LOCK_COM_1_AI), new EventHandler(LockCom1));
+            _flightContextMenu.MenuItems.Add(Language.GetNLSText(STRING_KEYS.LOCK_COM1), new EventHandler(LockCom1));
             _lockCom1Index = (byte)(_flightContextMenu.MenuItems.Count - 1);
 
-            _flightContextMenu.MenuItems.Add(Language.GetNLSText(STRING_KEYS.RESET_m_AI_RADIO), new EventHandler(ResetListenAI));
+            _flightContextMenu.MenuItems.Add(Language.GetNLSText(STRING_KEYS.RESET_COM1), new EventHandler(ResetListenAI));
             _aiRadioOffIndex = (byte)(_flightContextMenu.MenuItems.Count - 1);
             _flightContextMenu.MenuItems.Add("-");
         }
 
         private void AddAiInteractivesToMenu()
         {
-            _flightContextMenu.MenuItems.Add(Language.GetNLSText(STRING_KEYS.DEPART_NOW_MENU), new EventHandler(DepartNow));
+            _flightContextMenu.MenuItems.Add(Language.GetNLSText(STRING_KEYS.ORDER_DEPARTURE_CONTEXT_MENU), new EventHandler(DepartNow));
             _departNowIndex = (byte)(_flightContextMenu.MenuItems.Count - 1);
             _flightContextMenu.MenuItems.Add("Arrive Now", new EventHandler(ApproachNow));
             _arriveNowIndex = (byte)(_flightContextMenu.MenuItems.Count - 1);
 
-            _flightContextMenu.MenuItems.Add(Language.GetNLSText(STRING_KEYS.MOVE_ARR_STAND), new EventHandler(MoveToArrivalStand));
+            _flightContextMenu.MenuItems.Add(Language.GetNLSText(STRING_KEYS.MOVE_TO_ARRIVAL_STAND), new EventHandler(MoveToArrivalStand));
             _moveToStandIndex = (byte)(_flightContextMenu.MenuItems.Count - 1);
-            _flightContextMenu.MenuItems.Add(Language.GetNLSText(STRING_KEYS.STOP_GO_SLEW), new EventHandler(ToggleAISlew));
+            _flightContextMenu.MenuItems.Add(Language.GetNLSText(STRING_KEYS.TOGGLE_SLEW_ON_CONTEXT_MENU), new EventHandler(ToggleAISlew));
             _slewAIIndex = (byte)(_flightContextMenu.MenuItems.Count - 1);
 
-            _flightContextMenu.MenuItems.Add(Language.GetNLSText(STRING_KEYS.REMOVE_AI), new EventHandler(DeleteAI));
+            _flightContextMenu.MenuItems.Add(Language.GetNLSText(STRING_KEYS.DELETE_AIRCRAFT_CONTEXT_MENU), new EventHandler(DeleteAI));
             _deleteAIIndex = (byte)(_flightContextMenu.MenuItems.Count - 1);
         }
 
@@ -662,16 +662,16 @@ namespace STB.Board
             // Each grid type gets its own header menu, so Hide and Reset act on the columns of the
             // view in use.
             _depHeaderMenu = new ContextMenu();
-            _depHeaderMenu.MenuItems.Add(Language.GetNLSText(STRING_KEYS.HIDE_COLUMN), new EventHandler(HideDepColumn));
-            _depHeaderMenu.MenuItems.Add(Language.GetNLSText(STRING_KEYS.RESET_DISPLAY), new EventHandler(ResetDepColumns));
+            _depHeaderMenu.MenuItems.Add(Language.GetNLSText(STRING_KEYS.HIDE_COLUMN_CONTEXT_MENU), new EventHandler(HideDepColumn));
+            _depHeaderMenu.MenuItems.Add(Language.GetNLSText(STRING_KEYS.RESET_COLUMNS_CONTEXT_MENU), new EventHandler(ResetDepColumns));
 
             _arrHeaderMenu = new ContextMenu();
-            _arrHeaderMenu.MenuItems.Add(Language.GetNLSText(STRING_KEYS.HIDE_COLUMN), new EventHandler(HideArrColumn));
-            _arrHeaderMenu.MenuItems.Add(Language.GetNLSText(STRING_KEYS.RESET_DISPLAY), new EventHandler(ResetArrColumns));
+            _arrHeaderMenu.MenuItems.Add(Language.GetNLSText(STRING_KEYS.HIDE_COLUMN_CONTEXT_MENU), new EventHandler(HideArrColumn));
+            _arrHeaderMenu.MenuItems.Add(Language.GetNLSText(STRING_KEYS.RESET_COLUMNS_CONTEXT_MENU), new EventHandler(ResetArrColumns));
 
             _allHeaderMenu = new ContextMenu();
-            _allHeaderMenu.MenuItems.Add(Language.GetNLSText(STRING_KEYS.HIDE_COLUMN), new EventHandler(HideAllFlightsColumn));
-            _allHeaderMenu.MenuItems.Add(Language.GetNLSText(STRING_KEYS.RESET_DISPLAY), new EventHandler(ResetAllFlightsColumns));
+            _allHeaderMenu.MenuItems.Add(Language.GetNLSText(STRING_KEYS.HIDE_COLUMN_CONTEXT_MENU), new EventHandler(HideAllFlightsColumn));
+            _allHeaderMenu.MenuItems.Add(Language.GetNLSText(STRING_KEYS.RESET_COLUMNS_CONTEXT_MENU), new EventHandler(ResetAllFlightsColumns));
             if (TraceLog.isActive) TraceLog.Write("< CreateHeaderContextMenu()");
         } // CreateHeaderContextMenu
 
@@ -801,7 +801,7 @@ namespace STB.Board
                 else
                 {
                     string[] dialogueParams = { FlightSimulator.GetSimulatorName() };
-                    Language.Dialogue(STRING_KEYS.SIM_PAUSED_OPTIMIZE, dialogueParams);
+                    Language.Dialogue(STRING_KEYS.CANNOT_OPTIMIZE_AI_WHEN_SIM_PAUSED, dialogueParams);
                     return;
                 }
             }

@@ -178,7 +178,7 @@ namespace STB.Board {
 		private void ConfigureChaseAiMenu(uint fsObjectId, FSObjects.Flights.InternalData internalData) {
 			if(fsObjectId >= 3000000000 && fsObjectId <= 3999999999) {
 				_flightContextMenu.MenuItems[_chaseIndex].Enabled = false;
-				_flightContextMenu.MenuItems[_chaseIndex].Text = string.Format("{0}: {1}", Language.GetNLSText(Language.STRING_KEYS.C_M_CHASE_AI), Language.GetNLSText(Language.STRING_KEYS.UT2FLT));
+				_flightContextMenu.MenuItems[_chaseIndex].Text = string.Format("{0}: {1}", Language.GetNLSText(Language.STRING_KEYS.CM_CHASE_AI), Language.GetNLSText(Language.STRING_KEYS.UT2FLT));
 			}
 			else if(internalData.scheduleType == FSObjects.Flights.SCHEDULE_TYPE.UT2) {
 				_flightContextMenu.MenuItems[_chaseIndex].Enabled = false;
@@ -190,11 +190,11 @@ namespace STB.Board {
 				}
 				else if(_rtbMode == RETURN_TO_BASE.FROM_SHADOW_AI || _rtbMode == RETURN_TO_BASE.FROM_FOLLOW_AI) {
 					_flightContextMenu.MenuItems[_chaseIndex].Enabled = false;
-					_flightContextMenu.MenuItems[_chaseIndex].Text = string.Format("{0}: {1}", Language.GetNLSText(Language.STRING_KEYS.C_M_CHASE_AI), Language.GetNLSText(Language.STRING_KEYS.RTBACTIVE));
+					_flightContextMenu.MenuItems[_chaseIndex].Text = string.Format("{0}: {1}", Language.GetNLSText(Language.STRING_KEYS.CM_CHASE_AI), Language.GetNLSText(Language.STRING_KEYS.RTBACTIVE));
 				}
 				else {
 					_flightContextMenu.MenuItems[_chaseIndex].Enabled = true;
-					_flightContextMenu.MenuItems[_chaseIndex].Text = Language.GetNLSText(Language.STRING_KEYS.C_M_CHASE_AI);
+					_flightContextMenu.MenuItems[_chaseIndex].Text = Language.GetNLSText(Language.STRING_KEYS.CM_CHASE_AI);
 				}
 			}
 		}
@@ -210,7 +210,7 @@ namespace STB.Board {
 				_flightContextMenu.MenuItems[_aiRoundIndex].Text = Language.GetNLSText(Language.STRING_KEYS.UT2_FLIGHT);
 			}
 			else {
-				_flightContextMenu.MenuItems[_aiRoundIndex].Text = Language.GetNLSText(Language.STRING_KEYS.C_M_AI_ROUNDING);
+				_flightContextMenu.MenuItems[_aiRoundIndex].Text = Language.GetNLSText(Language.STRING_KEYS.CM_AIROUND);
 				_flightContextMenu.MenuItems[_aiRoundIndex].Enabled = true;
 			}
 		}
@@ -234,7 +234,7 @@ namespace STB.Board {
 		private void ConfigureFollowAiMenu(uint fsObjectId, FSObjects.Flights.InternalData internalData) {
 			if(fsObjectId >= 3000000000 && fsObjectId <= 3999999999) {
 				_flightContextMenu.MenuItems[_followIndex].Enabled = false;
-				_flightContextMenu.MenuItems[_followIndex].Text = string.Format("{0}: {1}", Language.GetNLSText(Language.STRING_KEYS.C_M_FOLLOW_AI), Language.GetNLSText(Language.STRING_KEYS.UT2FLT));
+				_flightContextMenu.MenuItems[_followIndex].Text = string.Format("{0}: {1}", Language.GetNLSText(Language.STRING_KEYS.CM_FOLLOW_AI), Language.GetNLSText(Language.STRING_KEYS.UT2FLT));
 			}
 			else if(internalData.scheduleType == FSObjects.Flights.SCHEDULE_TYPE.UT2) {
 				_flightContextMenu.MenuItems[_followIndex].Enabled = false;
@@ -243,23 +243,23 @@ namespace STB.Board {
 			else {
 				if(_selectedObjectID == 1) {
 					_flightContextMenu.MenuItems[_followIndex].Enabled = false;
-					_flightContextMenu.MenuItems[_followIndex].Text = Language.GetNLSText(Language.STRING_KEYS.C_M_FOLLOW_AI);
+					_flightContextMenu.MenuItems[_followIndex].Text = Language.GetNLSText(Language.STRING_KEYS.CM_FOLLOW_AI);
 				}
 				else if(_crashDetectionEnabled) {
 					_flightContextMenu.MenuItems[_followIndex].Enabled = false;
-					_flightContextMenu.MenuItems[_followIndex].Text = string.Format("{0}: {1}", Language.GetNLSText(Language.STRING_KEYS.C_M_FOLLOW_AI), Language.GetNLSText(Language.STRING_KEYS.REQUIRES_CRASH_DETECT_OFF));
+					_flightContextMenu.MenuItems[_followIndex].Text = string.Format("{0}: {1}", Language.GetNLSText(Language.STRING_KEYS.CM_FOLLOW_AI), Language.GetNLSText(Language.STRING_KEYS.CM_CRASH_DETECTION_ENABLED));
 				}
 				else if(_rtbMode == RETURN_TO_BASE.FROM_SHADOW_AI || _rtbMode == RETURN_TO_BASE.FROM_CHASE_AI) {
 					_flightContextMenu.MenuItems[_followIndex].Enabled = false;
-					_flightContextMenu.MenuItems[_followIndex].Text = string.Format("{0}: {1}", Language.GetNLSText(Language.STRING_KEYS.C_M_FOLLOW_AI), Language.GetNLSText(Language.STRING_KEYS.RTBACTIVE));
+					_flightContextMenu.MenuItems[_followIndex].Text = string.Format("{0}: {1}", Language.GetNLSText(Language.STRING_KEYS.CM_FOLLOW_AI), Language.GetNLSText(Language.STRING_KEYS.RTBACTIVE));
 				}
 				else if(_userAircraft.fsState.onGround == 0 && _rtbMode != RETURN_TO_BASE.FROM_FOLLOW_AI) {
 					_flightContextMenu.MenuItems[_followIndex].Enabled = false;
-					_flightContextMenu.MenuItems[_followIndex].Text = string.Format("{0}: {1}", Language.GetNLSText(Language.STRING_KEYS.C_M_FOLLOW_AI), Language.GetNLSText(Language.STRING_KEYS.AIRCRAFT_AIRBORN));
+					_flightContextMenu.MenuItems[_followIndex].Text = string.Format("{0}: {1}", Language.GetNLSText(Language.STRING_KEYS.CM_FOLLOW_AI), Language.GetNLSText(Language.STRING_KEYS.AIRCRAFT_AIRBORN));
 				}
 				else {
 					_flightContextMenu.MenuItems[_followIndex].Enabled = true;
-					_flightContextMenu.MenuItems[_followIndex].Text = Language.GetNLSText(Language.STRING_KEYS.C_M_FOLLOW_AI);
+					_flightContextMenu.MenuItems[_followIndex].Text = Language.GetNLSText(Language.STRING_KEYS.CM_FOLLOW_AI);
 				}
 			}
 		}
@@ -268,11 +268,11 @@ namespace STB.Board {
 		private void ConfigureReturnToCockpitMenu() {
 			if(_rtbMode == RETURN_TO_BASE.FROM_FOLLOW_AI) {
 				_flightContextMenu.MenuItems[_returnToCockpitIndex].Enabled = false;
-				_flightContextMenu.MenuItems[_returnToCockpitIndex].Text = Language.GetNLSText(Language.STRING_KEYS.C_M_BACK_COCKPIT_DISABLED);
+				_flightContextMenu.MenuItems[_returnToCockpitIndex].Text = Language.GetNLSText(Language.STRING_KEYS.RETURN_TO_COCKPIT_CMD_DISABLED);
 			}
 			else {
 				_flightContextMenu.MenuItems[_returnToCockpitIndex].Enabled = true;
-				_flightContextMenu.MenuItems[_returnToCockpitIndex].Text = Language.GetNLSText(Language.STRING_KEYS.C_M_BACK_TO_COCKPIT);
+				_flightContextMenu.MenuItems[_returnToCockpitIndex].Text = Language.GetNLSText(Language.STRING_KEYS.RETURN_TO_COCKPIT_COMMAND);
 			}
 		}
 
@@ -312,30 +312,30 @@ namespace STB.Board {
 
 			if(fsObjectId == 1) {
 				_flightContextMenu.MenuItems[_listenToAIIndex].Enabled = false;
-				_flightContextMenu.MenuItems[_listenToAIIndex].Text = Language.GetNLSText(Language.STRING_KEYS.USER_AIRCRAFT_CANT_LISTEN);
+				_flightContextMenu.MenuItems[_listenToAIIndex].Text = Language.GetNLSText(Language.STRING_KEYS.LISTEN_AI_USER_AIRCRAFT);
 				return;
 			}
 
 			_flightContextMenu.MenuItems[_listenToAIIndex].Enabled = true;
-			_flightContextMenu.MenuItems[_listenToAIIndex].Text = Language.GetNLSText(Language.STRING_KEYS.C_M_LISTEN_TO_AI_COM1);
+			_flightContextMenu.MenuItems[_listenToAIIndex].Text = Language.GetNLSText(Language.STRING_KEYS.LISTEN_AI);
 		}
 
 
 		private void ConfigureViewAiMenu(uint fsObjectId, FSObjects.Flights.InternalData internalData) {
 			if(fsObjectId >= 3000000000 && fsObjectId <= 3999999999) {
 				_flightContextMenu.MenuItems[_viewAIIndex].Enabled = false;
-				_flightContextMenu.MenuItems[_viewAIIndex].Text = string.Format("{0}: {1}", Language.GetNLSText(Language.STRING_KEYS.C_M_VIEW_AI), Language.GetNLSText(Language.STRING_KEYS.UT2FLT));
+				_flightContextMenu.MenuItems[_viewAIIndex].Text = string.Format("{0}: {1}", Language.GetNLSText(Language.STRING_KEYS.VIEW_AIRCRAFT_COMMAND), Language.GetNLSText(Language.STRING_KEYS.UT2FLT));
 				return;
 			}
 
 			if(fsObjectId == 1) {
 				_flightContextMenu.MenuItems[_viewAIIndex].Enabled = false;
-				_flightContextMenu.MenuItems[_viewAIIndex].Text = Language.GetNLSText(Language.STRING_KEYS.C_M_VIEW_AI);
+				_flightContextMenu.MenuItems[_viewAIIndex].Text = Language.GetNLSText(Language.STRING_KEYS.VIEW_AIRCRAFT_COMMAND);
 				return;
 			}
 
 			_flightContextMenu.MenuItems[_viewAIIndex].Enabled = true;
-			_flightContextMenu.MenuItems[_viewAIIndex].Text = Language.GetNLSText(Language.STRING_KEYS.C_M_VIEW_AI);
+			_flightContextMenu.MenuItems[_viewAIIndex].Text = Language.GetNLSText(Language.STRING_KEYS.VIEW_AIRCRAFT_COMMAND);
 		}
 
 
@@ -343,7 +343,7 @@ namespace STB.Board {
 			//slew mode on/off
 			if(fsObjectId >= 3000000000 && fsObjectId <= 3999999999) {
 				_flightContextMenu.MenuItems[_slewAIIndex].Enabled = false;
-				_flightContextMenu.MenuItems[_slewAIIndex].Text = string.Format("{0}: {1}", Language.GetNLSText(Language.STRING_KEYS.C_M_TOGGLE_SLEW_MODE), Language.GetNLSText(Language.STRING_KEYS.UT2FLT));
+				_flightContextMenu.MenuItems[_slewAIIndex].Text = string.Format("{0}: {1}", Language.GetNLSText(Language.STRING_KEYS.TOGGLE_SLEW_ON_CONTEXT_MENU), Language.GetNLSText(Language.STRING_KEYS.UT2FLT));
 			}
 			else if(fsObjectId == 1) {
 				_flightContextMenu.MenuItems[_slewAIIndex].Enabled = false;
@@ -352,7 +352,7 @@ namespace STB.Board {
 			else {
 				_flightContextMenu.MenuItems[_slewAIIndex].Enabled = true;
 				if(internalData.slewActive) {
-					_flightContextMenu.MenuItems[_slewAIIndex].Text = Language.GetNLSText(Language.STRING_KEYS.C_M_AI_SLEW_DEACTIVATE);
+					_flightContextMenu.MenuItems[_slewAIIndex].Text = Language.GetNLSText(Language.STRING_KEYS.TOGGLE_SLEW_OFF_CONTEXT_MENU);
 				}
 				else {
 					_flightContextMenu.MenuItems[_slewAIIndex].Text = Language.GetNLSText(Language.STRING_KEYS.USER_AIRCRAFT);
@@ -364,21 +364,21 @@ namespace STB.Board {
 		private void ConfigureDeleteAiMenu() {
 			if(_selectedObjectID == 1) {
 				_flightContextMenu.MenuItems[_deleteAIIndex].Enabled = false;
-				_flightContextMenu.MenuItems[_deleteAIIndex].Text = Language.GetNLSText(Language.STRING_KEYS.C_M_DELETE_AI);
+				_flightContextMenu.MenuItems[_deleteAIIndex].Text = Language.GetNLSText(Language.STRING_KEYS.DELETE_AIRCRAFT_CONTEXT_MENU);
 			}
 			else {
 				// Deleting while paused is allowed only through the server. The other path
 				// relocates the aircraft and has to resume the sim to do it.
 				if(_simState.isPaused() == false || (_STBServerDeleteAIAvailable && _liveSettings.useSTBServerForDeleteAI)) {
 					_flightContextMenu.MenuItems[_deleteAIIndex].Enabled = true;
-					_flightContextMenu.MenuItems[_deleteAIIndex].Text = Language.GetNLSText(Language.STRING_KEYS.C_M_DELETE_AI);
+					_flightContextMenu.MenuItems[_deleteAIIndex].Text = Language.GetNLSText(Language.STRING_KEYS.DELETE_AIRCRAFT_CONTEXT_MENU);
 				}
 				else {
 					//disable the delete menu; can't delete an aircraft while the sim. is paused
 					_flightContextMenu.MenuItems[_deleteAIIndex].Enabled = false;
 					// The simulator name is filled into the localized disabled text.
 					string[] replacementStrings = new string[] { FlightSimulator.GetSimulatorName() };
-					_flightContextMenu.MenuItems[_deleteAIIndex].Text = Language.GetNLSText(Language.STRING_KEYS.C_M_DELETE_AI_DISABLED, replacementStrings);
+					_flightContextMenu.MenuItems[_deleteAIIndex].Text = Language.GetNLSText(Language.STRING_KEYS.DELETE_AIRCRAFT_CMD_DISABLED, replacementStrings);
 				}
 			}
 		}
@@ -387,25 +387,25 @@ namespace STB.Board {
 		private void ConfigureMoveToArrivalStandMenu(FlightView flights, uint fsObjectId, FSObjects.Flights.InternalData intData) {
 			if(flights.listType == VIEW_CONTEXT.DEPARTURES) {
 				_flightContextMenu.MenuItems[_moveToStandIndex].Enabled = false;
-				_flightContextMenu.MenuItems[_moveToStandIndex].Text = Language.GetNLSText(Language.STRING_KEYS.C_M_MOVE_TO_ARRIVAL_STAND);
+				_flightContextMenu.MenuItems[_moveToStandIndex].Text = Language.GetNLSText(Language.STRING_KEYS.MOVE_TO_ARRIVAL_STAND);
 			}
 			else {
 				//move to arrival stand
 				if(fsObjectId < 2 || fsObjectId > 2999999999) {
 					_flightContextMenu.MenuItems[_moveToStandIndex].Enabled = false;
-					_flightContextMenu.MenuItems[_moveToStandIndex].Text = string.Format("{0}: {1}", Language.GetNLSText(Language.STRING_KEYS.C_M_MOVE_TO_ARRIVAL_STAND), Language.GetNLSText(Language.STRING_KEYS.UT2FLT));
+					_flightContextMenu.MenuItems[_moveToStandIndex].Text = string.Format("{0}: {1}", Language.GetNLSText(Language.STRING_KEYS.MOVE_TO_ARRIVAL_STAND), Language.GetNLSText(Language.STRING_KEYS.UT2FLT));
 				}
 				else if(fsObjectId == 1) {
 					_flightContextMenu.MenuItems[_moveToStandIndex].Enabled = false;
-					_flightContextMenu.MenuItems[_moveToStandIndex].Text = Language.GetNLSText(Language.STRING_KEYS.C_M_MOVE_TO_ARRIVAL_STAND);
+					_flightContextMenu.MenuItems[_moveToStandIndex].Text = Language.GetNLSText(Language.STRING_KEYS.MOVE_TO_ARRIVAL_STAND);
 				}
 				else if(intData.scheduleType != FSObjects.Flights.SCHEDULE_TYPE.BGL) {
 					_flightContextMenu.MenuItems[_moveToStandIndex].Enabled = false;
-					_flightContextMenu.MenuItems[_moveToStandIndex].Text = string.Format("{0}: {1}", Language.GetNLSText(Language.STRING_KEYS.C_M_MOVE_TO_ARRIVAL_STAND), Language.GetNLSText(Language.STRING_KEYS.ONLY_FLIGHT_PLAN));
+					_flightContextMenu.MenuItems[_moveToStandIndex].Text = string.Format("{0}: {1}", Language.GetNLSText(Language.STRING_KEYS.MOVE_TO_ARRIVAL_STAND), Language.GetNLSText(Language.STRING_KEYS.ONLY_FLIGHT_PLAN));
 				}
 				else {
 					_flightContextMenu.MenuItems[_moveToStandIndex].Enabled = true;
-					_flightContextMenu.MenuItems[_moveToStandIndex].Text = Language.GetNLSText(Language.STRING_KEYS.C_M_MOVE_TO_ARRIVAL_STAND);
+					_flightContextMenu.MenuItems[_moveToStandIndex].Text = Language.GetNLSText(Language.STRING_KEYS.MOVE_TO_ARRIVAL_STAND);
 				}
 			}
 		}
@@ -455,7 +455,7 @@ namespace STB.Board {
 				}
 				else if(internalData.fsState.Equals("sleep") == false && internalData.fsState.Equals("Scheduled") == false) {
 					_flightContextMenu.MenuItems[_departNowIndex].Enabled = false;
-					_flightContextMenu.MenuItems[_departNowIndex].Text = string.Format("{0}: {1}", Language.GetNLSText(Language.STRING_KEYS.RESET_TO_BEGIN), Language.GetNLSText(Language.STRING_KEYS.AI_ACTIVE));
+					_flightContextMenu.MenuItems[_departNowIndex].Text = string.Format("{0}: {1}", Language.GetNLSText(Language.STRING_KEYS.RESET_TO_BEGIN), Language.GetNLSText(Language.STRING_KEYS.CM_AI_ACTIVE));
 				}
 				else if(theFlight[17] == System.DBNull.Value) {
 					_flightContextMenu.MenuItems[_departNowIndex].Enabled = false;
@@ -501,7 +501,7 @@ namespace STB.Board {
 
 			if(fsObjectId >= 3000000000 && fsObjectId <= 3999999999) {
 				_flightContextMenu.MenuItems[_shadowAIIndex].Enabled = false;
-				_flightContextMenu.MenuItems[_shadowAIIndex].Text = _flightContextMenu.MenuItems[_shadowAIIndex].Text = string.Format("{0}: {1}", Language.GetNLSText(Language.STRING_KEYS.C_M_SHADOW_AI), Language.GetNLSText(Language.STRING_KEYS.UT2FLT));
+				_flightContextMenu.MenuItems[_shadowAIIndex].Text = _flightContextMenu.MenuItems[_shadowAIIndex].Text = string.Format("{0}: {1}", Language.GetNLSText(Language.STRING_KEYS.CM_SHADOW_AI), Language.GetNLSText(Language.STRING_KEYS.UT2FLT));
 			}
 			else if(internalData.scheduleType == FSObjects.Flights.SCHEDULE_TYPE.UT2) {
 				_flightContextMenu.MenuItems[_shadowAIIndex].Enabled = false;
@@ -510,27 +510,27 @@ namespace STB.Board {
 			else {
 				if(_selectedObjectID == 1) {
 					_flightContextMenu.MenuItems[_shadowAIIndex].Enabled = false;
-					_flightContextMenu.MenuItems[_shadowAIIndex].Text = Language.GetNLSText(Language.STRING_KEYS.C_M_SHADOW_AI);
+					_flightContextMenu.MenuItems[_shadowAIIndex].Text = Language.GetNLSText(Language.STRING_KEYS.CM_SHADOW_AI);
 				}
 				else if(_STBServerOnline == false) {
 					_flightContextMenu.MenuItems[_shadowAIIndex].Enabled = false;
-					_flightContextMenu.MenuItems[_shadowAIIndex].Text = Language.GetNLSText(Language.STRING_KEYS.C_M_SHADOW_AI);
+					_flightContextMenu.MenuItems[_shadowAIIndex].Text = Language.GetNLSText(Language.STRING_KEYS.CM_SHADOW_AI);
 				}
 				else if(_crashDetectionEnabled) {
 					_flightContextMenu.MenuItems[_shadowAIIndex].Enabled = false;
-					_flightContextMenu.MenuItems[_shadowAIIndex].Text = string.Format("{0}: {1}", Language.GetNLSText(Language.STRING_KEYS.C_M_SHADOW_AI), Language.GetNLSText(Language.STRING_KEYS.REQUIRES_CRASH_DETECT_OFF));
+					_flightContextMenu.MenuItems[_shadowAIIndex].Text = string.Format("{0}: {1}", Language.GetNLSText(Language.STRING_KEYS.CM_SHADOW_AI), Language.GetNLSText(Language.STRING_KEYS.CM_CRASH_DETECTION_ENABLED));
 				}
 				else if(_rtbMode == RETURN_TO_BASE.FROM_FOLLOW_AI || _rtbMode == RETURN_TO_BASE.FROM_CHASE_AI) {
 					_flightContextMenu.MenuItems[_shadowAIIndex].Enabled = false;
-					_flightContextMenu.MenuItems[_shadowAIIndex].Text = string.Format("{0}: {1}", Language.GetNLSText(Language.STRING_KEYS.C_M_SHADOW_AI), Language.GetNLSText(Language.STRING_KEYS.RTBACTIVE));
+					_flightContextMenu.MenuItems[_shadowAIIndex].Text = string.Format("{0}: {1}", Language.GetNLSText(Language.STRING_KEYS.CM_SHADOW_AI), Language.GetNLSText(Language.STRING_KEYS.RTBACTIVE));
 				}
 				else if(_userAircraft.fsState.onGround == 0 && _rtbMode != RETURN_TO_BASE.FROM_SHADOW_AI) {
 					_flightContextMenu.MenuItems[_shadowAIIndex].Enabled = false;
-					_flightContextMenu.MenuItems[_shadowAIIndex].Text = string.Format("{0}: {1}", Language.GetNLSText(Language.STRING_KEYS.C_M_SHADOW_AI), Language.GetNLSText(Language.STRING_KEYS.AIRCRAFT_AIRBORN));
+					_flightContextMenu.MenuItems[_shadowAIIndex].Text = string.Format("{0}: {1}", Language.GetNLSText(Language.STRING_KEYS.CM_SHADOW_AI), Language.GetNLSText(Language.STRING_KEYS.AIRCRAFT_AIRBORN));
 				}
 				else {
 					_flightContextMenu.MenuItems[_shadowAIIndex].Enabled = true;
-					_flightContextMenu.MenuItems[_shadowAIIndex].Text = Language.GetNLSText(Language.STRING_KEYS.C_M_SHADOW_AI);
+					_flightContextMenu.MenuItems[_shadowAIIndex].Text = Language.GetNLSText(Language.STRING_KEYS.CM_SHADOW_AI);
 				}
 			}
 		}

@@ -192,7 +192,7 @@ namespace STB.Board
             // The slew off is not sent now. It is queued with a count of 2 cycles, and
             // DispatchAsyncWorkRequests sends it once decrementCycles reports the count has run
             // out.
-            _workQueue.Add (new WorkItem (WorkItem.ACTION.AI_SLEW_OFF, 2, fsObjectId, Language.GetNLSText (Language.STRING_KEYS.AI_SLEW_OFF, messageVariables)));
+            _workQueue.Add (new WorkItem (WorkItem.ACTION.AI_SLEW_OFF, 2, fsObjectId, Language.GetNLSText (Language.STRING_KEYS.STUCK_SLEW_OFF, messageVariables)));
 
             if (TraceLog.isActive == true)
             {
@@ -239,7 +239,7 @@ namespace STB.Board
         {
             // Message variables are read from the row before deletion is requested.
             string[] messageVariables = FormatFlightMsgVars (aiFlight);
-            DisplayBoxMessage (Language.GetNLSText(Language.STRING_KEYS.AI_DELETED, messageVariables));
+            DisplayBoxMessage (Language.GetNLSText(Language.STRING_KEYS.VIEW_AI_DELETED, messageVariables));
 
             // Queue a request to delete the flight.
             if (TraceLog.isActive == true)

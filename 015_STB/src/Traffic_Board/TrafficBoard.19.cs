@@ -833,7 +833,7 @@ namespace STB.Board
                 string[] tokens = {_downloader.url,
                                       e.Error.ToString()};
 
-                Language.Dialogue(Language.STRING_KEYS.updates_error, tokens);
+                Language.Dialogue(Language.STRING_KEYS.SW_UPDATE_EXCEPTION, tokens);
                 return;
             }
 
@@ -841,7 +841,7 @@ namespace STB.Board
             if (string.IsNullOrEmpty(e.Result.ToString()))
             {
                 string[] tokens = { _downloader.url };
-                Language.Dialogue(Language.STRING_KEYS.updates_error_no_data, tokens);
+                Language.Dialogue(Language.STRING_KEYS.SW_UPDATE_NULL, tokens);
                 return;
             }
 
@@ -854,7 +854,7 @@ namespace STB.Board
             if (netNQ > localNQ)
             {
                 string[] tokens = { localLvl, e.Result.ToString() };
-                string msg = Language.GetNLSText(Language.STRING_KEYS.updates_NQ_available, tokens);
+                string msg = Language.GetNLSText(Language.STRING_KEYS.UPDATE_AVAILABLE, tokens);
 
                 DialogResult result = MessageBox.Show(this, msg,
                 "STB Update Available",
@@ -872,13 +872,13 @@ namespace STB.Board
             // After that the flag is cleared, so later manual checks show a dialog.
             if (_autoSoftwareCheck)
             {
-                DisplayBoxMessage(Language.GetNLSText(Language.STRING_KEYS.updates_no_NQ_available));
+                DisplayBoxMessage(Language.GetNLSText(Language.STRING_KEYS.VERSION_UP_TO_DATE));
                 _autoSoftwareCheck = false;
                 return;
             }
 
 
-            Language.Dialogue(Language.STRING_KEYS.updates_no_NQ_available);
+            Language.Dialogue(Language.STRING_KEYS.VERSION_UP_TO_DATE);
             return;
 
         }

@@ -593,18 +593,18 @@ namespace STB.Board
 
 			CreateContextMenus();
 
-			settingsToolStripMenuItem.Text = Language.GetNLSText(Language.STRING_KEYS.SETTINGS);
-			PreviousButton.Text = Language.GetNLSText(Language.STRING_KEYS.PREVIOUS);
-			NextButton.Text = Language.GetNLSText(Language.STRING_KEYS.NEXT);
+			settingsToolStripMenuItem.Text = Language.GetNLSText(Language.STRING_KEYS.SETTINGS_BUTTON);
+			PreviousButton.Text = Language.GetNLSText(Language.STRING_KEYS.PREVIOUS_BUTTON);
+			NextButton.Text = Language.GetNLSText(Language.STRING_KEYS.NEXT_BUTTON);
 			ArrivalsControl.Text = Language.GetNLSText(Language.STRING_KEYS.ARRIVALS);
 			DeparturesControl.Text = Language.GetNLSText(Language.STRING_KEYS.DEPARTURES);
-			SplitDA.Text = Language.GetNLSText(Language.STRING_KEYS.DEPARTURE_ARRIVAL_SPLIT);
-			SplitAD.Text = Language.GetNLSText(Language.STRING_KEYS.ARRIVAL_DEPARTURE_SPLIT);
+			SplitDA.Text = Language.GetNLSText(Language.STRING_KEYS.SPLIT_DEP_ARR);
+			SplitAD.Text = Language.GetNLSText(Language.STRING_KEYS.SPLIT_ARR_DEP);
 			UserAircraftInUseLabel.Text = Language.GetNLSText(Language.STRING_KEYS.USER_AIRCRAFT_SERVERSAVE_INDICATOR);
-			Com1InUseLabel.Text = Language.GetNLSText(Language.STRING_KEYS.COM1_CONNECTED_SERVERCOMMS_INDICATOR);
-			AIRoundPendingLabel.Text = Language.GetNLSText(Language.STRING_KEYS.AI_ROUND_PENDING);
+			Com1InUseLabel.Text = Language.GetNLSText(Language.STRING_KEYS.INDICATOR_COM1_IN_USE);
+			AIRoundPendingLabel.Text = Language.GetNLSText(Language.STRING_KEYS.AIROUND_PENDING_INDICATOR);
 			AutoAirportSelectLabel.Text = Language.GetNLSText(Language.STRING_KEYS.AUTO_FOLLOW);
-			UserFlightController.Text = Language.GetNLSText(Language.STRING_KEYS.USER_CONTROLLER);			
+			UserFlightController.Text = Language.GetNLSText(Language.STRING_KEYS.USER_FLIGHT_CONTROL);			
 			FsTime.LoadDateStrings();
 		}
 
@@ -631,7 +631,7 @@ namespace STB.Board
 		/// </summary>
 		private void UpdateBoardForConnState()
 		{
-			BoardHeaderText.Text = ChangeCase(Language.GetNLSText(Language.STRING_KEYS.INITIALISING_CACHED_DATA));
+			BoardHeaderText.Text = ChangeCase(Language.GetNLSText(Language.STRING_KEYS.INITIALISING));
 
 			ConnectButton.Text = "";
 			ConnectButton.ForeColor = Color.Black;
@@ -662,7 +662,7 @@ namespace STB.Board
 		{
 			SetControlsStatus(false);
 
-			ConnectButton.Text = Language.GetNLSText(Language.STRING_KEYS.CONNECT);
+			ConnectButton.Text = Language.GetNLSText(Language.STRING_KEYS.CONNECT_BUTTON_CONNECT);
 			ConnectButton.ForeColor = Color.White;
 			ConnectButton.BackColor = Color.DarkRed;
 			ConnectButton.Enabled = true;

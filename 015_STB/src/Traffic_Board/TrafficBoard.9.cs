@@ -646,7 +646,7 @@ namespace STB.Board
             {
                 var flight = _aiDataTable.Rows.Find(fsObjectId);
                 string[] args = {_simLocalTimeHHMM, FormatFlightDescription(flight)};
-                DisplayBoxMessage(Language.GetNLSText(Language.STRING_KEYS.ON_LANDING_AI_CAMERA_ACTIVATED, args));
+                DisplayBoxMessage(Language.GetNLSText(Language.STRING_KEYS.AIROUND_LANDING_SWITCH, args));
                 ActivateAiRoundLandingView(_pendingAiRoundViewType, fsObjectId);
                 ResetAIRoundPending();
             }
@@ -657,7 +657,7 @@ namespace STB.Board
                 {
                     var flight = _aiDataTable.Rows.Find(fsObjectId);
                     string[] args = {_simLocalTimeHHMM, FormatFlightDescription(flight)};
-                    DisplayBoxMessage(Language.GetNLSText(Language.STRING_KEYS.ON_TAKE_OFF_AI_CAMERA_ACTIVATED, args));
+                    DisplayBoxMessage(Language.GetNLSText(Language.STRING_KEYS.AIROUND_TAKEOFF_SWITCH, args));
                     ActivateAiRoundTakeOffView(_pendingAiRoundViewType, fsObjectId);
                     ResetAIRoundPending();
                 }

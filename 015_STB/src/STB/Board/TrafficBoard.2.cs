@@ -386,7 +386,7 @@ namespace STB.Board
 
     private void ConnectToFs() {
         String[] args = {FlightSimulator.GetSimulatorName() };
-        String displayText = Language.GetNLSText(Language.STRING_KEYS.CONNECTING_TO_SIMULATOR, args);
+        String displayText = Language.GetNLSText(Language.STRING_KEYS.CONNECTING_TO_FS, args);
         BoardHeaderText.Text = ChangeCase(displayText);
         DisplayBoxMessage(displayText);
         Refresh(); // To change button state immediately

@@ -770,11 +770,11 @@ namespace STB.Board
         }
         private void SetDefaultIndicatorState()
         {
-            SetIndicatorState(AIRoundPendingLabel, false, Language.GetNLSText(Language.STRING_KEYS.AI_ROUND_PENDING));
-            SetIndicatorState(Com1InUseLabel, false, Language.GetNLSText(Language.STRING_KEYS.COM1_IN_USE));
-            SetIndicatorState(UserAircraftInUseLabel, false, Language.GetNLSText(Language.STRING_KEYS.USER_AIRCRAFT_IN_USE));
+            SetIndicatorState(AIRoundPendingLabel, false, Language.GetNLSText(Language.STRING_KEYS.AIROUND_PENDING_INDICATOR));
+            SetIndicatorState(Com1InUseLabel, false, Language.GetNLSText(Language.STRING_KEYS.COM1_IN_USE_INDICATOR));
+            SetIndicatorState(UserAircraftInUseLabel, false, Language.GetNLSText(Language.STRING_KEYS.USER_AIRCRAFT_IN_USE_INDICATOR));
             SetIndicatorState(UserFlightController, false, Language.GetNLSText(Language.STRING_KEYS.USER_FLIGHT_CONTROL));
-            SetIndicatorState(AutoAirportSelectLabel, false, Language.GetNLSText(Language.STRING_KEYS.AUTO_AIRPORT_SELECT));
+            SetIndicatorState(AutoAirportSelectLabel, false, Language.GetNLSText(Language.STRING_KEYS.AUTO_AIRPORT_SELECT_INDICATOR));
         }
 
         private void SetAISlewState(bool setSlewOn, uint fsObjectId, DataRow flight)
