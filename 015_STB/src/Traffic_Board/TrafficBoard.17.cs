@@ -42,19 +42,19 @@ namespace STB.Board
 
             String selectString;
             // Predicted Flights;
-            selectString = string.Format("{0} >= {1} AND {2} < {3}", AI_DATA_TABLE_COLUMNS.FS_OBJECT_ID.ToString(), Flights.PREDICTED_AI_START_ID, AI_DATA_TABLE_COLUMNS.FS_OBJECT_ID.ToString(), Flights.PREDICTED_AI_END_ID);
+            selectString = string.Format("{0} >= {1} AND {2} < {3}", AI_DATA_TABLE_COLUMNS.FS_OBJECT_ID.ToString(), FlightIdRange.PREDICTED_ID_MIN, AI_DATA_TABLE_COLUMNS.FS_OBJECT_ID.ToString(), FlightIdRange.PREDICTED_ID_MAX);
             // DataTable.Select with a filter string returns a new array of matching rows. An empty
             // table gives a zero-length array, not null.
             DataRow[] predictedFlights = _aiDataTable.Select(selectString);
             TraceLog.Write(string.Format("ReportIntegrity: predictedFlights {0}", predictedFlights.Length));
 
             // Materialised Flights
-            selectString = string.Format("{0} >= {1} AND {2} < {3}", AI_DATA_TABLE_COLUMNS.FS_OBJECT_ID.ToString(), Flights.MATERIALISED_AI_START_ID, AI_DATA_TABLE_COLUMNS.FS_OBJECT_ID.ToString(), Flights.MATERIALISED_AI_END_ID);
+            selectString = string.Format("{0} >= {1} AND {2} < {3}", AI_DATA_TABLE_COLUMNS.FS_OBJECT_ID.ToString(), FlightIdRange.AI_MIN, AI_DATA_TABLE_COLUMNS.FS_OBJECT_ID.ToString(), FlightIdRange.AI_MAX);
             DataRow[] materialisedFlights = _aiDataTable.Select(selectString);
             TraceLog.Write(string.Format("ReportIntegrity: materialisedFlights {0}", materialisedFlights.Length));
 
             // Terminated Flights;
-            selectString = string.Format("{0} >= {1}", AI_DATA_TABLE_COLUMNS.FS_OBJECT_ID.ToString(), Flights.TERMINATED_START_ID);
+            selectString = string.Format("{0} >= {1}", AI_DATA_TABLE_COLUMNS.FS_OBJECT_ID.ToString(), FlightIdRange.TERMINATED_FLIGHT_MIN);
             DataRow[] terminatedFlights = _aiDataTable.Select(selectString);
             TraceLog.Write(string.Format("ReportIntegrity: terminatedFlights {0}", terminatedFlights.Length));
 
@@ -143,7 +143,7 @@ namespace STB.Board
                 {
                     TraceLog.Write(string.Format("VerifyScheduleAssociations: SPOT User Aircraft for schedule id {0}, fsObjectId #{1}#", x.Key, x.Value));
                 }
-                else if (x.Value >= Flights.PREDICTED_AI_START_ID && x.Value <= Flights.PREDICTED_AI_END_ID)
+                else if (x.Value >= FlightIdRange.PREDICTED_ID_MIN && x.Value <= FlightIdRange.PREDICTED_ID_MAX)
                 {
                     TraceLog.Write(string.Format("VerifyScheduleAssociations: SPOT Predidcted Flight for schedule id {0}, fsObjectId #{1}#", x.Key, x.Value));
                 }
@@ -195,7 +195,7 @@ namespace STB.Board
                 // Skips the same cases as the first pass, so the two passes judge the same set of
                 // flights.
                 if (fsObjectId != (uint)FS_USER_ID &&
-                    (fsObjectId < Flights.PREDICTED_AI_START_ID || fsObjectId > Flights.PREDICTED_AI_END_ID))
+                    (fsObjectId < FlightIdRange.PREDICTED_ID_MIN || fsObjectId > FlightIdRange.PREDICTED_ID_MAX))
                 {
                     InternalData flightData = (InternalData)aircraft[(int)AI_DATA_TABLE_COLUMNS.INTERNAL_FLIGHT_DETAILS];
 
@@ -244,7 +244,7 @@ namespace STB.Board
             string expression = "({0} >= {1} AND {2} <= {3}) OR {4} = {5}";
             // Counts materialised flights and the user aircraft, and nothing else. Both range
             // bounds are inclusive here.
-            string selectString = String.Format(expression, AI_DATA_TABLE_COLUMNS.FS_OBJECT_ID, Flights.MATERIALISED_AI_START_ID, AI_DATA_TABLE_COLUMNS.FS_OBJECT_ID, Flights.MATERIALISED_AI_END_ID, AI_DATA_TABLE_COLUMNS.FS_OBJECT_ID, (uint)FS_USER_ID);
+            string selectString = String.Format(expression, AI_DATA_TABLE_COLUMNS.FS_OBJECT_ID, FlightIdRange.AI_MIN, AI_DATA_TABLE_COLUMNS.FS_OBJECT_ID, FlightIdRange.AI_MAX, AI_DATA_TABLE_COLUMNS.FS_OBJECT_ID, (uint)FS_USER_ID);
             DataRow[] flightSet = _aiDataTable.Select(selectString);
 
 

@@ -846,12 +846,8 @@ namespace STB.Board
             }
 
             string localLvl = VRMF.getVersion().ToString();
-            // Versions are compared after each is folded into a single uint by AccumulateLevel. An
-            // update is offered only when the remote value is strictly greater.
-            uint localNQ = VRMF.AccumulateLevel(localLvl);
-            uint netNQ = VRMF.AccumulateLevel(e.Result.ToString());
-
-            if (netNQ > localNQ)
+            // An update is offered only when the remote version is strictly greater.
+            if (VRMF.Compare(e.Result.ToString(), localLvl) == VersionComparison.AisGreaterThanB)
             {
                 string[] tokens = { localLvl, e.Result.ToString() };
                 string msg = Language.GetNLSText(Language.STRING_KEYS.UPDATE_AVAILABLE, tokens);

@@ -515,7 +515,7 @@ namespace STB.Board
 
             // The row is placed at the stand in the baggage reclaim state, because by now the
             // aircraft has already arrived.
-            SetFlightEndData(preceedingArrival, FSObjects.Aircraft.FLIGHT_CONTEXT.AI_BGL, FSObjects.Flights.NORMALISED_ARRIVAL_STATE.BAGGAGE_RECLAIM, STB.Messages.Language.STRING_KEYS.S_ARRIVE_BAGGAGE_RECLAIM);
+            SetFlightEndData(preceedingArrival, FSObjects.Aircraft.FLIGHT_CONTEXT.ARRIVALS, FSObjects.Flights.NORMALISED_ARRIVAL_STATE.BAGGAGE_RECLAIM, STB.Messages.Language.STRING_KEYS.S_ARRIVE_BAGGAGE_RECLAIM);
 
             if (TraceLog.isActive) TraceLog.Write(string.Format("< CreatePreceedingBglArrival: Created {0}.", preceedingArrival[(int)AI_DATA_TABLE_COLUMNS.FS_OBJECT_ID]));
             return preceedingArrival;

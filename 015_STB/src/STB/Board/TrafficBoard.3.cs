@@ -161,7 +161,7 @@ namespace STB.Board
             if (_trackedObjectID == fsObjectId)
             {
                 ReturnToBase(null, null);
-                DisplayBoxMessage(Language.GetNLSText(Language.STRING_KEYS.CANCEL_209, FlightSimulator.GetSimulatorName()));
+                DisplayBoxMessage(Language.GetNLSText(Language.STRING_KEYS.CANCEL_209, new string[] { FlightSimulator.GetSimulatorName() }));
             }
 
            /*
@@ -201,7 +201,7 @@ namespace STB.Board
              */
             if (_viewObjectID == fsObjectId)
             {
-                DisplayBoxMessage(Language.GetNLSText(Language.STRING_KEYS.CANCEL_118, _simLocalTimeHHMM, (string)aiFlight[15], (string)aiFlight[5], FlightSimulator.GetSimulatorName()));
+                DisplayBoxMessage(Language.GetNLSText(Language.STRING_KEYS.CANCEL_118, new string[] { _simLocalTimeHHMM, (string)aiFlight[15], (string)aiFlight[5], FlightSimulator.GetSimulatorName() }));
             }
 
 
