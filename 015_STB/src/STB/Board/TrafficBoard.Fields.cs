@@ -27,7 +27,7 @@ namespace STB.Board
         private const string DEFAULT_AIRLINE_LOGO_DIRECTORY = "Logos";
         private const int DEPARTURES_STATE_TIME_STRING_LEN = 5;
         private static readonly Color ENABLED_BACK_COLOR = SystemColors.Control;
-        private const int GROUP_MARGIN = 6;
+        private static readonly Size GROUP_MARGIN = new Size(6, 6);
         private const int MINUTES_PER_DAY = 1440;
         private const int SECONDS_PER_HOUR = 3600;
         private const int SECONDS_PER_DAY = 86400;
@@ -137,6 +137,9 @@ namespace STB.Board
         private Dictionary<uint, StbOperatedFlight> _stbAiBroker = new Dictionary<uint, StbOperatedFlight>();
         private List<uint> _stbOperatedFlightIDs = new List<uint>();
         private List<WorkItem> _workQueue = new List<WorkItem>();
+        // terminated flights stay on the board under ids from TERMINATED_FLIGHT_MIN up
+        private uint _deadAiCounter = FlightIdRange.TERMINATED_FLIGHT_MIN;
+        private CustomFilterProperties _customFilterProperties = new CustomFilterProperties();
         #endregion
 
         #region UT2
