@@ -9,6 +9,7 @@ using System.Resources;
 using System.Windows.Forms;
 using STB.Utilities;
 using STB.Messages;
+using STB.Simulator;
 using FSObjects;
 using STRING_KEYS = STB.Messages.Language.STRING_KEYS;
 namespace STB.Board

@@ -8,6 +8,7 @@ using static FSObjects.Flights;
 using STB.FsRadio;
 using STB.Utilities;
 using STB.Messages;
+using STB.Simulator;
 using STB.Ut2Interface;
 
 namespace STB.Board

@@ -4,6 +4,7 @@ using System.Windows.Forms;
 
 using STB.Utilities;
 using STB.Messages;
+using STB.Simulator;
 
 namespace STB.Board {
 	public abstract partial class TrafficBoard : System.Windows.Forms.Form {

@@ -6,6 +6,7 @@ using System.Windows.Forms;
 
 using STB.Utilities;
 using STB.Messages;
+using STB.Simulator;
 using static STB.Utilities.FsTime;
 using static STB.Utilities.FsScaledTime;
 

@@ -12,6 +12,7 @@ using Microsoft.Win32;
 // means we don't need to use their full names (e.g. Messages.MsgHandler instead of MsgHandler)
 using STB.Utilities;
 using STB.Messages;
+using STB.Simulator;
 using STB.Ut2Interface;
 
 namespace STB.Board
@@ -50,7 +51,7 @@ namespace STB.Board
             {
                 // Overnight flight in the daily schedule: wrap on one day. Example: DepTime 1380
                 // and ArrTime 60 gives 1440 - 1380 + 60 = 120 minutes.
-                flightTime = (uint)(SimTiming.dayInMins - ut2FlightData.DepTime + ut2FlightData.ArrTime);
+                flightTime = (uint)(FsTime.MINUTES_PER_DAY - ut2FlightData.DepTime + ut2FlightData.ArrTime);
             }
             // Determine the normalised state, if it's still initialising use the initial state.
             // this logic is important because outbounds/enroutes we have to roll back or forward an extra period
@@ -80,7 +81,7 @@ namespace STB.Board
                     // the plan day.
                     if (ut2FlightData.DepTime > _simAbsZuluDayMinutes)
                     {
-                        absoluteZuluStartTime -= SimTiming.dailySecs;
+                        absoluteZuluStartTime -= FsTime.SECONDS_PER_DAY;
                         newDayValue = FsTime.DecrementDay(newDayValue);
                         if (TraceLog.isActive)
                         {
@@ -94,7 +95,7 @@ namespace STB.Board
                     // tomorrow.
                     if (ut2FlightData.DepTime < _simAbsZuluDayMinutes)
                     {
-                        absoluteZuluStartTime += SimTiming.dailySecs;
+                        absoluteZuluStartTime += FsTime.SECONDS_PER_DAY;
                         newDayValue = FsTime.IncrementDay(newDayValue);
                         if (TraceLog.isActive)
                         {
@@ -108,9 +109,9 @@ namespace STB.Board
 					// Candidates are yesterday, today and tomorrow at the same minute. The nearest
 					// to now wins, as in the weekly case.
 					int[] timePeriodOffsetInMinutes = new int[3];
-					timePeriodOffsetInMinutes[0] = ut2FlightData.DepTime - SimTiming.dayInMins;
+					timePeriodOffsetInMinutes[0] = ut2FlightData.DepTime - FsTime.MINUTES_PER_DAY;
 					timePeriodOffsetInMinutes[1] = ut2FlightData.DepTime;
-					timePeriodOffsetInMinutes[2] = ut2FlightData.DepTime + SimTiming.dayInMins;
+					timePeriodOffsetInMinutes[2] = ut2FlightData.DepTime + FsTime.MINUTES_PER_DAY;
 					
 					// do a sanity check to make sure we are on the same day
 					uint[] differences = new uint[3];
@@ -512,7 +513,7 @@ namespace STB.Board
 				// and all other AI rows are removed.
 				if (cacheId != FS_USER_ID) 
 				{
-					if ((cacheId < UniqueNumbers.GENERATED_FLIGHT_MIN) || (cacheId > UniqueNumbers.GENERATED_FLIGHT_MAX))
+					if ((cacheId < FlightIdRange.PREDICTED_ID_MIN) || (cacheId > FlightIdRange.PREDICTED_ID_MAX))
 					{
 						if (STB.Messages.TraceLog.isActive)
 						{

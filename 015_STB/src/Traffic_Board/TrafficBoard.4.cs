@@ -447,7 +447,7 @@ namespace STB.Board
 
             // Every entry advances the bar, but only objects recognised as AI become board
             // flights.
-            if (Singleton.Instance.tbMethods.IsAI(fsObjectId))
+            if (fsObjectId >= FlightIdRange.AI_MIN && fsObjectId <= FlightIdRange.AI_MAX)
             {
                 FSNewFlightCreated(fsObjectId, ref aiData);
             }

@@ -25,11 +25,11 @@ namespace STB.Board
                 // The stored setting is a raw uint. Enum.ToObject does not reject values outside
                 // the enum, and any such value is handled by the else branch as a user-specified
                 // flight time.
-                uint typeValue = Traffic_Board.Properties.Settings.Default.User_ArrivalScheduleType;
+                uint typeValue = Properties.Settings.Default.User_ArrivalScheduleType;
                 arrType = (UserAircraft.ARRIVAL_SCHEDULE_TYPE)Enum.ToObject(typeof(UserAircraft.ARRIVAL_SCHEDULE_TYPE), typeValue);
                 // The flight time is only read for the user-specified type. For every other type
                 // flightMinutes stays 0 until it is recomputed in the calculated branch.
-                if (arrType.Equals(UserAircraft.ARRIVAL_SCHEDULE_TYPE.USER_SPECIFIED)) flightMinutes = Traffic_Board.Properties.Settings.Default.User_FlightTime;
+                if (arrType.Equals(UserAircraft.ARRIVAL_SCHEDULE_TYPE.USER_SPECIFIED)) flightMinutes = Properties.Settings.Default.User_FlightTime;
             }
             catch (NullReferenceException aNullException)
             {

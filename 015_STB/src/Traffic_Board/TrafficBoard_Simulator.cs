@@ -106,7 +106,7 @@ namespace STB.Board
 				result = STB.Utilities.FileHelper.UnitTest();
 
 			if (result == null)
-				result = Ut2SqliteInterface.SqliteApiFactory.UnitTest();
+				result = STB.Ut2SqliteApi.SqliteApiFactory.UnitTest();
 
 			if (result == null)
 				result = STB.DeployableObjects.SimConnectServerDeployer.UnitTest();

@@ -237,6 +237,8 @@ namespace STB.Board
         public bool autoDock;
         public bool honourIfrSliders;
         public bool honourVfrSliders;
+        // the board window's opacity (1 = opaque)
+        public float transparency;
         public UserAircraft.FINAL_CALL_EVENT finalCallEvent;
 		#endregion
 
@@ -431,6 +433,7 @@ namespace STB.Board
 
             this.honourIfrSliders = true;
             this.honourVfrSliders = true;
+            this.transparency = 1.0f;
             this.finalCallEvent = UserAircraft.FINAL_CALL_EVENT.AVIONICS_SWITCH;
 
             this.airportSample = "Seattle Boeing Field-King Co (A:00, D:00)";
@@ -584,6 +587,7 @@ namespace STB.Board
             clone.autoDock = this.autoDock;
             clone.honourIfrSliders = this.honourIfrSliders;
             clone.honourVfrSliders = this.honourVfrSliders;
+            clone.transparency = this.transparency;
             clone.finalCallEvent = this.finalCallEvent;
             if (this.userLogoPath != null)
                 clone.userLogoPath = (string)this.userLogoPath.Clone();
@@ -844,6 +848,12 @@ namespace STB.Board
                         if (bool.TryParse(tokens[1], out bValue))
                             this.honourVfrSliders = bValue;
                         else Language.Dialogue(String.Format("LoadSettings: Bad value {0} for the honourVfrSliders object.", tokens[1]));
+                        break;
+                    case "transparency":
+                        float fValue;
+                        if (float.TryParse(tokens[1], out fValue))
+                            this.transparency = fValue;
+                        else Language.Dialogue(String.Format("LoadSettings: Bad value {0} for the transparency object.", tokens[1]));
                         break;
                     case "finalCallEvent":
                         // Unlike most keys, an enum name that is not defined makes Enum.Parse
@@ -1313,6 +1323,7 @@ namespace STB.Board
             aWriter.WriteLine(String.Format("hideNotInservice={0}", this.hideNotInService));
             aWriter.WriteLine(String.Format("honourIfrSliders={0}", this.honourIfrSliders));
             aWriter.WriteLine(String.Format("honourVfrSliders={0}", this.honourVfrSliders));
+            aWriter.WriteLine(String.Format("transparency={0}", this.transparency));
             aWriter.WriteLine(String.Format("finalCallEvent={0}", this.finalCallEvent));
 			aWriter.Close();
 

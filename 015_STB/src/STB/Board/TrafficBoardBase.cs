@@ -6,6 +6,7 @@ using System.Xml.Serialization;
 using System.Diagnostics;
 using FSObjects;
 using STB.Messages;
+using STB.Simulator;
 using STB.Utilities;
 
 using STB.Ut2Interface;
