@@ -31,8 +31,15 @@ namespace STB.Board
 
             _config = ClientConfigFile.Instance;
             _cacheManager = CacheManager.Instance;
-            _reg = RegistryFactory.Vend(null);
-            _liveSettings.ReadFromTextFile();
+            // The settings file is written by the settings notebook; until then the defaults apply.
+            if (_liveSettings.SettingsPathExists)
+            {
+                _liveSettings.ReadFromTextFile();
+            }
+            else
+            {
+                _liveSettings.SetDefaults();
+            }
             _userAircraft = new UserAircraft();
             _aircraftDB = new Aircraft.ConfigurationDatabase();
 
@@ -62,17 +69,19 @@ namespace STB.Board
             ApplyGUISettings();
             SetDefaultIndicatorState();
             SetConnectionState(StbSimConnect.FS_CONNECTION_STATE.DISCONNECTED);
-            ConfigureUt2Server();
         }
 
         /// <summary>
-        /// The first time the board is shown after installation (registry ConfigWizardHasRun unset,
-        /// RearmConfigWizard clears it) the configuration wizard runs; then the board connects by
-        /// itself when the settings ask for it.
+        /// Once the board is on screen the UT2 link starts (its service thread and watchdog). The
+        /// first time after installation (registry ConfigWizardHasRun unset, RearmConfigWizard clears
+        /// it) the configuration wizard runs; then the board connects by itself when the settings
+        /// ask for it.
         /// </summary>
         protected override void OnShown(EventArgs e)
         {
             base.OnShown(e);
+            ConfigureUt2Server();
+            _reg = RegistryFactory.Vend(null);
             if (!_reg.IsSet(stbRegistry.SubKeyItemType.ConfigWizardHasRun))
             {
                 WizardManager wizard = new WizardManager(this);

@@ -143,12 +143,12 @@ namespace STB.Board
         #endregion
 
         #region UT2
-        private Ut2StbBroker _broker;
+        private Ut2StbBroker _broker = Ut2StbBroker.Instance;
         private Ut2Database _ut2Database;
         private Dictionary<uint, Ut2Ai.FlightGroup> _ut2Cache = new Dictionary<uint, Ut2Ai.FlightGroup>();
         private Dictionary<uint, PlaneInfo> _ut2TurnArounds = new Dictionary<uint, PlaneInfo>();
-        private BackgroundWorker _ut2CacheAgent;
-        private BackgroundWorker _watchDog;
+        private BackgroundWorker _ut2CacheAgent = new BackgroundWorker();
+        private BackgroundWorker _watchDog = new BackgroundWorker();
         private Ut2ServiceManager _ut2ServiceManager;
         private Thread _ut2ServerThread;
         private System.ServiceModel.CommunicationState _ut2ComState;
