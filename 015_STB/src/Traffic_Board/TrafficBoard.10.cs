@@ -7,10 +7,12 @@ using System.IO;
 using System.Linq;
 using System.Resources;
 using System.Windows.Forms;
-using STB.SharedComponents;
+using STB.Utilities;
+using STB.Messages;
+using STB.Simulator;
 using FSObjects;
-using STRING_KEYS = STB.SharedComponents.Language.STRING_KEYS;
-namespace Traffic_Board
+using STRING_KEYS = STB.Messages.Language.STRING_KEYS;
+namespace STB.Board
 {
     public abstract partial class TrafficBoard : Form
     {
@@ -25,7 +27,7 @@ namespace Traffic_Board
         private Parking GetArrivalParkingObject(DataRow theFlight, string parkingName)
         {
             // Get the relevant airport using the FS code for the departing arrival
-            string fsCode = (string)theFlight[(int)AI_DATA_TABLE_COLUMNS.DESTINATION_CODE];
+            string fsCode = (string)theFlight[(int)AI_DATA_TABLE_COLUMNS.ARRIVAL_AIRPORT_ICAO];
 
             // find the Airport entry for this code. The airport must already exist because it can't be the home base of an AI aircraft.
             Airport arrivalAirport = _cacheManager.airports.Get(fsCode, false);
@@ -53,9 +55,9 @@ namespace Traffic_Board
                 return;
             }
             if (TraceLog.isActive) TraceLog.Write(string.Format("FSArrivalRunway: Flight {0} has arrival runway value {1}", aiObjectID, runway));
-            theFlight[(int)AI_DATA_TABLE_COLUMNS.ARR_RUNWAY] = runway;
+            theFlight[(int)AI_DATA_TABLE_COLUMNS.ARRIVAL_RUNWAY] = runway;
 
-            FSObjects.Flights.InternalData internalData = (FSObjects.Flights.InternalData)theFlight[(int)AI_DATA_TABLE_COLUMNS.INTERNAL_DATA];
+            FSObjects.Flights.InternalData internalData = (FSObjects.Flights.InternalData)theFlight[(int)AI_DATA_TABLE_COLUMNS.INTERNAL_FLIGHT_DETAILS];
             // Both the display column and the internal Runway object are updated, so the board
             // text and the object lookup stay in step.
             internalData.arrivalRunway = GetArrivalRunwayObject(theFlight, runway);
@@ -78,7 +80,7 @@ namespace Traffic_Board
             // DBNull in the column is read as null, so a first setting compares unequal to any
             // non-null runway.
             string oldRunway = null;
-            object thisFlightOldRunway = theFlight[(int)AI_DATA_TABLE_COLUMNS.DEP_RUNWAY];
+            object thisFlightOldRunway = theFlight[(int)AI_DATA_TABLE_COLUMNS.DEPARTURE_RUNWAY];
             if (thisFlightOldRunway != DBNull.Value)
             {
                 oldRunway = (string)thisFlightOldRunway;
@@ -97,9 +99,9 @@ namespace Traffic_Board
                     if (TraceLog.isActive) TraceLog.Write(string.Format("AI #{0}# {1}", aiObjectID, message));
                 }
 
-                theFlight[(int)AI_DATA_TABLE_COLUMNS.DEP_RUNWAY] = runway;
+                theFlight[(int)AI_DATA_TABLE_COLUMNS.DEPARTURE_RUNWAY] = runway;
 
-                FSObjects.Flights.InternalData internalData = (FSObjects.Flights.InternalData)theFlight[(int)AI_DATA_TABLE_COLUMNS.INTERNAL_DATA];
+                FSObjects.Flights.InternalData internalData = (FSObjects.Flights.InternalData)theFlight[(int)AI_DATA_TABLE_COLUMNS.INTERNAL_FLIGHT_DETAILS];
                 // Done only inside the change branch, so the Runway object is looked up again only
                 // when the runway text actually changes.
                 internalData.departureRunway = GetDepartureRunwayObject(theFlight, runway);
@@ -114,7 +116,7 @@ namespace Traffic_Board
         private Runway GetDepartureRunwayObject(DataRow theFlight, string runway)
         {
             // Get the relevant airport using the FS code for the departing arrival
-            string fsCode = (string)theFlight[(int)AI_DATA_TABLE_COLUMNS.DEPARTURE_CODE];
+            string fsCode = (string)theFlight[(int)AI_DATA_TABLE_COLUMNS.DEPARTURE_AIRPORT_ICAO];
 
             // find the Airport entry for this code. The airport must already exist because it can't be the home base of an AI aircraft.
             Airport departureAirport = _cacheManager.airports.Get(fsCode, false);
@@ -129,7 +131,7 @@ namespace Traffic_Board
         private Runway GetArrivalRunwayObject(DataRow theFlight, string runway)
         {
             // Get the relevant airport using the FS code for the departing arrival
-            string fsCode = (string)theFlight[(int)AI_DATA_TABLE_COLUMNS.DESTINATION_CODE];
+            string fsCode = (string)theFlight[(int)AI_DATA_TABLE_COLUMNS.ARRIVAL_AIRPORT_ICAO];
 
             // find the Airport entry for this code. The airport must already exist because it can't be the home base of an AI aircraft.
             Airport arrivalAirport = _cacheManager.airports.Get(fsCode, false);
@@ -514,18 +516,18 @@ namespace Traffic_Board
         private void AddConfigureFlightToMenu()
         {
             // A submenu of three configure actions, by airline, callsign and model code.
-            var menuItem = new MenuItem(Language.GetNLSText(STRING_KEYS.CONFIGURE_RECORD));
+            var menuItem = new MenuItem(Language.GetNLSText(STRING_KEYS.CM_CONFIGURE_FLIGHT));
             menuItem.MenuItems.Add(
                 new
-                MenuItem(Language.GetNLSText(STRING_KEYS.CONFIGURE_BY_AIRLINE),
+                MenuItem(Language.GetNLSText(STRING_KEYS.CM_CONFIGURE_AIRLINE),
                     new EventHandler(ConfigureFlight_Airline)));
             menuItem.MenuItems.Add(
                 new
-                MenuItem(Language.GetNLSText(STRING_KEYS.CONFIGURE_BY_CALLSIGN),
+                MenuItem(Language.GetNLSText(STRING_KEYS.CM_CONFIGURE_CALLSIGN_OVERRIDE),
                     new EventHandler(ConfigureFlight_Callsign)));
             menuItem.MenuItems.Add(
                 new
-                MenuItem(Language.GetNLSText(STRING_KEYS.CONFIGURE_BY_MODELCODE),
+                MenuItem(Language.GetNLSText(STRING_KEYS.CM_CONFIGURE_AIRCRAFT),
                     new EventHandler(ConfigureFlight_Aircraft)));
             _flightContextMenu.MenuItems.Add(menuItem);
             // A "-" caption makes a separator item, which still takes a position in the menu.
@@ -539,14 +541,14 @@ namespace Traffic_Board
         /// </summary>
         private void AddAIRoundToMenu()
         {
-            var menuItem = new MenuItem(Language.GetNLSText(STRING_KEYS.AI_ROUND_COMMANDS));
-            menuItem.MenuItems.Add(Language.GetNLSText(STRING_KEYS.AIR_FLYBY), new EventHandler(AIRound_FlyBy));
-            menuItem.MenuItems.Add(Language.GetNLSText(STRING_KEYS.AIR_FORWARD), new EventHandler(AIRound_Forward));
-            menuItem.MenuItems.Add(Language.GetNLSText(STRING_KEYS.AIR_LOCKED), new EventHandler(AIRound_LockedSpot));
-            menuItem.MenuItems.Add(Language.GetNLSText(STRING_KEYS.AIR_RUNWAY_FIXED), new EventHandler(AIRound_Runway_Fixed));
-            menuItem.MenuItems.Add(Language.GetNLSText(STRING_KEYS.AIR_RUNWAY_MOBILE), new EventHandler(AIRound_Runway_Mobile));
-            menuItem.MenuItems.Add(Language.GetNLSText(STRING_KEYS.AIR_TOPDOWN), new EventHandler(AIRound_TopDown));
-            menuItem.MenuItems.Add(Language.GetNLSText(STRING_KEYS.AIR_RESET_PENDING), new EventHandler(AIRound_ResetPending));
+            var menuItem = new MenuItem(Language.GetNLSText(STRING_KEYS.CM_AIROUND));
+            menuItem.MenuItems.Add(Language.GetNLSText(STRING_KEYS.CM_AIROUND_FLYBY), new EventHandler(AIRound_FlyBy));
+            menuItem.MenuItems.Add(Language.GetNLSText(STRING_KEYS.CM_AIROUND_FORWARD), new EventHandler(AIRound_Forward));
+            menuItem.MenuItems.Add(Language.GetNLSText(STRING_KEYS.CM_AIROUND_LOCKED_SPOT), new EventHandler(AIRound_LockedSpot));
+            menuItem.MenuItems.Add(Language.GetNLSText(STRING_KEYS.CM_AIROUND_RUNWAY_FIXED), new EventHandler(AIRound_Runway_Fixed));
+            menuItem.MenuItems.Add(Language.GetNLSText(STRING_KEYS.CM_AIROUND_RUNWAY_MOBILE), new EventHandler(AIRound_Runway_Mobile));
+            menuItem.MenuItems.Add(Language.GetNLSText(STRING_KEYS.CM_AIROUND_TOPDOWN), new EventHandler(AIRound_TopDown));
+            menuItem.MenuItems.Add(Language.GetNLSText(STRING_KEYS.CM_AIROUND_RESET_PENDING), new EventHandler(AIRound_ResetPending));
             _flightContextMenu.MenuItems.Add(menuItem);
             // This index points at the AI-Round submenu itself, not at its child commands.
             _aiRoundIndex = (byte)(_flightContextMenu.MenuItems.Count - 1);
@@ -562,7 +564,7 @@ namespace Traffic_Board
             // therefore fix these values, and inserting an item earlier shifts every later index.
             // The positions are: configure submenu 0, separator 1, View AI 2, AI-Round 3, Return
             // to Cockpit 4, Flight Details 5, separator 6.
-            _flightContextMenu.MenuItems.Add(Language.GetNLSText(STRING_KEYS.VIEW_AI), new EventHandler(ViewAI));
+            _flightContextMenu.MenuItems.Add(Language.GetNLSText(STRING_KEYS.VIEW_AIRCRAFT_COMMAND), new EventHandler(ViewAI));
             _viewAIIndex = (byte)(_flightContextMenu.MenuItems.Count - 1);
 
             // The AI-Round submenu sits between View AI and Return to Cockpit, so
@@ -570,7 +572,7 @@ namespace Traffic_Board
             AddAIRoundToMenu();
             _flightContextMenu.MenuItems.Add(Language.GetNLSText(STRING_KEYS.RETURN_TO_COCKPIT_DEPARTURES), new EventHandler(ReturnToCockpitView));
             _returnToCockpitIndex = (byte)(_flightContextMenu.MenuItems.Count - 1);
-            _flightContextMenu.MenuItems.Add(Language.GetNLSText(STRING_KEYS.VIEW_FLIGHT_DETAILS), new EventHandler(ViewFlightDetails));
+            _flightContextMenu.MenuItems.Add(Language.GetNLSText(STRING_KEYS.VIEW_AIRCRAFT_DATA_COMMAND), new EventHandler(ViewFlightDetails));
             _flightContextMenu.MenuItems.Add("-");
         }
 
@@ -583,7 +585,7 @@ namespace Traffic_Board
             // is at 7 without shadow support and at 8 with it.
             if (_isShadowAiSupported)
             {
-                _flightContextMenu.MenuItems.Add(Language.GetNLSText(STRING_KEYS.SHADOW_AI), new EventHandler(ShadowAI));
+                _flightContextMenu.MenuItems.Add(Language.GetNLSText(STRING_KEYS.CM_SHADOW_AI), new EventHandler(ShadowAI));
                 _shadowAIIndex = (byte)(_flightContextMenu.MenuItems.Count - 1);
             }
             else
@@ -591,41 +593,41 @@ namespace Traffic_Board
                 _shadowAIIndex = 0;
             }
             // Indices are stored as byte, so a menu of more than 256 items would wrap them.
-            _flightContextMenu.MenuItems.Add(Language.GetNLSText(STRING_KEYS.FOLLOW_AI), new EventHandler(FollowAI));
+            _flightContextMenu.MenuItems.Add(Language.GetNLSText(STRING_KEYS.CM_FOLLOW_AI), new EventHandler(FollowAI));
             _followIndex = (byte)(_flightContextMenu.MenuItems.Count - 1);
-            _flightContextMenu.MenuItems.Add(Language.GetNLSText(STRING_KEYS.CHASE_AI), new EventHandler(ChaseAI));
+            _flightContextMenu.MenuItems.Add(Language.GetNLSText(STRING_KEYS.CM_CHASE_AI), new EventHandler(ChaseAI));
             _chaseIndex = (byte)(_flightContextMenu.MenuItems.Count - 1);
-            _flightContextMenu.MenuItems.Add(Language.GetNLSText(STRING_KEYS.RTB_AI), new EventHandler(ReturnToBase));
+            _flightContextMenu.MenuItems.Add(Language.GetNLSText(STRING_KEYS.RETURN_TO_BASE_CONTEXT_MENU), new EventHandler(ReturnToBase));
             _returnToBaseIndex = (byte)(_flightContextMenu.MenuItems.Count - 1);
             _flightContextMenu.MenuItems.Add("-");
         }
 
         private void AddListenAiToMenu()
         {
-            _flightContextMenu.MenuItems.Add(Language.GetNLSText(STRING_KEYS.LISTEN_RADIO_AI), new EventHandler(ListenAI));
+            _flightContextMenu.MenuItems.Add(Language.GetNLSText(STRING_KEYS.LISTEN_AI), new EventHandler(ListenAI));
             _listenToAIIndex = (byte)(_flightContextMenu.MenuItems.Count - 1);
 
-            _flightContextMenu.MenuItems.Add(Language.GetNLSText(STRING_KEYS.LOCK_COM_1_AI), new EventHandler(LockCom1));
+            _flightContextMenu.MenuItems.Add(Language.GetNLSText(STRING_KEYS.LOCK_COM1), new EventHandler(LockCom1));
             _lockCom1Index = (byte)(_flightContextMenu.MenuItems.Count - 1);
 
-            _flightContextMenu.MenuItems.Add(Language.GetNLSText(STRING_KEYS.RESET_m_AI_RADIO), new EventHandler(ResetListenAI));
+            _flightContextMenu.MenuItems.Add(Language.GetNLSText(STRING_KEYS.RESET_COM1), new EventHandler(ResetListenAI));
             _aiRadioOffIndex = (byte)(_flightContextMenu.MenuItems.Count - 1);
             _flightContextMenu.MenuItems.Add("-");
         }
 
         private void AddAiInteractivesToMenu()
         {
-            _flightContextMenu.MenuItems.Add(Language.GetNLSText(STRING_KEYS.DEPART_NOW_MENU), new EventHandler(DepartNow));
+            _flightContextMenu.MenuItems.Add(Language.GetNLSText(STRING_KEYS.ORDER_DEPARTURE_CONTEXT_MENU), new EventHandler(DepartNow));
             _departNowIndex = (byte)(_flightContextMenu.MenuItems.Count - 1);
             _flightContextMenu.MenuItems.Add("Arrive Now", new EventHandler(ApproachNow));
             _arriveNowIndex = (byte)(_flightContextMenu.MenuItems.Count - 1);
 
-            _flightContextMenu.MenuItems.Add(Language.GetNLSText(STRING_KEYS.MOVE_ARR_STAND), new EventHandler(MoveToArrivalStand));
+            _flightContextMenu.MenuItems.Add(Language.GetNLSText(STRING_KEYS.MOVE_TO_ARRIVAL_STAND), new EventHandler(MoveToArrivalStand));
             _moveToStandIndex = (byte)(_flightContextMenu.MenuItems.Count - 1);
-            _flightContextMenu.MenuItems.Add(Language.GetNLSText(STRING_KEYS.STOP_GO_SLEW), new EventHandler(ToggleAISlew));
+            _flightContextMenu.MenuItems.Add(Language.GetNLSText(STRING_KEYS.TOGGLE_SLEW_ON_CONTEXT_MENU), new EventHandler(ToggleAISlew));
             _slewAIIndex = (byte)(_flightContextMenu.MenuItems.Count - 1);
 
-            _flightContextMenu.MenuItems.Add(Language.GetNLSText(STRING_KEYS.REMOVE_AI), new EventHandler(DeleteAI));
+            _flightContextMenu.MenuItems.Add(Language.GetNLSText(STRING_KEYS.DELETE_AIRCRAFT_CONTEXT_MENU), new EventHandler(DeleteAI));
             _deleteAIIndex = (byte)(_flightContextMenu.MenuItems.Count - 1);
         }
 
@@ -661,16 +663,16 @@ namespace Traffic_Board
             // Each grid type gets its own header menu, so Hide and Reset act on the columns of the
             // view in use.
             _depHeaderMenu = new ContextMenu();
-            _depHeaderMenu.MenuItems.Add(Language.GetNLSText(STRING_KEYS.HIDE_COLUMN), new EventHandler(HideDepColumn));
-            _depHeaderMenu.MenuItems.Add(Language.GetNLSText(STRING_KEYS.RESET_DISPLAY), new EventHandler(ResetDepColumns));
+            _depHeaderMenu.MenuItems.Add(Language.GetNLSText(STRING_KEYS.HIDE_COLUMN_CONTEXT_MENU), new EventHandler(HideDepColumn));
+            _depHeaderMenu.MenuItems.Add(Language.GetNLSText(STRING_KEYS.RESET_COLUMNS_CONTEXT_MENU), new EventHandler(ResetDepColumns));
 
             _arrHeaderMenu = new ContextMenu();
-            _arrHeaderMenu.MenuItems.Add(Language.GetNLSText(STRING_KEYS.HIDE_COLUMN), new EventHandler(HideArrColumn));
-            _arrHeaderMenu.MenuItems.Add(Language.GetNLSText(STRING_KEYS.RESET_DISPLAY), new EventHandler(ResetArrColumns));
+            _arrHeaderMenu.MenuItems.Add(Language.GetNLSText(STRING_KEYS.HIDE_COLUMN_CONTEXT_MENU), new EventHandler(HideArrColumn));
+            _arrHeaderMenu.MenuItems.Add(Language.GetNLSText(STRING_KEYS.RESET_COLUMNS_CONTEXT_MENU), new EventHandler(ResetArrColumns));
 
             _allHeaderMenu = new ContextMenu();
-            _allHeaderMenu.MenuItems.Add(Language.GetNLSText(STRING_KEYS.HIDE_COLUMN), new EventHandler(HideAllFlightsColumn));
-            _allHeaderMenu.MenuItems.Add(Language.GetNLSText(STRING_KEYS.RESET_DISPLAY), new EventHandler(ResetAllFlightsColumns));
+            _allHeaderMenu.MenuItems.Add(Language.GetNLSText(STRING_KEYS.HIDE_COLUMN_CONTEXT_MENU), new EventHandler(HideAllFlightsColumn));
+            _allHeaderMenu.MenuItems.Add(Language.GetNLSText(STRING_KEYS.RESET_COLUMNS_CONTEXT_MENU), new EventHandler(ResetAllFlightsColumns));
             if (TraceLog.isActive) TraceLog.Write("< CreateHeaderContextMenu()");
         } // CreateHeaderContextMenu
 
@@ -752,7 +754,7 @@ namespace Traffic_Board
                     newFsObjectId = 0;
                     break;
                 }
-                FSObjects.Flights.InternalData theInternalData = (FSObjects.Flights.InternalData)flight[(int)AI_DATA_TABLE_COLUMNS.INTERNAL_DATA];
+                FSObjects.Flights.InternalData theInternalData = (FSObjects.Flights.InternalData)flight[(int)AI_DATA_TABLE_COLUMNS.INTERNAL_FLIGHT_DETAILS];
 
                 // Get the replacement flight ID (if any)
                 newFsObjectId = theInternalData.replacedBy;
@@ -800,7 +802,7 @@ namespace Traffic_Board
                 else
                 {
                     string[] dialogueParams = { FlightSimulator.GetSimulatorName() };
-                    Language.Dialogue(STRING_KEYS.SIM_PAUSED_OPTIMIZE, dialogueParams);
+                    Language.Dialogue(STRING_KEYS.CANNOT_OPTIMIZE_AI_WHEN_SIM_PAUSED, dialogueParams);
                     return;
                 }
             }
@@ -819,7 +821,7 @@ namespace Traffic_Board
             foreach (DataRow item in _aiDataTable.Rows)
             {
                 // fsObjectID 1 is skipped below before any category is tested.
-                var flightData = (FSObjects.Flights.InternalData)item[(int)AI_DATA_TABLE_COLUMNS.INTERNAL_DATA];
+                var flightData = (FSObjects.Flights.InternalData)item[(int)AI_DATA_TABLE_COLUMNS.INTERNAL_FLIGHT_DETAILS];
                 uint fsObjectID = (uint)item[(int)AI_DATA_TABLE_COLUMNS.FS_OBJECT_ID];
                 //Do not delete the current user aircraft! (ObjectId = 1), the brain-dead client may keep
                 //cycling the requests for this AI string, even if the client is not an AI Aircraft
@@ -827,8 +829,8 @@ namespace Traffic_Board
 
                 if (fsObjectID == 1) continue; // no point trying to delete ourselves
 
-                string from = (string)item[(int)AI_DATA_TABLE_COLUMNS.DEPARTURE_CODE];
-                string to = (string)item[(int)AI_DATA_TABLE_COLUMNS.DESTINATION_CODE];
+                string from = (string)item[(int)AI_DATA_TABLE_COLUMNS.DEPARTURE_AIRPORT_ICAO];
+                string to = (string)item[(int)AI_DATA_TABLE_COLUMNS.ARRIVAL_AIRPORT_ICAO];
 
                 // Each flight lands in at most one category. The local branches end with continue,
                 // both remote branches need a departure other than local, and the two remote tests
@@ -840,7 +842,7 @@ namespace Traffic_Board
                     if (from == local && flightData.fsState.Equals("sleep"))
                     {
                         // delete local flights that have a departure time in the future - to allow user to get rid of the whole use-once-and-throw-away paradigm
-                        if ((uint)item[(int)AI_DATA_TABLE_COLUMNS.DEPARTURE_TIME] > _simTime.absoluteTime + localDepartureLimit * 60)
+                        if ((uint)item[(int)AI_DATA_TABLE_COLUMNS.SCHEDULED_DEPARTURE_ABSOLUTE_TIME] > _simTime.absoluteTime + localDepartureLimit * 60)
                         {
                             // localDepartureLimit is in minutes and is turned into seconds before
                             // being compared with absoluteTime. For example, a limit of 30 keeps
@@ -863,8 +865,8 @@ namespace Traffic_Board
                     {
                         // Only the departure code is checked, so a flight taxiing to parking is
                         // caught here only if it also departed from the local airport.
-                        if (flightData.normalisedDepartureState.Equals(FSObjects.Flights.NORMALISED_DEPARTURE_STATE.AIRCRAFT_TAXIING_FROM_PARKING) ||
-                            flightData.normalisedArrivalState.Equals(FSObjects.Flights.NORMALISED_ARRIVAL_STATE.TAXIING_TO_PARKING))
+                        if (flightData.normalisedDepartureState.Equals(FSObjects.Flights.NORMALISED_DEPARTURE_STATE.TAXI) ||
+                            flightData.normalisedArrivalState.Equals(FSObjects.Flights.NORMALISED_ARRIVAL_STATE.LANDED))
                         {
                             deletionTargets.Add(fsObjectID);
                             counterLocalAi++;
@@ -877,7 +879,7 @@ namespace Traffic_Board
                 if (aDialogue.DeleteRemoteParkedAi.Checked)
                 {
                     // delete remote parked flights
-                    if (from != local && to != local && !excludedAirports.Contains(from) && flightData.normalisedDepartureState < FSObjects.Flights.NORMALISED_DEPARTURE_STATE.AIRCRAFT_TAXIING_FROM_PARKING)
+                    if (from != local && to != local && !excludedAirports.Contains(from) && flightData.normalisedDepartureState < FSObjects.Flights.NORMALISED_DEPARTURE_STATE.TAXI)
                     {
                         // The < test relies on the declared order of NORMALISED_DEPARTURE_STATE.
                         // Reordering the enum changes which flights count as parked.
@@ -890,7 +892,7 @@ namespace Traffic_Board
                 if (aDialogue.DeleteRemoteTaxiAi.Checked)
                 {
                     //delete remote taxiing flights
-                    if (from != local && to != local && !excludedAirports.Contains(from) && flightData.normalisedDepartureState == FSObjects.Flights.NORMALISED_DEPARTURE_STATE.AIRCRAFT_TAXIING_FROM_PARKING)
+                    if (from != local && to != local && !excludedAirports.Contains(from) && flightData.normalisedDepartureState == FSObjects.Flights.NORMALISED_DEPARTURE_STATE.TAXI)
                     {
                         deletionTargets.Add(fsObjectID);
                         counterRemoteAi++;
@@ -932,14 +934,14 @@ namespace Traffic_Board
             // NewRow gives a detached row, and the caller must add it to _aiDataTable.
             DataRow destination = _aiDataTable.NewRow();
             // Cloning ItemArray copies only references, so the new row would hold the very same
-            // INTERNAL_DATA object as the source.
+            // (int)AI_DATA_TABLE_COLUMNS.INTERNAL_FLIGHT_DETAILS object as the source.
             destination.ItemArray = (object[])source.ItemArray.Clone();
 
-            FSObjects.Flights.InternalData sourceData = (FSObjects.Flights.InternalData)source[(int) AI_DATA_TABLE_COLUMNS.INTERNAL_DATA];
+            FSObjects.Flights.InternalData sourceData = (FSObjects.Flights.InternalData)source[(int)AI_DATA_TABLE_COLUMNS.INTERNAL_FLIGHT_DETAILS];
             FSObjects.Flights.InternalData destData = sourceData.Clone();
             // Replacing it with sourceData.Clone() lets the two rows' internal data change
             // independently.
-            destination[(int)AI_DATA_TABLE_COLUMNS.INTERNAL_DATA] = destData;
+            destination[(int)AI_DATA_TABLE_COLUMNS.INTERNAL_FLIGHT_DETAILS] = destData;
             
             return destination;
         }

@@ -9,15 +9,14 @@ using System.Windows.Forms;
 
 using System.ServiceModel;
 
-using StbSimConnect;
+using static STB.Board.StbSimConnect;
 
-using STB.SharedComponents.FsTime;
-using STB.SharedComponents;
+using static STB.Utilities.FsTime;
+using STB.Utilities;
+using STB.Messages;
 
-using AI_Monitor;
-using STB.Shared.Utilities.FilterParser;
 
-namespace Traffic_Board
+namespace STB.Board
 {
     public abstract partial class TrafficBoard : System.Windows.Forms.Form
     {
@@ -44,9 +43,9 @@ namespace Traffic_Board
 
             // Column 33 holds the flight's internal data and column 16 its simulator object ID.
             // Every Configure call below reads from these two values.
-            FSObjects.Flights.InternalData internalData = (FSObjects.Flights.InternalData)flightForSelectedRow[33];
+            FSObjects.Flights.InternalData internalData = (FSObjects.Flights.InternalData)flightForSelectedRow[(int)AI_DATA_TABLE_COLUMNS.INTERNAL_FLIGHT_DETAILS];
 
-            uint flightId = (uint)flightForSelectedRow[16];
+            uint flightId = (uint)flightForSelectedRow[(int)AI_DATA_TABLE_COLUMNS.FS_OBJECT_ID];
 
             ConfigureShadowAIMenu(flightId, internalData);
 
@@ -489,7 +488,7 @@ namespace Traffic_Board
             // object terminates more than once.
             uint deadAID = this._deadAiCounter++;
 
-            uint fsObjectId = (uint)aiFlight[16];
+            uint fsObjectId = (uint)aiFlight[(int)AI_DATA_TABLE_COLUMNS.FS_OBJECT_ID];
 
             if (TraceLog.isActive)
             {
@@ -516,13 +515,13 @@ namespace Traffic_Board
             ChangeObjectId(aiFlight, fsObjectId, deadAID, true);
 
             FSObjects.Flights.InternalData internalData =
-                (FSObjects.Flights.InternalData)aiFlight[33];
+                (FSObjects.Flights.InternalData)aiFlight[(int)AI_DATA_TABLE_COLUMNS.INTERNAL_FLIGHT_DETAILS];
 
             // The termination time is taken from absolute sim time. Both the arriving and
             // departing branches below rely on it being set first.
             internalData.terminationAbsTime = this._simTime.absoluteTime;
 
-            if (flightContext.Equals(FSObjects.Aircraft.FLIGHT_CONTEXT.ARRIVING))
+            if (flightContext.Equals(FSObjects.Aircraft.FLIGHT_CONTEXT.ARRIVALS))
             {
                 internalData.normalisedArrivalState =
                     (FSObjects.Flights.NORMALISED_ARRIVAL_STATE)normalisedState;
@@ -531,7 +530,7 @@ namespace Traffic_Board
                 internalData.replaces = fsObjectId;
 
                 String stateString = this._stateTranslations
-                    [(int)FSObjects.Aircraft.FLIGHT_CONTEXT.ARRIVING,
+                    [(int)FSObjects.Aircraft.FLIGHT_CONTEXT.ARRIVALS,
                      (int)internalData.flightType,
                      (int)internalData.normalisedArrivalState];
 
@@ -562,7 +561,7 @@ namespace Traffic_Board
 
                 _terminatedArrivals.Add(fsObjectId, deadAID);
             }
-            else if (flightContext.Equals(FSObjects.Aircraft.FLIGHT_CONTEXT.DEPARTING))
+            else if (flightContext.Equals(FSObjects.Aircraft.FLIGHT_CONTEXT.DEPARTURES))
             {
                 FSObjects.Flights.NORMALISED_DEPARTURE_STATE normDepartureState =
                     (FSObjects.Flights.NORMALISED_DEPARTURE_STATE)normalisedState;
@@ -576,7 +575,7 @@ namespace Traffic_Board
 
                     // Here only the state is recorded and no remark is written, so the row keeps
                     // whatever remark it already had.
-                    case FSObjects.Flights.NORMALISED_DEPARTURE_STATE.REMOVED_FROM_SIM:
+                    case FSObjects.Flights.NORMALISED_DEPARTURE_STATE.TERMINATED:
                         internalData.normalisedDepartureState = normDepartureState;
                         break;
 
@@ -612,233 +611,6 @@ namespace Traffic_Board
             return deadAID;
         }
 
-
-        // Do the associated action to a terminated flight.
-        // Returning false prevents the aircraft from being selected for termination
-        private bool FlightTerminated(DataRow aiFlight,
-                                      uint fsObjectId,
-                                      FSObjects.Flights.InternalData internalData)
-        {
-            if (TraceLog.isActive)
-            {
-                TraceLog.Write(String.Format("> FlightTerminated: AI #{0}#.", fsObjectId));
-            }
-
-            // An operated flight that duplicates a simulator flight returns false before any
-            // bookkeeping below, so it is still listed in _incompleteAI if it was there.
-            if (internalData.stbOperatedFlight == FSObjects.Flights.STB_OPERATED_TYPE.STB_OPERATED
-                && internalData.scheduleDuplicateOf != 0)
-            {
-                if (TraceLog.isActive)
-                {
-                    TraceLog.Write(
-                        "< FlightTerminated: STB operated aircraft duplicated a simulator flight"
-                            + " and will delete instead of terminating.");
-                }
-
-                return false;
-            }
-
-            // If this is an AI record that was being listed as incomplete
-            // (unknown schedule) then remove it from the processing list.
-            if (_incompleteAI.Contains(fsObjectId))
-            {
-                _incompleteAI.Remove(fsObjectId);
-
-                if (TraceLog.isActive)
-                {
-                    TraceLog.Write(String.Format(
-                        "FlightTerminated: Removing unknown schedule AI #{0}# from list.",
-                        fsObjectId));
-                }
-            }
-
-            // No Simulation Running
-            if (_simRunState != StbSimConnect.SIMULATOR_RUN_STATE.FLYING)
-            {
-                if (TraceLog.isActive)
-                {
-                    TraceLog.Write("< FlightTerminated False: Simulator Not Flying");
-                }
-
-                return false;
-            }
-
-            // In Summary Mode
-            if (_liveSettings.displayMode == StbSettings.DISPLAY_MODE.SUMMARY)
-            {
-                if (TraceLog.isActive)
-                {
-                    TraceLog.Write("< FlightTerminated False: Summary Mode");
-                }
-                return false;
-            }
-
-            // Incomplete Flights
-            if (internalData.scheduleType == FSObjects.Flights.SCHEDULE_TYPE.INCOMPLETE_ID)
-            {
-                if (TraceLog.isActive)
-                {
-                    TraceLog.Write("< FlightTerminated False: Incomplete flight");
-                }
-                return false;
-            }
-
-            // In Return to Base, we don't want them to dissapear
-            if (!_rtbMode.Equals(RETURN_TO_BASE.NOT_ACTIVE))
-            {
-                if (TraceLog.isActive)
-                {
-                    TraceLog.Write("< FlightTerminated False: Return to Base");
-                }
-                return false;
-            }
-
-            // Deleted by User - removed from the lists
-            if (internalData.deletedByUser)
-            {
-                if (TraceLog.isActive)
-                {
-                    TraceLog.Write("< FlightTerminated False: Deleted by user");
-                }
-                return false;
-            }
-
-            // Arrival states are checked before departure states. A row whose arrival state
-            // matches one of these branches is always ended as an arrival, whatever its departure
-            // state is.
-            if (internalData.normalisedArrivalState.Equals(
-                    FSObjects.Flights.NORMALISED_ARRIVAL_STATE.AIRBORNE))
-            {
-                this.SetFlightEndData(aiFlight,
-                                      FSObjects.Aircraft.FLIGHT_CONTEXT.ARRIVING,
-                                      FSObjects.Flights.NORMALISED_ARRIVAL_STATE.PARKED,
-                                      Language.STRING_KEYS.TERMINATED_AIRBORNE_ARRIVAL);
-
-                if (TraceLog.isActive)
-                {
-                    TraceLog.Write(
-                        String.Format(
-                            "< FlightTerminated: Object ID #{0}# is being treated as a terminated (airbourne) arrival.",
-                            fsObjectId));
-                }
-                return true;
-            }
-            else if (internalData.normalisedArrivalState.Equals(
-                         FSObjects.Flights.NORMALISED_ARRIVAL_STATE.TAXIING_TO_GATE))
-            {
-                // The text "rollout" is compared exactly, with case. Any other fsState, including
-                // a differently cased one, is reported as a taxiing arrival.
-                if (internalData.fsState.Equals("rollout"))
-                {
-                    this.SetFlightEndData(aiFlight,
-                                          FSObjects.Aircraft.FLIGHT_CONTEXT.ARRIVING,
-                                          FSObjects.Flights.NORMALISED_ARRIVAL_STATE.PARKED,
-                                          Language.STRING_KEYS.TERMINATED_LANDING_ARRIVAL);
-                }
-                else
-                {
-                    this.SetFlightEndData(aiFlight,
-                                          FSObjects.Aircraft.FLIGHT_CONTEXT.ARRIVING,
-                                          FSObjects.Flights.NORMALISED_ARRIVAL_STATE.PARKED,
-                                          Language.STRING_KEYS.TERMINATED_TAXIING_ARRIVAL);
-                }
-
-                // Clear the simulator plane position of the terminated aircraft.
-                aiFlight[11] = DBNull.Value;
-
-                if (TraceLog.isActive)
-                {
-                    TraceLog.Write(
-                        String.Format(
-                            "< FlightTerminated: Object ID #{0}# is being treated as a terminated (taxi-in) arrival",
-                            fsObjectId));
-                }
-                return true;
-            }
-            else if (internalData.normalisedArrivalState.Equals(
-                         FSObjects.Flights.NORMALISED_ARRIVAL_STATE.LANDING))
-            {
-                this.SetFlightEndData(aiFlight,
-                                      FSObjects.Aircraft.FLIGHT_CONTEXT.ARRIVING,
-                                      FSObjects.Flights.NORMALISED_ARRIVAL_STATE.PARKED,
-                                      Language.STRING_KEYS.TERMINATED_LANDING_ARRIVAL);
-
-                if (TraceLog.isActive)
-                {
-                    TraceLog.Write(
-                        String.Format(
-                            "< FlightTerminated: Object ID #{0}# is being treated as a terminated (landing) arrival",
-                            fsObjectId));
-                }
-                return true;
-            }
-            else if (internalData.normalisedDepartureState.Equals(
-                         FSObjects.Flights.NORMALISED_DEPARTURE_STATE.PARKED)
-                     || internalData.normalisedDepartureState.Equals(
-                         FSObjects.Flights.NORMALISED_DEPARTURE_STATE.TAXIING))
-            {
-                // A departure ended before take-off is still marked DEPARTED, so it is handled by
-                // the DEPARTED case of SetFlightEndData.
-                this.SetFlightEndData(aiFlight,
-                                      FSObjects.Aircraft.FLIGHT_CONTEXT.DEPARTING,
-                                      FSObjects.Flights.NORMALISED_DEPARTURE_STATE.DEPARTED,
-                                      Language.STRING_KEYS.TERMINATED_AIRBORNE_ARRIVAL);
-
-                // As the aircraft is being terminated we should remove the origin
-                // time as the scheduled take off will no doubt
-                // now have passed and would start to look odd.
-                aiFlight[10] = DBNull.Value;
-
-                if (TraceLog.isActive)
-                {
-                    TraceLog.Write(
-                        String.Format(
-                            "< FlightTerminated: Object ID #{0}# is being treated as a terminated (taxi out) departure.",
-                            fsObjectId));
-                }
-                return true;
-            }
-            else if (internalData.normalisedDepartureState.Equals(
-                         FSObjects.Flights.NORMALISED_DEPARTURE_STATE.AIRBORNE)
-                     && _liveSettings.displayMode != StbSettings.DISPLAY_MODE.SUMMARY
-                     && _rtbMode.Equals(RETURN_TO_BASE.NOT_ACTIVE)
-                     && _liveSettings.removeDeparturesPeriod > 0)
-            {
-                // Column 18 must hold an airport code that the cache resolves. The result is used
-                // without a null check.
-                FSObjects.Airport fsAirport = this._cacheManager.airports.Get((string)aiFlight[18],
-                                                                              false);
-
-                // If it is stil within the user bubble then remove it, otherwise it gets removed on the second pass
-                if (fsAirport.GetDistance(this._userAircraft.vector.latitude, this._userAircraft.vector.longitude)
-                    < this._config.trafficRadius)
-                {
-                    this.SetFlightEndData(aiFlight,
-                                          FSObjects.Aircraft.FLIGHT_CONTEXT.DEPARTING,
-                                          FSObjects.Flights.NORMALISED_DEPARTURE_STATE.REMOVED_FROM_SIM,
-                                          Language.STRING_KEYS.TERMINATED_REMOVED_FROM_SIM);
-
-                    if (TraceLog.isActive)
-                    {
-                        TraceLog.Write(
-                            String.Format(
-                                "< FlightTerminated: Object ID #{0}# has departed the reality bubble and will be deleted from the board later.",
-                                fsObjectId));
-                    }
-                    return true;
-                }
-            }
-
-            if (TraceLog.isActive)
-            {
-                TraceLog.Write("< FlightTerminated: Not!");
-            }
-
-            // False means the flight is not selected for termination. Every early exit above also
-            // returns false.
-            return false;
-        } // FlightTerminated()
 
         #endregion
     } // Class TrafficBoard

@@ -3,14 +3,15 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using System.Diagnostics;
 using System.Data;
-using STB.SharedComponents;
+using STB.Utilities;
+using STB.Messages;
 using System.Xml.Serialization;
 using FSObjects;
-using FSObjects.Aircraft;
-using FSObjects.Flights;
-using StbSimConnect;
+using static FSObjects.Aircraft;
+using static FSObjects.Flights;
+using static STB.Board.StbSimConnect;
 
-namespace Traffic_Board
+namespace STB.Board
 {
     public abstract partial class TrafficBoard : System.Windows.Forms.Form
     {
@@ -44,7 +45,7 @@ namespace Traffic_Board
 
             foreach (DataRow flight in aiRows)
             {
-                InternalData internalData = (InternalData)flight[33];
+                InternalData internalData = (InternalData)flight[(int)AI_DATA_TABLE_COLUMNS.INTERNAL_FLIGHT_DETAILS];
 
                 // The difference is the schedule's old zone minus the new zone, multiplied by 60.
                 // For example, a schedule zone of 2 and a new zone of 0 gives (2 - 0) * 60 = 120,
@@ -58,7 +59,7 @@ namespace Traffic_Board
                 }
                 else if (TraceLog.isActive)
                 {
-                    uint flightId = (uint)flight[16];
+                    uint flightId = (uint)flight[(int)AI_DATA_TABLE_COLUMNS.FS_OBJECT_ID];
                     TraceLog.Write(string.Format("UpdateScheduleTimes(): No timezone change for object #{0}#, FsTimeZoneDelta {1}, UserScheduleTimeZoneDelta {2}", flightId, timeDifference, internalData.scheduleTimeZone));
                 }
             }
@@ -378,7 +379,7 @@ namespace Traffic_Board
             }
             else if (TraceLog.isActive)
             {
-                uint flightId = (uint)flight[16];
+                uint flightId = (uint)flight[(int)AI_DATA_TABLE_COLUMNS.FS_OBJECT_ID];
                 TraceLog.Write(string.Format("UpdateScheduleTimes(): Departure Timezone change not processed for object #{0}# as it does not have a valid schedule, FsTimeZoneDelta {1}, UserScheduleTimeZoneDelta {2}", flightId, timeDifference, internalData.scheduleTimeZone));
             }
 
@@ -388,7 +389,7 @@ namespace Traffic_Board
             }
             else if (TraceLog.isActive)
             {
-                uint flightId = (uint)flight[16];
+                uint flightId = (uint)flight[(int)AI_DATA_TABLE_COLUMNS.FS_OBJECT_ID];
                 TraceLog.Write(string.Format("UpdateScheduleTimes(): Arrival Timezone change not processed for object #{0}# as it does not have a valid schedule, FsTimeZoneDelta {1}, UserScheduleTimeZoneDelta {2}", flightId, timeDifference, internalData.scheduleTimeZone));
             }
         }
@@ -406,7 +407,7 @@ namespace Traffic_Board
             if (TraceLog.isActive)
             {
                 string oldSchedule = (string)flight[1];
-                uint flightId = (uint)flight[16];
+                uint flightId = (uint)flight[(int)AI_DATA_TABLE_COLUMNS.FS_OBJECT_ID];
                 TraceLog.Write(string.Format("UpdateScheduleTime(): Changing arrival schedule on object #{0}# from {1} to {2}.", flightId, oldSchedule, arrivalClock));
             }
 
@@ -416,7 +417,7 @@ namespace Traffic_Board
             // value within one day.
             internalData.arrivalDaySeconds = arrivalClock.daySeconds;
 
-            if (internalData.normalisedArrivalState == NORMALISED_ARRIVAL_STATE.TO_GATE)
+            if (internalData.normalisedArrivalState == NORMALISED_ARRIVAL_STATE.LANDED)
             {
                 // A flight already at the gate shows a landed-at time in its remark, so that time
                 // is moved by the same amount and the remark is built again.
@@ -425,7 +426,7 @@ namespace Traffic_Board
                 string landedAtRemark = MakeLandedAtRemark(internalData);
                 if (TraceLog.isActive)
                 {
-                    uint flightId = (uint)flight[16];
+                    uint flightId = (uint)flight[(int)AI_DATA_TABLE_COLUMNS.FS_OBJECT_ID];
                     string oldRemark = (string)flight[9];
                     TraceLog.Write(string.Format("UpdateArrivalInTimeZone(): Changing arrival remark for object #{0}# from {1} to {2}.", flightId, oldRemark, landedAtRemark));
                 }
@@ -442,14 +443,14 @@ namespace Traffic_Board
             if (TraceLog.isActive)
             {
                 string oldSchedule = (string)flight[0];
-                uint flightId = (uint)flight[16];
+                uint flightId = (uint)flight[(int)AI_DATA_TABLE_COLUMNS.FS_OBJECT_ID];
                 TraceLog.Write(string.Format("UpdateDepartureInTimeZone(): Changing departure schedule on object #{0}# from {1} to {2}.", flightId, oldSchedule, departureClock));
             }
             flight[0] = departureClock.display;
             flight[21] = departureClock.simDays;
             internalData.departureDaySeconds = departureClock.daySeconds;
 
-            if (internalData.normalisedDepartureState == NORMALISED_DEPARTURE_STATE.RELEASED_FOR_DEPARTURE)
+            if (internalData.normalisedDepartureState == NORMALISED_DEPARTURE_STATE.ON_RUNWAY)
             {
                 // A released departure shows a departed-at time in its remark, so that time is
                 // moved as well, keeping the remark in the same zone as the schedule.
@@ -458,7 +459,7 @@ namespace Traffic_Board
                 string departedAtRemark = MakeDepartedAtRemark(internalData);
                 if (TraceLog.isActive)
                 {
-                    uint flightId = (uint)flight[16];
+                    uint flightId = (uint)flight[(int)AI_DATA_TABLE_COLUMNS.FS_OBJECT_ID];
                     object currentRemark = flight[8];
                     string oldRemark = null;
                     // The remark cell may hold null or DBNull, and it is only converted to text
@@ -523,10 +524,10 @@ namespace Traffic_Board
             {
                 // Pull this to a variable to avoid constantly having to unbox
 
-                InternalData internalData = (InternalData)flight[33];
+                InternalData internalData = (InternalData)flight[(int)AI_DATA_TABLE_COLUMNS.INTERNAL_FLIGHT_DETAILS];
                 // Id 1 is the user flight throughout this method and gets its own rules in several
                 // states.
-                uint flightId = (uint)flight[16];
+                uint flightId = (uint)flight[(int)AI_DATA_TABLE_COLUMNS.FS_OBJECT_ID];
 
                 // Flight ids from 3000000000 to 3999999999 are handled as predicted flights here:
                 // they only go to cancelled and are then deleted, and always skip the state
@@ -547,7 +548,7 @@ namespace Traffic_Board
                                 {
                                     TraceLog.Write(string.Format("HousekeepFlights() Flight #{0}# going cancelled departure from predicted.", flightId));
                                 }
-                                UpdateDepartureState(flight, ref internalData, NORMALISED_DEPARTURE_STATE.CANCELLED_DELAY);
+                                UpdateDepartureState(flight, ref internalData, NORMALISED_DEPARTURE_STATE.CANCELLED);
                             }
                         }
                         else
@@ -586,13 +587,13 @@ namespace Traffic_Board
 
                 switch (internalData.normalisedDepartureState)
                 {
-                    case NORMALISED_DEPARTURE_STATE.IN_LONG_TERM_QUEUE:
+                    case NORMALISED_DEPARTURE_STATE.SCHEDULED:
 
                         // Only seeded schedules and the user flight leave the long-term queue
                         // here. Other flights stay in the queue until they are moved somewhere
                         // else.
-                        if (internalData.scheduleType == SCHEDULE_TYPE.SEEDED_INTERNAL ||
-                           internalData.scheduleType == SCHEDULE_TYPE.SEEDED_PACKAGE ||
+                        if (internalData.scheduleType == SCHEDULE_TYPE.OTHER ||
+                           internalData.scheduleType == SCHEDULE_TYPE.BGL ||
                            flightId == 1u)
                         {
                             if (IsPreboarding(internalData.preBoardStartAbsTime))
@@ -628,7 +629,7 @@ namespace Traffic_Board
                         // as (FC) = x min to Dep
 
                         uint flightDepartAbsTime = (uint)flight[20];
-                        if (internalData.scheduleType == SCHEDULE_TYPE.SEEDED_INTERNAL)
+                        if (internalData.scheduleType == SCHEDULE_TYPE.OTHER)
                         {
                             flightDepartAbsTime -= SIXTY_TIMES_10;
                         }
@@ -656,7 +657,7 @@ namespace Traffic_Board
                         // An STB operated flight without a flight plan cannot leave on its own, so
                         // it is ordered away once its departure time has passed, instead of being
                         // marked delayed.
-                        if (internalData.stbOperatedFlight == STB_OPERATED_TYPE.YES &&
+                        if (internalData.stbOperatedFlight != STB_OPERATED_TYPE.NOT_STB_OPERATED &&
                             !internalData.flightPlanLoaded &&
                             (_simTime.absoluteTime > flightDepartAbsTime))
                         {
@@ -677,8 +678,8 @@ namespace Traffic_Board
                                 throw new StbUserException("Unable to perform Depart Now on STB operated flight due to the following error.  STB operated flights can be disabled by unchecking 'Enforce Approach Separation' and 'Recover Deleted Arrivals' on the Board Control tab in the settings notebook.\n\n" + e.ToString());
                             }
                         }
-                        else if ((internalData.scheduleType == SCHEDULE_TYPE.SEEDED_PACKAGE && IsDelayed(flightId, flightDepartAbsTime, internalData.fsState)) ||
-                                (internalData.scheduleType == SCHEDULE_TYPE.SEEDED_INTERNAL && IsDelayed(flightId, flightDepartAbsTime - SIXTY_TIMES_10, internalData.fsState)) ||
+                        else if ((internalData.scheduleType == SCHEDULE_TYPE.BGL && IsDelayed(flightId, flightDepartAbsTime, internalData.fsState)) ||
+                                (internalData.scheduleType == SCHEDULE_TYPE.OTHER && IsDelayed(flightId, flightDepartAbsTime - SIXTY_TIMES_10, internalData.fsState)) ||
                                 (flightId == 1u && IsUserDelayed(flightDepartAbsTime, internalData.fsState)))
                         {
                             if (TraceLog.isActive)
@@ -753,7 +754,7 @@ namespace Traffic_Board
                         
                         break;
 
-                    case NORMALISED_DEPARTURE_STATE.RELEASED_FOR_DEPARTURE:
+                    case NORMALISED_DEPARTURE_STATE.ON_RUNWAY:
                         // Column 31 marks a flight as gone from view. It is set once, when
                         // remainsInViewPeriod has passed since departure, and never for the user
                         // flight.
@@ -773,7 +774,7 @@ namespace Traffic_Board
 
                         break;
 
-                    case NORMALISED_DEPARTURE_STATE.TERMINATE_EXPIRED:
+                    case NORMALISED_DEPARTURE_STATE.TERMINATED:
 
                         uint deleteTime = internalData.terminationAbsTime + _liveSettings.removeDeparturesPeriod;
                         if (_simTime.absoluteTime > deleteTime)
@@ -790,7 +791,6 @@ namespace Traffic_Board
 
                         break;
 
-                    case NORMALISED_DEPARTURE_STATE.TERMINATE_ACTIVE:
 
                         deleteTime = internalData.terminationAbsTime + _liveSettings.terminatedFlightPeriod;
                         if (_simTime.absoluteTime > deleteTime)
@@ -805,7 +805,7 @@ namespace Traffic_Board
 
                         break;
 
-                    case NORMALISED_DEPARTURE_STATE.OUT_OF_SERVICE:
+                    case NORMALISED_DEPARTURE_STATE.NOT_IN_SERVICE:
 
                         if (_simTime.absoluteTime > internalData.terminationAbsTime)
                         {
@@ -845,7 +845,7 @@ namespace Traffic_Board
 
                             break;
 
-                        case NORMALISED_ARRIVAL_STATE.DIVERTED:
+                        case NORMALISED_ARRIVAL_STATE.CANCELLED:
 
                             uint postGateTermination = internalData.terminationAbsTime + _liveSettings.terminatedFlightPeriod;
                             if (_simTime.absoluteTime > postGateTermination)
@@ -860,7 +860,7 @@ namespace Traffic_Board
 
                             break;
 
-                        case NORMALISED_ARRIVAL_STATE.TO_GATE:
+                        case NORMALISED_ARRIVAL_STATE.LANDED:
 
                             if (internalData.fsState.Equals("postflight support"))
                             {

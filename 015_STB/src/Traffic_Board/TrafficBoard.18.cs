@@ -4,16 +4,18 @@ using System.Diagnostics;
 using System.Drawing;
 using System.Windows.Forms;
 
-using STB.SharedComponents;
-using STB.SharedComponents.FsTime;
-using STB.SharedComponents.FsScaledTime;
+using STB.Utilities;
+using STB.Messages;
+using STB.Simulator;
+using static STB.Utilities.FsTime;
+using static STB.Utilities.FsScaledTime;
 
-using FSRadio;
+using STB.FsRadio;
 using FSObjects;
-using Ut2Interface;
-using Ut2SqliteInterface;
+using STB.Ut2Interface;
+using STB.Ut2SqliteApi;
 
-namespace Traffic_Board
+namespace STB.Board
 {
 	public abstract partial class TrafficBoard : System.Windows.Forms.Form
 	{
@@ -154,7 +156,7 @@ namespace Traffic_Board
 
 			// An unknown repeat period means the database name was not recognised. This throws
 			// instead of showing wrong times.
-			if (repeatPeriod == REPEAT_PERIOD.UNKNOWN)
+			if (repeatPeriod == REPEAT_PERIOD.NO_VALUE)
 			{
 				throw new InvalidOperationException(string.Format("PopulateNextUt2FlightDetails: Invalid database name {0} for flight {1}.", sch.ut2Database, flight["scheduleId"]));
 			}
@@ -228,7 +230,7 @@ namespace Traffic_Board
 
 			REPEAT_PERIOD repeatPeriod = _ut2Database.ToRepeatPeriod(sch.ut2Database);
 
-			if (repeatPeriod == REPEAT_PERIOD.UNKNOWN)
+			if (repeatPeriod == REPEAT_PERIOD.NO_VALUE)
 			{
 				throw new InvalidOperationException(string.Format("PopulatePreviousUt2FlightDetails: Invalid database name {0} for flight {1}.", sch.ut2Database, flight["scheduleId"]));
 			}
@@ -420,14 +422,14 @@ namespace Traffic_Board
 
 			FSObjects.Flights.InternalData sch = (FSObjects.Flights.InternalData) flight["flight_data"];
 
-			if(sch.stbOperatedFlight != FSObjects.Flights.STB_OPERATED_TYPE.OPERATED_NONE)
+			if(sch.stbOperatedFlight != FSObjects.Flights.STB_OPERATED_TYPE.NOT_STB_OPERATED)
 			{
 				fdPanel.StbOpFlight.Visible = true;
 			}
 
 			if (TraceLog.isActive)
 			{
-                if (sch.scheduleType == FSObjects.Flights.SCHEDULE_TYPE.STB_ROSTER)
+                if (sch.scheduleType == FSObjects.Flights.SCHEDULE_TYPE.OTHER)
                 {
                     fdPanel.FlightData.Text = string.Format("{0} (sID:{1}, fpID:{2})", fdPanel.FlightData.Text, sch.scheduleId, flightPlanId);
                 }
@@ -527,9 +529,9 @@ namespace Traffic_Board
 			FSObjects.Flights.InternalData sch = (FSObjects.Flights.InternalData) flight["flight_data"];
 
 			// Check that the flight has not already terminated.
-			if (sch.normalisedArrivalState.Equals(FSObjects.Flights.NORMALISED_ARRIVAL_STATE.IS_TERMINATED_EN_ROUTE)
+			if (sch.normalisedArrivalState.Equals(FSObjects.Flights.NORMALISED_ARRIVAL_STATE.TERMINATED)
 				||
-				sch.normalisedArrivalState.Equals(FSObjects.Flights.NORMALISED_ARRIVAL_STATE.IS_TERMINATED_ON_GROUND)
+				sch.normalisedArrivalState.Equals(FSObjects.Flights.NORMALISED_ARRIVAL_STATE.TERMINATED)
 				)
 			{
 				Language.Dialogue(Language.STRING_KEYS.INDEX_389);

@@ -8,9 +8,11 @@ using System.Text;
 using System.Windows.Forms;
 
 using FSObjects;
-using STB.SharedComponents;
+using STB.DeployableObjects;
+using STB.Utilities;
+using STB.Messages;
 
-namespace Traffic_Board
+namespace STB.Board
 {
     public abstract partial class TrafficBoard : Form
     {
@@ -29,7 +31,7 @@ namespace Traffic_Board
             UserStateValuesDlg describeUserStateDlg = new UserStateValuesDlg(this, userFlight, _userAircraft);
 
             //What does it take to enable the Avionics button?
-            if (_liveSettings.finalCallEvent == UserAircraft.FINAL_CALL_EVENT.AVIONICS)
+            if (_liveSettings.finalCallEvent == UserAircraft.FINAL_CALL_EVENT.AVIONICS_SWITCH)
             {
                 // Only one of the avionics or seat belt buttons can be enabled, and the choice
                 // follows the configured final call event. Any other event value enables neither.
@@ -107,16 +109,16 @@ namespace Traffic_Board
             {
                 // The state description column is cast straight to string, so a DBNull in this
                 // column would throw here. The remark columns below are checked for DBNull first.
-                describeUserStateDlg.SetFsState((string)userFlight[(int)TrafficBoard.AI_DATA_TABLE_COLUMNS.STATE_DESCRIPTION]);
+                describeUserStateDlg.SetFsState((string)userFlight[(int)AI_DATA_TABLE_COLUMNS.NLS_FS_STATE]);
 
                 //Provide arrival and departure remarks if we have them
-                object dep = userFlight[(int)TrafficBoard.AI_DATA_TABLE_COLUMNS.DEPARTURE_REMARKS];
+                object dep = userFlight[(int)AI_DATA_TABLE_COLUMNS.DEPARTURE_STATE_DESCRIPTION];
                 if (dep != DBNull.Value)
                 {
                     describeUserStateDlg.SetDepartureRemark((string)dep);
                 }
 
-                object arr = userFlight[(int)TrafficBoard.AI_DATA_TABLE_COLUMNS.ARRIVAL_REMARKS];
+                object arr = userFlight[(int)AI_DATA_TABLE_COLUMNS.ARRIVAL_STATE_DESCRIPTION];
                 if (arr != DBNull.Value)
                 {
                     describeUserStateDlg.SetArrivalRemark((string)arr);
@@ -411,7 +413,7 @@ namespace Traffic_Board
                 {
                     // The departure gate is written only to the board row. Internal departure data
                     // is not updated here.
-                    userFlight[(int)AI_DATA_TABLE_COLUMNS.DEPARTURE_GATE] = gateName;
+                    userFlight[(int)AI_DATA_TABLE_COLUMNS.DEPARTURE_PARKING] = gateName;
                     if (TraceLog.isActive)
                     {
                         TraceLog.Write(string.Format("UserRunway(): User flight has gate {0} at departure airport {1}",
@@ -427,7 +429,7 @@ namespace Traffic_Board
                 }
                 if (gateName != null)
                 {
-                    userFlight[(int)AI_DATA_TABLE_COLUMNS.ARRIVAL_GATE] = gateName;
+                    userFlight[(int)AI_DATA_TABLE_COLUMNS.ARRIVAL_PARKING] = gateName;
                     // Setting an arrival gate clears the arrival runway and stores the matching
                     // parking object. This makes the user aircraft target either a gate or a
                     // runway, never both.
@@ -831,7 +833,7 @@ namespace Traffic_Board
                 string[] tokens = {_downloader.url,
                                       e.Error.ToString()};
 
-                Language.Dialogue(Language.STRING_KEYS.updates_error, tokens);
+                Language.Dialogue(Language.STRING_KEYS.SW_UPDATE_EXCEPTION, tokens);
                 return;
             }
 
@@ -839,20 +841,16 @@ namespace Traffic_Board
             if (string.IsNullOrEmpty(e.Result.ToString()))
             {
                 string[] tokens = { _downloader.url };
-                Language.Dialogue(Language.STRING_KEYS.updates_error_no_data, tokens);
+                Language.Dialogue(Language.STRING_KEYS.SW_UPDATE_NULL, tokens);
                 return;
             }
 
             string localLvl = VRMF.getVersion().ToString();
-            // Versions are compared after each is folded into a single uint by AccumulateLevel. An
-            // update is offered only when the remote value is strictly greater.
-            uint localNQ = VRMF.AccumulateLevel(localLvl);
-            uint netNQ = VRMF.AccumulateLevel(e.Result.ToString());
-
-            if (netNQ > localNQ)
+            // An update is offered only when the remote version is strictly greater.
+            if (VRMF.Compare(e.Result.ToString(), localLvl) == VersionComparison.AisGreaterThanB)
             {
                 string[] tokens = { localLvl, e.Result.ToString() };
-                string msg = Language.GetNLSText(Language.STRING_KEYS.updates_NQ_available, tokens);
+                string msg = Language.GetNLSText(Language.STRING_KEYS.UPDATE_AVAILABLE, tokens);
 
                 DialogResult result = MessageBox.Show(this, msg,
                 "STB Update Available",
@@ -870,13 +868,13 @@ namespace Traffic_Board
             // After that the flag is cleared, so later manual checks show a dialog.
             if (_autoSoftwareCheck)
             {
-                DisplayBoxMessage(Language.GetNLSText(Language.STRING_KEYS.updates_no_NQ_available));
+                DisplayBoxMessage(Language.GetNLSText(Language.STRING_KEYS.VERSION_UP_TO_DATE));
                 _autoSoftwareCheck = false;
                 return;
             }
 
 
-            Language.Dialogue(Language.STRING_KEYS.updates_no_NQ_available);
+            Language.Dialogue(Language.STRING_KEYS.VERSION_UP_TO_DATE);
             return;
 
         }
@@ -924,7 +922,7 @@ namespace Traffic_Board
         {
             // Clearing the stored version value is what causes the configuration wizard to run on
             // the next start.
-            _reg.Clear(stbRegistry.SubKeyItemType.Version);
+            _reg.Clear(stbRegistry.SubKeyItemType.ConfigWizardHasRun);
             MessageBox.Show(this,
                 "The Configuration Wizard will run next time you start Super Traffic Board.",
                 "STB3",
@@ -1042,27 +1040,27 @@ namespace Traffic_Board
                     }
                     break;
                 case StbSettings.ALTERNATE_COLOUR_COLUMN.FLIGHT_NUMBER:
-                    if ((int)AI_DATA_TABLE_COLUMNS.FLIGHT_NUMBER == e.ColumnIndex)
+                    if ((int)AI_DATA_TABLE_COLUMNS.TB_FLIGHT_NUMBER == e.ColumnIndex)
                     {
                         e.CellStyle.ForeColor = _liveSettings.alternateColumnColour;
                     }
                     break;
                 case StbSettings.ALTERNATE_COLOUR_COLUMN.STATES:
-                    if ((int)AI_DATA_TABLE_COLUMNS.ARRIVAL_REMARKS == e.ColumnIndex)
+                    if ((int)AI_DATA_TABLE_COLUMNS.ARRIVAL_STATE_DESCRIPTION == e.ColumnIndex)
                     {
                         e.CellStyle.ForeColor = _liveSettings.alternateColumnColour;
                     }
-                    else if ((int)AI_DATA_TABLE_COLUMNS.DEPARTURE_REMARKS == e.ColumnIndex)
+                    else if ((int)AI_DATA_TABLE_COLUMNS.DEPARTURE_STATE_DESCRIPTION == e.ColumnIndex)
                     {
                         e.CellStyle.ForeColor = _liveSettings.alternateColumnColour;
                     }
                     break;
                 case StbSettings.ALTERNATE_COLOUR_COLUMN.TIMES:
-                    if ((int)AI_DATA_TABLE_COLUMNS.APPARENT_ARRIVAL_TIME == e.ColumnIndex)
+                    if ((int)AI_DATA_TABLE_COLUMNS.SCHEDULED_ARRIVAL_LOCAL_TIME == e.ColumnIndex)
                     {
                         e.CellStyle.ForeColor = _liveSettings.alternateColumnColour;
                     }
-                    else if ((int)AI_DATA_TABLE_COLUMNS.APPARENT_DEPARTURE_TIME == e.ColumnIndex)
+                    else if ((int)AI_DATA_TABLE_COLUMNS.SCHEDULED_DEPARTURE_LOCAL_TIME == e.ColumnIndex)
                     {
                         e.CellStyle.ForeColor = _liveSettings.alternateColumnColour;
                     }
@@ -1078,13 +1076,13 @@ namespace Traffic_Board
                 return;
             }
 
-            if ((int)TrafficBoard.AI_DATA_TABLE_COLUMNS.DEPARTURE_REMARKS == e.ColumnIndex)
+            if ((int)AI_DATA_TABLE_COLUMNS.DEPARTURE_STATE_DESCRIPTION == e.ColumnIndex)
             {
                 DataGridViewRow r = dataGridView.Rows[e.RowIndex];
                 DataGridViewCellCollection cc = r.Cells;
                 // The cell in the internal data column holds a Flights.InternalData object. A row
                 // without it would throw here.
-                Flights.InternalData internalValues = (Flights.InternalData)cc[(int)AI_DATA_TABLE_COLUMNS.INTERNAL_DATA].Value; //33
+                Flights.InternalData internalValues = (Flights.InternalData)cc[(int)AI_DATA_TABLE_COLUMNS.INTERNAL_FLIGHT_DETAILS].Value; //33
                 switch (internalValues.normalisedDepartureState)
                 {
                     case Flights.NORMALISED_DEPARTURE_STATE.CANCELLED:
@@ -1106,11 +1104,8 @@ namespace Traffic_Board
                         }
                         break;
                     case Flights.NORMALISED_DEPARTURE_STATE.DEPARTED:
-                    case Flights.NORMALISED_DEPARTURE_STATE.AIRBORNNE:
-                    case Flights.NORMALISED_DEPARTURE_STATE.DEPARTED_BY_DELAY:
-                    case Flights.NORMALISED_DEPARTURE_STATE.PUSHBACK_COMPLETE:
-                    case Flights.NORMALISED_DEPARTURE_STATE.TAXIED_OUT:
-                    case Flights.NORMALISED_DEPARTURE_STATE.BY_DEFAULT_MAX:
+                    case Flights.NORMALISED_DEPARTURE_STATE.TAXI:
+                    case Flights.NORMALISED_DEPARTURE_STATE.DEPARTED_FROM_REALITY_BUBBLE:
                         e.CellStyle.ForeColor = _liveSettings.departedTextColours.fore;
                         if (_liveSettings.departedTextColours.transparentFill == false)
                         {
@@ -1119,28 +1114,27 @@ namespace Traffic_Board
                         break;
                     case Flights.NORMALISED_DEPARTURE_STATE.BOARDING:
                     case Flights.NORMALISED_DEPARTURE_STATE.FINAL_CALL:
-                    case Flights.NORMALISED_DEPARTURE_STATE.GATE_CLOSING:
                         e.CellStyle.ForeColor = _liveSettings.boardingTextColours.fore;
                         if (_liveSettings.boardingTextColours.transparentFill == false)
                         {
                             e.CellStyle.BackColor = _liveSettings.boardingTextColours.fill;
                         }
                         break;
-                    case Flights.NORMALISED_DEPARTURE_STATE.ON_SCHEDULE:
-                    case Flights.NORMALISED_DEPARTURE_STATE.ERROR:
+                    case Flights.NORMALISED_DEPARTURE_STATE.SCHEDULED:
+                    case Flights.NORMALISED_DEPARTURE_STATE.NO_VALUE:
                     default:
                         break;
 
                 }
             }
-            else if ((int)TrafficBoard.AI_DATA_TABLE_COLUMNS.ARRIVAL_REMARKS == e.ColumnIndex)
+            else if ((int)AI_DATA_TABLE_COLUMNS.ARRIVAL_STATE_DESCRIPTION == e.ColumnIndex)
             {
                 DataGridViewRow r = dataGridView.Rows[e.RowIndex];
                 DataGridViewCellCollection cc = r.Cells;
-                Flights.InternalData internalValues = (Flights.InternalData)cc[(int)AI_DATA_TABLE_COLUMNS.INTERNAL_DATA].Value; //33
+                Flights.InternalData internalValues = (Flights.InternalData)cc[(int)AI_DATA_TABLE_COLUMNS.INTERNAL_FLIGHT_DETAILS].Value; //33
                 switch (internalValues.normalisedArrivalState)
                 {
-                    case Flights.NORMALISED_ARRIVAL_STATE.ARRIVED:
+                    case Flights.NORMALISED_ARRIVAL_STATE.BAGGAGE_RECLAIM:
                         e.CellStyle.ForeColor = _liveSettings.arrivedTextColours.fore;
                         if (_liveSettings.arrivedTextColours.transparentFill == false)
                         {
@@ -1148,21 +1142,18 @@ namespace Traffic_Board
                         }
                         break;
 
-                    case Flights.NORMALISED_ARRIVAL_STATE.TAXIED_IN:
+                    case Flights.NORMALISED_ARRIVAL_STATE.LANDED:
                         break;
 
                     // The default label is grouped with the no-colour states, so any unlisted
                     // arrival state is left uncoloured.
-                    case Flights.NORMALISED_ARRIVAL_STATE.BY_DEFAULT_MAX:
-                    case Flights.NORMALISED_ARRIVAL_STATE.BY_DEFAULT_MIN:
-                    case Flights.NORMALISED_ARRIVAL_STATE.ERROR:
+                    case Flights.NORMALISED_ARRIVAL_STATE.CANCELLED:
+                    case Flights.NORMALISED_ARRIVAL_STATE.NO_VALUE:
                     default:
                         break;
 
 
-                    case Flights.NORMALISED_ARRIVAL_STATE.CANCELLED:
                     // Diverted arrivals use the cancelled colours.
-                    case Flights.NORMALISED_ARRIVAL_STATE.DIVERTED:
                         e.CellStyle.ForeColor = _liveSettings.cancelledTextColours.fore;
                         if (_liveSettings.cancelledTextColours.transparentFill == false)
                         {

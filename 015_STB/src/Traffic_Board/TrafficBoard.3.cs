@@ -10,11 +10,12 @@ using Microsoft.Win32;
 
 // enabling us to access classes/enums defined in other namespaces
 // means we don't need to use their full names (e.g. Messages.MsgHandler instead of MsgHandler)
-using MESSAGES;				// messages to/from STB server
-using STB.SharedComponents;	// wrapper for fs4/5/6/8 systems, logging, translations, file version checking
-using Ut2Interface;			// interface to the UT2 execution object
+using STB.Utilities;
+using STB.Messages;
+using STB.Simulator;
+using STB.Ut2Interface;
 
-namespace Traffic_Board
+namespace STB.Board
 {
 	/// <summary>
 	/// This is a base class for the main GUI menu tabs and the tabbed main page.
@@ -22,211 +23,6 @@ namespace Traffic_Board
 	/// </summary>
 	public abstract partial class TrafficBoard : Form
 	{
-		/// <summary>
-        /// Sets the date and the weekly times appropriate for the AI aircraft in days 0-6 of the current week in simulator terms.
-		/// </summary>
-		/// <param name="fsObjectId">the fs aircraft identifier</param>
-		/// <param name="ut2FlightData">specific data about the ai flight</param>
-		/// <param name="existingFlight">the database row for this aircraft before it was updated</param>
-		/// <param name="intData">extra information about the aircraft, internally derived, e.g. departure day-seconds</param>
-		private void SetUt2WeeklyTimes(uint fsObjectId, ExternalSharing.PlaneInfo ut2FlightData, DataRow existingFlight, FSObjects.Flights.InternalData intData)
-		{
-			uint scheduledDepartureTime;
-			uint scheduledArrivalTime;
-			uint flightTime;
-			uint absoluteZuluStartTime = _simWeekStartAbsZuluTime;
-			FSObjects.Flights.NORMALISED_FLIGHT_STATE fstate;
-
-			if ( TraceLog.isActive )
-			{
-				TraceLog.Write( String.Format( "> SetUt2WeeklyTimes(): AI #{0}#, AbsoluteZuluWeekMinutes:{1} " +
-											   "Absolute Zulu Time at start of period:{2}",
-											   fsObjectId, _simAbsZuluWeekMinutes, absoluteZuluStartTime ) );
-			}
-
-			// get ut2 to tell us when it's going to happen, and not force the date of departure to be this week
-			if ( ut2FlightData.ArrTime > ut2FlightData.DepTime )
-			{
-				// DepTime and ArrTime are minutes into the plan week, so the difference is the
-				// flight time in minutes.
-				flightTime = (uint) (ut2FlightData.ArrTime - ut2FlightData.DepTime);
-			}
-			else
-			{
-				// Overnight or week-wrapping flight: arrival is numerically before departure, so
-				// add the remaining minutes of the week. Example: weeklyZuluMinutes 10080, DepTime
-				// 10020, ArrTime 60 gives 10080 - 10020 + 60 = 120 minutes. Equal times fall here
-				// too and give a full week.
-				flightTime = (uint) (SimTiming.weeklyZuluMinutes - ut2FlightData.DepTime + ut2FlightData.ArrTime);
-			}
-            // Determine the normalised state, if it's still initialising use the initial state.
-            // this logic is important because outbounds/enroutes we have to roll back or forward an extra period
-			fstate = FSObjects.Flights.NormaliseFlightState( intData.fsState );
-			// An aircraft still initialising has no usable high level state, so the state it
-			// started in decides which week the schedule belongs to.
-			if ( fstate == FSObjects.Flights.NORMALISED_FLIGHT_STATE.INITIALISING )
-			{
-				if ( TraceLog.isActive )
-				{
-					TraceLog.Write( String.Format( "SetUt2WeeklyTimes(): AI #{0}# cannot determine HLS from state {1}.  " +
-												   "Trying initial state {2}.", fsObjectId, 
-												   intData.fsState, intData.initialFsState ) );
-				}
-				fstate = FSObjects.Flights.NormaliseFlightState( intData.initialFsState );
-			}
-			 
-		    if ( TraceLog.isActive )
-		    {
-			    TraceLog.Write( String.Format( "SetUt2WeeklyTimes(): AI #{0}# has flight time {1}, high level state {2}", 
-											    fsObjectId, flightTime, fstate ) );
-		    }
-
-            switch (fstate)
-            {
-                case FSObjects.Flights.NORMALISED_FLIGHT_STATE.INBOUND:
-					// An inbound flight has already departed, so a departure minute later than now
-					// must belong to last week's timetable.
-					if ( ut2FlightData.DepTime > _simAbsZuluWeekMinutes )
-					{
-                        // The start-of-period value is in seconds, so the week length must be in
-                        // seconds here, not minutes.
-                        absoluteZuluStartTime -= SimTiming.weeklyDaysInSec;
-						if ( TraceLog.isActive )
-						{
-							TraceLog.Write( String.Format( "SetUt2WeeklyTimes(): Inbound AI #{0}# cast to occur last week, starting at {1}.", 
-															fsObjectId, absoluteZuluStartTime ) );
-						}
-					}
-					break;
-                case FSObjects.Flights.NORMALISED_FLIGHT_STATE.SLEEPING:
-                    // A sleeping flight has not departed yet, so a departure minute already passed
-                    // must belong to next week.
-                    if ( ut2FlightData.DepTime < _simAbsZuluWeekMinutes )
-                    {
-                        absoluteZuluStartTime += SimTiming.weeklyDaysInSec;
-                        if (TraceLog.isActive)
-                        {
-                            TraceLog.Write( String.Format( "SetUt2WeeklyTimes(): Sleep AI #{0}# departure scheduled for next week.",
-                                                           fsObjectId ) );
-                        }
-                    }
-					else if ( TraceLog.isActive )
-                    {
-                        TraceLog.Write( String.Format( "SetUt2WeeklyTimes(): Sleep AI #{0}# departure schedlued for this week.", 
-														fsObjectId ) );
-                    }
-                    break;
-                case FSObjects.Flights.NORMALISED_FLIGHT_STATE.OUTBOUND:
-                case FSObjects.Flights.NORMALISED_FLIGHT_STATE.ENROUTE:
-					// Outbound and enroute flights are near their departure, so the candidate
-					// (last, this or next week) whose departure is closest to now is taken. This
-					// handles flights that straddle the week boundary.
-					int[] timePeriodOffsetInMinutes = new int[3];	// [0] == last week, [1] == this week, [2] == next week
-					// Example with weeklyZuluMinutes 10080 and DepTime 10070: the candidates are
-					// -10, 10070 and 20150 minutes. At 5 minutes into the week the -10 candidate
-					// is nearest, so the flight links to last week.
-					timePeriodOffsetInMinutes[0] = ut2FlightData.DepTime - (int) SimTiming.weeklyZuluMinutes;
-					timePeriodOffsetInMinutes[1] = ut2FlightData.DepTime;
-					timePeriodOffsetInMinutes[2] = ut2FlightData.DepTime + (int) SimTiming.weeklyZuluMinutes;
-					
-					// do a sanity check to make sure we are on the same day
-					uint[] differences = new uint[3];
-					differences[0] = FsTime.CalculateDifference( timePeriodOffsetInMinutes[0], _simAbsZuluWeekMinutes );
-					differences[1] = FsTime.CalculateDifference( timePeriodOffsetInMinutes[1], _simAbsZuluWeekMinutes );
-					differences[2] = FsTime.CalculateDifference( timePeriodOffsetInMinutes[2], _simAbsZuluWeekMinutes );
-					if ( TraceLog.isActive )
-					{
-						TraceLog.Write( String.Format( "SetUt2WeeklyTimes(): Outbound/Enroute AI #{0}# has deltas {1},{2},{3}", 
-														fsObjectId, differences[0], differences[1], differences[2] ) );
-					}
-
-					// Ties keep the lower index, so an equal distance prefers the earlier week.
-					int smallest = 0;
-					uint smallest_difference = differences[0];
-					for (int i = 1; i < 3; i++)
-					{
-						if (differences[i] < smallest_difference)
-						{
-							smallest = i;
-							smallest_difference = differences[i];
-						}
-					}
-
-					// _weeklyPeriodOffset is indexed in the same last/this/next order as the
-					// candidates and can be negative, so the sum is done in long before casting
-					// back.
-					absoluteZuluStartTime = (uint) ((long) absoluteZuluStartTime + _weeklyPeriodOffset[smallest]);
-					if ( TraceLog.isActive )
-					{
-						TraceLog.Write( String.Format( "SetUt2WeeklyTimes(): AI #{0}# linking to week:{1} AbsoluteZulueStartTime:{2}.", 
-														fsObjectId, _weeklyPeriodOffset[smallest], absoluteZuluStartTime ) );
-					}
-                    break;
-                default:
-                    if ( TraceLog.isActive )
-                    {
-                        TraceLog.Write( String.Format( "SetUt2WeeklyTimes(): SPOT could not adjust schedule period for AI #{0}#", fsObjectId ) );
-                    }
-                    break;
-            }
-			// Absolute zulu departure in seconds: the week start plus the departure minute times
-			// 60. Example: DepTime 1500 and a start of 1000000 gives 1090000.
-			scheduledDepartureTime = (uint) (ut2FlightData.DepTime * 60) + absoluteZuluStartTime;
-			existingFlight[(int)TrafficBoard.AI_DATA_TABLE_COLUMNS.ZULU_DEPARTURE_TIME] = scheduledDepartureTime;
-
-			// set the departure time in plan days, HHMM
-			int dayForCall = ut2FlightData.DepTime / SimTiming.dayInMins;
-			// DepTime / dayInMins is the zero-based day of the plan week. It is mapped to the
-			// simulator's day numbering before the local time zone is applied, so a shift past
-			// midnight can move the day.
-			dayForCall = FsTime.ConvertPlanDayToSimDay( dayForCall );
-			int daySinceMidnight = (ut2FlightData.DepTime % SimTiming.dayInMins) * 60;
-			FsTime.DAY_AND_SECONDS dayAndSecs = FsTime.ConvertZuluToLocal( dayForCall, daySinceMidnight, _simTime.timeZoneOffset );
-			FsTime.WEEK_CLOCK activationCallTime = new FsTime.WEEK_CLOCK( dayAndSecs.day, dayAndSecs.seconds, _simTime.localSimDay );
-			existingFlight[(int)TrafficBoard.AI_DATA_TABLE_COLUMNS.DEPARTURE_TIME_DAY] = activationCallTime.simDays;
-			intData.departureDaySeconds = activationCallTime.daySeconds;
-			if ( TraceLog.isActive )
-			{
-				TraceLog.Write( String.Format( "SetUt2WeeklyTimes(): Set departure time {0} using abs {1}, timeZone {2} and week scale {3} on AI #{4}#.",
-												activationCallTime, scheduledDepartureTime, _simTime.timeZoneOffset,
-												ut2FlightData.DepTime, fsObjectId ) );
-			}
-			
-			// The arrival is taken from the derived departure plus the flight time, so a wrapped
-			// flight ends after its departure even across the week boundary.
-			scheduledArrivalTime = scheduledDepartureTime + (flightTime * 60);
-			existingFlight[(int)TrafficBoard.AI_DATA_TABLE_COLUMNS.ZULU_ARRIVAL_TIME] = scheduledArrivalTime;
-
-			// set the arrival time in plan days, HHMM
-			int flightTimeSimDay = ut2FlightData.ArrTime / SimTiming.dayInMins;
-			flightTimeSimDay = FsTime.ConvertPlanDayToSimDay( flightTimeSimDay );
-			int flightTimeSecondsInDay = (ut2FlightData.ArrTime % SimTiming.dayInMins) * 60;
-			FsTime.DAY_AND_SECONDS flightTimeDayAndSecs = FsTime.ConvertZuluToLocal( flightTimeSimDay, flightTimeSecondsInDay, _simTime.timeZoneOffset );
-			FsTime.WEEK_CLOCK arrivalTimeCallTime = new FsTime.WEEK_CLOCK( flightTimeDayAndSecs.day, flightTimeDayAndSecs.seconds, _simTime.localSimDay );
-			existingFlight[(int)TrafficBoard.AI_DATA_TABLE_COLUMNS.ARRIVAL_TIME_DAY] = arrivalTimeCallTime.simDays;
-
-			
-			intData.arrivalDaySeconds = arrivalTimeCallTime.daySeconds;
-			if ( TraceLog.isActive )
-			{
-				TraceLog.Write( String.Format( "< SetUt2WeeklyTimes(): Set arrival time {0} using abs {1}, timeZone {2} and week scale {3} on AI #{4}#.",
-			  									arrivalTimeCallTime, scheduledArrivalTime, _simTime.timeZoneOffset,
-												ut2FlightData.ArrTime, fsObjectId ) );
-			}
-
-			// Upper-case folding applies only to the weekly board. The daily path always writes
-			// the display text as it is.
-			if (_liveSettings.foldToUpperCase)
-			{
-				existingFlight[(int)TrafficBoard.AI_DATA_TABLE_COLUMNS.DISPLAY_DEPARTURE_TIME] = activationCallTime.display.ToUpper();
-				existingFlight[(int)TrafficBoard.AI_DATA_TABLE_COLUMNS.DISPLAY_ARRIVAL_TIME] = arrivalTimeCallTime.display.ToUpper();
-			}
-			else
-			{
-				existingFlight[(int)TrafficBoard.AI_DATA_TABLE_COLUMNS.DISPLAY_DEPARTURE_TIME] = activationCallTime.display;
-				existingFlight[(int)TrafficBoard.AI_DATA_TABLE_COLUMNS.DISPLAY_ARRIVAL_TIME] = arrivalTimeCallTime.display;
-			}
-		}
 
         private void SetUt2DailyTimes(uint fsObjectId, ExternalSharing.PlaneInfo ut2FlightData, DataRow existingFlight, FSObjects.Flights.InternalData intData)
         {
@@ -255,12 +51,12 @@ namespace Traffic_Board
             {
                 // Overnight flight in the daily schedule: wrap on one day. Example: DepTime 1380
                 // and ArrTime 60 gives 1440 - 1380 + 60 = 120 minutes.
-                flightTime = (uint)(SimTiming.dayInMins - ut2FlightData.DepTime + ut2FlightData.ArrTime);
+                flightTime = (uint)(FsTime.MINUTES_PER_DAY - ut2FlightData.DepTime + ut2FlightData.ArrTime);
             }
             // Determine the normalised state, if it's still initialising use the initial state.
             // this logic is important because outbounds/enroutes we have to roll back or forward an extra period
             fstate = FSObjects.Flights.NormaliseFlightState( intData.fsState );
-            if ( fstate == FSObjects.Flights.NORMALISED_FLIGHT_STATE.INITIALISING )
+            if ( fstate == FSObjects.Flights.NORMALISED_FLIGHT_STATE.UNKNOWN )
             {
                 if ( TraceLog.isActive )
                 {
@@ -285,7 +81,7 @@ namespace Traffic_Board
                     // the plan day.
                     if (ut2FlightData.DepTime > _simAbsZuluDayMinutes)
                     {
-                        absoluteZuluStartTime -= SimTiming.dailySecs;
+                        absoluteZuluStartTime -= FsTime.SECONDS_PER_DAY;
                         newDayValue = FsTime.DecrementDay(newDayValue);
                         if (TraceLog.isActive)
                         {
@@ -294,12 +90,12 @@ namespace Traffic_Board
                         }
 					}
                     break;
-                case FSObjects.Flights.NORMALISED_FLIGHT_STATE.SLEEPING:
+                case FSObjects.Flights.NORMALISED_FLIGHT_STATE.SLEEP:
                     // A sleeping flight whose departure minute has passed today is taken to depart
                     // tomorrow.
                     if (ut2FlightData.DepTime < _simAbsZuluDayMinutes)
                     {
-                        absoluteZuluStartTime += SimTiming.dailySecs;
+                        absoluteZuluStartTime += FsTime.SECONDS_PER_DAY;
                         newDayValue = FsTime.IncrementDay(newDayValue);
                         if (TraceLog.isActive)
                         {
@@ -313,9 +109,9 @@ namespace Traffic_Board
 					// Candidates are yesterday, today and tomorrow at the same minute. The nearest
 					// to now wins, as in the weekly case.
 					int[] timePeriodOffsetInMinutes = new int[3];
-					timePeriodOffsetInMinutes[0] = ut2FlightData.DepTime - SimTiming.dayInMins;
+					timePeriodOffsetInMinutes[0] = ut2FlightData.DepTime - FsTime.MINUTES_PER_DAY;
 					timePeriodOffsetInMinutes[1] = ut2FlightData.DepTime;
-					timePeriodOffsetInMinutes[2] = ut2FlightData.DepTime + SimTiming.dayInMins;
+					timePeriodOffsetInMinutes[2] = ut2FlightData.DepTime + FsTime.MINUTES_PER_DAY;
 					
 					// do a sanity check to make sure we are on the same day
 					uint[] differences = new uint[3];
@@ -366,15 +162,15 @@ namespace Traffic_Board
                     break;
             }
             scheduledDepartureTime = (uint)(ut2FlightData.DepTime * 60) + absoluteZuluStartTime;
-            existingFlight[(int)TrafficBoard.AI_DATA_TABLE_COLUMNS.ZULU_DEPARTURE_TIME] = scheduledDepartureTime;
+            existingFlight[(int)AI_DATA_TABLE_COLUMNS.SCHEDULED_DEPARTURE_ABSOLUTE_TIME] = scheduledDepartureTime;
 
 			// set the departure time in plan days, HHMM
 			int dayInMins = ut2FlightData.DepTime * 60;
 			int dayForCall = FsTime.ConvertPlanDayToSimDay(newDayValue);
 			FsTime.DAY_AND_SECONDS dayAndSecs = FsTime.ConvertZuluToLocal(dayForCall, dayInMins, _simTime.timeZoneOffset);
 			FsTime.WEEK_CLOCK activationCallTime = new FsTime.WEEK_CLOCK(dayAndSecs.day, dayAndSecs.seconds, _simTime.localSimDay);
-			existingFlight[(int)TrafficBoard.AI_DATA_TABLE_COLUMNS.DISPLAY_DEPARTURE_TIME] = activationCallTime.display;
-			existingFlight[(int)TrafficBoard.AI_DATA_TABLE_COLUMNS.DEPARTURE_TIME_DAY] = activationCallTime.simDays;
+			existingFlight[(int)AI_DATA_TABLE_COLUMNS.SCHEDULED_DEPARTURE_LOCAL_TIME] = activationCallTime.display;
+			existingFlight[(int)AI_DATA_TABLE_COLUMNS.DEPARTURE_DAY_OF_THE_WEEK] = activationCallTime.simDays;
 			intData.departureDaySeconds = activationCallTime.daySeconds;
 			if ( TraceLog.isActive )
 			{
@@ -384,7 +180,7 @@ namespace Traffic_Board
 			}
 			
             scheduledArrivalTime = scheduledDepartureTime + (flightTime * 60);
-            existingFlight[(int)TrafficBoard.AI_DATA_TABLE_COLUMNS.ZULU_ARRIVAL_TIME] = scheduledArrivalTime;
+            existingFlight[(int)AI_DATA_TABLE_COLUMNS.SCHEDULED_ARRIVAL_ABSOLUTE_TIME] = scheduledArrivalTime;
 
 			// set the arrival time in plan days, HHMM
 			int newCallValue;
@@ -402,8 +198,8 @@ namespace Traffic_Board
 			int flightTimeSecondsInDay = ut2FlightData.ArrTime * 60;
 			FsTime.DAY_AND_SECONDS flightTimeDayAndSecs = FsTime.ConvertZuluToLocal( newCallValue, flightTimeSecondsInDay, _simTime.timeZoneOffset );
 			FsTime.WEEK_CLOCK arrivalTimeCallTime = new FsTime.WEEK_CLOCK( flightTimeDayAndSecs.day, flightTimeDayAndSecs.seconds, _simTime.localSimDay );
-			existingFlight[(int)TrafficBoard.AI_DATA_TABLE_COLUMNS.DISPLAY_ARRIVAL_TIME] = arrivalTimeCallTime.display;			
-			existingFlight[(int)TrafficBoard.AI_DATA_TABLE_COLUMNS.ARRIVAL_TIME_DAY] = arrivalTimeCallTime.simDays;
+			existingFlight[(int)AI_DATA_TABLE_COLUMNS.SCHEDULED_ARRIVAL_LOCAL_TIME] = arrivalTimeCallTime.display;			
+			existingFlight[(int)AI_DATA_TABLE_COLUMNS.ARRIVAL_DAY_OF_THE_WEEK] = arrivalTimeCallTime.simDays;
 			
 			intData.arrivalDaySeconds = arrivalTimeCallTime.daySeconds;
 			if ( TraceLog.isActive )
@@ -428,7 +224,7 @@ namespace Traffic_Board
 			}
 			else
 			{
-				STB.SharedComponents.TraceLog.Write( msg );
+				STB.Messages.TraceLog.Write( msg );
 			}
 		}
 
@@ -642,9 +438,9 @@ namespace Traffic_Board
 		/// <param name="msg">a message explaining how compiling ended</param>
 		private void HandleAirportCompilationEnded( string msg )
 		{
-			if (STB.SharedComponents.TraceLog.isActive)
+			if (STB.Messages.TraceLog.isActive)
 			{
-				STB.SharedComponents.TraceLog.Write(string.Format("AirportCompilationEnded(): {0}", msg) );
+				STB.Messages.TraceLog.Write(string.Format("AirportCompilationEnded(): {0}", msg) );
 			}
 
 			// The trace write above runs on the calling thread before marshalling, so each compile
@@ -669,9 +465,9 @@ namespace Traffic_Board
 					_autoReconnect = false;
 					ConnectButton_Click( null, null );
 				}
-				if (STB.SharedComponents.TraceLog.isActive)
+				if (STB.Messages.TraceLog.isActive)
 				{
-					STB.SharedComponents.TraceLog.Write("< AirportCompilationEnded()");
+					STB.Messages.TraceLog.Write("< AirportCompilationEnded()");
 				}
 			}
 		}
@@ -699,9 +495,9 @@ namespace Traffic_Board
 		/// </summary>
 		private void ClearNonUserFlights()
 		{
-			if (STB.SharedComponents.TraceLog.isActive)
+			if (STB.Messages.TraceLog.isActive)
 			{
-				STB.SharedComponents.TraceLog.Write(String.Format("ClearNonUserFlights(): Pre-deletion, flights count {0} and logos count {1}.", 
+				STB.Messages.TraceLog.Write(String.Format("ClearNonUserFlights(): Pre-deletion, flights count {0} and logos count {1}.", 
 									_aiDataTable.Rows.Count, _airlineLogoCache.Rows.Count));
 			}
 			FSObjects.Flights.InternalData internalState;
@@ -712,24 +508,24 @@ namespace Traffic_Board
 			foreach ( DataRow aircraft in allFlights )
 			{
 				uint cacheId = (uint) aircraft[(int)TrafficBoard.AI_DATA_TABLE_COLUMNS.FS_OBJECT_ID];
-				internalState = (FSObjects.Flights.InternalData)aircraft[(int)TrafficBoard.AI_DATA_TABLE_COLUMNS.INTERNAL];
+				internalState = (FSObjects.Flights.InternalData)aircraft[(int)AI_DATA_TABLE_COLUMNS.INTERNAL_FLIGHT_DETAILS];
 				// The user aircraft and generated flights in the GENERATED_FLIGHT range are kept,
 				// and all other AI rows are removed.
-				if (cacheId != FSObjects.Aircraft.USER_SLOT) 
+				if (cacheId != FS_USER_ID) 
 				{
-					if ((cacheId < UniqueNumbers.GENERATED_FLIGHT_MIN) || (cacheId > UniqueNumbers.GENERATED_FLIGHT_MAX))
+					if ((cacheId < FlightIdRange.PREDICTED_ID_MIN) || (cacheId > FlightIdRange.PREDICTED_ID_MAX))
 					{
-						if (STB.SharedComponents.TraceLog.isActive)
+						if (STB.Messages.TraceLog.isActive)
 						{
-							STB.SharedComponents.TraceLog.Write(String.Format("ClearNonUserFlights(): Removing aircraft #{0}#", cacheId));
+							STB.Messages.TraceLog.Write(String.Format("ClearNonUserFlights(): Removing aircraft #{0}#", cacheId));
 						}
 						RemoveFlight(cacheId, aircraft, internalState);
 					}
 				}
 			}
-			if (STB.SharedComponents.TraceLog.isActive)
+			if (STB.Messages.TraceLog.isActive)
 			{
-				STB.SharedComponents.TraceLog.Write(
+				STB.Messages.TraceLog.Write(
 					String.Format("ClearNonUserFlights(): Post Flight deletion, flights count {0} and logos count {1}.", 
 								  _aiDataTable.Rows.Count, _airlineLogoCache.Rows.Count));
 			}
@@ -798,18 +594,18 @@ namespace Traffic_Board
 
 			CreateContextMenus();
 
-			settingsToolStripMenuItem.Text = Language.GetNLSText(Language.STRING_KEYS.SETTINGS);
-			PreviousButton.Text = Language.GetNLSText(Language.STRING_KEYS.PREVIOUS);
-			NextButton.Text = Language.GetNLSText(Language.STRING_KEYS.NEXT);
+			settingsToolStripMenuItem.Text = Language.GetNLSText(Language.STRING_KEYS.SETTINGS_BUTTON);
+			PreviousButton.Text = Language.GetNLSText(Language.STRING_KEYS.PREVIOUS_BUTTON);
+			NextButton.Text = Language.GetNLSText(Language.STRING_KEYS.NEXT_BUTTON);
 			ArrivalsControl.Text = Language.GetNLSText(Language.STRING_KEYS.ARRIVALS);
 			DeparturesControl.Text = Language.GetNLSText(Language.STRING_KEYS.DEPARTURES);
-			SplitDA.Text = Language.GetNLSText(Language.STRING_KEYS.DEPARTURE_ARRIVAL_SPLIT);
-			SplitAD.Text = Language.GetNLSText(Language.STRING_KEYS.ARRIVAL_DEPARTURE_SPLIT);
+			SplitDA.Text = Language.GetNLSText(Language.STRING_KEYS.SPLIT_DEP_ARR);
+			SplitAD.Text = Language.GetNLSText(Language.STRING_KEYS.SPLIT_ARR_DEP);
 			UserAircraftInUseLabel.Text = Language.GetNLSText(Language.STRING_KEYS.USER_AIRCRAFT_SERVERSAVE_INDICATOR);
-			Com1InUseLabel.Text = Language.GetNLSText(Language.STRING_KEYS.COM1_CONNECTED_SERVERCOMMS_INDICATOR);
-			AIRoundPendingLabel.Text = Language.GetNLSText(Language.STRING_KEYS.AI_ROUND_PENDING);
+			Com1InUseLabel.Text = Language.GetNLSText(Language.STRING_KEYS.INDICATOR_COM1_IN_USE);
+			AIRoundPendingLabel.Text = Language.GetNLSText(Language.STRING_KEYS.AIROUND_PENDING_INDICATOR);
 			AutoAirportSelectLabel.Text = Language.GetNLSText(Language.STRING_KEYS.AUTO_FOLLOW);
-			UserFlightController.Text = Language.GetNLSText(Language.STRING_KEYS.USER_CONTROLLER);			
+			UserFlightController.Text = Language.GetNLSText(Language.STRING_KEYS.USER_FLIGHT_CONTROL);			
 			FsTime.LoadDateStrings();
 		}
 
@@ -836,7 +632,7 @@ namespace Traffic_Board
 		/// </summary>
 		private void UpdateBoardForConnState()
 		{
-			BoardHeaderText.Text = ChangeCase(Language.GetNLSText(Language.STRING_KEYS.INITIALISING_CACHED_DATA));
+			BoardHeaderText.Text = ChangeCase(Language.GetNLSText(Language.STRING_KEYS.INITIALISING));
 
 			ConnectButton.Text = "";
 			ConnectButton.ForeColor = Color.Black;
@@ -867,7 +663,7 @@ namespace Traffic_Board
 		{
 			SetControlsStatus(false);
 
-			ConnectButton.Text = Language.GetNLSText(Language.STRING_KEYS.CONNECT);
+			ConnectButton.Text = Language.GetNLSText(Language.STRING_KEYS.CONNECT_BUTTON_CONNECT);
 			ConnectButton.ForeColor = Color.White;
 			ConnectButton.BackColor = Color.DarkRed;
 			ConnectButton.Enabled = true;

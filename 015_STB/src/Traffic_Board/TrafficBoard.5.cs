@@ -5,17 +5,12 @@ using System.Windows.Forms;
 using System.IO;
 using System.Text;
 
-using STB.SharedComponents;
-using STB.FS1Objects;
-using STB.NewFSIntegration;
-using STB.LinearCals;
-using STB.Settings;
-using STBTrafficBoard.Forms;
-using STB.Utils.FlightRating;
+using STB.Utilities;
+using STB.Messages;
 using STB.DeployableObjects;
 
 
-namespace Traffic_Board
+namespace STB.Board
 {
     public abstract partial class TrafficBoard : Form
     {
@@ -46,15 +41,15 @@ namespace Traffic_Board
 
             // A non-zero old object id means this aircraft replaces an existing flight; zero means
             // a standalone creation such as Depart Now.
-            uint oldObjectId = (uint)broker.record[16];
+            uint oldObjectId = (uint)broker.record[(int)AI_DATA_TABLE_COLUMNS.FS_OBJECT_ID];
 
-            broker.record[16] = fsObjectId; // update object id in record
-            FSObjects.Flights.InternalData data = (FSObjects.Flights.InternalData)broker.record[33];
+            broker.record[(int)AI_DATA_TABLE_COLUMNS.FS_OBJECT_ID] = fsObjectId; // update object id in record
+            FSObjects.Flights.InternalData data = (FSObjects.Flights.InternalData)broker.record[(int)AI_DATA_TABLE_COLUMNS.INTERNAL_FLIGHT_DETAILS];
 
             // For AI operated flights that replace another flight (i.e. not DepartNow), we need to
             // update the replacing stbObject in the InternalData of the terminated flight.
             if (oldObjectId != 0
-                && data.stbOperatedFlight == FSObjects.Flights.STB_OPERATED_TYPE.WARPED_FLIGHT
+                && data.stbOperatedFlight == FSObjects.Flights.STB_OPERATED_TYPE.WARP_REPLACEMENT
                 && _liveSettings.displayMode != StbSettings.DISPLAY_MODE.SUMMARY) {
 
                 if (TraceLog.isActive) { TraceLog.Write(String.Format("FSNewAiCreatedBySTB: STB AI #{0}# is a replacement for deleted AI #{1}#.", fsObjectId, oldObjectId)); }
@@ -68,7 +63,7 @@ namespace Traffic_Board
                     throw new ArgumentException(String.Format("Could not find replaced flight #{0}# data, STB operated AI #{1}#", oldObjectId, fsObjectId));
                 }
 
-                FSObjects.Flights.InternalData adjustedData = (FSObjects.Flights.InternalData)replacedFlight[33];
+                FSObjects.Flights.InternalData adjustedData = (FSObjects.Flights.InternalData)replacedFlight[(int)AI_DATA_TABLE_COLUMNS.INTERNAL_FLIGHT_DETAILS];
                 // Setting replacedBy on the replaced flight's internal data links the two records
                 // in both directions, together with replaces on the new one.
                 adjustedData.replacedBy = fsObjectId;
@@ -80,8 +75,8 @@ namespace Traffic_Board
             //
             //  Request the automatic allocation of an arrival gate.
             //
-            if (data.stbOperatedFlight == FSObjects.Flights.STB_OPERATED_TYPE.WARPED_FLIGHT
-             && data.normalisedDepartureState == FSObjects.Flights.NORMALISED_DEPARTURE_STATE.PARKED) {
+            if (data.stbOperatedFlight == FSObjects.Flights.STB_OPERATED_TYPE.WARP_REPLACEMENT
+             && data.normalisedDepartureState == FSObjects.Flights.NORMALISED_DEPARTURE_STATE.SCHEDULED) {
 
                 if (TraceLog.isActive) { TraceLog.Write("FSNewAiCreatedBySTB: AI created on ground.  Requesting gate."); }
 
@@ -106,7 +101,7 @@ namespace Traffic_Board
                 finalRecord = existingPrediction;
                 // Later steps must read the prediction's internal data, since the broker record is
                 // discarded on this path.
-                data = (FSObjects.Flights.InternalData)finalRecord[33];
+                data = (FSObjects.Flights.InternalData)finalRecord[(int)AI_DATA_TABLE_COLUMNS.INTERNAL_FLIGHT_DETAILS];
             } else {
                 // Otherwise add the new record
                 AddFlight(fsObjectId, broker.record, true);
@@ -117,7 +112,7 @@ namespace Traffic_Board
             SetFsAiAtcData(fsObjectId, data.fsFlightNumber, callSign);
 
             switch (data.stbOperatedFlight) {
-                case(FSObjects.Flights.STB_OPERATED_TYPE.WARPED_FLIGHT): {
+                case(FSObjects.Flights.STB_OPERATED_TYPE.WARP_REPLACEMENT): {
                     _stbWarpAircraft++;
                     if (TraceLog.isActive) { TraceLog.Write("< FSNewAiCreatedBySTB: Warp Replacement."); }
                     break;
@@ -139,7 +134,7 @@ namespace Traffic_Board
                     if (TraceLog.isActive) { TraceLog.Write("< FSNewAiCreatedBySTB: Approach Now"); }
                     break;
                 }
-                case (FSObjects.Flights.STB_OPERATED_TYPE.SCHEDULED_DEPARTURE): {
+                {
 
                     string warning = null;
 
@@ -214,7 +209,7 @@ namespace Traffic_Board
             }
 
             //set arrival gate for replaced flight
-            FSObjects.Flights.InternalData data = (FSObjects.Flights.InternalData)operatedFlight[33];
+            FSObjects.Flights.InternalData data = (FSObjects.Flights.InternalData)operatedFlight[(int)AI_DATA_TABLE_COLUMNS.INTERNAL_FLIGHT_DETAILS];
             uint replacedId = data.replaces;
 
             if (replacedId == 0) {
@@ -340,21 +335,21 @@ namespace Traffic_Board
 
                 DataRow terminatedFlight = _aiDataTable.Rows.Find(scheduleAssocVal);
                 if (terminatedFlight != null) {
-                    FSObjects.Flights.InternalData terminatedIntData = (FSObjects.Flights.InternalData)terminatedFlight[33];
+                    FSObjects.Flights.InternalData terminatedIntData = (FSObjects.Flights.InternalData)terminatedFlight[(int)AI_DATA_TABLE_COLUMNS.INTERNAL_FLIGHT_DETAILS];
 
                     switch (terminatedIntData.normalisedDepartureState) {
                         // Normally assigned to aircraft that have been released but remained on ground at schedule departure
                         // or aircraft in the final stages of departure.
                         case FSObjects.Flights.NORMALISED_DEPARTURE_STATE.DEPARTED:
-                        case FSObjects.Flights.NORMALISED_DEPARTURE_STATE.TAKEOFF:
-                        case FSObjects.Flights.NORMALISED_DEPARTURE_STATE.CRUISE: {
+                        case FSObjects.Flights.NORMALISED_DEPARTURE_STATE.ON_RUNWAY:
+                        {
                             // The reused record is forced into the enroute and cruise states
                             // before ReactivateDeparture, because the remarks it builds read these
                             // states.
                             terminatedIntData.initialFsState = "enroute";
                             terminatedIntData.fsState = "enroute";
-                            terminatedIntData.normalisedArrivalState = FSObjects.Flights.NORMALISED_ARRIVAL_STATE.ENROUTE;
-                            terminatedIntData.normalisedDepartureState = FSObjects.Flights.NORMALISED_DEPARTURE_STATE.CRUISE;
+                            terminatedIntData.normalisedArrivalState = FSObjects.Flights.NORMALISED_ARRIVAL_STATE.ON_TIME;
+                            terminatedIntData.normalisedDepartureState = FSObjects.Flights.NORMALISED_DEPARTURE_STATE.DEPARTED;
                             ReactivateDeparture(scheduleAssocVal, fsObjectId, terminatedFlight, terminatedIntData);
                             if (TraceLog.isActive) { TraceLog.Write("< FSNewFlightCreated: Reactivated Departure"); }
                             return;
@@ -362,8 +357,7 @@ namespace Traffic_Board
 
                         // Camping, completed and unknown states are not revived; the AI falls
                         // through and is added as a schedule duplicate of the terminated flight.
-                        case FSObjects.Flights.NORMALISED_DEPARTURE_STATE.CAMPING:
-                        case FSObjects.Flights.NORMALISED_DEPARTURE_STATE.COMPLETED:
+                        case FSObjects.Flights.NORMALISED_DEPARTURE_STATE.WAIT_IN_LOUNGE:
                         default: {
                             if (TraceLog.isActive) { TraceLog.Write(String.Format("FSNewFlightCreated: SPOT Found an unexpected duplicate for terminated flight #{0}# associated with schedule {1} and new AI #{2}#.", scheduleAssocVal, aiFlightSched, fsObjectId)); }
                             break;
@@ -376,10 +370,10 @@ namespace Traffic_Board
                 // Schedule is associated with an STB-Operated active flight.
 
                 DataRow terminatedFlight = _aiDataTable.Rows.Find(scheduleAssocVal);
-                FSObjects.Flights.InternalData terminatedIntData = (FSObjects.Flights.InternalData)terminatedFlight[33];
+                FSObjects.Flights.InternalData terminatedIntData = (FSObjects.Flights.InternalData)terminatedFlight[(int)AI_DATA_TABLE_COLUMNS.INTERNAL_FLIGHT_DETAILS];
 
                 //Remission of STB flight if scheduled departure matches
-                if (terminatedIntData.stbOperatedFlight == FSObjects.Flights.STB_OPERATED_TYPE.WARPED_FLIGHT) {
+                if (terminatedIntData.stbOperatedFlight == FSObjects.Flights.STB_OPERATED_TYPE.WARP_REPLACEMENT) {
 
                     RemissionStbOpFlight(scheduleAssocVal, terminatedFlight, terminatedIntData);
                     terminatedIntData.scheduleDuplicateOf = fsObjectId;
@@ -406,7 +400,7 @@ namespace Traffic_Board
                 AddFlight(fsObjectId, finalRecord, true);
                 if (TraceLog.isActive) { TraceLog.Write("< FSNewFlightCreated: Added new flight."); }
             } else {
-                FSObjects.Flights.InternalData intData = (FSObjects.Flights.InternalData)finalRecord[33];
+                FSObjects.Flights.InternalData intData = (FSObjects.Flights.InternalData)finalRecord[(int)AI_DATA_TABLE_COLUMNS.INTERNAL_FLIGHT_DETAILS];
                 // The association is read again by schedule id rather than from scheduleAssocVal;
                 // this branch requires aiFlightSched to be non-null, which holds because
                 // scheduleAssocVal only becomes non-zero through that lookup.
@@ -532,115 +526,6 @@ namespace Traffic_Board
             // The row is rekeyed from the terminated id to the new object id, so later lookups by
             // the old id fail.
             ChangeObjectId(terminatedFlight, terminatedId, fsObjectId, true);
-        }
-
-        private bool HandleBglFlightAsPrediction(uint fsObjectId, ref FSObjects.Aircraft.AI_FIXED_DATA_GROUP aiData, FSObjects.FlightSchedule aiFlightSched) {
-            // Predicted rows are keyed by schedule id until an aircraft takes them over.
-            DataRow prediction = _aiDataTable.Rows.Find(aiFlightSched.id);
-            if (prediction == null) {
-                if (TraceLog.isActive) { TraceLog.Write(String.Format("HandleFlightAsPrediction: Cannot find predicted flight row for materialised AI #{0}#.", fsObjectId)); }
-                return false;
-            }
-
-            UpdatePredictedBglFlight(prediction, ref aiData, fsObjectId);
-            return true;
-        }
-
-        /// <summary>
-        /// Looks up the current schedule of the AI flight at the selected airport.
-        /// Returns false if the flight neither departs from nor arrives at the selected airport.
-        /// </summary>
-        private bool FindScheduleAtSelectedAirport(ref FSObjects.Aircraft.AI_FIXED_DATA_GROUP aiData, out FSObjects.FlightSchedule aiFlightSched) {
-            // look up schedule an selected airport, only
-            FSObjects.Airport airportData;
-            // Departure is tested first, so a flight that both departs from and arrives at the
-            // selected airport uses its departure schedule.
-            if (aiData.departureIcao == _selectedAirportCode) {
-                // The AI flight is originating from the selected airport
-                airportData = _cacheManager.airports.Get(aiData.departureIcao, true);
-                aiFlightSched = airportData.FindCurrentSchedule(ref aiData, true);
-                return (aiFlightSched != null);
-            }
-
-            if (aiData.arrivalIcao == _selectedAirportCode) {
-                // The AI flight is arriving at the selected airport
-                airportData = _cacheManager.airports.Get(aiData.arrivalIcao, true);
-                aiFlightSched = airportData.FindCurrentSchedule(ref aiData, false);
-                return (aiFlightSched != null);
-            }
-
-            //UNLIKELY Safety net in case the date change event comes after a BGL loads with mismatched
-            // complex timezone schedules. Look up the schedule at the departure airport but report failure.
-            airportData = _cacheManager.airports.Get(aiData.departureIcao, true);
-            aiFlightSched = airportData.FindCurrentSchedule(ref aiData, true);
-            return false;
-        }
-
-        private void UpdatePredictedStbOpFlight(DataRow predictedFlight, DataRow stbOpFlight, uint fsObjectId) {
-            if (TraceLog.isActive) { TraceLog.Write(String.Format("> UpdatePredictedStbOpFlight: Allocating STB Replacement flight #{0}# to predicted flight {1}", fsObjectId, predictedFlight[16])); }
-
-            // The prediction has no object yet, so it is rekeyed from 0 to the new aircraft id.
-            ChangeObjectId(predictedFlight, 0, fsObjectId, false);
-            predictedFlight[25] = stbOpFlight[25];
-
-            FSObjects.Flights.InternalData predictedData = (FSObjects.Flights.InternalData)predictedFlight[33];
-            predictedData.stbOperatedFlight = FSObjects.Flights.STB_OPERATED_TYPE.WARPED_FLIGHT;
-
-            FSObjects.Flights.InternalData stbOpFlightData = (FSObjects.Flights.InternalData)stbOpFlight[33];
-            // This copy is overwritten below by a value recomputed from the STB record's scheduled
-            // pre-board time.
-            predictedData.preBoardStartAbsTime = stbOpFlightData.preBoardStartAbsTime;
-            predictedData.replaces = stbOpFlightData.replaces;
-            predictedData.initialFsState = stbOpFlightData.initialFsState;
-            predictedData.fsState = stbOpFlightData.fsState;
-
-            string fromAirport = (string)stbOpFlight[18];
-            FSObjects.Airport aptFrom = _cacheManager.airports.Get(fromAirport, false);
-            string toAirport = (string)stbOpFlight[17];
-            FSObjects.Airport aptTo = _cacheManager.airports.Get(toAirport, false);
-            uint preBoardScheduled = (uint)stbOpFlight[20];
-            predictedData.preBoardStartAbsTime = CalcPreboardTime(fsObjectId, FSObjects.Flights.SCHEDULE_TYPE.AI_OPERATED_FLIGHT, preBoardScheduled, aptFrom, aptTo);
-
-            IncreaseAirportCounts(predictedFlight);
-            if (TraceLog.isActive) { TraceLog.Write("< UpdatePredictedStbOpFlight"); }
-        }
-
-        private void UpdatePredictedBglFlight(DataRow predictedFlight, ref FSObjects.Aircraft.AI_FIXED_DATA_GROUP aiData, uint fsObjectId) {
-            if (TraceLog.isActive) {
-                TraceLog.Write(String.Format("UpdatePredictedBglFlight: Allocating AI {0} to predicted flight #{1}#.", fsObjectId, predictedFlight[16]));
-                // The verification runs only while tracing is active and before the row is
-                // changed.
-                VerifyBglPrediction(predictedFlight, ref aiData, fsObjectId);
-            }
-
-            // Associate fsObjectId with prediction record
-            uint scheduleId = (uint)predictedFlight[16];
-            // The prediction row is rekeyed from its schedule id to the object id, which ends its
-            // lookup by schedule id.
-            ChangeObjectId(predictedFlight, scheduleId, fsObjectId, false);
-            if (_liveSettings.foldToUpperCase) {
-                predictedFlight[25] = aiData.aircraftTitle.ToUpper();
-            }
-            else {
-                predictedFlight[25] = aiData.aircraftTitle;
-            }
-
-            // Adjust flight and prediction record
-            FSObjects.Flights.InternalData predictedData = (FSObjects.Flights.InternalData)predictedFlight[33];
-
-            InterpretIntitialAircraftState(predictedFlight, ref aiData, predictedData);
-            predictedData.slewActive = Convert.ToBoolean(aiData.isSlewActive);
-            predictedData.initialFsState = aiData.fsState;
-
-            // Hardcoding AI_OPERATED_FLIGHT here (= not STB-Operated)
-            FSObjects.Airport aptFrom = _cacheManager.airports.Get(aiData.departureIcao, false);
-            FSObjects.Airport aptTo = _cacheManager.airports.Get(aiData.arrivalIcao, false);
-            // Pre-board is taken as the absolute time plus estDeparture; the sum is truncated to
-            // 32 bits by the cast.
-            uint preBoardActual = (uint)(aiData.absoluteTime + aiData.estDeparture);
-            predictedData.preBoardStartAbsTime = CalcPreboardTime(fsObjectId, FSObjects.Flights.SCHEDULE_TYPE.AI_OPERATED_FLIGHT, preBoardActual, aptFrom, aptTo);
-
-            IncreaseAirportCounts(predictedFlight);
         }
 
         #endregion FS Callbacks - Simulator <-> STB

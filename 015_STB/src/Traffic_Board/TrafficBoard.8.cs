@@ -1,11 +1,11 @@
 using System;
 using System.Windows.Forms;
 using System.Data;
-using Traffic_Board;
-using STB.SharedComponents;
+using STB.Utilities;
+using STB.Messages;
 using System.Collections.Concurrent;
 
-namespace Traffic_Board
+namespace STB.Board
 {
     public abstract partial class TrafficBoard : Form
     {
@@ -25,11 +25,11 @@ namespace Traffic_Board
                 // The stored setting is a raw uint. Enum.ToObject does not reject values outside
                 // the enum, and any such value is handled by the else branch as a user-specified
                 // flight time.
-                uint typeValue = Traffic_Board.Properties.Settings.Default.User_ArrivalScheduleType;
+                uint typeValue = Properties.Settings.Default.User_ArrivalScheduleType;
                 arrType = (UserAircraft.ARRIVAL_SCHEDULE_TYPE)Enum.ToObject(typeof(UserAircraft.ARRIVAL_SCHEDULE_TYPE), typeValue);
                 // The flight time is only read for the user-specified type. For every other type
                 // flightMinutes stays 0 until it is recomputed in the calculated branch.
-                if (arrType.Equals(UserAircraft.ARRIVAL_SCHEDULE_TYPE.USER_SPECIFIED)) flightMinutes = Traffic_Board.Properties.Settings.Default.User_FlightTime;
+                if (arrType.Equals(UserAircraft.ARRIVAL_SCHEDULE_TYPE.USER_SPECIFIED)) flightMinutes = Properties.Settings.Default.User_FlightTime;
             }
             catch (NullReferenceException aNullException)
             {
@@ -224,7 +224,7 @@ namespace Traffic_Board
                     InterpretChangedAircraftState(1, userFlight, evaluationResult, _userAircraft.internalData, true);
 
                     // If the user is at their stand, but has NOT yet pushed back, we need to check whether boarding start should be sarted.
-                    if (_userAircraft.internalData.normalisedDepartureState == FSObjects.Flights.NORMALISED_DEPARTURE_STATE.AT_STAND_ARRIVAL && IsBoarding(_userAircraft.internalData.preBoardStartAbsTime))
+                    if (_userAircraft.internalData.normalisedDepartureState == FSObjects.Flights.NORMALISED_DEPARTURE_STATE.SCHEDULED && IsBoarding(_userAircraft.internalData.preBoardStartAbsTime))
                     {
                         if (TraceLog.isActive) TraceLog.Write("EvaluateUserAircraftState: User going to state BOARDING.");
                         UpdateDepartureState(userFlight, ref _userAircraft.internalData, FSObjects.Flights.NORMALISED_DEPARTURE_STATE.BOARDING);
@@ -341,7 +341,7 @@ namespace Traffic_Board
 
             if (callSign == aircraftType || callSign == tailReg)
             {
-                flightType = FSObjects.Aircraft.FLIGHT_TYPE.GENERAL_AVIATION_INDEPENDENT;
+                flightType = FSObjects.Aircraft.FLIGHT_TYPE.GENERAL;
                 iataCode = null;
 
                 // Note, if there is no callsign describing type, then we assume they are an independent agent.
@@ -352,7 +352,7 @@ namespace Traffic_Board
             {
                 // Any other callsign is treated as an airline, using the configured default flight
                 // prefix as its code.
-                flightType = FSObjects.Aircraft.FLIGHT_TYPE.COMMERICAL_AIRLINE;
+                flightType = FSObjects.Aircraft.FLIGHT_TYPE.PASSENGER;
                 airlineName = callSign;
                 iataCode = _config.defaultFlightPrefix;
             }
@@ -450,7 +450,7 @@ namespace Traffic_Board
             }
 
             // What is the schedule time for the flight?  For departing UT2, we need the schedule of the original flight which generated the ground ops, NOT the reconstituted arrival.
-            FSObjects.Flights.InternalData internalData = (FSObjects.Flights.InternalData)depFlight[33];
+            FSObjects.Flights.InternalData internalData = (FSObjects.Flights.InternalData)depFlight[(int)AI_DATA_TABLE_COLUMNS.INTERNAL_FLIGHT_DETAILS];
             // Column 21 holds the departure sim day, stored as a ushort.
             ushort weekday = (ushort)depFlight[21];
             FsTime.DAY_AND_SECONDS scheduleDepartureTime = new FsTime.DAY_AND_SECONDS(weekday, internalData.departureDaySeconds);
@@ -471,11 +471,11 @@ namespace Traffic_Board
             {
                 // The difference in sim days is passed to AdjustToEarlier to move the time back
                 // onto the correct earlier day.
-                STB.SharedComponents.FsTime.AdjustToEarlier(_simTime.zuluSimDay - previousSchedule.arrivalClock.simDays, ref arrivalTime);
+                STB.Utilities.FsTime.AdjustToEarlier(_simTime.zuluSimDay - previousSchedule.arrivalClock.simDays, ref arrivalTime);
             }
             if (previousSchedule.departureClock.simDays != _simTime.zuluSimDay)
             {
-                STB.SharedComponents.FsTime.AdjustToEarlier(_simTime.zuluSimDay - previousSchedule.departureClock.simDays, ref departureTime);
+                STB.Utilities.FsTime.AdjustToEarlier(_simTime.zuluSimDay - previousSchedule.departureClock.simDays, ref departureTime);
             }
 
             // Ensure flight falls before the end of the reclaim period.
@@ -506,7 +506,7 @@ namespace Traffic_Board
 
             // A hint-only state marks this row as a reconstructed arrival rather than a live
             // departure.
-            preceedingArrival[8] = TranslateDepartureState(FSObjects.Flights.NORMALISED_DEPARTURE_STATE.HINT_ONLY_FIX_ARRIVING_DOWNSTREAM, internalData.flightType);
+            preceedingArrival[8] = TranslateDepartureState(FSObjects.Flights.NORMALISED_DEPARTURE_STATE.NO_VALUE, internalData.flightType);
 
             preceedingArrival[19] = arrivalTime;
             preceedingArrival[1] = previousSchedule.arrivalClock.display;
@@ -515,9 +515,9 @@ namespace Traffic_Board
 
             // The row is placed at the stand in the baggage reclaim state, because by now the
             // aircraft has already arrived.
-            SetFlightEndData(preceedingArrival, FSObjects.Aircraft.FLIGHT_CONTEXT.AI_BGL, FSObjects.Flights.NORMALISED_ARRIVAL_STATE.AT_STAND_ARRIVAL, STB.SharedComponents.Language.STRING_KEYS.S_ARRIVE_BAGGAGE_RECLAIM);
+            SetFlightEndData(preceedingArrival, FSObjects.Aircraft.FLIGHT_CONTEXT.ARRIVALS, FSObjects.Flights.NORMALISED_ARRIVAL_STATE.BAGGAGE_RECLAIM, STB.Messages.Language.STRING_KEYS.S_ARRIVE_BAGGAGE_RECLAIM);
 
-            if (TraceLog.isActive) TraceLog.Write(string.Format("< CreatePreceedingBglArrival: Created {0}.", preceedingArrival[16]));
+            if (TraceLog.isActive) TraceLog.Write(string.Format("< CreatePreceedingBglArrival: Created {0}.", preceedingArrival[(int)AI_DATA_TABLE_COLUMNS.FS_OBJECT_ID]));
             return preceedingArrival;
         }
 
@@ -558,9 +558,9 @@ namespace Traffic_Board
             FSObjects.Flights.InternalData aircraftInternalData = new FSObjects.Flights.InternalData();
             // Column 33 stores the InternalData by reference, so the field sets made later are
             // visible through the row.
-            newDataRow[33] = aircraftInternalData;
+            newDataRow[(int)AI_DATA_TABLE_COLUMNS.INTERNAL_FLIGHT_DETAILS] = aircraftInternalData;
 
-            newDataRow[16] = fsObjectId;
+            newDataRow[(int)AI_DATA_TABLE_COLUMNS.FS_OBJECT_ID] = fsObjectId;
             if (aiFlightSched != null)
             {
                 aircraftInternalData.scheduleId = aiFlightSched.id;
@@ -582,8 +582,8 @@ namespace Traffic_Board
                 preBoardTime = ConfigureBglRecordTimes(newDataRow, aircraftInternalData, ref fsData);
                 // The preboard time counts back from the departure absolute time returned by
                 // ConfigureBglRecordTimes.
-                aircraftInternalData.preBoardStartAbsTime = CalcPreboardTime(fsObjectId, FSObjects.Flights.SCHEDULE_TYPE.INTERMITTENT_WEEK, preBoardTime, fsDeparture, fsArrival);
-                aircraftInternalData.scheduleType = FSObjects.Flights.SCHEDULE_TYPE.INTERMITTENT_WEEK;
+                aircraftInternalData.preBoardStartAbsTime = CalcPreboardTime(fsObjectId, FSObjects.Flights.SCHEDULE_TYPE.BGL, preBoardTime, fsDeparture, fsArrival);
+                aircraftInternalData.scheduleType = FSObjects.Flights.SCHEDULE_TYPE.BGL;
             }
 
             newDataRow[17] = fsData.arrivalIcao;
@@ -601,8 +601,8 @@ namespace Traffic_Board
             aircraftInternalData.flightType = saveAirlineData.flightType;
 
             // Stuff all the other uninterpreted data in regardless.
-            newDataRow[9] = TranslateArrivalState(FSObjects.Flights.NORMALISED_ARRIVAL_STATE.UNKNOWN, FSObjects.Aircraft.FLIGHT_TYPE.COMMERICAL_AIRLINE);
-            newDataRow[8] = TranslateDepartureState(FSObjects.Flights.NORMALISED_DEPARTURE_STATE.UNKNOWN, FSObjects.Aircraft.FLIGHT_TYPE.COMMERICAL_AIRLINE);
+            newDataRow[9] = TranslateArrivalState(FSObjects.Flights.NORMALISED_ARRIVAL_STATE.NO_VALUE, FSObjects.Aircraft.FLIGHT_TYPE.PASSENGER);
+            newDataRow[8] = TranslateDepartureState(FSObjects.Flights.NORMALISED_DEPARTURE_STATE.NO_VALUE, FSObjects.Aircraft.FLIGHT_TYPE.PASSENGER);
 
             string fsFlightNumber = null;
             if (aiFlightSched == null) fsFlightNumber = fsData.flightNumber;
@@ -650,7 +650,7 @@ namespace Traffic_Board
         private void ConfigureNonBglRecord(DataRow flight, FSObjects.Flights.InternalData intData)
         {
             // Fills placeholder values for an aircraft with no matching schedule.
-            if (TraceLog.isActive) TraceLog.Write(@"ConfigureNonBglRecord() ObjectId:" + flight[16].ToString());
+            if (TraceLog.isActive) TraceLog.Write(@"ConfigureNonBglRecord() ObjectId:" + flight[(int)AI_DATA_TABLE_COLUMNS.FS_OBJECT_ID].ToString());
 
             // The maximum value acts as a "no time" sentinel, so these rows sort after every real
             // time.
@@ -667,7 +667,7 @@ namespace Traffic_Board
             intData.arrivalDaySeconds = Int32.MaxValue;
             intData.preBoardStartAbsTime = UInt32.MaxValue;
 
-            intData.scheduleType = FSObjects.Flights.SCHEDULE_TYPE.UT2_OR_NON_SCHEDULED;
+            intData.scheduleType = FSObjects.Flights.SCHEDULE_TYPE.UT2;
         }
 
 
@@ -730,7 +730,7 @@ namespace Traffic_Board
             // Since the AI aircraft becomes invisible when it stops moving, this is the best that we can hope for without a radar signal (ie
             // trying to account for very late arrivals, or very early arrivals... or simply taxying very slowly).
 
-            if (schedType == FSObjects.Flights.SCHEDULE_TYPE.UT2_SCHEDULED)
+            if (schedType == FSObjects.Flights.SCHEDULE_TYPE.UT2)
             {
                 // UT2 departures are pulled 10 minutes earlier.
                 departureTime -= 600;
@@ -759,7 +759,7 @@ namespace Traffic_Board
                 min = 1500 + _config.preboardPeriod;
                 max = 3000 + _config.preboardPeriod;
             }
-            int brdDelta = STB.SharedComponents.RandomNumbers.generator.Next(min, max);
+            int brdDelta = STB.Utilities.RandomNumbers.generator.Next(min, max);
 
             // Computed in long, but a departure earlier than the lead wraps around to a large
             // uint.
@@ -790,7 +790,7 @@ namespace Traffic_Board
             }
 
             // If this flight is based upon a flight management record, then create an association between the two.
-            FSObjects.Flights.InternalData intData = (FSObjects.Flights.InternalData)flight[33];
+            FSObjects.Flights.InternalData intData = (FSObjects.Flights.InternalData)flight[(int)AI_DATA_TABLE_COLUMNS.INTERNAL_FLIGHT_DETAILS];
             uint mamFlightId = intData.scheduleId;
             // A schedule id of 0 means no schedule, so no association is made.
             if (mamFlightId == 0)

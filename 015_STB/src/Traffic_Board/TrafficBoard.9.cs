@@ -4,19 +4,17 @@ using System.Data;
 using System.IO;
 using System.ServiceModel;
 using System.Windows.Forms;
-using DeployableObjects;
+using STB.DeployableObjects;
 using ExternalSharing;
 using FSObjects;
-using FSObjects.Aircraft;
-using FSObjects.Flights;
-using Simulator;
-using STB.Network;
-using STB.SharedComponents;
-using STB.SharedComponents.FsTime;
-using STB.SharedComponents.Messages;
-using Utilities;
+using static FSObjects.Aircraft;
+using static FSObjects.Flights;
+using STB.Simulator;
+using STB.Utilities;
+using STB.Messages;
+using static STB.Utilities.FsTime;
 
-namespace Traffic_Board
+namespace STB.Board
 {
     public abstract partial class TrafficBoard : Form
     {
@@ -46,18 +44,18 @@ namespace Traffic_Board
             }
             else
             {
-                normArrState = NORMALISED_ARRIVAL_STATE.EN_ROUTE;
+                normArrState = NORMALISED_ARRIVAL_STATE.ON_TIME;
             }
-            NORMALISED_DEPARTURE_STATE normDepState = NORMALISED_DEPARTURE_STATE.SET_TO_DEPART;
+            NORMALISED_DEPARTURE_STATE normDepState = NORMALISED_DEPARTURE_STATE.SCHEDULED;
 
             switch(fsState)
             {
-                case FsConstants.FlightState.FLIGHT_PLANNING:
+                case Aircraft.FLIGHT_PLAN_STATE:
                     {
                         normDepState = NORMALISED_DEPARTURE_STATE.FINAL_CALL;
                         break;
                     }
-                case FsConstants.FlightState.PREFLIGHT_SUPPORT:
+                case Aircraft.PREFLIGHT_STATE:
                     {
                         // A departure that is already delayed stays delayed...
                         //
@@ -71,58 +69,58 @@ namespace Traffic_Board
                         normDepState = NORMALISED_DEPARTURE_STATE.FINAL_CALL;
                         break;
                     }
-                case FsConstants.FlightState.CLEARANCE:
+                case Aircraft.CLEARANCE_STATE:
                     {
-                        normDepState = NORMALISED_DEPARTURE_STATE.BOARDING_COMPLETE;
+                        normDepState = NORMALISED_DEPARTURE_STATE.CLOSED;
                         break;
                     }
-                case FsConstants.FlightState.PUSH_BACK_1:
+                case Aircraft.PUSH_BACK_1_STATE:
                     {
-                        normDepState = NORMALISED_DEPARTURE_STATE.BOARDING_COMPLETE;
+                        normDepState = NORMALISED_DEPARTURE_STATE.CLOSED;
                         break;
                     }
-                case FsConstants.FlightState.PUSH_BACK_2:
+                case Aircraft.PUSH_BACK_2_STATE:
                     {
-                        normDepState = NORMALISED_DEPARTURE_STATE.BOARDING_COMPLETE;
-                        if(fsObjectId != FsConstants.UserAiFlight.FS_USER_ID)
+                        normDepState = NORMALISED_DEPARTURE_STATE.CLOSED;
+                        if(fsObjectId != FS_USER_ID)
                         {
                             RequestFsAiDepartureRunway(fsObjectId);
                         }
                         break;
                     }
-                case FsConstants.FlightState.START_UP:
+                case Aircraft.START_UP_STATE:
                     {
-                        normDepState = NORMALISED_DEPARTURE_STATE.BOARDING_COMPLETE;
+                        normDepState = NORMALISED_DEPARTURE_STATE.CLOSED;
 
-                        if(fsObjectId != FsConstants.UserAiFlight.FS_USER_ID)
+                        if(fsObjectId != FS_USER_ID)
                         {
                             RequestFsAiDepartureRunway(fsObjectId);
                         }
                         break;
                     }
-                case FsConstants.FlightState.PRE_TAXI_OUT:
+                case Aircraft.PRE_TAXI_OUT_STATE:
                     {
-                        normDepState = NORMALISED_DEPARTURE_STATE.BOARDING_COMPLETE;
+                        normDepState = NORMALISED_DEPARTURE_STATE.CLOSED;
 
-                        if(fsObjectId != FsConstants.UserAiFlight.FS_USER_ID)
+                        if(fsObjectId != FS_USER_ID)
                         {
                             RequestFsAiDepartureRunway(fsObjectId);
                         }
                         break;
                     }
-                case FsConstants.FlightState.TAXI_OUT:
+                case Aircraft.TAXI_OUT_STATE:
                     {
-                        if(fsObjectId != FsConstants.UserAiFlight.FS_USER_ID)
+                        if(fsObjectId != FS_USER_ID)
                         {
                             RequestFsAiDepartureRunway(fsObjectId);
                         }
-                        normDepState = NORMALISED_DEPARTURE_STATE.TAXIING_OUT;
+                        normDepState = NORMALISED_DEPARTURE_STATE.TAXI;
                         if(!updateAll)
                             break;
 
                         // The gate is cleared once the aircraft taxis out.
-                        flight[FsConstants.BlackBoardCol.DEPARTURE_GATE] = DBNull.Value;
-                        if(fsObjectId == FsConstants.UserAiFlight.FS_USER_ID)
+                        flight[(int)AI_DATA_TABLE_COLUMNS.DEPARTURE_PARKING] = DBNull.Value;
+                        if(fsObjectId == FS_USER_ID)
                             break;
 
                         // Flaps are set only for AI aircraft. departureFlapsDeployed makes
@@ -133,18 +131,18 @@ namespace Traffic_Board
                         internalData.departureFlapsDeployed = true;
                         break;
                     }
-                case FsConstants.FlightState.TAKE_OFF_1:
+                case Aircraft.TAKE_OFF_1_STATE:
                     {
-                        if(fsObjectId != FsConstants.UserAiFlight.FS_USER_ID)
+                        if(fsObjectId != FS_USER_ID)
                         {
                             RequestFsAiDepartureRunway(fsObjectId);
                         }
-                        normDepState = NORMALISED_DEPARTURE_STATE.TAKING_OFF;
+                        normDepState = NORMALISED_DEPARTURE_STATE.ON_RUNWAY;
                         break;
                     }
-                case FsConstants.FlightState.TAKE_OFF_2:
+                case Aircraft.TAKE_OFF_2_STATE:
                     {
-                        normDepState = NORMALISED_DEPARTURE_STATE.SET_TO_DEPART;
+                        normDepState = NORMALISED_DEPARTURE_STATE.SCHEDULED;
                         if(!updateAll)
                             break;
 
@@ -152,28 +150,28 @@ namespace Traffic_Board
                         internalData.departedAtAbsTime = _simTime.absoluteTime;
                         break;
                     }
-                case FsConstants.FlightState.EN_ROUTE:
-                case FsConstants.FlightState.PATTERN:
+                case Aircraft.ENROUTE_STATE:
+                case Aircraft.PATTERN_STATE:
                     {
-                        normDepState = NORMALISED_DEPARTURE_STATE.SET_TO_DEPART;
+                        normDepState = NORMALISED_DEPARTURE_STATE.SCHEDULED;
                         if(!updateAll)
                             break;
 
                         // The departure runway is released once airborne.
-                        flight[FsConstants.BlackBoardCol.DEPARTURE_RUNWAY] = DBNull.Value;
+                        flight[(int)AI_DATA_TABLE_COLUMNS.DEPARTURE_RUNWAY] = DBNull.Value;
                         internalData.departureRunway = null;
 
                         if(!internalData.departureFlapsDeployed)
                             break;
                         SetFsAiFlaps(fsObjectId,
-                                     FsConstants.FlapsPositions.FLAPS_UP);
+                                     (uint)Aircraft.FLAPS_COMMAND.RAISE);
                         break;
                     }
-                case FsConstants.FlightState.LANDING:
+                case Aircraft.LANDING_STATE:
                     {
-                        normArrState = NORMALISED_ARRIVAL_STATE.LANDING_LIGHTS;
+                        normArrState = NORMALISED_ARRIVAL_STATE.LANDING;
 
-                        if(fsObjectId == FsConstants.UserAiFlight.FS_USER_ID)
+                        if(fsObjectId == FS_USER_ID)
                             break;
 
                         if(!updateAll)
@@ -187,14 +185,14 @@ namespace Traffic_Board
                         RequestFsAiArrivalRunway(fsObjectId);
                         break;
                     }
-                case FsConstants.FlightState.GO_AROUND:
+                case Aircraft.GO_AROUND_STATE:
                     {
                         if(_liveSettings.enforceApproachSeparation)
                         {
                             // A go-around by an AI that is already flagged as a delayed arrival
                             // counts as a repeat go-around and, with separation enforced, sends it
                             // back to parking. The flag is set only on a full update, below.
-                            if(internalData.delayedArrival && fsObjectId != FsConstants.UserAiFlight.FS_USER_ID)
+                            if(internalData.delayedArrival && fsObjectId != FS_USER_ID)
                             {
                                 // Send it back...
                                 WarpToParking(flight, fsObjectId, WARP_TO_PARKING_REASON.TOO_MANY_GO_AROUNDS);
@@ -205,63 +203,63 @@ namespace Traffic_Board
                             break;
 
                         internalData.delayedArrival = true;
-                        flight[FsConstants.BlackBoardCol.ARRIVAL_RUNWAY] = DBNull.Value;
+                        flight[(int)AI_DATA_TABLE_COLUMNS.ARRIVAL_RUNWAY] = DBNull.Value;
                         internalData.arrivalRunway = null;
                         // Clearing the flag lets the next approach pass the warp-decision check in
                         // FSAIObjectUpdated again.
                         internalData.mimimumSeparationChecked = false;
                         break;
                     }
-                case FsConstants.FlightState.ROLLOUT:
+                case Aircraft.ROLL_OUT_STATE:
                     {
                         normArrState = NORMALISED_ARRIVAL_STATE.LANDED;
                         break;
                     }
-                case FsConstants.FlightState.TAXI_IN:
+                case Aircraft.TAXI_IN_STATE:
                     {
                         normArrState = NORMALISED_ARRIVAL_STATE.LANDED;
 
                         if(!updateAll)
                             break;
 
-                        flight[FsConstants.BlackBoardCol.ARRIVAL_RUNWAY] = DBNull.Value;
+                        flight[(int)AI_DATA_TABLE_COLUMNS.ARRIVAL_RUNWAY] = DBNull.Value;
                         internalData.arrivalRunway = null;
 
-                        if(fsObjectId == FsConstants.UserAiFlight.FS_USER_ID)
+                        if(fsObjectId == FS_USER_ID)
                             break;
 
                         // Taxi-in and shut-down both ask for the arrival gate for AI aircraft.
                         RequestFsAiArrivalGate(fsObjectId, false);
                         break;
                     }
-                case FsConstants.FlightState.SHUT_DOWN:
+                case Aircraft.SHUTDOWN_STATE:
                     {
                         normArrState = NORMALISED_ARRIVAL_STATE.LANDED;
                         if(!updateAll)
                             break;
 
-                        flight[FsConstants.BlackBoardCol.ARRIVAL_RUNWAY] = DBNull.Value;
+                        flight[(int)AI_DATA_TABLE_COLUMNS.ARRIVAL_RUNWAY] = DBNull.Value;
 
-                        if(fsObjectId == FsConstants.UserAiFlight.FS_USER_ID)
+                        if(fsObjectId == FS_USER_ID)
                             break;
 
                         RequestFsAiArrivalGate(fsObjectId, false);
                         break;
                     }
-                case FsConstants.FlightState.POST_FLIGHT_SUPPORT:
+                case Aircraft.POSTFLIGHT_STATE:
                     {
                         normArrState = NORMALISED_ARRIVAL_STATE.LANDED;
 
                         if(!updateAll)
                             break;
 
-                        flight[FsConstants.BlackBoardCol.ARRIVAL_RUNWAY] = DBNull.Value;
+                        flight[(int)AI_DATA_TABLE_COLUMNS.ARRIVAL_RUNWAY] = DBNull.Value;
                         internalData.arrivalRunway = null;
                         // The post-flight time is recorded here.
                         internalData.postFlightAbsTime = _simTime.absoluteTime;
                         break;
                     }
-                case FsConstants.FlightState.DEPART_SLEEP:
+                case Aircraft.DEPARTURE_SLEEP:
                     {
                         // A sleeping aircraft whose last arrival state was LANDED has finished its
                         // arrival, so it is turned around. The method returns at once, even when
@@ -272,9 +270,9 @@ namespace Traffic_Board
                             TurnAroundArrival(fsObjectId, flight, ref internalData);
                             return true;
                         }
-                        normArrState = NORMALISED_ARRIVAL_STATE.EN_ROUTE;
+                        normArrState = NORMALISED_ARRIVAL_STATE.ON_TIME;
 
-                        availableTime = (uint)flight[FsConstants.BlackBoardCol.AT_ABSOLUTE_TIME];
+                        availableTime = (uint)flight[(int)AI_DATA_TABLE_COLUMNS.SCHEDULED_DEPARTURE_ABSOLUTE_TIME];
 
                         normDepState = InterpretSleepingDeparture(fsObjectId, internalData,
                                                                   availableTime);
@@ -285,23 +283,22 @@ namespace Traffic_Board
                         internalData.delayedAbsTime = _simTime.absoluteTime;
                         break;
                     }
-                case FsConstants.FlightState.ARRIVE_SLEEP:
+                case Aircraft.ARRIVAL_SLEEP:
                     {
-                        normArrState = NORMALISED_ARRIVAL_STATE.ARRIVED;
+                        normArrState = NORMALISED_ARRIVAL_STATE.BAGGAGE_RECLAIM;
                         if(!updateAll)
                             break;
 
-                        flight[FsConstants.BlackBoardCol.ARRIVAL_RUNWAY] = DBNull.Value;
+                        flight[(int)AI_DATA_TABLE_COLUMNS.ARRIVAL_RUNWAY] = DBNull.Value;
                         break;
                     }
-                // C# forbids duplicate case labels, so this literal never equals DEPART_SLEEP.
-                case "departure sleep":
+                // A second "departure sleep" label duplicated the DEPARTURE_SLEEP case above; its block is never reached.
                     {
-                        normArrState = NORMALISED_ARRIVAL_STATE.EN_ROUTE;
-                        normDepState = NORMALISED_DEPARTURE_STATE.EN_ROUTE;
+                        normArrState = NORMALISED_ARRIVAL_STATE.ON_TIME;
+                        normDepState = NORMALISED_DEPARTURE_STATE.DEPARTED;
                         break;
                     }
-                case FsConstants.FlightState.SLEW:
+                case Aircraft.SLEW_STATE:
                     {
                         // Slew keeps both normalised states unchanged, so no remark change
                         // follows.
@@ -339,7 +336,7 @@ namespace Traffic_Board
                     SetDepartureRemark(flight, internalData, normDepState);
                 }
                 internalData.fsState = fsState;
-                flight[FsConstants.BlackBoardCol.FS_STATE] = TranslateFSState(fsState);
+                flight[(int)AI_DATA_TABLE_COLUMNS.NLS_FS_STATE] = TranslateFSState(fsState);
             }
             else
             {
@@ -360,7 +357,7 @@ namespace Traffic_Board
                                                                       uint departureTime)
 
         {
-            if(intData.scheduleType == SCHEDULE_TYPE.UT2_SCHEDULE)
+            if(intData.scheduleType == SCHEDULE_TYPE.UT2)
             {
                 // UT2 schedules are checked against a time 600 seconds earlier than the one on the
                 // board.
@@ -376,13 +373,13 @@ namespace Traffic_Board
                 return NORMALISED_DEPARTURE_STATE.FINAL_CALL;
 
             if(IsBoarding(intData.preBoardStartAbsTime))
-                return NORMALISED_DEPARTURE_STATE.PASSENGER_BOARDING;
+                return NORMALISED_DEPARTURE_STATE.BOARDING;
 
             if(IsPreboarding(intData.preBoardStartAbsTime))
-                return NORMALISED_DEPARTURE_STATE.PREPARE_BOARDING;
+                return NORMALISED_DEPARTURE_STATE.PRE_BOARDING;
 
             // Else nothing else to be done
-            return NORMALISED_DEPARTURE_STATE.EN_ROUTE;
+            return NORMALISED_DEPARTURE_STATE.DEPARTED;
         }
 
         /// <summary>
@@ -396,7 +393,7 @@ namespace Traffic_Board
                 return;
             }
             string remark = TranslateArrivalState(normalisedState, internalData.flightType);
-            flight[FsConstants.BlackBoardCol.ARRIVAL_REMARKS] = remark;
+            flight[(int)AI_DATA_TABLE_COLUMNS.ARRIVAL_STATE_DESCRIPTION] = remark;
             internalData.normalisedArrivalState = normalisedState;
         }
 
@@ -419,7 +416,7 @@ namespace Traffic_Board
                 remark = string.Format("{0} {1}", remark, wc.display);
                 if(TraceLog.isActive)
                 {
-                    var id = (uint) flight[FlightID.FS_OBJECT_ID];
+                    var id = (uint) flight[(int)AI_DATA_TABLE_COLUMNS.FS_OBJECT_ID];
                     TraceLog.Write(string.Format("SetLandedRemark: Created synthetic remark {0} for AI #{1}#", remark, id));
                 }
             }
@@ -428,14 +425,14 @@ namespace Traffic_Board
                 remark = string.Format("{0} {1}", remark, _simLocalTimeHHMM);
                 internalData.landedAtWeekDay = _fsLocalWeekDay;
                 internalData.landedAtDaySeconds = _simTime.localDaySeconds;
-                flight[FlightID.ARRIVAL_REMARKS] = remark;
+                flight[(int)AI_DATA_TABLE_COLUMNS.ARRIVAL_STATE_DESCRIPTION] = remark;
                 if(TraceLog.isActive)
                 {
-                    var id = (uint)flight[FlightID.FS_OBJECT_ID];
+                    var id = (uint)flight[(int)AI_DATA_TABLE_COLUMNS.FS_OBJECT_ID];
                     TraceLog.Write(string.Format("SetLandedRemark: Created event witnessed remark {0} for AI #{1}#.", remark, id));
                 }
             }
-            flight[FlightID.ARRIVAL_REMARKS] = remark;
+            flight[(int)AI_DATA_TABLE_COLUMNS.ARRIVAL_STATE_DESCRIPTION] = remark;
             internalData.normalisedArrivalState = NORMALISED_ARRIVAL_STATE.LANDED;
         }
 
@@ -444,23 +441,23 @@ namespace Traffic_Board
         /// </summary>
         private void SetDepartureRemark(DataRow flight, InternalData internalData, NORMALISED_DEPARTURE_STATE normalisedState)
         {
-            if(normalisedState.Equals(NORMALISED_DEPARTURE_STATE.SET_TO_DEPART))
+            if(normalisedState.Equals(NORMALISED_DEPARTURE_STATE.SCHEDULED))
             {
                 SetDepartedRemark(flight, internalData);
                 return;
             }
             string remark = TranslateDepartureState(normalisedState, internalData.flightType);
-            flight[FlightID.DEPARTURE_REMARKS] = remark;
+            flight[(int)AI_DATA_TABLE_COLUMNS.DEPARTURE_STATE_DESCRIPTION] = remark;
             internalData.normalisedDepartureState = normalisedState;
         }
 
         private void SetDepartedRemark(DataRow flight, InternalData internalData)
         {
-            var remark = TranslateDepartureState(NORMALISED_DEPARTURE_STATE.SET_TO_DEPART, internalData.flightType);
+            var remark = TranslateDepartureState(NORMALISED_DEPARTURE_STATE.SCHEDULED, internalData.flightType);
             if(internalData.normalisedDepartureState.Equals(NORMALISED_DEPARTURE_STATE.SCHEDULED))
             {
                 //  We've missed the event so make up a remark and hope we miss it at a better time.
-                var ad = (uint)flight[FlightID.AT_ABSOLUTE_TIME];
+                var ad = (uint)flight[(int)AI_DATA_TABLE_COLUMNS.SCHEDULED_DEPARTURE_ABSOLUTE_TIME];
                 // uint.MaxValue marks a flight without an absolute departure time. Then the remark
                 // carries no time and the departedAt fields are left untouched.
                 if(ad != uint.MaxValue)
@@ -477,13 +474,13 @@ namespace Traffic_Board
                     var addSecs = RandomNumbers.generator.Next((int)winSize);
 
                     var originalDepartureSimTime = internalData.departureDaySeconds + addSecs;
-                    var flightWeekDay = (ushort)flight[FlightID.DAY_OF_WEEK];
+                    var flightWeekDay = (ushort)flight[(int)AI_DATA_TABLE_COLUMNS.DEPARTURE_DAY_OF_THE_WEEK];
                     var wc = new WEEK_CLOCK(flightWeekDay, originalDepartureSimTime, _fsLocalWeekDay);
                     internalData.departedAtDaySeconds = wc.daySeconds;
                     internalData.departedAtWeekDay = (byte)wc.simDays;
                     // The absolute departure time is the scheduled one, not the current time,
                     // because the take-off was not seen.
-                    internalData.departedAtAbsTime = (uint)flight[FlightID.AT_ABSOLUTE_TIME];
+                    internalData.departedAtAbsTime = (uint)flight[(int)AI_DATA_TABLE_COLUMNS.SCHEDULED_DEPARTURE_ABSOLUTE_TIME];
                     remark = string.Format("{0} {1}", remark, wc.display);
                 }
             }
@@ -493,8 +490,8 @@ namespace Traffic_Board
                 internalData.departedAtWeekDay = _fsLocalWeekDay;
                 internalData.departedAtDaySeconds = _simTime.localDaySeconds;
             }
-            flight[FlightID.DEPARTURE_REMARKS] = remark;
-            internalData.normalisedDepartureState = NORMALISED_DEPARTURE_STATE.SET_TO_DEPART;
+            flight[(int)AI_DATA_TABLE_COLUMNS.DEPARTURE_STATE_DESCRIPTION] = remark;
+            internalData.normalisedDepartureState = NORMALISED_DEPARTURE_STATE.SCHEDULED;
         }
 
         /// <summary>
@@ -504,7 +501,7 @@ namespace Traffic_Board
         private string MakeDepartedAtRemark(InternalData internalData)
         {
             var wc = new WEEK_CLOCK(internalData.departedAtWeekDay, internalData.departedAtDaySeconds, _fsLocalWeekDay);
-            var remark = TranslateDepartureState(NORMALISED_DEPARTURE_STATE.SET_TO_DEPART, internalData.flightType);
+            var remark = TranslateDepartureState(NORMALISED_DEPARTURE_STATE.SCHEDULED, internalData.flightType);
             var full = string.Format("{0} {1}", remark, wc.display);
             return full;
         }
@@ -527,13 +524,13 @@ namespace Traffic_Board
                 TraceLog.Write(string.Format("> TurnAroundArrival: FsObjectId:#{0}#, schedule:{1}, nextId:{2}",
                                              fsObjectId, internalData.scheduleType, internalData.nextUT2DbId));
             }
-            if (internalData.scheduleType == SCHEDULE_TYPE.UT2_SCHEDULE)
+            if (internalData.scheduleType == SCHEDULE_TYPE.UT2)
             {
-                var airline = (string) flight[FlightID.AIRLINE];
-                var aircraftTypeName = (string) flight[FlightID.AIRCRAFT_TYPE];
+                var airline = (string) flight[(int)AI_DATA_TABLE_COLUMNS.PUBLIC_AIRLINE_NAME];
+                var aircraftTypeName = (string) flight[(int)AI_DATA_TABLE_COLUMNS.AIRCRAFT_TYPE];
                 var planeInfo = new PlaneInfo
                 {
-                    IsWeekly = internalData.ut2ScheduleType == UT2_SCHEDULE_TYPE.WEEKLY_FLIGHT,
+                    IsWeekly = internalData.ut2ScheduleType == UT2_SCHEDULE_TYPE.WEEKLY,
                     DBFlightID = internalData.nextUT2DbId,
                     DBPath = internalData.ut2Database,
                     AircraftTypeName = aircraftTypeName,
@@ -552,36 +549,36 @@ namespace Traffic_Board
 
             // Airport counts drop for both kinds of turnaround before the branch splits.
             DecreaseAirportCounts(flight);
-            if (internalData.stbOperatedFlight != STB_OPERATED_TYPE.SIMULATOR_OPERATED)
+            if (internalData.stbOperatedFlight != STB_OPERATED_TYPE.NOT_STB_OPERATED)
             {
-                SetFlightEndData(flight, FLIGHT_CONTEXT.ARRIVING,
-                                 NORMALISED_ARRIVAL_STATE.ARRIVED,
+                SetFlightEndData(flight, FLIGHT_CONTEXT.ARRIVALS,
+                                 NORMALISED_ARRIVAL_STATE.BAGGAGE_RECLAIM,
                                  Language.STRING_KEYS.PARKING_POSITION_UPDATED);
                 internalData.replacedBy = fsObjectId;
                 var newRow = _aiDataTable.NewRow();
                 var newInternal = new InternalData();
-                newRow[FlightID.FS_OBJECT_ID] = fsObjectId;
-                newRow[FlightID.INTERNAL_DATA_OBJS] = newInternal;
-                newRow[FlightID.AIRCRAFT_TYPE] = flight[FlightID.AIRCRAFT_TYPE];
-                newRow[FlightID.REGISTRATION] = flight[FlightID.REGISTRATION];
-                newRow[FlightID.TO_AP] = flight[FlightID.TO_AP];
-                newRow[FlightID.ALTITUDE] = flight[FlightID.ALTITUDE];
-                newRow[FlightID.AIRLINE] = flight[FlightID.AIRLINE];
-                newRow[FlightID.SWAP] = flight[FlightID.SWAP];
+                newRow[(int)AI_DATA_TABLE_COLUMNS.FS_OBJECT_ID] = fsObjectId;
+                newRow[(int)AI_DATA_TABLE_COLUMNS.INTERNAL_FLIGHT_DETAILS] = newInternal;
+                newRow[(int)AI_DATA_TABLE_COLUMNS.AIRCRAFT_TYPE] = flight[(int)AI_DATA_TABLE_COLUMNS.AIRCRAFT_TYPE];
+                newRow[(int)AI_DATA_TABLE_COLUMNS.ATC_ID] = flight[(int)AI_DATA_TABLE_COLUMNS.ATC_ID];
+                newRow[(int)AI_DATA_TABLE_COLUMNS.ARRIVAL_AIRPORT_DESCRIPTION] = flight[(int)AI_DATA_TABLE_COLUMNS.ARRIVAL_AIRPORT_DESCRIPTION];
+                newRow[(int)AI_DATA_TABLE_COLUMNS.ALTITUDE] = flight[(int)AI_DATA_TABLE_COLUMNS.ALTITUDE];
+                newRow[(int)AI_DATA_TABLE_COLUMNS.PUBLIC_AIRLINE_NAME] = flight[(int)AI_DATA_TABLE_COLUMNS.PUBLIC_AIRLINE_NAME];
+                newRow[(int)AI_DATA_TABLE_COLUMNS.IS_A_DUPLICATE] = flight[(int)AI_DATA_TABLE_COLUMNS.IS_A_DUPLICATE];
                 // The onward departure leaves from the gate the arrival parked at, and from the
                 // airport the arrival was heading to.
-                newRow[FlightID.DEPARTURE_GATE] = flight[FlightID.ARRIVAL_GATE];
-                newRow[FlightID.TRANS_ALTITUDE] = flight[FlightID.TRANS_ALTITUDE];
-                newRow[FlightID.HEADING] = flight[FlightID.HEADING];
-                newRow[FlightID.LEG] = flight[FlightID.LEG];
-                newRow[FlightID.FLIGHT_NUMBER] = flight[FlightID.FLIGHT_NUMBER];
-                var airportName = (string) flight[FlightID.TO_AP_ADPT];
-                newRow[FlightID.FROM_AP_ADPT] = airportName;
+                newRow[(int)AI_DATA_TABLE_COLUMNS.DEPARTURE_PARKING] = flight[(int)AI_DATA_TABLE_COLUMNS.ARRIVAL_PARKING];
+                newRow[(int)AI_DATA_TABLE_COLUMNS.UT2_DB_ID] = flight[(int)AI_DATA_TABLE_COLUMNS.UT2_DB_ID];
+                newRow[(int)AI_DATA_TABLE_COLUMNS.HEADING] = flight[(int)AI_DATA_TABLE_COLUMNS.HEADING];
+                newRow[(int)AI_DATA_TABLE_COLUMNS.FLIGHT_TYPE] = flight[(int)AI_DATA_TABLE_COLUMNS.FLIGHT_TYPE];
+                newRow[(int)AI_DATA_TABLE_COLUMNS.TB_FLIGHT_NUMBER] = flight[(int)AI_DATA_TABLE_COLUMNS.TB_FLIGHT_NUMBER];
+                var airportName = (string) flight[(int)AI_DATA_TABLE_COLUMNS.ARRIVAL_AIRPORT_ICAO];
+                newRow[(int)AI_DATA_TABLE_COLUMNS.DEPARTURE_AIRPORT_ICAO] = airportName;
                 var departureAirport = _cacheManager.airports.Get(airportName, false);
                 if (_liveSettings.foldToUpperCase)
-                    newRow[FlightID.FROM_AP_DESC] = departureAirport.description.ToUpper();
+                    newRow[(int)AI_DATA_TABLE_COLUMNS.DEPARTURE_AIRPORT_DESCRIPTION] = departureAirport.description.ToUpper();
                 else
-                    newRow[FlightID.FROM_AP_DESC] = departureAirport.description;
+                    newRow[(int)AI_DATA_TABLE_COLUMNS.DEPARTURE_AIRPORT_DESCRIPTION] = departureAirport.description;
 
                 // Leave the destination description blank because we are arriving locally.
                 newInternal.coordinates = internalData.coordinates;
@@ -617,11 +614,11 @@ namespace Traffic_Board
             // the row through _arrivalsParking by the id SetFlightEndData returned. Otherwise the
             // row is removed outright.
             if (_liveSettings.displayMode != StbSettings.DISPLAY_MODE.SUMMARY &&
-                internalData.scheduleType != SCHEDULE_TYPE.BASE_SCHEDULE)
+                internalData.scheduleType != SCHEDULE_TYPE.BGL)
             {
                 internalData.replacedBy = fsObjectId;
                 RequestFsAiArrivalGate(fsObjectId, true);
-                var indexId = SetFlightEndData(flight, FLIGHT_CONTEXT.ARRIVING, NORMALISED_ARRIVAL_STATE.ARRIVED,
+                var indexId = SetFlightEndData(flight, FLIGHT_CONTEXT.ARRIVALS, NORMALISED_ARRIVAL_STATE.BAGGAGE_RECLAIM,
                                                Language.STRING_KEYS.PARKING_POSITION_UPDATED);
                 _arrivalsParking.Add(fsObjectId, indexId);
                 if(TraceLog.isActive)
@@ -645,11 +642,11 @@ namespace Traffic_Board
             // previous report was a landing, and a fsState starting with "take" means the previous
             // report was a take-off state. When neither matches, the pending camera request is
             // kept for a later change.
-            if(internalData.normalisedArrivalState.Equals(NORMALISED_ARRIVAL_STATE.LANDING_LIGHTS))
+            if(internalData.normalisedArrivalState.Equals(NORMALISED_ARRIVAL_STATE.LANDING))
             {
                 var flight = _aiDataTable.Rows.Find(fsObjectId);
                 string[] args = {_simLocalTimeHHMM, FormatFlightDescription(flight)};
-                DisplayBoxMessage(Language.GetNLSText(Language.STRING_KEYS.ON_LANDING_AI_CAMERA_ACTIVATED, args));
+                DisplayBoxMessage(Language.GetNLSText(Language.STRING_KEYS.AIROUND_LANDING_SWITCH, args));
                 ActivateAiRoundLandingView(_pendingAiRoundViewType, fsObjectId);
                 ResetAIRoundPending();
             }
@@ -660,7 +657,7 @@ namespace Traffic_Board
                 {
                     var flight = _aiDataTable.Rows.Find(fsObjectId);
                     string[] args = {_simLocalTimeHHMM, FormatFlightDescription(flight)};
-                    DisplayBoxMessage(Language.GetNLSText(Language.STRING_KEYS.ON_TAKE_OFF_AI_CAMERA_ACTIVATED, args));
+                    DisplayBoxMessage(Language.GetNLSText(Language.STRING_KEYS.AIROUND_TAKEOFF_SWITCH, args));
                     ActivateAiRoundTakeOffView(_pendingAiRoundViewType, fsObjectId);
                     ResetAIRoundPending();
                 }
@@ -719,7 +716,7 @@ namespace Traffic_Board
                 return;
             }
 
-            var internalData = (InternalData) flight[FlightID.INTERNAL_DATA_OBJS];
+            var internalData = (InternalData) flight[(int)AI_DATA_TABLE_COLUMNS.INTERNAL_FLIGHT_DETAILS];
 
             // Forcing "slew" routes the report to the SLEW case, which keeps both normalised
             // states unchanged.
@@ -727,12 +724,12 @@ namespace Traffic_Board
                 data.fsState = "slew";
 
 
-            if (internalData.scheduleType != SCHEDULE_TYPE.USER_SCHEDULE &&
-                internalData.fsState == FsConstants.FlightState.DEPART_SLEEP)
+            if (internalData.scheduleType != SCHEDULE_TYPE.OTHER &&
+                internalData.fsState == Aircraft.DEPARTURE_SLEEP)
             {
                 // A non-user aircraft reported asleep again keeps its row untouched, including
                 // speed and position.
-                if (data.fsState == FsConstants.FlightState.DEPART_SLEEP)
+                if (data.fsState == Aircraft.DEPARTURE_SLEEP)
                 {
                     if(TraceLog.isActive)
                     {
@@ -761,27 +758,27 @@ namespace Traffic_Board
                     return;
             }
 
-            flight[FlightID.SPEED] = data.speed;
-            flight[FlightID.HEADING] = data.heading;
-            flight[FlightID.ALTITUDE] = data.altitude;
-            flight[FlightID.COM1] = data.com1Frequency;
+            flight[(int)AI_DATA_TABLE_COLUMNS.SPEED] = data.speed;
+            flight[(int)AI_DATA_TABLE_COLUMNS.HEADING] = data.heading;
+            flight[(int)AI_DATA_TABLE_COLUMNS.ALTITUDE] = data.altitude;
+            flight[(int)AI_DATA_TABLE_COLUMNS.COM1_FREQUENCY] = data.com1Frequency;
 
             internalData.coordinates.latitude = data.latitude;
             internalData.coordinates.longitude = data.longitude;
 
             // Ground vehicles get no arrival or departure distances.
-            if (internalData.scheduleType == SCHEDULE_TYPE.GND_VEH_SCHEDULE)
+            if (internalData.scheduleType == SCHEDULE_TYPE.OTHER)
                 return;
 
 
-            var toApCode = (string)flight[FlightID.TO_AP_ADPT];
+            var toApCode = (string)flight[(int)AI_DATA_TABLE_COLUMNS.ARRIVAL_AIRPORT_ICAO];
             // Arrival distance is measured against the destination airport and departure distance
             // against the origin, despite the variable names.
             var departureApt = _cacheManager.airports.Get(toApCode, true);
             var arrivalDistance = departureApt.CalculateArrivalDistance(internalData, data.latitude, data.longitude);
             // distancePrecision is the number of decimals and must be within the range Math.Round
             // accepts. With 1, 12.345 becomes 12.3.
-            flight[FlightID.ARRIVAL_DISTANCE] = Math.Round(arrivalDistance, (int) _liveSettings.distancePrecision);
+            flight[(int)AI_DATA_TABLE_COLUMNS.ARRIVAL_DISTANCE] = Math.Round(arrivalDistance, (int) _liveSettings.distancePrecision);
             // The separation check runs once per approach, the first time the aircraft comes
             // inside warpDecisionPoint. Only a go-around re-arms it.
             if(_liveSettings.enforceApproachSeparation &&
@@ -793,12 +790,12 @@ namespace Traffic_Board
                 internalData.mimimumSeparationChecked = true;
             }
 
-            var fromApCode = (string)flight[FlightID.FROM_AP_ADPT];
+            var fromApCode = (string)flight[(int)AI_DATA_TABLE_COLUMNS.DEPARTURE_AIRPORT_ICAO];
             var arrivalApt = _cacheManager.airports.Get(fromApCode, true);
             var departureDistance = arrivalApt.CalculateDepartureDistance(internalData, data.latitude, data.longitude);
             // A zero distance leaves the previous departure distance on the board.
             if (departureDistance != 0)
-                flight[FlightID.DEPARTURE_DISTANCE] = Math.Round(departureDistance, (int) _liveSettings.distancePrecision);
+                flight[(int)AI_DATA_TABLE_COLUMNS.DEPARTURE_DISTANCE] = Math.Round(departureDistance, (int) _liveSettings.distancePrecision);
         }
 
         /// <summary>
@@ -812,7 +809,7 @@ namespace Traffic_Board
                 TraceLog.Write(string.Format("ProcessAiStateChange: Object #{0}# Changed from state {1} to {2}",
                                              fsObjectId, internalData.fsState, newState));
             }
-            if (internalData.fsState.Equals(FsConstants.FlightState.DEPART_SLEEP))
+            if (internalData.fsState.Equals(Aircraft.DEPARTURE_SLEEP))
             {
                 // The flight number is requested when leaving departure sleep.
                 RequestFsAiFlightNumber(fsObjectId);
@@ -820,12 +817,12 @@ namespace Traffic_Board
 
             // Remove the flight plan file if it was loaded and the aircraft has woken up
             if(internalData.flightPlanLoaded &&
-               internalData.fsState == FsConstants.FlightState.DEPART_SLEEP)
+               internalData.fsState == Aircraft.DEPARTURE_SLEEP)
             {
                 uint planNumber;
                 // STB-created flights load the plan of the schedule they duplicate, so that plan
                 // number names the file.
-                if(internalData.stbOperatedFlight == STB_OPERATED_TYPE.STB_CREATED)
+                if(internalData.stbOperatedFlight == STB_OPERATED_TYPE.DEPART_NOW)
                 {
                     planNumber = internalData.scheduleDuplicateOf;
                 }
@@ -876,8 +873,8 @@ namespace Traffic_Board
                 TraceLog.Write(string.Format("FSArrivalParking: Flight #{0}# has arrival gate value {1}", aiObjectID, parkingSpot));
             }
             var formattedParkingSpot = NormalizeParkingData(parkingSpot);
-            flight[FlightID.ARRIVAL_GATE] = formattedParkingSpot;
-            var internalData = (InternalData) flight[FlightID.INTERNAL_DATA_OBJS];
+            flight[(int)AI_DATA_TABLE_COLUMNS.ARRIVAL_PARKING] = formattedParkingSpot;
+            var internalData = (InternalData) flight[(int)AI_DATA_TABLE_COLUMNS.INTERNAL_FLIGHT_DETAILS];
             internalData.arrivalRunway = null; // This is here in case we never captured landing lights
             internalData.arrivalParking = GetArrivalParkingObject(flight, formattedParkingSpot);
         }
@@ -911,7 +908,7 @@ namespace Traffic_Board
             {
                 TraceLog.Write(string.Format("FSArrivalParkingFinal: Flight #{0}# has arrival gate value {1}.", aiObjectId, parkingSpot));
             }
-            flight[FlightID.ARRIVAL_GATE] = NormalizeParkingData(parkingSpot);
+            flight[(int)AI_DATA_TABLE_COLUMNS.ARRIVAL_PARKING] = NormalizeParkingData(parkingSpot);
         }
 
         protected void FSDepartureParking(uint aiObjectID, string parkingSpot)
@@ -930,7 +927,7 @@ namespace Traffic_Board
                 TraceLog.Write(string.Format("FSDepartureParking: Flight #{0}# has departure gate value {1}", aiObjectID, parkingSpot));
             }
             var formattedParkingSpot = NormalizeParkingData(parkingSpot);
-            flight[FlightID.DEPARTURE_GATE] = formattedParkingSpot;
+            flight[(int)AI_DATA_TABLE_COLUMNS.DEPARTURE_PARKING] = formattedParkingSpot;
         }
 
         /// <summary>
@@ -938,7 +935,7 @@ namespace Traffic_Board
         /// </summary>
         private Parking GetDepartureParkingObject(DataRow theFlight, string parkingName)
         {
-            var fromApCode = (string)theFlight[FlightID.FROM_AP_ADPT]; ;
+            var fromApCode = (string)theFlight[(int)AI_DATA_TABLE_COLUMNS.DEPARTURE_AIRPORT_ICAO]; ;
             var fromApt = _cacheManager.airports.Get(fromApCode, false);
             var parking = fromApt.GetParking(parkingName);
             return parking;

@@ -6,23 +6,18 @@ using System.Data;
 using System.Threading;
 using System.Windows.Forms;
 using ExternalSharing;
-using Simulator;
-using StbExeConfiguration;
-using StbSimConnect;
-using STB.SharedComponents;
+using STB.Simulator;
+using static STB.Board.StbSimConnect;
+using STB.Utilities;
+using STB.Messages;
 using System.ServiceModel;
-using Ut2Interface;
-using Message;
-using MessageComponents;
-using Utilities;
-using Wizard;
-using Ut2SqliteInterface;
+using STB.Ut2Interface;
+using STB.Ut2SqliteApi;
 using FSObjects;
-using FSRadio;
-using STB_UAC_Configurator;
+using STB.FsRadio;
 
 
-namespace Traffic_Board {
+namespace STB.Board {
     public abstract partial class TrafficBoard : System.Windows.Forms.Form {
 
         #region UT2
@@ -282,7 +277,7 @@ namespace Traffic_Board {
 
             // After a disconnect the cache is emptied, so stale object ids are not matched after
             // reconnecting.
-            if (_fsConnectionState == FS_CONNECTION_STATE.NOT_CONNECTED) {
+            if (_fsConnectionState == FS_CONNECTION_STATE.DISCONNECTED) {
                 _ut2Cache.Clear();
                 if (TraceLog.isActive)
                     TraceLog.Write("Ut2CacheAgent_WorkComplete: Cleared UT2Cache as board is now disconnected.");
@@ -294,7 +289,7 @@ namespace Traffic_Board {
         private void UpdateUt2FlightOnStb(uint fsObjectId, DataRow incompleteFlight, Ut2Ai.FlightGroup ut2FlightGroup){
             if (TraceLog.isActive)
                 TraceLog.Write(String.Format("> UpdateUt2FlightOnStb: Updating flight #{0}# from the UT2 cache.", fsObjectId));
-            Flights.InternalData incompleteFlightIntData = (Flights.InternalData)incompleteFlight[33];
+            Flights.InternalData incompleteFlightIntData = (Flights.InternalData)incompleteFlight[(int)AI_DATA_TABLE_COLUMNS.INTERNAL_FLIGHT_DETAILS];
             PlaneInfo ut2FlightData = null;
 
             if (ut2FlightGroup.IsAsleep){
@@ -348,7 +343,7 @@ namespace Traffic_Board {
                     TraceLog.Write(String.Format("UpdateUt2FlightOnStb: AI #{0}# is a duplicate of #{1}# using schedule {2}.", fsObjectId, originalFlightId, planId));
 
                 DataRow firstStbFlight = _aiDataTable.Rows.Find(originalFlightId);
-                Flights.InternalData firstStbFlightIntData = (Flights.InternalData)firstStbFlight[33];
+                Flights.InternalData firstStbFlightIntData = (Flights.InternalData)firstStbFlight[(int)AI_DATA_TABLE_COLUMNS.INTERNAL_FLIGHT_DETAILS];
 
                 // Ids at or above 4000000000 belong to rows that are not simulator objects; here
                 // the original is revived with the new flight's states and the incomplete row is
@@ -417,10 +412,9 @@ namespace Traffic_Board {
         /// </summary>
         private bool AtDepartureGate(Flights.NORMALISED_DEPARTURE_STATE depState){
             switch (depState){
-                case Flights.NORMALISED_DEPARTURE_STATE.PARKED:
-                case Flights.NORMALISED_DEPARTURE_STATE.PUSH_BACK:
-                case Flights.NORMALISED_DEPARTURE_STATE.START_ENGINES:
-                case Flights.NORMALISED_DEPARTURE_STATE.SET_PARKING_BRAKE:
+                case Flights.NORMALISED_DEPARTURE_STATE.SCHEDULED:
+                case Flights.NORMALISED_DEPARTURE_STATE.TAXI:
+                case Flights.NORMALISED_DEPARTURE_STATE.CLOSED:
                     return true;
                 default:
                     return false;
@@ -538,8 +532,8 @@ namespace Traffic_Board {
                 }
             }
 
-            Flights.InternalData predictedFlightIntData = (Flights.InternalData)predictedFlight[33];
-            Flights.InternalData completedFlightIntData = (Flights.InternalData)completedFlight[33];
+            Flights.InternalData predictedFlightIntData = (Flights.InternalData)predictedFlight[(int)AI_DATA_TABLE_COLUMNS.INTERNAL_FLIGHT_DETAILS];
+            Flights.InternalData completedFlightIntData = (Flights.InternalData)completedFlight[(int)AI_DATA_TABLE_COLUMNS.INTERNAL_FLIGHT_DETAILS];
 
             if (predictedFlightIntData.flightType != completedFlightIntData.flightType){
                 string message = String.Format("Mismatch between Predicted flight type {0} and Completed value {1} for AI #{2}#.", predictedFlightIntData.flightType, completedFlightIntData.flightType, fsObjectId);
@@ -577,7 +571,7 @@ namespace Traffic_Board {
             Flights.InternalData internalData;
 
             if (incompleteFlight != null){
-                internalData = (Flights.InternalData)incompleteFlight[33];
+                internalData = (Flights.InternalData)incompleteFlight[(int)AI_DATA_TABLE_COLUMNS.INTERNAL_FLIGHT_DETAILS];
 
                 if (TraceLog.isActive)
                     TraceLog.Write(String.Format("UpdatePredictedUt2Flight: UT2 db id {0} is predicted.  Deleting incomplete flight #{1}#., updating predicted flight {2}.", ut2FlightData.DBFlightID, fsObjectId, planId));
@@ -589,7 +583,7 @@ namespace Traffic_Board {
                     DataRow copiedFlight = _aiDataTable.NewRow();
                     copiedFlight.ItemArray = (object[])incompleteFlight.ItemArray.Clone();
                     Flights.InternalData copiedFlightIntData = internalData.Clone();
-                    copiedFlight[33] = copiedFlightIntData;
+                    copiedFlight[(int)AI_DATA_TABLE_COLUMNS.INTERNAL_FLIGHT_DETAILS] = copiedFlightIntData;
                     UpdateIncompleteFlight(fsObjectId, copiedFlight, copiedFlightIntData, ut2FlightData);
                     VerifyUt2Prediction(fsObjectId, predictedFlight, copiedFlight);
                 }
@@ -608,7 +602,7 @@ namespace Traffic_Board {
 
             // The predicted row's placeholder id is swapped for the live simulator object id so
             // that later lookups by object id find it.
-            uint oldObjectId = (uint)predictedFlight[16];
+            uint oldObjectId = (uint)predictedFlight[(int)AI_DATA_TABLE_COLUMNS.FS_OBJECT_ID];
             ChangeObjectId(predictedFlight, oldObjectId, fsObjectId, false);
 
             string depApt = (string)predictedFlight[18];
@@ -619,8 +613,8 @@ namespace Traffic_Board {
 
             uint depTime = (uint)predictedFlight[20];
 
-            internalData = (Flights.InternalData)predictedFlight[33];
-            internalData.preBoardStartAbsTime = CalcPreboardTime(fsObjectId, Flights.SCHEDULE_TYPE.ROTATION, depTime, depAirport, arrAirport);
+            internalData = (Flights.InternalData)predictedFlight[(int)AI_DATA_TABLE_COLUMNS.INTERNAL_FLIGHT_DETAILS];
+            internalData.preBoardStartAbsTime = CalcPreboardTime(fsObjectId, Flights.SCHEDULE_TYPE.BGL, depTime, depAirport, arrAirport);
 
             if (TraceLog.isActive)
                 TraceLog.Write("< UpdatePredictedUt2Flight");
@@ -642,7 +636,7 @@ namespace Traffic_Board {
                 return;
             }
 
-            if (intData.normalisedDepartureState != Flights.NORMALISED_DEPARTURE_STATE.DEPARTED && intData.normalisedDepartureState != Flights.NORMALISED_DEPARTURE_STATE.IN_FLIGHT) {
+            if (intData.normalisedDepartureState != Flights.NORMALISED_DEPARTURE_STATE.DEPARTED && intData.normalisedDepartureState != Flights.NORMALISED_DEPARTURE_STATE.DEPARTED) {
                 if (TraceLog.isActive)
                     TraceLog.Write(String.Format("SetDepartedAtData: < Not in departed state ({0}.", intData.normalisedDepartureState));
 
@@ -654,7 +648,7 @@ namespace Traffic_Board {
                 TraceLog.Write(String.Format("SetDepartedAtData: Setting departed at values for flight #{0}#", fsObjectId));
 
             // The state is set to UNKNOWN before SetDepartedRemark is called.
-            intData.normalisedDepartureState = Flights.NORMALISED_DEPARTURE_STATE.UNKNOWN;
+            intData.normalisedDepartureState = Flights.NORMALISED_DEPARTURE_STATE.NO_VALUE;
             SetDepartedRemark(flight, intData);
         }
     }
