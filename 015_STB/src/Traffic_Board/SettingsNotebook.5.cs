@@ -1,10 +1,10 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
-using STB.SharedComponents;
-using STRING_KEYS = STB.SharedComponents.Language.STRING_KEYS;
+using STB.Messages;
+using STRING_KEYS = STB.Messages.Language.STRING_KEYS;
 
-namespace Traffic_Board
+namespace STB.Board
 {
 	public sealed partial class SettingsNotebook : System.Windows.Forms.Form
 	{
@@ -100,17 +100,17 @@ namespace Traffic_Board
 					{
 						case TB_ACTION_REQUIRED.RECONNECT_OPTIONAL:
 						{
-							string[] vars = {STB.SharedComponents.FlightSimulator.GetSimulatorName()};
+							string[] vars = {STB.Simulator.FlightSimulator.GetSimulatorName()};
 							SetFSReconnectVisibility (true);
-							SetFSReconnectText (STRING_KEYS.KSTR_RECONNECT_OPTIONAL, vars);
+							SetFSReconnectText (STRING_KEYS.RECONNECT_OPTIONAL, vars);
 							break;
 						}
 
 						case TB_ACTION_REQUIRED.RECONNECT_MANDATORY:
 						{
-							string[] vars = {STB.SharedComponents.FlightSimulator.GetSimulatorName()};
+							string[] vars = {STB.Simulator.FlightSimulator.GetSimulatorName()};
 							SetFSReconnectVisibility (true);
-							SetFSReconnectText (STRING_KEYS.KSTR_RECONNECT_FS, vars);
+							SetFSReconnectText (STRING_KEYS.RECONNECT_MANDATORY, vars);
 							break;
 						}
 
@@ -120,7 +120,7 @@ namespace Traffic_Board
 							// it is the board itself that must be restarted.
 							string[] vars = {Application.ProductName};
 							SetFSReconnectVisibility (true);
-							SetFSReconnectText (STRING_KEYS.KSTR_RESTART_REQUIRED, vars);
+							SetFSReconnectText (STRING_KEYS.RESTART_REQUIRED, vars);
 							break;
 						}
 					}
@@ -451,27 +451,27 @@ namespace Traffic_Board
 			// The product name goes into fs; the simulator name is wrapped in an array because
 			// GetNLSText takes its substitution values as a string array.
 			string fs = Application.ProductName;
-			string[] sims = {STB.SharedComponents.FlightSimulator.GetSimulatorName()};
+			string[] sims = {STB.Simulator.FlightSimulator.GetSimulatorName()};
 
 			_settingsTips.SetToolTip (LoadSimConnectCfgButton, "Click to load the remote simulator computer name from the SimConnect configuration file.");
 
 			#region Arrivals tab
 
-			_settingsTips.SetToolTip (ArrivalScheduleOffsetControl, Language.GetNLSText (STRING_KEYS.KSTR_ARRIVAL_SCHD_OFFSET));
-			_settingsTips.SetToolTip (ArrivalScheduleOffsetLabel, Language.GetNLSText (STRING_KEYS.KSTR_ARRIVAL_SCHD_OFFSET));
+			_settingsTips.SetToolTip (ArrivalScheduleOffsetControl, Language.GetNLSText (STRING_KEYS.ARRIVAL_SCHEDULE_OFFSET_CONTROL));
+			_settingsTips.SetToolTip (ArrivalScheduleOffsetLabel, Language.GetNLSText (STRING_KEYS.ARRIVAL_SCHEDULE_OFFSET_CONTROL));
 
 
-			_settingsTips.SetToolTip (BaggageReclaimPeriodControl, Language.GetNLSText(STRING_KEYS.KSTR_BAGGAGE_RECLAIM_PERIOD));
-			_settingsTips.SetToolTip (BaggageReclaimPeriodLabel, Language.GetNLSText(STRING_KEYS.KSTR_BAGGAGE_RECLAIM_PERIOD));
+			_settingsTips.SetToolTip (BaggageReclaimPeriodControl, Language.GetNLSText(STRING_KEYS.BAGGAGE_RECLAIM_PERIOD_CONTROL));
+			_settingsTips.SetToolTip (BaggageReclaimPeriodLabel, Language.GetNLSText(STRING_KEYS.BAGGAGE_RECLAIM_PERIOD_CONTROL));
 
 			#endregion
 
 			#region Departures tab
-			_settingsTips.SetToolTip (RemoveDeparturesPeriodControl, Language.GetNLSText(STRING_KEYS.KSTR_REMOVE_DEPARTURE_PERIOD));
-			_settingsTips.SetToolTip (RemoveDeparturesPeriodLabel, Language.GetNLSText(STRING_KEYS.KSTR_REMOVE_DEPARTURE_PERIOD));
+			_settingsTips.SetToolTip (RemoveDeparturesPeriodControl, Language.GetNLSText(STRING_KEYS.REMOVE_DEPARTURES_PERIOD_COONTROL));
+			_settingsTips.SetToolTip (RemoveDeparturesPeriodLabel, Language.GetNLSText(STRING_KEYS.REMOVE_DEPARTURES_PERIOD_COONTROL));
 
-			_settingsTips.SetToolTip (RemoveDelayedFlightControl, Language.GetNLSText(STRING_KEYS.KSTR_REMOVE_DELAYED));
-			_settingsTips.SetToolTip (RemoveDelayedFlightLabel, Language.GetNLSText(STRING_KEYS.KSTR_REMOVE_DELAYED));
+			_settingsTips.SetToolTip (RemoveDelayedFlightControl, Language.GetNLSText(STRING_KEYS.REMOVE_DELAYED_DEPARTURE_CONTROL));
+			_settingsTips.SetToolTip (RemoveDelayedFlightLabel, Language.GetNLSText(STRING_KEYS.REMOVE_DELAYED_DEPARTURE_CONTROL));
 
 			_settingsTips.SetToolTip (SummaryModeButton, Language.GetNLSText(STRING_KEYS.KSTR_DEPARTURES_SUMMARY));
 			_settingsTips.SetToolTip (HistoricalModeButton, Language.GetNLSText(STRING_KEYS.KSTR_DEPARTURES_HISTORICAL));
@@ -485,14 +485,14 @@ namespace Traffic_Board
 			#region Departures Tab
 
 			_settingsTips.SetToolTip (HideDepartedDeparturesControl, Language.GetNLSText(STRING_KEYS.KSTR_REMOVE_DEPARTED));
-			_settingsTips.SetToolTip (RemainsInViewPeriodControl, Language.GetNLSText(STRING_KEYS.KSTR_DEPARTURE_REMAINS_IN_VIEW));
+			_settingsTips.SetToolTip (RemainsInViewPeriodControl, Language.GetNLSText(STRING_KEYS.REMAINS_IN_VIEW_PERIOD_CONTROL));
 
 			#endregion
 
 			#region Arrival terminated Tab
 
-			_settingsTips.SetToolTip (TerminatedArrivalPeriodControl, Language.GetNLSText(STRING_KEYS.KSTR_TERMINATED_ARRIVAL));
-			_settingsTips.SetToolTip (TerminatedArrivalPeriodLabel, Language.GetNLSText(STRING_KEYS.KSTR_TERMINATED_ARRIVAL));
+			_settingsTips.SetToolTip (TerminatedArrivalPeriodControl, Language.GetNLSText(STRING_KEYS.TERMINATED_ARRIVAL_PERIOD_CONTROL));
+			_settingsTips.SetToolTip (TerminatedArrivalPeriodLabel, Language.GetNLSText(STRING_KEYS.TERMINATED_ARRIVAL_PERIOD_CONTROL));
 
 			string prompt;
 			// The not-in-service tip names the simulator, so it is built once and shared by the
@@ -513,7 +513,7 @@ namespace Traffic_Board
 			_settingsTips.SetToolTip (DistancePrecisionLabel, "Number of decimal places to use in distance calculation shown on the board.");
 			_settingsTips.SetToolTip (DistancePrecisionControl, "Number of decimal places to use in distance calculation shown on the board.");
 
-			_settingsTips.SetToolTip (hideDuplicatesControl, Language.GetNLSText(STRING_KEYS.KSTR_HIDE_DUPLICATES));
+			_settingsTips.SetToolTip (hideDuplicatesControl, Language.GetNLSText(STRING_KEYS.HIDE_DUPLICATES));
 			
 			#endregion
 
@@ -531,16 +531,16 @@ namespace Traffic_Board
 
 			#region External Camera tab
 
-			_settingsTips.SetToolTip (ChaseInitialDistance, Language.GetNLSText(STRING_KEYS.KSTR_EXTCAM_DISTANCE));
-			_settingsTips.SetToolTip (ChaseInitialDistanceLabel, Language.GetNLSText(STRING_KEYS.KSTR_EXTCAM_DISTANCE));
+			_settingsTips.SetToolTip (ChaseInitialDistance, Language.GetNLSText(STRING_KEYS.CHASE_AI_INITIAL_DISTANCE_CONTROL));
+			_settingsTips.SetToolTip (ChaseInitialDistanceLabel, Language.GetNLSText(STRING_KEYS.CHASE_AI_INITIAL_DISTANCE_CONTROL));
 
-			_settingsTips.SetToolTip (ChaseInitialBearing, Language.GetNLSText(STRING_KEYS.KSTR_EXTCAM_BEARING));
-			_settingsTips.SetToolTip (ChaseInitialBearingLabel, Language.GetNLSText(STRING_KEYS.KSTR_EXTCAM_BEARING));
+			_settingsTips.SetToolTip (ChaseInitialBearing, Language.GetNLSText(STRING_KEYS.CHASE_AI_INITIAL_BEARING_CONTROL));
+			_settingsTips.SetToolTip (ChaseInitialBearingLabel, Language.GetNLSText(STRING_KEYS.CHASE_AI_INITIAL_BEARING_CONTROL));
 
-			_settingsTips.SetToolTip (ChaseAltitudeOffsetControl, Language.GetNLSText(STRING_KEYS.KSTR_EXTCAM_ALTITUDE));
-			_settingsTips.SetToolTip (ChaseAltitudeOffsetLabel, Language.GetNLSText(STRING_KEYS.KSTR_EXTCAM_ALTITUDE));
-			_settingsTips.SetToolTip (FollowAIInitialDistanceLabel, Language.GetNLSText(STRING_KEYS.KSTR_FOLLOW_AI_INITIAL_DISTANCE));
-			_settingsTips.SetToolTip (FollowAIInitialDistanceControl, Language.GetNLSText(STRING_KEYS.KSTR_FOLLOW_AI_INITIAL_DISTANCE));
+			_settingsTips.SetToolTip (ChaseAltitudeOffsetControl, Language.GetNLSText(STRING_KEYS.ALTITUDE_OFFSET_CONTROL));
+			_settingsTips.SetToolTip (ChaseAltitudeOffsetLabel, Language.GetNLSText(STRING_KEYS.ALTITUDE_OFFSET_CONTROL));
+			_settingsTips.SetToolTip (FollowAIInitialDistanceLabel, Language.GetNLSText(STRING_KEYS.FOLLOW_AI_DISTANCE));
+			_settingsTips.SetToolTip (FollowAIInitialDistanceControl, Language.GetNLSText(STRING_KEYS.FOLLOW_AI_DISTANCE));
 
 			#endregion
 
@@ -627,8 +627,8 @@ namespace Traffic_Board
 		#region Departure column properties
 
 		/// <summary>
-		/// Column visibility is held in depColProps, indexed by the string key of the column
-		/// heading, e.g. KSTR_ORIGIN for the airport-name column. The entry is changed in place
+		/// Column visibility is held in depColProps, indexed by the board's AI_DATA_TABLE_COLUMNS
+		/// column, e.g. ARRIVAL_AIRPORT_DESCRIPTION for the airport-name column. The entry is changed in place
 		/// through the cast reference, so no write-back to the collection is needed; this depends
 		/// on AIColumnProperties being a reference type.
 		/// </summary>
@@ -640,7 +640,7 @@ namespace Traffic_Board
 				// log shows the resulting visibility for each column change.
 				if (TraceLog.isActive)
 					TraceLog.Write ("> ShowDepAirportNameCtrl_CheckedChanged()");
-				AIColumnProperties cap = (AIColumnProperties) _settings.depColProps [(int)Language.STRING_KEYS.KSTR_ORIGIN];
+				AIColumnProperties cap = (AIColumnProperties) _settings.depColProps [(int)TrafficBoard.AI_DATA_TABLE_COLUMNS.ARRIVAL_AIRPORT_DESCRIPTION];
 				cap.visible = ShowDepAirportNameCtrl.Checked;
 				_settings.unSavedValues = true;
 				SetUnSavedValuesVisibility (true);
@@ -655,9 +655,9 @@ namespace Traffic_Board
 			{
 				if (TraceLog.isActive)
 					TraceLog.Write (">  ShowDepAirportCodesCtrl_CheckedChanged()");
-				// The codes column is keyed by KSTR_CODE, a different key from the airport-name
+				// The codes column is ARRIVAL_AIRPORT_ICAO, a different column from the airport-name
 				// column, so the two can be shown independently.
-				AIColumnProperties cap = (AIColumnProperties) _settings.depColProps [(int)Language.STRING_KEYS.KSTR_CODE];
+				AIColumnProperties cap = (AIColumnProperties) _settings.depColProps [(int)TrafficBoard.AI_DATA_TABLE_COLUMNS.ARRIVAL_AIRPORT_ICAO];
 				cap.visible = ShowDepAirportCodesCtrl.Checked;
 				_settings.unSavedValues = true;
 				SetUnSavedValuesVisibility (true);
@@ -672,7 +672,7 @@ namespace Traffic_Board
 			{
 				if (TraceLog.isActive)
 					TraceLog.Write ("> ShowDepFlightNumCtrl_CheckedChanged()");
-				AIColumnProperties cap = (AIColumnProperties) _settings.depColProps [(int)Language.STRING_KEYS.KSTR_FLIGHT];
+				AIColumnProperties cap = (AIColumnProperties) _settings.depColProps [(int)TrafficBoard.AI_DATA_TABLE_COLUMNS.TB_FLIGHT_NUMBER];
 				cap.visible = ShowDepFlightNumCtrl.Checked;
 				_settings.unSavedValues = true;
 				SetUnSavedValuesVisibility (true);
@@ -687,7 +687,7 @@ namespace Traffic_Board
 			{
 				if (TraceLog.isActive)
 					TraceLog.Write ("> ShowDepFlightTypeCtrl_CheckedChanged()");
-				AIColumnProperties cap = (AIColumnProperties) _settings.depColProps [(int)Language.STRING_KEYS.KSTR_TYPE];
+				AIColumnProperties cap = (AIColumnProperties) _settings.depColProps [(int)TrafficBoard.AI_DATA_TABLE_COLUMNS.NLS_FLIGHT_TYPE];
 				cap.visible = ShowDepFlightTypeCtrl.Checked;
 				_settings.unSavedValues = true;
 				SetUnSavedValuesVisibility (true);
@@ -702,7 +702,7 @@ namespace Traffic_Board
 			{
 				if (TraceLog.isActive)
 					TraceLog.Write ("> ShowDepStateDescCtrl_CheckedChanged()");
-				AIColumnProperties cap = (AIColumnProperties) _settings.depColProps [(int)Language.STRING_KEYS.KSTR_STATUS];
+				AIColumnProperties cap = (AIColumnProperties) _settings.depColProps [(int)TrafficBoard.AI_DATA_TABLE_COLUMNS.DEPARTURE_STATE_DESCRIPTION];
 				cap.visible = ShowDepStateDescCtrl.Checked;
 				_settings.unSavedValues = true;
 				SetUnSavedValuesVisibility (true);
@@ -716,7 +716,7 @@ namespace Traffic_Board
 			{
 				if (TraceLog.isActive)
 					TraceLog.Write ("> ShowDepGateCtrl_CheckedChanged()");
-				AIColumnProperties cap = (AIColumnProperties) _settings.depColProps [(int)Language.STRING_KEYS.KSTR_GATE];
+				AIColumnProperties cap = (AIColumnProperties) _settings.depColProps [(int)TrafficBoard.AI_DATA_TABLE_COLUMNS.DEPARTURE_PARKING];
 				cap.visible = ShowDepGateCtrl.Checked;
 				_settings.unSavedValues = true;
 				SetUnSavedValuesVisibility (true);
@@ -731,7 +731,7 @@ namespace Traffic_Board
 			{
 				if (TraceLog.isActive)
 					TraceLog.Write ("> ShowDepRunwayCtrl_CheckedChanged()");
-				AIColumnProperties cap = (AIColumnProperties) _settings.depColProps [(int)Language.STRING_KEYS.KSTR_RUNWAY];
+				AIColumnProperties cap = (AIColumnProperties) _settings.depColProps [(int)TrafficBoard.AI_DATA_TABLE_COLUMNS.DEPARTURE_RUNWAY];
 				cap.visible = ShowDepRunwayCtrl.Checked;
 				_settings.unSavedValues = true;
 				SetUnSavedValuesVisibility (true);
@@ -746,7 +746,7 @@ namespace Traffic_Board
 			{
 				if (TraceLog.isActive)
 					TraceLog.Write ("> ShowDepDistCtrl_CheckedChanged()");
-				AIColumnProperties cap = (AIColumnProperties) _settings.depColProps [(int)Language.STRING_KEYS.KSTR_DIST];
+				AIColumnProperties cap = (AIColumnProperties) _settings.depColProps [(int)TrafficBoard.AI_DATA_TABLE_COLUMNS.DEPARTURE_DISTANCE];
 				cap.visible = ShowDepDistCtrl.Checked;
 				_settings.unSavedValues = true;
 				SetUnSavedValuesVisibility (true);
@@ -761,7 +761,7 @@ namespace Traffic_Board
 			{
 				if (TraceLog.isActive)
 					TraceLog.Write ("> ShowDepSpeedCtrl_CheckedChanged()");
-				AIColumnProperties cap = (AIColumnProperties) _settings.depColProps [(int)Language.STRING_KEYS.KSTR_SPEED];
+				AIColumnProperties cap = (AIColumnProperties) _settings.depColProps [(int)TrafficBoard.AI_DATA_TABLE_COLUMNS.SPEED];
 				cap.visible = ShowDepSpeedCtrl.Checked;
 				_settings.unSavedValues = true;
 				SetUnSavedValuesVisibility (true);
@@ -775,7 +775,7 @@ namespace Traffic_Board
 			{
 				if (TraceLog.isActive)
 					TraceLog.Write ("> ShowDepAltCtrl_CheckedChanged()");
-				AIColumnProperties cap = (AIColumnProperties) _settings.depColProps [(int)Language.STRING_KEYS.KSTR_ALT];
+				AIColumnProperties cap = (AIColumnProperties) _settings.depColProps [(int)TrafficBoard.AI_DATA_TABLE_COLUMNS.ALTITUDE];
 				cap.visible = ShowDepAltCtrl.Checked;
 				_settings.unSavedValues = true;
 				SetUnSavedValuesVisibility (true);
@@ -790,7 +790,7 @@ namespace Traffic_Board
 			{
 				if (TraceLog.isActive)
 					TraceLog.Write ("> ShowDepHeadingCtrl_CheckedChanged()");
-				AIColumnProperties cap = (AIColumnProperties) _settings.depColProps [(int)Language.STRING_KEYS.KSTR_HEADING];
+				AIColumnProperties cap = (AIColumnProperties) _settings.depColProps [(int)TrafficBoard.AI_DATA_TABLE_COLUMNS.HEADING];
 				cap.visible = ShowDepHeadingCtrl.Checked;
 				_settings.unSavedValues = true;
 				SetUnSavedValuesVisibility (true);
@@ -805,7 +805,7 @@ namespace Traffic_Board
 			{
 				if (TraceLog.isActive)
 					TraceLog.Write ("> ShowDepAirlineNameCtrl_CheckedChanged()");
-				AIColumnProperties cap = (AIColumnProperties) _settings.depColProps [(int)Language.STRING_KEYS.KSTR_AIRLINE];
+				AIColumnProperties cap = (AIColumnProperties) _settings.depColProps [(int)TrafficBoard.AI_DATA_TABLE_COLUMNS.PUBLIC_AIRLINE_NAME];
 				cap.visible = ShowDepAirlineNameCtrl.Checked;
 				_settings.unSavedValues = true;
 				SetUnSavedValuesVisibility (true);
@@ -820,7 +820,7 @@ namespace Traffic_Board
 			{
 				if (TraceLog.isActive)
 					TraceLog.Write ("> ShowDepCallSignCtrl_CheckedChanged()");
-				AIColumnProperties cap = (AIColumnProperties) _settings.depColProps [(int)Language.STRING_KEYS.KSTR_CALLSIGN];
+				AIColumnProperties cap = (AIColumnProperties) _settings.depColProps [(int)TrafficBoard.AI_DATA_TABLE_COLUMNS.ATC_AIRLINE_NAME];
 				cap.visible = ShowDepCallSignCtrl.Checked;
 				_settings.unSavedValues = true;
 				SetUnSavedValuesVisibility (true);

@@ -6,12 +6,10 @@ using System.Windows.Forms;
 using System.Data;
 using System.Collections.Generic;
 
-using STB.SharedComponents;
-using STB.ExternalSharing.ProxyClasses;
+using STB.Messages;
 using FSObjects;
-using STB_UAC_Configurator;
 
-namespace Traffic_Board
+namespace STB.Board
 {
 	public sealed partial class SettingsNotebook : System.Windows.Forms.Form
 	{
@@ -262,11 +260,11 @@ namespace Traffic_Board
 		private void TBSettingsForm_FormClosed(object sender, System.Windows.Forms.FormClosedEventArgs e)
 		{
 			// Remember the active tab for next time
-			Traffic_Board.Properties.Settings.Default.SelectedTab = SettingsControl.SelectedIndex;
+			STB.Board.Properties.Settings.Default.SelectedTab = SettingsControl.SelectedIndex;
 			// The chosen text table is stored as an integer, so the values of TEXT_TABLES must
 			// stay stable between runs.
-			Traffic_Board.Properties.Settings.Default.SelectedTextTable = (int)_selectedTextTable;
-			Traffic_Board.Properties.Settings.Default.Save();
+			STB.Board.Properties.Settings.Default.SelectedTextTable = (int)_selectedTextTable;
+			STB.Board.Properties.Settings.Default.Save();
 		}
 
 
@@ -378,13 +376,13 @@ namespace Traffic_Board
 						break;
 					case TEXT_TABLES.ARRIVALS:
                         currentRow = TextGrid.FirstDisplayedScrollingRowIndex;
-						StbFileHelper.LoadStateTranslations(_arrivalStatesDataTable, Language.getNLSFileName("Data//NLS//ArrivalStates.txt", _settings.languageCode), Aircraft.FLIGHT_CONTEXT.ARRIVAL, true, true);
+						StbFileHelper.LoadStateTranslations(_arrivalStatesDataTable, Language.getNLSFileName("Data//NLS//ArrivalStates.txt", _settings.languageCode), Aircraft.FLIGHT_CONTEXT.ARRIVALS, true, true);
 						TextGrid.FirstDisplayedScrollingRowIndex = currentRow;
 						_arrivalDataHasChanged = true;
 						break;
 					case TEXT_TABLES.DEPARTURES:
                         currentRow = TextGrid.FirstDisplayedScrollingRowIndex;
-						StbFileHelper.LoadStateTranslations(_departureStatesDataTable, Language.getNLSFileName("Data//NLS//DepartureStates.txt", _settings.languageCode), Aircraft.FLIGHT_CONTEXT.DEPARTURE, true, true);
+						StbFileHelper.LoadStateTranslations(_departureStatesDataTable, Language.getNLSFileName("Data//NLS//DepartureStates.txt", _settings.languageCode), Aircraft.FLIGHT_CONTEXT.DEPARTURES, true, true);
 						TextGrid.FirstDisplayedScrollingRowIndex = currentRow;
 						_departureDataHasChanged = true;
 						break;
@@ -473,7 +471,7 @@ namespace Traffic_Board
 				// First check whether there is a previously stored location.
 				try
 				{
-					defaultLocation = Traffic_Board.Properties.Settings.Default.DefaultTextFilePath;
+					defaultLocation = STB.Board.Properties.Settings.Default.DefaultTextFilePath;
 				}
 				catch (NullReferenceException ex)
 				{
@@ -530,8 +528,8 @@ namespace Traffic_Board
 					string tempFolder = Path.GetDirectoryName(openFileDialog.FileName);
 					// The folder of the chosen file is remembered, so the next load dialog opens
 					// there.
-					Traffic_Board.Properties.Settings.Default.DefaultTextFilePath = tempFolder;
-					Traffic_Board.Properties.Settings.Default.Save();
+					STB.Board.Properties.Settings.Default.DefaultTextFilePath = tempFolder;
+					STB.Board.Properties.Settings.Default.Save();
 
 					if (TraceLog.isActive)
 						TraceLog.Write("LoadTextButton_Click: Reading data from user selected file");
@@ -555,11 +553,11 @@ namespace Traffic_Board
 							_headingDataHasChanged = true;
 							break;
 						case TEXT_TABLES.ARRIVALS:
-							StbFileHelper.LoadStateTranslations(_arrivalStatesDataTable, openFileDialog.FileName, Aircraft.FLIGHT_CONTEXT.ARRIVAL, true, true);
+							StbFileHelper.LoadStateTranslations(_arrivalStatesDataTable, openFileDialog.FileName, Aircraft.FLIGHT_CONTEXT.ARRIVALS, true, true);
 							_arrivalDataHasChanged = true;
 							break;
 						case TEXT_TABLES.DEPARTURES:
-							StbFileHelper.LoadStateTranslations(_departureStatesDataTable, openFileDialog.FileName, Aircraft.FLIGHT_CONTEXT.DEPARTURE, true, true);
+							StbFileHelper.LoadStateTranslations(_departureStatesDataTable, openFileDialog.FileName, Aircraft.FLIGHT_CONTEXT.DEPARTURES, true, true);
 							_departureDataHasChanged = true;
 							break;
 						default:
@@ -720,7 +718,7 @@ namespace Traffic_Board
 			// Create second column.
 			column = new DataColumn();
 			column.DataType = typeof(Flights.NORMALISED_ARRIVAL_STATE);
-			column.ColumnName = Language.GetNLSText(Language.STRING_KEYS.NORMALISED_STATE);
+			column.ColumnName = Language.GetNLSText(Language.STRING_KEYS.FS_NORMALIZED_STATE);
             column.ReadOnly = true;
 			column.Unique = false;
 			_arrivalStatesDataTable.Columns.Add(column);
@@ -730,7 +728,7 @@ namespace Traffic_Board
 			// Create third column.
 			column = new DataColumn();
 			column.DataType = Type.GetType("System.String");
-			column.ColumnName = Language.GetNLSText(Language.STRING_KEYS.TRANSLATION);
+			column.ColumnName = Language.GetNLSText(Language.STRING_KEYS.TB_STATE_TEXT);
 			column.ReadOnly = false;
 			column.Unique = false;
 			_arrivalStatesDataTable.Columns.Add(column);
@@ -764,7 +762,7 @@ namespace Traffic_Board
 			// Create second column.
 			column = new DataColumn();
 			column.DataType = typeof(Flights.NORMALISED_DEPARTURE_STATE);
-			column.ColumnName = Language.GetNLSText(Language.STRING_KEYS.NORMALISED_STATE);
+			column.ColumnName = Language.GetNLSText(Language.STRING_KEYS.FS_NORMALIZED_STATE);
 			column.ReadOnly = true;
 			column.Unique = false;
 			_departureStatesDataTable.Columns.Add(column);
@@ -774,7 +772,7 @@ namespace Traffic_Board
 			// Create third column.
 			column = new DataColumn();
 			column.DataType = Type.GetType("System.String");
-			column.ColumnName = Language.GetNLSText(Language.STRING_KEYS.TRANSLATION);
+			column.ColumnName = Language.GetNLSText(Language.STRING_KEYS.TB_STATE_TEXT);
 			column.ReadOnly = false;
 			column.Unique = false;
 			_departureStatesDataTable.Columns.Add(column);
@@ -789,7 +787,7 @@ namespace Traffic_Board
 			{
 				// UNKNOWN gets no rows. For N known flight types and S states, the table holds N ×
 				// S rows.
-				if (!flightType.Equals(Aircraft.FLIGHT_TYPE.UNKNOWN))
+				if (!flightType.Equals(Aircraft.FLIGHT_TYPE.NO_VALUE))
 				{
 					foreach (Flights.NORMALISED_ARRIVAL_STATE arrivalState in Enum.GetValues(typeof(Flights.NORMALISED_ARRIVAL_STATE)))
 					{
@@ -800,7 +798,7 @@ namespace Traffic_Board
 						// The translation store is indexed by context, then flight type, then
 						// state, using the enum values as integers. Enum values must therefore
 						// stay within the store's bounds.
-						row[2] = _liveStateTranslationsDatabase[(int)Aircraft.FLIGHT_CONTEXT.ARRIVAL, (int)flightType, (int)arrivalState];
+						row[2] = _liveStateTranslationsDatabase[(int)Aircraft.FLIGHT_CONTEXT.ARRIVALS, (int)flightType, (int)arrivalState];
 
 						_arrivalStatesDataTable.Rows.Add(row);
 					}
@@ -812,7 +810,7 @@ namespace Traffic_Board
 		{
 			foreach (Aircraft.FLIGHT_TYPE flightType in Enum.GetValues(typeof(Aircraft.FLIGHT_TYPE)))
 			{
-				if (!flightType.Equals(Aircraft.FLIGHT_TYPE.UNKNOWN))
+				if (!flightType.Equals(Aircraft.FLIGHT_TYPE.NO_VALUE))
 				{
 					foreach (Flights.NORMALISED_DEPARTURE_STATE departureState in Enum.GetValues(typeof(Flights.NORMALISED_DEPARTURE_STATE)))
 					{
@@ -822,7 +820,7 @@ namespace Traffic_Board
 						row[1] = departureState;
 						// The lookup uses the departure context index, and otherwise has the same
 						// shape as the arrival lookup.
-						row[2] = _liveStateTranslationsDatabase[(int)Aircraft.FLIGHT_CONTEXT.DEPARTURE, (int)flightType, (int)departureState];
+						row[2] = _liveStateTranslationsDatabase[(int)Aircraft.FLIGHT_CONTEXT.DEPARTURES, (int)flightType, (int)departureState];
 
 						_departureStatesDataTable.Rows.Add(row);
 					}

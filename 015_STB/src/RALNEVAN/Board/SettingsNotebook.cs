@@ -7,19 +7,9 @@ using System.Data.Common;
 using System.Data.SqlTypes;
 using System.ServiceModel;
 using System.Resources;
-using FSUIPC;
-using Ut2SqliteInterface;
-
-using RALNEVAN.Logging;
-using RALNEVAN.Messaging;
-using RALNEVAN.Utilities.System;
-using RALNEVAN.Utilities.File;
-using RALNEVAN.Utilities.Common;
-using RALNEVAN.Utilities.Location;
-using RALNEVAN.P3DConnectedFlights;
 using System.Runtime.CompilerServices;
 
-namespace RALNEVAN.Board
+namespace STB.Board
 {
     public sealed partial class SettingsNotebook : Form
     {

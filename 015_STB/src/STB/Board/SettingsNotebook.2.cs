@@ -15,9 +15,9 @@ using STB.ExeConfig;
 using STB.Messages;
 using STB.Utilities;
 using FSObjects;
-using FSObjects.Aircraft;
-using FSObjects.Airline;
-using FSObjects.Flights;
+using static FSObjects.Aircraft;
+using static FSObjects.Airline;
+using static FSObjects.Flights;
 using STRING_KEYS = STB.Messages.Language.STRING_KEYS;
 
 namespace STB.Board
@@ -51,7 +51,7 @@ namespace STB.Board
         private FSObjects.Aircraft.ConfigurationDatabase _liveAircraftDatabase = null;
         private System.Data.DataTable _aircraftDataTable = null;  // this is an output from the conversion to a DataTable
 
-        private Dictionary<string, CONFIGURATION_DATA> _liveAirlinesDatabase = null;
+        private Dictionary<string, Airline.CONFIGURATION_DATA> _liveAirlinesDatabase = null;
         private System.Data.DataTable _airlinesDataTable = null;
         
         private System.Collections.Hashtable _liveHeadingsDatabase = null;
@@ -115,7 +115,7 @@ namespace STB.Board
         /// <param name="liveCallsignOverridesDatabase"></param>
         /// <param name="selectedTable"></param>
         /// <param name="textObjectKey"></param>
-        public SettingsNotebook(StbSettings settings, FSObjects.Aircraft.ConfigurationDatabase liveAircraftDatabase, Dictionary<string,CONFIGURATION_DATA> liveAirlineDatabase, Hashtable liveHeadingsDatabase, string[,,] liveStateTranslationsDatabase, Dictionary<string, string> liveCallsignOverridesDatabase, TEXT_TABLES selectedTable, string textObjectKey)
+        public SettingsNotebook(StbSettings settings, FSObjects.Aircraft.ConfigurationDatabase liveAircraftDatabase, Dictionary<string,Airline.CONFIGURATION_DATA> liveAirlineDatabase, Hashtable liveHeadingsDatabase, string[,,] liveStateTranslationsDatabase, Dictionary<string, string> liveCallsignOverridesDatabase, TEXT_TABLES selectedTable, string textObjectKey)
         {
             // fields set by the designer
             InitializeComponent();
@@ -169,11 +169,11 @@ namespace STB.Board
                 {
                     case TEXT_TABLES.AIRCRAFT:
                         EditAircraftChoice.Checked = true;
-                        if (textObjectKey != null) findRow(STRING_KEYS.AIRCRAFT_ICAO_HEADING, textObjectKey);
+                        if (textObjectKey != null) findRow(STRING_KEYS.AIRCRAFT_MODEL, textObjectKey);
                         break;
                     case TEXT_TABLES.AIRLINES:
                         EditAirlinesChoice.Checked = true;
-                        if (textObjectKey != null) findRow(STRING_KEYS.AIRLINE_ICAO_HEADING, textObjectKey);
+                        if (textObjectKey != null) findRow(STRING_KEYS.AIRLINE_NAME, textObjectKey);
                         break;
                     case TEXT_TABLES.AIRPORTS:
                         EditAirportChoice.Checked = true;
@@ -189,7 +189,7 @@ namespace STB.Board
                         break;
                     case TEXT_TABLES.CALLSIGN_OVERRIDES:
                         EditCallsignOverridesChoice.Checked = true;
-                        if (textObjectKey != null) findRow(STRING_KEYS.CALLSIGN_OVERRIDES_CALLSIGN_HEADING, textObjectKey) ;
+                        if (textObjectKey != null) findRow(STRING_KEYS.CALLSIGN_OVERRIDE_CONFIG_PAINT_COLUMN, textObjectKey) ;
                         break;
                 }
             }
@@ -202,8 +202,8 @@ namespace STB.Board
 
             // The same menu serves every table, and the handlers act on whichever table is bound
             // at the time.
-            _contextMenu.MenuItems.Add(Language.GetNLSText(STRING_KEYS.ADD_TEXT_OBJECT_CONTEXT_MENU),new System.EventHandler(AddRow));
-            _contextMenu.MenuItems.Add(Language.GetNLSText(STRING_KEYS.DELETE_TEXT_OBJECT_CONTEXT_MENU), new System.EventHandler(DeleteRow));
+            _contextMenu.MenuItems.Add(Language.GetNLSText(STRING_KEYS.ADD_ROW),new System.EventHandler(AddRow));
+            _contextMenu.MenuItems.Add(Language.GetNLSText(STRING_KEYS.DELETE_ROW), new System.EventHandler(DeleteRow));
         }
 
         //
@@ -434,7 +434,7 @@ namespace STB.Board
               
                 foreach (FLIGHT_TYPE contextValue in Enum.GetValues(typeof(FLIGHT_TYPE)))
                 {
-                    if (!contextValue.Equals(FLIGHT_TYPE.NOT_DEFINED))
+                    if (!contextValue.Equals(FLIGHT_TYPE.NO_VALUE))
                     {
                         foreach (NORMALISED_ARRIVAL_STATE state in Enum.GetValues(typeof(NORMALISED_ARRIVAL_STATE))) 
                         {
@@ -459,7 +459,7 @@ namespace STB.Board
 
                 foreach (FLIGHT_TYPE contextValue in Enum.GetValues(typeof(FLIGHT_TYPE)))
                 {
-                    if (!contextValue.Equals(FLIGHT_TYPE.NOT_DEFINED))
+                    if (!contextValue.Equals(FLIGHT_TYPE.NO_VALUE))
                     {
                         foreach (NORMALISED_DEPARTURE_STATE state in Enum.GetValues(typeof(NORMALISED_DEPARTURE_STATE)))
                         {
@@ -491,7 +491,7 @@ namespace STB.Board
                     // Columns are expected in a fixed order: 0 is the key, 1 to 3 are strings, and
                     // 4 holds a FLIGHT_TYPE. A DBNull or a different type in any of them throws an
                     // invalid cast.
-                    CONFIGURATION_DATA liveValue = new CONFIGURATION_DATA((string)field[1], (string)field[2], (string)field[3], (FLIGHT_TYPE)field[4]);
+                    Airline.CONFIGURATION_DATA liveValue = new Airline.CONFIGURATION_DATA((string)field[1], (string)field[2], (string)field[3], (FLIGHT_TYPE)field[4]);
                     // Dictionary.Add throws on a duplicate key, so the table must not hold the
                     // same airline key twice, or the commit stops with the live dictionary only
                     // partly refilled.
@@ -533,7 +533,7 @@ namespace STB.Board
                 _settings.delayedFlightPeriod = (ushort)(value * 60); // minutes in config file, seconds internally
             else
             {
-                Language.Dialogue(STRING_KEYS.INVALID_DELAYED_FLIGHT_PERIOD_WARNING);
+                Language.Dialogue(STRING_KEYS.INVALID_REMOVE_DELAYED_DEPARTURE_PERIOD);
                 return false;
             }
             // check baggage section
@@ -541,7 +541,7 @@ namespace STB.Board
                 _settings.baggageReclaimPeriod = (ushort)(value * 60); // minutes in config file, seconds internally.
             else
             {
-                Language.Dialogue(STRING_KEYS.INVALID_BAGGAGE_RECLAIM_PERIOD_WARNING);
+                Language.Dialogue(STRING_KEYS.INVALID_BAGGAGE_CLAIM_PERIOD);
                 return false;
             }
             // check departure section
@@ -549,7 +549,7 @@ namespace STB.Board
                 _settings.removeDeparturesPeriod = (ushort)(value * 60); // minutes in config file, seconds internally.
             else
             {
-                Language.Dialogue(STRING_KEYS.INVALID_REMOVE_DEPARTURES_PERIOD_WARNING);
+                Language.Dialogue(STRING_KEYS.INVALID_REMOVE_DEPARTURES_PERIOD);
                 return false;
             }
             // check arrivals section
@@ -557,7 +557,7 @@ namespace STB.Board
                 _settings.remainsInViewPeriod = (ushort)(value * 60); // minutes in config file, seconds internally.
             else
             {
-                Language.Dialogue(STRING_KEYS.INVALID_REMAINS_IN_VIEW_PERIOD_WARNING);
+                Language.Dialogue(STRING_KEYS.INVALID_DEPARTURE_IN_VIEW_PERIOD);
                 return false;
             }
 
@@ -565,7 +565,7 @@ namespace STB.Board
                 _settings.terminatedFlightPeriod = (ushort)(value * 60); // minutes in config file, seconds internally.
             else
             {
-                Language.Dialogue(STRING_KEYS.INVALID_TERMINATED_FLIGHT_PERIOD_WARNING);
+                Language.Dialogue(STRING_KEYS.INVALID_TERMINATED_ARRIVAL_PERIOD);
                 return false;
             }
 
@@ -578,7 +578,7 @@ namespace STB.Board
             }
             else
             {
-                Language.Dialogue(STRING_KEYS.INVALID_ARRIVAL_SCHEDULE_OFFSET_WARNING);
+                Language.Dialogue(STRING_KEYS.INVALID_ARRIVAL_SCHEDULE_OFFSET);
                 return false;
             }
 
@@ -586,7 +586,7 @@ namespace STB.Board
                 _settings.airportMovementThreshold = value;
             else
             {
-                Language.Dialogue(STRING_KEYS.INVALID_AIRPORT_MOVEMENT_THRESHOLD_WARNING);
+                Language.Dialogue(STRING_KEYS.INVALID_AIRPORT_MOVEMENT_THRESHOLD);
                 return false;
             }
             
@@ -598,7 +598,7 @@ namespace STB.Board
                 _settings.chaseInitialDistance = fValue;
             else
             {
-                Language.Dialogue(STRING_KEYS.INVALID_INTERCEPT_DISTANCE_WARNING);
+                Language.Dialogue(STRING_KEYS.INVALID_CHASE_AI_INITIAL_DISTANCE);
                 return false;
             }
             // The bearing must be from 0 to 359 degrees. 360 is rejected rather than taken as 0.
@@ -606,7 +606,7 @@ namespace STB.Board
                 _settings.chaseInitialBearing = value;
             else
             {
-                Language.Dialogue(STRING_KEYS.INVALID_INTERCEPT_HEADING_WARNING);
+                Language.Dialogue(STRING_KEYS.INVALID_CHASE_AI_INITIAL_BEARING);
                 return false;
             }
             // A signed value, so the offset can place the chase aircraft below as well as above.
@@ -614,7 +614,7 @@ namespace STB.Board
                 _settings.chaseAltitudeOffset = sValue;
             else
             {
-                Language.Dialogue(STRING_KEYS.INVALID_ALTITUDE_OFFSET_WARNING);
+                Language.Dialogue(STRING_KEYS.INVALID_CHASE_AI_ALTITUDE_OFFSET);
                 return false;
             }
 
@@ -647,28 +647,28 @@ namespace STB.Board
                 _settings.airlineLogoWidth = value;
             else
             {
-                Language.Dialogue(STRING_KEYS.INVALID_AIRLINE_LOGO_WIDTH_WARNING);
+                Language.Dialogue(STRING_KEYS.INVALID_AIRLINE_LOGO_WIDTH);
                 return false;
             }
             if (UInt16.TryParse(AirlineLogoHeightControl.Text, out value))
                 _settings.airlineLogoHeight = value;
             else
             {
-                Language.Dialogue(STRING_KEYS.INVALID_AIRLINE_LOGO_HEIGHT_WARNING);
+                Language.Dialogue(STRING_KEYS.INVALID_AIRLINE_LOGO_HEIGHT);
                 return false;
             }
             if (UInt16.TryParse(AirportLogoWidthControl.Text, out value))
                 _settings.airportLogoWidth = value;
             else
             {
-                Language.Dialogue(STRING_KEYS.INVALID_AIRPORT_LOGO_WIDTH_WARNING);
+                Language.Dialogue(STRING_KEYS.INVALID_AIRPORT_LOGO_WIDTH);
                 return false;
             }
             if (UInt16.TryParse(AirportLogoHeightControl.Text, out value))
                 _settings.airportLogoHeight = value;
             else
             {
-                Language.Dialogue(STRING_KEYS.INVALID_AIRPORT_LOGO_HEIGHT_WARNING);
+                Language.Dialogue(STRING_KEYS.INVALID_AIRPORT_LOGO_HEIGHT);
                 return false;
             }
 
@@ -676,7 +676,7 @@ namespace STB.Board
                 _settings.followAiDistance = value;
             else
             {
-                Language.Dialogue(STRING_KEYS.INVALID_INITIAL_FOLLOW_AI_DISTANCE);
+                Language.Dialogue(STRING_KEYS.INVALID_FOLLOW_AI_DISTANCE);
                 return false;
             }
 
@@ -865,7 +865,7 @@ namespace STB.Board
                 // transient tables.
                 SaveSettings();
                 SetUnSavedValuesVisibility(false);
-                Language.Dialogue(STRING_KEYS.FILE_SAVE_MESSAGE);
+                Language.Dialogue(STRING_KEYS.SETTINGS_SAVED);
             }
             if (TraceLog.isActive) TraceLog.Write("< SaveButton_Click");
         }
@@ -932,11 +932,11 @@ namespace STB.Board
                 _headingDataHasChanged = true;
 
                 if (_arrivalStatesDataTable == null) CreateArrivalStatesTable();
-                StbFileHelper.LoadStateTranslations(_arrivalStatesDataTable, _settings.languageCode, FSObjects.Aircraft.FLIGHT_CONTEXT.ARRIVAL);
+                StbFileHelper.LoadStateTranslations(_arrivalStatesDataTable, _settings.languageCode, FSObjects.Aircraft.FLIGHT_CONTEXT.ARRIVALS);
                 _arrivalDataHasChanged = true;
 
                 if (_departureStatesDataTable == null) CreateDepartureStatesTable();
-                StbFileHelper.LoadStateTranslations(_departureStatesDataTable, _settings.languageCode, FSObjects.Aircraft.FLIGHT_CONTEXT.DEPARTURE);
+                StbFileHelper.LoadStateTranslations(_departureStatesDataTable, _settings.languageCode, FSObjects.Aircraft.FLIGHT_CONTEXT.DEPARTURES);
                 _departureDataHasChanged = true;
 
                 // The form is refreshed from the new settings only after all the tables are
@@ -951,10 +951,10 @@ namespace STB.Board
                 // The values just read match the disk, so nothing is left unsaved.
                 _settings.unSavedValues = false;
                 SetUnSavedValuesVisibility(false);
-                Language.Dialogue(STRING_KEYS.FILE_LOAD_MESSAGE_1);
+                Language.Dialogue(STRING_KEYS.SETTINGS_LOADED);
             }
             else
-                Language.Dialogue(STRING_KEYS.COULD_NOT_READ_FILE_MESSAGE);
+                Language.Dialogue(STRING_KEYS.SETTINGS_NOT_FOUND);
         }
 
         /// <summary>

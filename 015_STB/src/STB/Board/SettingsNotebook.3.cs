@@ -4,7 +4,6 @@ using STB;
 using STB.Board;
 using STB.Messages;
 using STB.Simulator;
-using Utilities;
 
 namespace STB.Board
 {
@@ -25,20 +24,20 @@ namespace STB.Board
             // RowTextControlLabel and RowTextControlLabel1 both get the FONT_SETTINGS text, so the
             // two labels always read the same. The heading label pairs below follow the same
             // pattern.
-            RowTextControlLabel.Text = Language.GetNLSText(Language.STRING_KEYS.FONT_SETTINGS);
-            RowTextControlLabel1.Text = Language.GetNLSText(Language.STRING_KEYS.FONT_SETTINGS);
-            ControlsBackColourLabel.Text = Language.GetNLSText(Language.STRING_KEYS.CONTROLS_BACK_COLOUR);
+            RowTextControlLabel.Text = Language.GetNLSText(Language.STRING_KEYS.ROW_TEXT_CONTROL);
+            RowTextControlLabel1.Text = Language.GetNLSText(Language.STRING_KEYS.ROW_TEXT_CONTROL);
+            ControlsBackColourLabel.Text = Language.GetNLSText(Language.STRING_KEYS.CONTROLS_BACK_COLOUR_CONTROL);
 
-            ColumnHeadingTextControlLabel.Text = Language.GetNLSText(Language.STRING_KEYS.COLUMN_HEADING_FONT_SETTINGS);
-            ColumnHeadingTextControlLabel1.Text = Language.GetNLSText(Language.STRING_KEYS.COLUMN_HEADING_FONT_SETTINGS);
+            ColumnHeadingTextControlLabel.Text = Language.GetNLSText(Language.STRING_KEYS.COLUMN_HEADING_TEXT_CONTROL);
+            ColumnHeadingTextControlLabel1.Text = Language.GetNLSText(Language.STRING_KEYS.COLUMN_HEADING_TEXT_CONTROL);
 
-            BoardHeadingTextControlLabel.Text = Language.GetNLSText(Language.STRING_KEYS.BOARD_HEADING_FONT_SETTINGS);
-            BoardHeadingTextControlLabel1.Text = Language.GetNLSText(Language.STRING_KEYS.BOARD_HEADING_FONT_SETTINGS);
+            BoardHeadingTextControlLabel.Text = Language.GetNLSText(Language.STRING_KEYS.BOARD_HEADING_TEXT_CONTROL);
+            BoardHeadingTextControlLabel1.Text = Language.GetNLSText(Language.STRING_KEYS.BOARD_HEADING_TEXT_CONTROL);
 
-            BoardBackColourLabel.Text = Language.GetNLSText(Language.STRING_KEYS.BOARD_BACK_COLOUR);
-            ControlsBackColourLabel.Text = Language.GetNLSText(Language.STRING_KEYS.CONTROLS_BACK_COLOUR);
-            Row1BackColourLabel.Text = Language.GetNLSText(Language.STRING_KEYS.ROW_1_BACK_COLOUR);
-            Row2BackColourLabel.Text = Language.GetNLSText(Language.STRING_KEYS.ROW_2_BACK_COLOUR);
+            BoardBackColourLabel.Text = Language.GetNLSText(Language.STRING_KEYS.BOARD_BACK_COLOUR_CONTROL);
+            ControlsBackColourLabel.Text = Language.GetNLSText(Language.STRING_KEYS.CONTROLS_BACK_COLOUR_CONTROL);
+            Row1BackColourLabel.Text = Language.GetNLSText(Language.STRING_KEYS.ROW1_BACK_COLOUR_CONTROL);
+            Row2BackColourLabel.Text = Language.GetNLSText(Language.STRING_KEYS.ROW2_BACK_COLOUR_CONTROL);
 
             // Every font button shares the single FONT_BUTTON caption, and every colour button
             // below shares COLOUR_BUTTON. Changing one of these keys changes all of the buttons
@@ -145,15 +144,15 @@ namespace STB.Board
             _settingsTips.SetToolTip(ut2XmitPortControl, "The TCP/IP port used by UT2 to send flight schedule information to STB.");
             _settingsTips.SetToolTip(ut2StbPortLabel, "The TCP/IP port used by UT2 to send flight schedule information to STB.");
 
-            InvisibleAircraftGroup.Text = Language.GetNLSText(Language.STRING_KEYS.INVISIBLE_AIRCRAFT);
-            _settingsTips.SetToolTip(InvisibleAircraftGroup, Language.GetNLSText(Language.STRING_KEYS.INVISIBLE_AIRCRAFT_TOOLTIP));
+            InvisibleAircraftGroup.Text = Language.GetNLSText(Language.STRING_KEYS.INVISIBLE_AIRCRAFT_GROUP);
+            _settingsTips.SetToolTip(InvisibleAircraftGroup, Language.GetNLSText(Language.STRING_KEYS.TT_INVISIBLE_AIRCRAFT_GROUP));
 
             // The Deploy and Remove captions reuse the shared DEPLOY and REMOVE keys, so their
             // wording matches the server group further down.
-            IADeployButton.Text = Language.GetNLSText(Language.STRING_KEYS.DEPLOY);
+            IADeployButton.Text = Language.GetNLSText(Language.STRING_KEYS.DEPLOY_BUTTON);
             _settingsTips.SetToolTip(IADeployButton, "Installs the Skyfield Invisible Aircraft into " + _simulatorName);
 
-            IARemoveButton.Text = Language.GetNLSText(Language.STRING_KEYS.REMOVE);
+            IARemoveButton.Text = Language.GetNLSText(Language.STRING_KEYS.REMOVE_BUTTON);
             _settingsTips.SetToolTip(IARemoveButton, "Removes the Skyfield Invisible Aircraft from " + _simulatorName);
 
             // Only the caption is translated. The tip is built in English with the simulator name
@@ -173,14 +172,14 @@ namespace STB.Board
 
             // STBServerGroup and STBServerCommandsGroup share the STB_SERVER caption and carry the
             // same tip text.
-            STBServerGroup.Text = Language.GetNLSText(Language.STRING_KEYS.STB_SERVER);
+            STBServerGroup.Text = Language.GetNLSText(Language.STRING_KEYS.STB_SERVER_GROUP);
             _settingsTips.SetToolTip(STBServerGroup, "The STB Simulator Plug-in assists with Flight Predictions, and the Delete AI and Shadow AI commands.");
 
-            SSDeployButton.Text = Language.GetNLSText(Language.STRING_KEYS.DEPLOY);
+            SSDeployButton.Text = Language.GetNLSText(Language.STRING_KEYS.DEPLOY_BUTTON);
             // sArr is the params array here, so {0} is the simulator name.
             _settingsTips.SetToolTip(SSDeployButton, string.Format("Installs the STB Simulator Plug-in into {0}, required for Flight Predictions, and the Delete AI and Shadow AI commands.", sArr));
 
-            SSRemoveButton.Text = Language.GetNLSText(Language.STRING_KEYS.REMOVE);
+            SSRemoveButton.Text = Language.GetNLSText(Language.STRING_KEYS.REMOVE_BUTTON);
             _settingsTips.SetToolTip(SSRemoveButton, "Removes the STB Simulator Plug-in into " + _simulatorName);
 
             SSNotInstalledLabel.Text = Language.GetNLSText(Language.STRING_KEYS.NOT_INSTALLED);
@@ -189,7 +188,7 @@ namespace STB.Board
             SSInstalledLabel.Text = Language.GetNLSText(Language.STRING_KEYS.INSTALLED);
             _settingsTips.SetToolTip(SSInstalledLabel, string.Format("The STB Simulator Plug-in is installed in {0}, required for Flight Predictions, and the Delete AI and Shadow AI commands.", sArr));
 
-            STBServerCommandsGroup.Text = Language.GetNLSText(Language.STRING_KEYS.STB_SERVER);
+            STBServerCommandsGroup.Text = Language.GetNLSText(Language.STRING_KEYS.STB_SERVER_GROUP);
             _settingsTips.SetToolTip(STBServerCommandsGroup, "The STB Simulator Plug-in assists with Flight Predictions, and the Delete AI and Shadow AI commands.");
 
             InstallCRunTimeControl.Text = Language.GetNLSText(Language.STRING_KEYS.INSTALL);
@@ -212,45 +211,45 @@ namespace STB.Board
             // The short simulator name goes into the group caption and the auto-connect texts. The
             // long name is used in the forwarding tip below.
             string[] name = { FlightSimulator.GetShortSimulatorName() };
-            FSKeystrokeForwardingGroup.Text = Language.GetNLSText(Language.STRING_KEYS.KEY_PRESS_FORWARDING, name);
+            FSKeystrokeForwardingGroup.Text = Language.GetNLSText(Language.STRING_KEYS.FS_KEYSTROKE_FORWARDING, name);
 
-            FSPreviousKeyLabel.Text = Language.GetNLSText(Language.STRING_KEYS.PREVIOUS_HOTKEY);
+            FSPreviousKeyLabel.Text = Language.GetNLSText(Language.STRING_KEYS.FS_PREVIOUS_KEY_CONTROL);
 
-            FSNextKeyLabel.Text = Language.GetNLSText(Language.STRING_KEYS.NEXT_HOTKEY);
+            FSNextKeyLabel.Text = Language.GetNLSText(Language.STRING_KEYS.FS_NEXT_KEY_CONTROL);
 
-            FSArrivalsKeyLabel.Text = Language.GetNLSText(Language.STRING_KEYS.ARRIVALS_HOTKEY);
+            FSArrivalsKeyLabel.Text = Language.GetNLSText(Language.STRING_KEYS.FS_ARRIVALS_KEY_CONTROL);
 
-            FSDeparturesKeyLabel.Text = Language.GetNLSText(Language.STRING_KEYS.DEPARTURES_HOTKEY);
+            FSDeparturesKeyLabel.Text = Language.GetNLSText(Language.STRING_KEYS.FS_DEPARTURES_KEY_CONTROL);
 
             // {0} appears twice in this format string, and both places get the long simulator
             // name.
             _settingsTips.SetToolTip(FSKeystrokeForwardingGroup, string.Format("The Key Forwarding group configures keystrokes in {0} for sending commands to STB.  Use this configuration if you wish to have {0} keep windows focus but at the same time perform simple commands on STB without switching focus.", FlightSimulator.GetSimulatorName()));
-            _settingsTips.SetToolTip(FSPreviousKeyControl, Language.GetNLSText(Language.STRING_KEYS.PREVIOUS_HOTKEY_TIP));
-            _settingsTips.SetToolTip(FSPreviousKeyLabel, Language.GetNLSText(Language.STRING_KEYS.PREVIOUS_HOTKEY_TIP));
+            _settingsTips.SetToolTip(FSPreviousKeyControl, Language.GetNLSText(Language.STRING_KEYS.TT_FS_PREVIOUS_KEY));
+            _settingsTips.SetToolTip(FSPreviousKeyLabel, Language.GetNLSText(Language.STRING_KEYS.TT_FS_PREVIOUS_KEY));
 
-            _settingsTips.SetToolTip(FSNextKeyControl, Language.GetNLSText(Language.STRING_KEYS.NEXT_HOTKEY_TIP));
-            _settingsTips.SetToolTip(FSNextKeyLabel, Language.GetNLSText(Language.STRING_KEYS.NEXT_HOTKEY_TIP));
+            _settingsTips.SetToolTip(FSNextKeyControl, Language.GetNLSText(Language.STRING_KEYS.TT_FS_NEXT_KEY));
+            _settingsTips.SetToolTip(FSNextKeyLabel, Language.GetNLSText(Language.STRING_KEYS.TT_FS_NEXT_KEY));
 
-            _settingsTips.SetToolTip(FSArrivalsKeyControl, Language.GetNLSText(Language.STRING_KEYS.ARRIVALS_HOTKEY_TIP));
-            _settingsTips.SetToolTip(FSArrivalsKeyLabel, Language.GetNLSText(Language.STRING_KEYS.ARRIVALS_HOTKEY_TIP));
+            _settingsTips.SetToolTip(FSArrivalsKeyControl, Language.GetNLSText(Language.STRING_KEYS.TT_FS_ARRIVALS_KEY));
+            _settingsTips.SetToolTip(FSArrivalsKeyLabel, Language.GetNLSText(Language.STRING_KEYS.TT_FS_ARRIVALS_KEY));
 
-            _settingsTips.SetToolTip(FSDeparturesKeyControl, Language.GetNLSText(Language.STRING_KEYS.DEPARTURES_HOTKEY_TIP));
-            _settingsTips.SetToolTip(FSDeparturesKeyLabel, Language.GetNLSText(Language.STRING_KEYS.DEPARTURES_HOTKEY_TIP));
+            _settingsTips.SetToolTip(FSDeparturesKeyControl, Language.GetNLSText(Language.STRING_KEYS.TT_FS_DEPARTURES_KEY));
+            _settingsTips.SetToolTip(FSDeparturesKeyLabel, Language.GetNLSText(Language.STRING_KEYS.TT_FS_DEPARTURES_KEY));
 
-            WindowsBehaviourGroup.Text = Language.GetNLSText(Language.STRING_KEYS.WINDOWS_BEHAVIOUR);
+            WindowsBehaviourGroup.Text = Language.GetNLSText(Language.STRING_KEYS.WINDOWS_BEHAVIOUR_GROUP);
 
             // FoldToUpperControl is captioned from the FORCE_LOWERCASE key, and its tip below uses
             // FORCE_LOWERCASE_TIP.
             FoldToUpperControl.Text = Language.GetNLSText(Language.STRING_KEYS.FORCE_LOWERCASE);
 
-            ScrollBarsControl.Text = Language.GetNLSText(Language.STRING_KEYS.SCROLL_BARS);
+            ScrollBarsControl.Text = Language.GetNLSText(Language.STRING_KEYS.SCROLL_BARS_CONTROL);
 
-            AlwaysOnTopControl.Text = Language.GetNLSText(Language.STRING_KEYS.ALWAYS_ON_TOP);
+            AlwaysOnTopControl.Text = Language.GetNLSText(Language.STRING_KEYS.ALWAYS_ON_TOP_CONTROL);
 
             // The caption and its tip both take the short simulator name from name.
-            AutoConnectControl.Text = Language.GetNLSText(Language.STRING_KEYS.AUTO_CONNECT, name);
+            AutoConnectControl.Text = Language.GetNLSText(Language.STRING_KEYS.AUTO_CONNECT_CONTROL, name);
 
-            LanguageControlLabel.Text = Language.GetNLSText(Language.STRING_KEYS.LANGUAGE);
+            LanguageControlLabel.Text = Language.GetNLSText(Language.STRING_KEYS.LANGUAGE_CONTROL);
 
             _settingsTips.SetToolTip(WindowsBehaviourGroup, "This group controls the look and feel of the STB application window.");
 
@@ -262,32 +261,32 @@ namespace STB.Board
 
             // This array fills the application-name placeholder in the always-on-top tip.
             string[] application = { "STB" };
-            _settingsTips.SetToolTip(AlwaysOnTopControl, Language.GetNLSText(Language.STRING_KEYS.ALWAYS_ON_TOP_TIP, application));
+            _settingsTips.SetToolTip(AlwaysOnTopControl, Language.GetNLSText(Language.STRING_KEYS.TT_ALWAYS_ON_TOP, application));
 
-            _settingsTips.SetToolTip(ScrollBarsControl, Language.GetNLSText(Language.STRING_KEYS.SCROLL_BARS_TIP));
+            _settingsTips.SetToolTip(ScrollBarsControl, Language.GetNLSText(Language.STRING_KEYS.TT_SCROLL_BARS));
 
-            _settingsTips.SetToolTip(LanguageControl, Language.GetNLSText(Language.STRING_KEYS.LANGUAGE_TIP));
-            _settingsTips.SetToolTip(LanguageControlLabel, Language.GetNLSText(Language.STRING_KEYS.LANGUAGE_TIP));
+            _settingsTips.SetToolTip(LanguageControl, Language.GetNLSText(Language.STRING_KEYS.TT_LANGUAGE));
+            _settingsTips.SetToolTip(LanguageControlLabel, Language.GetNLSText(Language.STRING_KEYS.TT_LANGUAGE));
 
-            _settingsTips.SetToolTip(AutoConnectControl, Language.GetNLSText(Language.STRING_KEYS.AUTO_CONNECT_TIP, name));
+            _settingsTips.SetToolTip(AutoConnectControl, Language.GetNLSText(Language.STRING_KEYS.TT_AUTO_CONNECT, name));
 
             // The approach group's captions come from NLS keys. The group's own tip below is
             // English.
-            ApproachControlGroup.Text = Language.GetNLSText(Language.STRING_KEYS.APPROACH_CONTROL);
-            ApproachSeparationControl.Text = Language.GetNLSText(Language.STRING_KEYS.APPROACH_SEPARATION);
+            ApproachControlGroup.Text = Language.GetNLSText(Language.STRING_KEYS.APPROACH_CONTROL_GROUP);
+            ApproachSeparationControl.Text = Language.GetNLSText(Language.STRING_KEYS.APPROACH_SEPARATION_CONTROL);
             MinimumSeparationLabel.Text = Language.GetNLSText(Language.STRING_KEYS.LANDING_SEPARATION);
             WarpDecisionPointLabel.Text = Language.GetNLSText(Language.STRING_KEYS.GO_AROUND);
-            RecoverTaxiInKillControl.Text = Language.GetNLSText(Language.STRING_KEYS.TAXI_IN_RECOVERY);
-            RecoverStuckAircraftControl.Text = Language.GetNLSText(Language.STRING_KEYS.STUCK_RECOVERY);
+            RecoverTaxiInKillControl.Text = Language.GetNLSText(Language.STRING_KEYS.RECOVER_TAXI_IN_KILL);
+            RecoverStuckAircraftControl.Text = Language.GetNLSText(Language.STRING_KEYS.RECOVER_STUCK_AIRCRAFT);
 
             _settingsTips.SetToolTip(ApproachControlGroup, "Configures how STB manages approach airpspace, taxi-ways and gate traffic at airport.");
-            _settingsTips.SetToolTip(ApproachSeparationControl, Language.GetNLSText(Language.STRING_KEYS.APPROACH_SEPARATION_TIP));
+            _settingsTips.SetToolTip(ApproachSeparationControl, Language.GetNLSText(Language.STRING_KEYS.TT_APPROACH_SEPARATION));
             _settingsTips.SetToolTip(MinimumSeparationLabel, Language.GetNLSText(Language.STRING_KEYS.LANDING_SEPARATION_TIP));
             _settingsTips.SetToolTip(MinimumSeparationControl, Language.GetNLSText(Language.STRING_KEYS.LANDING_SEPARATION_TIP));
             _settingsTips.SetToolTip(WarpDecisionPointControl, Language.GetNLSText(Language.STRING_KEYS.GO_AROUND_TIP));
             _settingsTips.SetToolTip(WarpDecisionPointLabel, Language.GetNLSText(Language.STRING_KEYS.GO_AROUND_TIP));
-            _settingsTips.SetToolTip(RecoverTaxiInKillControl, Language.GetNLSText(Language.STRING_KEYS.TAXI_IN_RECOVERY_TIP));
-            _settingsTips.SetToolTip(RecoverStuckAircraftControl, Language.GetNLSText(Language.STRING_KEYS.STUCK_RECOVERY_TIP));
+            _settingsTips.SetToolTip(RecoverTaxiInKillControl, Language.GetNLSText(Language.STRING_KEYS.TT_RECOVER_TAXI_IN_KILL));
+            _settingsTips.SetToolTip(RecoverStuckAircraftControl, Language.GetNLSText(Language.STRING_KEYS.TT_RECOVER_STUCK_AIRCRAFT));
 
 
             // AirportMovementDisplayLabel shares HISTORY_DATA_TIP with the threshold control and
@@ -303,11 +302,11 @@ namespace STB.Board
             _settingsTips.SetToolTip(AirportMovementThresholdControl, Language.GetNLSText(Language.STRING_KEYS.HISTORY_DATA_TIP));
             _settingsTips.SetToolTip(AirportMovementThresholdLabel, Language.GetNLSText(Language.STRING_KEYS.HISTORY_DATA_TIP));
 
-            ShowTodaysDataOnly.Text = Language.GetNLSText(Language.STRING_KEYS.SHOW_TODAYS_DATA_ONLY);
-            _settingsTips.SetToolTip(ShowTodaysDataOnly, Language.GetNLSText(Language.STRING_KEYS.SHOW_TODAYS_DATA_ONLY_TIP));
+            ShowTodaysDataOnly.Text = Language.GetNLSText(Language.STRING_KEYS.SHOW_TODAYS_DATA_CONTROL);
+            _settingsTips.SetToolTip(ShowTodaysDataOnly, Language.GetNLSText(Language.STRING_KEYS.TT_SHOW_TODAYS_DATA_ONLY));
 
-            AirportRealityBubbleControl.Text = Language.GetNLSText(Language.STRING_KEYS.REALITY_BUBBLE);
-            _settingsTips.SetToolTip(AirportRealityBubbleControl, Language.GetNLSText(Language.STRING_KEYS.REALITY_BUBBLE_TIP));
+            AirportRealityBubbleControl.Text = Language.GetNLSText(Language.STRING_KEYS.AIRPORT_REALITY_BUBBLE_CONTROL);
+            _settingsTips.SetToolTip(AirportRealityBubbleControl, Language.GetNLSText(Language.STRING_KEYS.TT_AIRPORT_REALITY_BUBBLE));
 
         }
 
@@ -319,16 +318,16 @@ namespace STB.Board
         {
 
             // These are the captions for the IFR and VFR slider check boxes.
-            HonourIfrSliders.Text = Language.GetNLSText(Language.STRING_KEYS.HONOUR_IFR_SLIDERS);
-            HonourVfrSliders.Text = Language.GetNLSText(Language.STRING_KEYS.HONOUR_VFR_SLIDERS);
+            HonourIfrSliders.Text = Language.GetNLSText(Language.STRING_KEYS.HONOUR_IFR_SLIDER);
+            HonourVfrSliders.Text = Language.GetNLSText(Language.STRING_KEYS.HONOUR_VFR_SLIDER);
 
             // Each mode button gets its own tip key. The prediction period control and its label
             // share one key.
-            _settingsTips.SetToolTip(SummaryModeButton, Language.GetNLSText(Language.STRING_KEYS.SUMMARY_TIP));
-            _settingsTips.SetToolTip(HistoricalModeButton, Language.GetNLSText(Language.STRING_KEYS.HISTORICAL_TIP));
-            _settingsTips.SetToolTip(PredictionModeButton, Language.GetNLSText(Language.STRING_KEYS.PREDICTION_TIP));
-            _settingsTips.SetToolTip(PredictionPeriodLabel, Language.GetNLSText(Language.STRING_KEYS.PREDICTION_PERIOD_TIP));
-            _settingsTips.SetToolTip(PredictionPeriodControl, Language.GetNLSText(Language.STRING_KEYS.PREDICTION_PERIOD_TIP));
+            _settingsTips.SetToolTip(SummaryModeButton, Language.GetNLSText(Language.STRING_KEYS.TT_SUMMARY_MODE_BUTTON));
+            _settingsTips.SetToolTip(HistoricalModeButton, Language.GetNLSText(Language.STRING_KEYS.TT_HISTORICAL_MODE_BUTTON));
+            _settingsTips.SetToolTip(PredictionModeButton, Language.GetNLSText(Language.STRING_KEYS.TT_PREDICTION_MODE_BUTTON));
+            _settingsTips.SetToolTip(PredictionPeriodLabel, Language.GetNLSText(Language.STRING_KEYS.TT_PREDICTION_PERIOD));
+            _settingsTips.SetToolTip(PredictionPeriodControl, Language.GetNLSText(Language.STRING_KEYS.TT_PREDICTION_PERIOD));
 
             _settingsTips.SetToolTip(HonourIfrSliders, Language.GetNLSText(Language.STRING_KEYS.IFR_SLIDERS_TIP));
             _settingsTips.SetToolTip(HonourVfrSliders, Language.GetNLSText(Language.STRING_KEYS.IFR_SLIDERS_TIP));

@@ -4,9 +4,7 @@ using System.Windows.Forms;
 
 using STB.Simulator;
 using STB.Messages;
-using STB.Messages.Extensions;
 using STB.Utilities;
-using STB.Messages.Departures;
 
 namespace STB.Board
 {
@@ -45,166 +43,166 @@ namespace STB.Board
             // The name is wrapped in a one-element array so it fills the {0} placeholder of each
             // language string that takes arguments.
             String[] simulatorStringArray = { FlightSimulator.GetSimulatorName() };
-            SoftwareLevelsGroup.Text = Language.GetNLSText(Language.STRING_KEYS.Software_Levels_Group_Text);
+            SoftwareLevelsGroup.Text = Language.GetNLSText(Language.STRING_KEYS.SOFTWARE_LEVELS_GROUP);
             // The string[] binds to String.Format's params object[] through array covariance, so
             // {0} receives the simulator name. A simulator named "X" gives "X Server Version".
             SimVersionLabel.Text = String.Format("{0} Server Version", simulatorStringArray);
-            FSClientVersionLabel.Text = Language.GetNLSText(Language.STRING_KEYS.Local_FSClient_Version, simulatorStringArray);
+            FSClientVersionLabel.Text = Language.GetNLSText(Language.STRING_KEYS.FS_CLIENT_VERSION, simulatorStringArray);
             // Application.ProductName comes from the assembly's product attribute, so the version
             // label follows the built product name.
             String[] nameArray = { Application.ProductName };
-            MyTrafficBoardVersionLabel.Text = Language.GetNLSText(Language.STRING_KEYS.Local_SW_Version, nameArray);
+            MyTrafficBoardVersionLabel.Text = Language.GetNLSText(Language.STRING_KEYS.MTB_VERSION, nameArray);
 
             //
             // 'Control' Tab
             //
-            HideDepartedDeparturesControl.Text = Language.GetNLSText(Language.STRING_KEYS.Hide_Departed_Departures);
+            HideDepartedDeparturesControl.Text = Language.GetNLSText(Language.STRING_KEYS.HIDE_DEPARTED_DEPARTURES_CONTROL);
             // The three remove and reclaim period labels pair with the Minutes_Suffix labels set
             // under the Arrivals and Departures groups.
             TerminatedArrivalPeriodLabel.Text = Language.GetNLSText(Language.STRING_KEYS.Arrival_Remove);
-            BaggageReclaimPeriodLabel.Text = Language.GetNLSText(Language.STRING_KEYS.BaggageReclaimPeriod);
+            BaggageReclaimPeriodLabel.Text = Language.GetNLSText(Language.STRING_KEYS.BAGGAGE_RECLAIM_PERIOD_CONTROL);
             RemoveDeparturesPeriodLabel.Text = Language.GetNLSText(Language.STRING_KEYS.Departure_Remove);
-            ArrivalScheduleOffsetLabel.Text = Language.GetNLSText(Language.STRING_KEYS.Arrival_Offset);
+            ArrivalScheduleOffsetLabel.Text = Language.GetNLSText(Language.STRING_KEYS.ARRIVAL_SCHEDULE_OFFSET_CONTROL);
             DelayClosedFlightLabel.Text = Language.GetNLSText(Language.STRING_KEYS.Delay_CloseFlight);
-            UseSTBServerDeleteAIControl.Text = Language.GetNLSText(Language.STRING_KEYS.Use_STBSERVER_DeleteAI);
+            UseSTBServerDeleteAIControl.Text = Language.GetNLSText(Language.STRING_KEYS.USE_STB_SERVER_DELETE_AI);
 
             // The chase labels sit in ChaseAIGroup. That group's caption is set further down, with
             // the follow group's.
-            ChaseInitialDistanceLabel.Text = Language.GetNLSText(Language.STRING_KEYS.Chase_Initial_Distance);
-            ChaseInitialBearingLabel.Text = Language.GetNLSText(Language.STRING_KEYS.Chase_Initial_Bearing);
-            ChaseAltitudeOffsetLabel.Text = Language.GetNLSText(Language.STRING_KEYS.Chase_Altitude_Offset);
+            ChaseInitialDistanceLabel.Text = Language.GetNLSText(Language.STRING_KEYS.CHASE_AI_INITIAL_DISTANCE_CONTROL);
+            ChaseInitialBearingLabel.Text = Language.GetNLSText(Language.STRING_KEYS.CHASE_AI_INITIAL_BEARING_CONTROL);
+            ChaseAltitudeOffsetLabel.Text = Language.GetNLSText(Language.STRING_KEYS.ALTITUDE_OFFSET_CONTROL);
 
-            SettingsLoadButton.Text = Language.GetNLSText(Language.STRING_KEYS.Load);
-            SettingsSaveButton.Text = Language.GetNLSText(Language.STRING_KEYS.Save);
-            SettingsResetButton.Text = Language.GetNLSText(Language.STRING_KEYS.Reset_Settings);
-            SettingsOKButton.Text = Language.GetNLSText(Language.STRING_KEYS.OK);
-            SettingsCancelButton.Text = Language.GetNLSText(Language.STRING_KEYS.Cancel);
+            SettingsLoadButton.Text = Language.GetNLSText(Language.STRING_KEYS.LOAD_BUTTON);
+            SettingsSaveButton.Text = Language.GetNLSText(Language.STRING_KEYS.SAVE_BUTTON);
+            SettingsResetButton.Text = Language.GetNLSText(Language.STRING_KEYS.RESET_BUTTON);
+            SettingsOKButton.Text = Language.GetNLSText(Language.STRING_KEYS.OK_BUTTON);
+            SettingsCancelButton.Text = Language.GetNLSText(Language.STRING_KEYS.CANCEL_BUTTON);
 
             //
             // Tabs' Text
             //
-            ControlTab.Text = Language.GetNLSText(Language.STRING_KEYS.Deployment_Tab_Text);
-            DataInterpretationTab.Text = Language.GetNLSText(Language.STRING_KEYS.Data_Tab_Text);
-            ColoursTab.Text = Language.GetNLSText(Language.STRING_KEYS.Colours_Tab_Text);
-            CommandsTab.Text = Language.GetNLSText(Language.STRING_KEYS.Commands_Tab_Text);
+            ControlTab.Text = Language.GetNLSText(Language.STRING_KEYS.BOARD_CONTROL_TAB);
+            DataInterpretationTab.Text = Language.GetNLSText(Language.STRING_KEYS.DATA_INTERPRETATION_TAB);
+            ColoursTab.Text = Language.GetNLSText(Language.STRING_KEYS.COLOURS_TAB);
+            CommandsTab.Text = Language.GetNLSText(Language.STRING_KEYS.COMMANDS_TAB);
 
             // Arrivals & Departures groups
             ArrivalsGroup.Text = Language.GetNLSText(Language.STRING_KEYS.Arrivals_Group_Text);
             DeparturesGroup.Text = Language.GetNLSText(Language.STRING_KEYS.Departures_Group_Text);
             // The three minute suffixes share one key, so a single translation covers every period
             // field.
-            MinutesLabel3.Text = Language.GetNLSText(Language.STRING_KEYS.Minutes_Suffix);
-            MinutesLabel6.Text = Language.GetNLSText(Language.STRING_KEYS.Minutes_Suffix);
-            MinutesLabel10.Text = Language.GetNLSText(Language.STRING_KEYS.Minutes_Suffix);
+            MinutesLabel3.Text = Language.GetNLSText(Language.STRING_KEYS.MINUTES);
+            MinutesLabel6.Text = Language.GetNLSText(Language.STRING_KEYS.MINUTES);
+            MinutesLabel10.Text = Language.GetNLSText(Language.STRING_KEYS.MINUTES);
 
             // The Chase AI, Follow AI Group box
             ChaseAIGroup.Text = Language.GetNLSText(Language.STRING_KEYS.Chase_AI_Group_Text);
-            FollowAIGroup.Text = Language.GetNLSText(Language.STRING_KEYS.Follow_AI_Group_Text);
-            FollowAIInitialDistanceLabel.Text = Language.GetNLSText(Language.STRING_KEYS.Chase_AI_Initial_Distance);
+            FollowAIGroup.Text = Language.GetNLSText(Language.STRING_KEYS.FOLLOW_AI_GROUP);
+            FollowAIInitialDistanceLabel.Text = Language.GetNLSText(Language.STRING_KEYS.CHASE_AI_INITIAL_DISTANCE_CONTROL);
 
             // Airline Logos group
-            AirlineLogoHeightLabel.Text = Language.GetNLSText(Language.STRING_KEYS.Airline_Logo_Height);
-            AirlineLogoWidthLabel.Text = Language.GetNLSText(Language.STRING_KEYS.Airline_Logo_Width);
-            AirlineLogosGroup.Text = Language.GetNLSText(Language.STRING_KEYS.Airline_Logos_Group_Control_Text);
+            AirlineLogoHeightLabel.Text = Language.GetNLSText(Language.STRING_KEYS.AIRLINE_LOGO_HEIGHT);
+            AirlineLogoWidthLabel.Text = Language.GetNLSText(Language.STRING_KEYS.AIRLINE_LOGO_WIDTH);
+            AirlineLogosGroup.Text = Language.GetNLSText(Language.STRING_KEYS.AIRLINE_LOGO_GROUP);
             // Both logo groups use the same Pixels key for their unit labels.
-            PixelsLabel.Text = Language.GetNLSText(Language.STRING_KEYS.Pixels);
-            PixelsLabel2.Text = Language.GetNLSText(Language.STRING_KEYS.Pixels);
+            PixelsLabel.Text = Language.GetNLSText(Language.STRING_KEYS.PIXELS);
+            PixelsLabel2.Text = Language.GetNLSText(Language.STRING_KEYS.PIXELS);
 
             // Airport Logos group
-            AirportLogoHeightLabel.Text = Language.GetNLSText(Language.STRING_KEYS.Airline_Logo_Height);
-            AirportLogoWidthLabel.Text = Language.GetNLSText(Language.STRING_KEYS.Airline_Logo_Width);
-            AirportLogosGroup.Text = Language.GetNLSText(Language.STRING_KEYS.Airport_Logos_Group_Control_Text);
-            PixelsLabel3.Text = Language.GetNLSText(Language.STRING_KEYS.Pixels);
-            PixelsLabel4.Text = Language.GetNLSText(Language.STRING_KEYS.Pixels);
+            AirportLogoHeightLabel.Text = Language.GetNLSText(Language.STRING_KEYS.AIRLINE_LOGO_HEIGHT);
+            AirportLogoWidthLabel.Text = Language.GetNLSText(Language.STRING_KEYS.AIRLINE_LOGO_WIDTH);
+            AirportLogosGroup.Text = Language.GetNLSText(Language.STRING_KEYS.AIRPORT_LOGO_GROUP);
+            PixelsLabel3.Text = Language.GetNLSText(Language.STRING_KEYS.PIXELS);
+            PixelsLabel4.Text = Language.GetNLSText(Language.STRING_KEYS.PIXELS);
 
             // User logos path
-            UserLogosPathLabel.Text = Language.GetNLSText(Language.STRING_KEYS.User_Logos_Path_Label);
+            UserLogosPathLabel.Text = Language.GetNLSText(Language.STRING_KEYS.USER_LOGO_PATH_CONTROL);
             UserLogosPathButton.Text = Language.GetNLSText(Language.STRING_KEYS.Find);
             // These tooltips are set after RemoveAll and CreateToolTips, so neither step can wipe
             // them. The label, the button and the path box all show the same hint, so hovering any
             // part of the row explains it.
-            _settingsTips.SetToolTip(UserLogosPathLabel, Language.GetNLSText(Language.STRING_KEYS.User_Logos_Path_Tips));
-            _settingsTips.SetToolTip(UserLogosPathButton, Language.GetNLSText(Language.STRING_KEYS.User_Logos_Path_Tips));
-            _settingsTips.SetToolTip(UserLogosPathControl, Language.GetNLSText(Language.STRING_KEYS.User_Logos_Path_Tips));
+            _settingsTips.SetToolTip(UserLogosPathLabel, Language.GetNLSText(Language.STRING_KEYS.TT_USER_LOGO_PATH));
+            _settingsTips.SetToolTip(UserLogosPathButton, Language.GetNLSText(Language.STRING_KEYS.TT_USER_LOGO_PATH));
+            _settingsTips.SetToolTip(UserLogosPathControl, Language.GetNLSText(Language.STRING_KEYS.TT_USER_LOGO_PATH));
 
             // Presentation tab
-            hideDuplicatesControl.Text = Language.GetNLSText(Language.STRING_KEYS.Hide_Duplicate_Flights);
+            hideDuplicatesControl.Text = Language.GetNLSText(Language.STRING_KEYS.HIDE_DUPLICATES);
 
             // The 'Presentation' tab
-            ColumnsTab.Text = Language.GetNLSText(Language.STRING_KEYS.Presentation_Columns_Group_Text);
+            ColumnsTab.Text = Language.GetNLSText(Language.STRING_KEYS.COLUMNS_TAB);
             // Each column check box takes its text from a Show_Column_ key, one per departure
             // board column.
-            ShowDepFlightNumCtrl.Text = Language.GetNLSText(Language.STRING_KEYS.Show_Column_Flight_Number);
-            ShowDepFlightTypeCtrl.Text = Language.GetNLSText(Language.STRING_KEYS.Show_Column_Flight_Type);
-            ShowDepGateCtrl.Text = Language.GetNLSText(Language.STRING_KEYS.Show_Column_Gate);
-            ShowDepRunwayCtrl.Text = Language.GetNLSText(Language.STRING_KEYS.Show_Column_Runway);
-            ShowDepSpeedCtrl.Text = Language.GetNLSText(Language.STRING_KEYS.Show_Column_Speed);
-            ShowDepAltCtrl.Text = Language.GetNLSText(Language.STRING_KEYS.Show_Column_Altitude);
-            ShowDepHeadingCtrl.Text = Language.GetNLSText(Language.STRING_KEYS.Show_Column_Heading);
-            ShowDepAirlineNameCtrl.Text = Language.GetNLSText(Language.STRING_KEYS.Show_Column_Airline_Name);
-            ShowDepCallSignCtrl.Text = Language.GetNLSText(Language.STRING_KEYS.Show_Column_CallSign);
-            ShowDepLogoCtrl.Text = Language.GetNLSText(Language.STRING_KEYS.Show_Column_Logo);
-            ShowDepAircraftTypeCtrl.Text = Language.GetNLSText(Language.STRING_KEYS.Show_Column_Aircraft_Type);
-            ShowDepAircraftTitleCtrl.Text = Language.GetNLSText(Language.STRING_KEYS.Show_Column_Aircraft_Title);
-            ShowDepAircraftRegCtrl.Text = Language.GetNLSText(Language.STRING_KEYS.Show_Column_Aircraft_Registration);
-            ShowDepFsIdCtrl.Text = Language.GetNLSText(Language.STRING_KEYS.Show_Column_FSObjectID);
-            ShowDepFsStateCtrl.Text = Language.GetNLSText(Language.STRING_KEYS.Show_Column_FSState);
+            ShowDepFlightNumCtrl.Text = Language.GetNLSText(Language.STRING_KEYS.SHOW_FLIGHT_NUMBER_CONTROL);
+            ShowDepFlightTypeCtrl.Text = Language.GetNLSText(Language.STRING_KEYS.SHOW_FLIGHT_TYPE_CONTROL);
+            ShowDepGateCtrl.Text = Language.GetNLSText(Language.STRING_KEYS.SHOW_GATE_CONTROL);
+            ShowDepRunwayCtrl.Text = Language.GetNLSText(Language.STRING_KEYS.SHOW_RUNWAY_CONTROL);
+            ShowDepSpeedCtrl.Text = Language.GetNLSText(Language.STRING_KEYS.SHOW_SPEED_CONTROL);
+            ShowDepAltCtrl.Text = Language.GetNLSText(Language.STRING_KEYS.SHOW_ALTITUDE_CONTROL);
+            ShowDepHeadingCtrl.Text = Language.GetNLSText(Language.STRING_KEYS.SHOW_HEADING_CONTROL);
+            ShowDepAirlineNameCtrl.Text = Language.GetNLSText(Language.STRING_KEYS.SHOW_AIRLINE_NAME_CONTROL);
+            ShowDepCallSignCtrl.Text = Language.GetNLSText(Language.STRING_KEYS.SHOW_CALLSIGN_CONTROL);
+            ShowDepLogoCtrl.Text = Language.GetNLSText(Language.STRING_KEYS.SHOW_LOGO_CONTROL);
+            ShowDepAircraftTypeCtrl.Text = Language.GetNLSText(Language.STRING_KEYS.SHOW_AIRCRAFT_TYPE_CONTROL);
+            ShowDepAircraftTitleCtrl.Text = Language.GetNLSText(Language.STRING_KEYS.SHOW_AIRCRAFT_NAME_CONTROL);
+            ShowDepAircraftRegCtrl.Text = Language.GetNLSText(Language.STRING_KEYS.SHOW_REGISTRATION_CONTROL);
+            ShowDepFsIdCtrl.Text = Language.GetNLSText(Language.STRING_KEYS.SHOW_FS_ID_CONTROL);
+            ShowDepFsStateCtrl.Text = Language.GetNLSText(Language.STRING_KEYS.SHOW_FS_STATE_CONTROL);
 
             //
             // The 'Status' tab
             //
-            StatisticsTab.Text = Language.GetNLSText(Language.STRING_KEYS.Status_Tab_Text);
+            StatisticsTab.Text = Language.GetNLSText(Language.STRING_KEYS.STATISTICS_TAB);
 
             // The 'Aircraft' group
             AircraftStatsGroup.Text = Language.GetNLSText(Language.STRING_KEYS.FS_Labels_Group_Text);
             // Count labels take a name argument through the same one-element arrays built above,
             // the simulator name here and the product name on the next line.
-            FSAICountLabel.Text = Language.GetNLSText(Language.STRING_KEYS.FS_AI_Count_Label, simulatorStringArray);
-            MTBFlightCountLabel.Text = Language.GetNLSText(Language.STRING_KEYS.MTB_Flight_Count_Label, nameArray);
+            FSAICountLabel.Text = Language.GetNLSText(Language.STRING_KEYS.FSAI_COUNT_LABEL, simulatorStringArray);
+            MTBFlightCountLabel.Text = Language.GetNLSText(Language.STRING_KEYS.MTB_FLIGHT_COUNT_LABEL, nameArray);
 
             // The 'Airport' group
-            AirportStatsGroup.Text = Language.GetNLSText(Language.STRING_KEYS.Airport_Group_Text);
-            AirportCountLabel.Text = Language.GetNLSText(Language.STRING_KEYS.Airport_Count_Label);
-            CacheHitsLabel.Text = Language.GetNLSText(Language.STRING_KEYS.Cache_Hits_Label);
-            CacheMissesLabel.Text = Language.GetNLSText(Language.STRING_KEYS.Cache_Misses_Label);
-            CacheDeletionsLabel.Text = Language.GetNLSText(Language.STRING_KEYS.Cache_Deletions_Label);
+            AirportStatsGroup.Text = Language.GetNLSText(Language.STRING_KEYS.AIRPORT_GROUP);
+            AirportCountLabel.Text = Language.GetNLSText(Language.STRING_KEYS.AIRPORT_COUNT_LABEL);
+            CacheHitsLabel.Text = Language.GetNLSText(Language.STRING_KEYS.CACHE_HITS_LABEL);
+            CacheMissesLabel.Text = Language.GetNLSText(Language.STRING_KEYS.CACHE_MISSES_LABEL);
+            CacheDeletionsLabel.Text = Language.GetNLSText(Language.STRING_KEYS.CACHE_DELETIONS_LABEL);
 
             //
             // The 'Objects' tab
             //
-            ObjectsTab.Text = Language.GetNLSText(Language.STRING_KEYS.Objects_Tab_Text);
+            ObjectsTab.Text = Language.GetNLSText(Language.STRING_KEYS.TEXT_TAB);
             TextLoadingLabel.Text = Language.GetNLSText(Language.STRING_KEYS.Text_Loader_Text);
-            EditAircraftChoice.Text = Language.GetNLSText(Language.STRING_KEYS.Edit_Type_Choice_Aircraft);
-            EditAirlinesChoice.Text = Language.GetNLSText(Language.STRING_KEYS.Edit_Type_Choice_Airlines);
-            EditAirportChoice.Text = Language.GetNLSText(Language.STRING_KEYS.Edit_Type_Choice_Airport);
-            // This choice takes its text from the Edit_Type_Choice_Remote key.
-            EditCallsignOverridesChoice.Text= Language.GetNLSText(Language.STRING_KEYS.Edit_Type_Choice_Remote);
-            EditArrivalStatesChoice.Text = Language.GetNLSText(Language.STRING_KEYS.Edit_Type_Choice_Arr_States);
-            EditDepartureStatesChoice.Text = Language.GetNLSText(Language.STRING_KEYS.Edit_Type_Choice_Dep_States);
-            EditHeadingsChoice.Text = Language.GetNLSText(Language.STRING_KEYS.Edit_Type_Choice_Headings);
-            LoadTextButton.Text = Language.GetNLSText(Language.STRING_KEYS.Load_Text);
-            LoadDefaultTextButton.Text = Language.GetNLSText(Language.STRING_KEYS.Load_Default_Text);
+            EditAircraftChoice.Text = Language.GetNLSText(Language.STRING_KEYS.EDIT_AIRCRAFT);
+            EditAirlinesChoice.Text = Language.GetNLSText(Language.STRING_KEYS.EDIT_AIRLINES);
+            EditAirportChoice.Text = Language.GetNLSText(Language.STRING_KEYS.EDIT_AIRPORTS);
+            // This choice takes its text from the EDIT_CALLSIGNS key.
+            EditCallsignOverridesChoice.Text= Language.GetNLSText(Language.STRING_KEYS.EDIT_CALLSIGNS);
+            EditArrivalStatesChoice.Text = Language.GetNLSText(Language.STRING_KEYS.EDIT_ARRIVAL_STATES);
+            EditDepartureStatesChoice.Text = Language.GetNLSText(Language.STRING_KEYS.EDIT_DEPARTURE_STATES);
+            EditHeadingsChoice.Text = Language.GetNLSText(Language.STRING_KEYS.EDIT_COLUMN_HEADINGS);
+            LoadTextButton.Text = Language.GetNLSText(Language.STRING_KEYS.LOAD_TEXT);
+            LoadDefaultTextButton.Text = Language.GetNLSText(Language.STRING_KEYS.LOAD_DEFAULT_TEXT);
 
             // The 'Filter' group
-            FilterGroup.Text = Language.GetNLSText(Language.STRING_KEYS.Filter_Group_Text);
-            DuplicateFlightsLabel.Text = Language.GetNLSText(Language.STRING_KEYS.Duplicate_Flights_Label);
+            FilterGroup.Text = Language.GetNLSText(Language.STRING_KEYS.FILTER_GROUP);
+            DuplicateFlightsLabel.Text = Language.GetNLSText(Language.STRING_KEYS.DUPLICATE_FLIGHTS);
 
             // The three mode buttons share one group, so only their captions change here. Which
             // one is checked is left as it is.
             DisplayModeGroup.Text = Language.GetNLSText(Language.STRING_KEYS.Display_Mode_Text);
             SummaryModeButton.Text = Language.GetNLSText(Language.STRING_KEYS.Summary_Choice);
             HistoricalModeButton.Text = Language.GetNLSText(Language.STRING_KEYS.Historical_Choice);
-            PredictionModeButton.Text = Language.GetNLSText(Language.STRING_KEYS.Prediction_Choice);
+            PredictionModeButton.Text = Language.GetNLSText(Language.STRING_KEYS.PREDICTION_MODE);
 
             SwitchOnShadowControl.Text = Language.GetNLSText(Language.STRING_KEYS.Shadows_On);
             // The restart prompt names the simulator through simulatorStringArray, so it matches
             // the version labels above.
-            RestartFSLabel.Text = Language.GetNLSText(Language.STRING_KEYS.Restart_Sim, simulatorStringArray);
+            RestartFSLabel.Text = Language.GetNLSText(Language.STRING_KEYS.RESTART_FS, simulatorStringArray);
 
-            STBOperatedAircraft.Text = Language.GetNLSText(Language.STRING_KEYS.STB_Operated_Aircraft);
+            STBOperatedAircraft.Text = Language.GetNLSText(Language.STRING_KEYS.STB_OPERATED_AIRCRAFT);
 
             // Set this 'modified' label in the various tabs
-            String unsavedString = Language.GetNLSText(Language.STRING_KEYS.Settings_Unsaved);
+            String unsavedString = Language.GetNLSText(Language.STRING_KEYS.UNSAVED_SETTINGS);
             UnsavedValuesLabel1.Text = unsavedString;
             UnsavedValuesLabel2.Text = unsavedString;
             UnsavedValuesLabel4.Text = unsavedString;

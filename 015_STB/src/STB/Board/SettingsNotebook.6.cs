@@ -1,12 +1,7 @@
 using System;
 using System.Windows.Forms;
 using STB.Messages;
-using STB.Fs;
-using STB.Radio;
-using Ut2InterfaceNamespace;
-using AIStateNameSpace;
 using STB.Simulator;
-using STB.Wizard;
 
 namespace STB.Board
 {
@@ -32,7 +27,7 @@ namespace STB.Board
                 // The column list is indexed by the integer value of a ColumnIds member, so the
                 // check box, the enum member and the slot in arrColProps must name the same
                 // column; an id outside the list's range throws when the box is toggled.
-                AIColumnProperties col = (AIColumnProperties)_settings.arrColProps[(int)ColumnIds.ARR_FLT_STATEDESC];
+                AIColumnProperties col = (AIColumnProperties)_settings.arrColProps[(int)TrafficBoard.AI_DATA_TABLE_COLUMNS.ARRIVAL_STATE_DESCRIPTION];
                 // Visibility always follows the box's current state rather than flipping, so a
                 // handler that runs twice for the same state leaves the same result.
                 col.visible = ShowArrStateDescCtrl.Checked;
@@ -55,7 +50,7 @@ namespace STB.Board
                 if (TraceLog.isActive) TraceLog.Write("> ShowArrGateCtrl_CheckedChanged()");
                 // Same pattern as the other arrival check boxes: the box state is written into the
                 // arrivals column entry whose slot is given by the ColumnIds member.
-                AIColumnProperties col = (AIColumnProperties)_settings.arrColProps[(int)ColumnIds.ARR_GATE];
+                AIColumnProperties col = (AIColumnProperties)_settings.arrColProps[(int)TrafficBoard.AI_DATA_TABLE_COLUMNS.ARRIVAL_PARKING];
                 col.visible = ShowArrGateCtrl.Checked;
                 _settings.unSavedValues = true;
                 SetUnSavedValuesVisibility(true);
@@ -72,7 +67,7 @@ namespace STB.Board
                 if (TraceLog.isActive) TraceLog.Write("> ShowArrRunwayCtrl_CheckedChanged()");
                 // The closing trace line records the resulting visibility, which makes a mismatch
                 // between box and column visible in the log.
-                AIColumnProperties col = (AIColumnProperties)_settings.arrColProps[(int)ColumnIds.ARR_RUNWAY];
+                AIColumnProperties col = (AIColumnProperties)_settings.arrColProps[(int)TrafficBoard.AI_DATA_TABLE_COLUMNS.ARRIVAL_RUNWAY];
                 col.visible = ShowArrRunwayCtrl.Checked;
                 _settings.unSavedValues = true;
                 SetUnSavedValuesVisibility(true);
@@ -87,7 +82,7 @@ namespace STB.Board
             if (!_supressEvents)
             {
                 if (TraceLog.isActive) TraceLog.Write("> ShowArrDistCtrl_CheckedChanged()");
-                AIColumnProperties col = (AIColumnProperties)_settings.arrColProps[(int)ColumnIds.ARR_DISTANCE];
+                AIColumnProperties col = (AIColumnProperties)_settings.arrColProps[(int)TrafficBoard.AI_DATA_TABLE_COLUMNS.ARRIVAL_DISTANCE];
                 col.visible = ShowArrDistCtrl.Checked;
                 _settings.unSavedValues = true;
                 SetUnSavedValuesVisibility(true);
@@ -102,7 +97,7 @@ namespace STB.Board
             if (!_supressEvents)
             {
                 if (TraceLog.isActive) TraceLog.Write("> ShowArrSpeedCtrl_CheckedChanged()");
-                AIColumnProperties col = (AIColumnProperties)_settings.arrColProps[(int)ColumnIds.ARR_SPEED];
+                AIColumnProperties col = (AIColumnProperties)_settings.arrColProps[(int)TrafficBoard.AI_DATA_TABLE_COLUMNS.SPEED];
                 col.visible = ShowArrSpeedCtrl.Checked;
                 _settings.unSavedValues = true;
                 SetUnSavedValuesVisibility(true);
@@ -117,7 +112,7 @@ namespace STB.Board
             if (!_supressEvents)
             {
                 if (TraceLog.isActive) TraceLog.Write("> ShowArrAltCtrl_CheckedChanged()");
-                AIColumnProperties col = (AIColumnProperties)_settings.arrColProps[(int)ColumnIds.ARR_ALTITUDE];
+                AIColumnProperties col = (AIColumnProperties)_settings.arrColProps[(int)TrafficBoard.AI_DATA_TABLE_COLUMNS.ALTITUDE];
                 col.visible = ShowArrAltCtrl.Checked;
                 _settings.unSavedValues = true;
                 SetUnSavedValuesVisibility(true);
@@ -132,7 +127,7 @@ namespace STB.Board
             if (!_supressEvents)
             {
                 if (TraceLog.isActive) TraceLog.Write("> ShowArrHeadingCtrl_CheckedChanged()");
-                AIColumnProperties col = (AIColumnProperties)_settings.arrColProps[(int)ColumnIds.ARR_HEADING];
+                AIColumnProperties col = (AIColumnProperties)_settings.arrColProps[(int)TrafficBoard.AI_DATA_TABLE_COLUMNS.HEADING];
                 col.visible = ShowArrHeadingCtrl.Checked;
                 _settings.unSavedValues = true;
                 SetUnSavedValuesVisibility(true);
@@ -147,7 +142,7 @@ namespace STB.Board
             if (!_supressEvents)
             {
                 if (TraceLog.isActive) TraceLog.Write("> ShowArrAirportNameCtrl_CheckedChanged()");
-                AIColumnProperties col = (AIColumnProperties)_settings.arrColProps[(int)ColumnIds.ARR_AIRPORT_NAME];
+                AIColumnProperties col = (AIColumnProperties)_settings.arrColProps[(int)TrafficBoard.AI_DATA_TABLE_COLUMNS.DEPARTURE_AIRPORT_DESCRIPTION];
                 col.visible = ShowArrAirportNameCtrl.Checked;
                 _settings.unSavedValues = true;
                 SetUnSavedValuesVisibility(true);
@@ -164,7 +159,7 @@ namespace STB.Board
                 if (TraceLog.isActive) TraceLog.Write(">  ShowArrAirportCodesCtrl_CheckedChanged()");
                 // The entry read for ARR_AIRPORT_CODE is cast to AIColumnProperties; an entry of
                 // another type at that slot throws InvalidCastException when the box changes.
-                AIColumnProperties iCol = (AIColumnProperties)_settings.arrColProps[(int)ColumnIds.ARR_AIRPORT_CODE];
+                AIColumnProperties iCol = (AIColumnProperties)_settings.arrColProps[(int)TrafficBoard.AI_DATA_TABLE_COLUMNS.DEPARTURE_AIRPORT_ICAO];
                 iCol.visible = ShowArrAirportCodesCtrl.Checked;
                 _settings.unSavedValues = true;
                 SetUnSavedValuesVisibility(true);
@@ -179,7 +174,7 @@ namespace STB.Board
             if (!_supressEvents)
             {
                 if (TraceLog.isActive) TraceLog.Write("> ShowArrAircraftTypeCtrl_CheckedChanged()");
-                AIColumnProperties iCol = (AIColumnProperties)_settings.arrColProps[(int)ColumnIds.ARR_AIRCRAFT];
+                AIColumnProperties iCol = (AIColumnProperties)_settings.arrColProps[(int)TrafficBoard.AI_DATA_TABLE_COLUMNS.AIRCRAFT_TYPE];
                 iCol.visible = ShowArrAircraftTypeCtrl.Checked;
                 _settings.unSavedValues = true;
                 SetUnSavedValuesVisibility(true);
@@ -194,7 +189,7 @@ namespace STB.Board
             if (!_supressEvents)
             {
                 if (TraceLog.isActive) TraceLog.Write("> ShowArrAircraftTitleCtrl_CheckedChanged()");
-                AIColumnProperties iCol = (AIColumnProperties)_settings.arrColProps[(int)ColumnIds.ARR_FLT_AC_TITLE];
+                AIColumnProperties iCol = (AIColumnProperties)_settings.arrColProps[(int)TrafficBoard.AI_DATA_TABLE_COLUMNS.AIRCRAFT_TITLE];
                 iCol.visible = ShowArrAircraftTitleCtrl.Checked;
                 _settings.unSavedValues = true;
                 SetUnSavedValuesVisibility(true);
@@ -209,7 +204,7 @@ namespace STB.Board
             if (!_supressEvents)
             {
                 if (TraceLog.isActive) TraceLog.Write("> ShowArrAircraftRegCtrl_CheckedChanged()");
-                AIColumnProperties iCol = (AIColumnProperties)_settings.arrColProps[(int)ColumnIds.ARR_REG];
+                AIColumnProperties iCol = (AIColumnProperties)_settings.arrColProps[(int)TrafficBoard.AI_DATA_TABLE_COLUMNS.ATC_ID];
                 iCol.visible = ShowArrAircraftRegCtrl.Checked;
                 _settings.unSavedValues = true;
                 SetUnSavedValuesVisibility(true);
@@ -226,7 +221,7 @@ namespace STB.Board
                 if (TraceLog.isActive) TraceLog.Write("> ShowArrFsIdCtrl_CheckedChanged()");
                 // The sim id column is shown or hidden like any other column; no reconnect is
                 // requested for it.
-                AIColumnProperties iCol = (AIColumnProperties)_settings.arrColProps[(int)ColumnIds.ARR_SIM_ID];
+                AIColumnProperties iCol = (AIColumnProperties)_settings.arrColProps[(int)TrafficBoard.AI_DATA_TABLE_COLUMNS.FS_OBJECT_ID];
                 iCol.visible = ShowArrFsIdCtrl.Checked;
                 _settings.unSavedValues = true;
                 SetUnSavedValuesVisibility(true);
@@ -241,7 +236,7 @@ namespace STB.Board
             if (!_supressEvents)
             {
                 if (TraceLog.isActive) TraceLog.Write("> ShowArrFsStateCtrl_CheckedChanged()");
-                AIColumnProperties iCol = (AIColumnProperties)_settings.arrColProps[(int)ColumnIds.ARR_FLT_STATE];
+                AIColumnProperties iCol = (AIColumnProperties)_settings.arrColProps[(int)TrafficBoard.AI_DATA_TABLE_COLUMNS.NLS_FS_STATE];
                 iCol.visible = ShowArrFsStateCtrl.Checked;
                 _settings.unSavedValues = true;
                 SetUnSavedValuesVisibility(true);
@@ -258,7 +253,7 @@ namespace STB.Board
                 if (TraceLog.isActive) TraceLog.Write("> ShowArrUt2IdCtrl_CheckedChanged()");
                 // The sim interface id column of the arrivals list follows the same rule; only its
                 // slot differs.
-                AIColumnProperties iCol = (AIColumnProperties)_settings.arrColProps[(int)ColumnIds.ARR_UT2_ID];
+                AIColumnProperties iCol = (AIColumnProperties)_settings.arrColProps[(int)TrafficBoard.AI_DATA_TABLE_COLUMNS.UT2_DB_ID];
                 iCol.visible = ShowArrUt2IdCtrl.Checked;
                 _settings.unSavedValues = true;
                 SetUnSavedValuesVisibility(true);
@@ -273,7 +268,7 @@ namespace STB.Board
             if (!_supressEvents)
             {
                 if (TraceLog.isActive) TraceLog.Write("> ShowArrAirlineNameCtrl_CheckedChanged()");
-                AIColumnProperties iCol = (AIColumnProperties)_settings.arrColProps[(int)ColumnIds.ARR_AIRLINE_NAME];
+                AIColumnProperties iCol = (AIColumnProperties)_settings.arrColProps[(int)TrafficBoard.AI_DATA_TABLE_COLUMNS.PUBLIC_AIRLINE_NAME];
                 iCol.visible = ShowArrAirlineNameCtrl.Checked;
                 _settings.unSavedValues = true;
                 SetUnSavedValuesVisibility(true);
@@ -288,7 +283,7 @@ namespace STB.Board
             if (!_supressEvents)
             {
                 if (TraceLog.isActive) TraceLog.Write("> ShowArrCallSignCtrl_CheckedChanged()");
-                AIColumnProperties iCol = (AIColumnProperties)_settings.arrColProps[(int)ColumnIds.ARR_CALL_SIGN];
+                AIColumnProperties iCol = (AIColumnProperties)_settings.arrColProps[(int)TrafficBoard.AI_DATA_TABLE_COLUMNS.ATC_AIRLINE_NAME];
                 iCol.visible = ShowArrCallSignCtrl.Checked;
                 _settings.unSavedValues = true;
                 SetUnSavedValuesVisibility(true);
@@ -305,7 +300,7 @@ namespace STB.Board
                 if (TraceLog.isActive) TraceLog.Write("> ShowArrLogoCtrl_CheckedChanged()");
                 // The logo column is also handled only through its visible flag; no image is
                 // loaded or released here.
-                AIColumnProperties iCol = (AIColumnProperties)_settings.arrColProps[(int)ColumnIds.ARR_LOGO_IMAGE];
+                AIColumnProperties iCol = (AIColumnProperties)_settings.arrColProps[(int)TrafficBoard.AI_DATA_TABLE_COLUMNS.AIRLINE_LOGO];
                 iCol.visible = ShowArrLogoCtrl.Checked;
                 _settings.unSavedValues = true;
                 SetUnSavedValuesVisibility(true);
@@ -328,7 +323,7 @@ namespace STB.Board
                 // The combined flight list is read from allColProps but indexed with the same
                 // ColumnIds members as the arrivals list, so both lists share one numbering of
                 // columns, and an ARR_ id here addresses a slot of allColProps.
-                AIColumnProperties iCol = (AIColumnProperties)_settings.allColProps[(int)ColumnIds.ARR_AIRLINE_NAME];
+                AIColumnProperties iCol = (AIColumnProperties)_settings.allColProps[(int)TrafficBoard.AI_DATA_TABLE_COLUMNS.PUBLIC_AIRLINE_NAME];
                 iCol.visible = ShowAllAirlineNameCtrl.Checked;
                 _settings.unSavedValues = true;
                 SetUnSavedValuesVisibility(true);
@@ -343,7 +338,7 @@ namespace STB.Board
             if (!_supressEvents)
             {
                 if (TraceLog.isActive) TraceLog.Write("> ShowAllCallSignCtrl_CheckedChanged()");
-                AIColumnProperties iCol = (AIColumnProperties)_settings.allColProps[(int)ColumnIds.ARR_CALL_SIGN];
+                AIColumnProperties iCol = (AIColumnProperties)_settings.allColProps[(int)TrafficBoard.AI_DATA_TABLE_COLUMNS.ATC_AIRLINE_NAME];
                 iCol.visible = ShowAllCallSignCtrl.Checked;
                 _settings.unSavedValues = true;
                 SetUnSavedValuesVisibility(true);
@@ -360,7 +355,7 @@ namespace STB.Board
                 if (TraceLog.isActive) TraceLog.Write("> ShowAllLogoCtrl_CheckedChanged()");
                 // The combined list has its own logo entry, so hiding the logo here does not touch
                 // the arrivals list entry at the same index.
-                AIColumnProperties iCol = (AIColumnProperties)_settings.allColProps[(int)ColumnIds.ARR_LOGO_IMAGE];
+                AIColumnProperties iCol = (AIColumnProperties)_settings.allColProps[(int)TrafficBoard.AI_DATA_TABLE_COLUMNS.AIRLINE_LOGO];
                 iCol.visible = ShowAllLogoCtrl.Checked;
                 _settings.unSavedValues = true;
                 SetUnSavedValuesVisibility(true);
@@ -378,7 +373,7 @@ namespace STB.Board
                 if (TraceLog.isActive) TraceLog.Write("> ShowAllFlightNumCtl_CheckedChanged()");
                 // The flight number column is set through allColProps only; the arrivals list
                 // keeps its own setting for the same id.
-                AIColumnProperties iCol = (AIColumnProperties)_settings.allColProps[(int)ColumnIds.ARR_FLT_NUMBER];
+                AIColumnProperties iCol = (AIColumnProperties)_settings.allColProps[(int)TrafficBoard.AI_DATA_TABLE_COLUMNS.TB_FLIGHT_NUMBER];
                 iCol.visible = ShowAllFlightNumCtrl.Checked;
                 _settings.unSavedValues = true;
                 SetUnSavedValuesVisibility(true);
@@ -396,7 +391,7 @@ namespace STB.Board
                 if (TraceLog.isActive) TraceLog.Write("> ShowAllFlightTypeCtrl_CheckedChanged()");
                 // The flight type column of the combined list follows the same rule as the other
                 // combined list boxes.
-                AIColumnProperties iCol = (AIColumnProperties)_settings.allColProps[(int)ColumnIds.ARR_FLT_TYPE];
+                AIColumnProperties iCol = (AIColumnProperties)_settings.allColProps[(int)TrafficBoard.AI_DATA_TABLE_COLUMNS.NLS_FLIGHT_TYPE];
                 iCol.visible = ShowAllFlightTypeCtrl.Checked;
                 _settings.unSavedValues = true;
                 SetUnSavedValuesVisibility(true);
@@ -415,7 +410,7 @@ namespace STB.Board
                 // DEP_ ids and ARR_ ids index the same allColProps list; each check box here must
                 // stay paired with the id it uses now, or a different column of the combined list
                 // is shown or hidden.
-                AIColumnProperties iCol = (AIColumnProperties)_settings.allColProps[(int)ColumnIds.DEP_FLT_STATEDESC];
+                AIColumnProperties iCol = (AIColumnProperties)_settings.allColProps[(int)TrafficBoard.AI_DATA_TABLE_COLUMNS.DEPARTURE_STATE_DESCRIPTION];
                 iCol.visible = ShowAllDepStateDescCtrl.Checked;
                 _settings.unSavedValues = true;
                 SetUnSavedValuesVisibility(true);
@@ -433,7 +428,7 @@ namespace STB.Board
                 if (TraceLog.isActive) TraceLog.Write("> ShowAllDepAirportNameCtrl_CheckedChanged()");
                 // This box writes to the slot for ARR_AIRPORT_NAME in allColProps; the pairing of
                 // box and id decides which column reacts.
-                AIColumnProperties iCol = (AIColumnProperties)_settings.allColProps[(int)ColumnIds.ARR_AIRPORT_NAME];
+                AIColumnProperties iCol = (AIColumnProperties)_settings.allColProps[(int)TrafficBoard.AI_DATA_TABLE_COLUMNS.DEPARTURE_AIRPORT_DESCRIPTION];
                 iCol.visible = ShowAllDepAirportNameCtrl.Checked;
                 _settings.unSavedValues = true;
                 SetUnSavedValuesVisibility(true);
@@ -450,7 +445,7 @@ namespace STB.Board
                 if (TraceLog.isActive) TraceLog.Write(">  ShowAllDepAirportCodesCtrl_CheckedChanged()");
                 // This box writes to the slot for ARR_AIRPORT_CODE in allColProps, in the same
                 // way.
-                AIColumnProperties iCol = (AIColumnProperties)_settings.allColProps[(int)ColumnIds.ARR_AIRPORT_CODE];
+                AIColumnProperties iCol = (AIColumnProperties)_settings.allColProps[(int)TrafficBoard.AI_DATA_TABLE_COLUMNS.DEPARTURE_AIRPORT_ICAO];
                 iCol.visible = ShowAllDepAirportCodesCtrl.Checked;
                 _settings.unSavedValues = true;
                 SetUnSavedValuesVisibility(true);
@@ -467,7 +462,7 @@ namespace STB.Board
                 if (TraceLog.isActive) TraceLog.Write("> ShowAllDepGateCtrl_CheckedChanged()");
                 // DEP_GATE is a separate slot from ARR_GATE, so the departure and arrival gate
                 // columns of the combined list can be shown independently.
-                AIColumnProperties iCol = (AIColumnProperties)_settings.allColProps[(int)ColumnIds.DEP_GATE];
+                AIColumnProperties iCol = (AIColumnProperties)_settings.allColProps[(int)TrafficBoard.AI_DATA_TABLE_COLUMNS.DEPARTURE_PARKING];
                 iCol.visible = ShowAllDepGateCtrl.Checked;
                 _settings.unSavedValues = true;
                 SetUnSavedValuesVisibility(true);
@@ -484,7 +479,7 @@ namespace STB.Board
                 if (TraceLog.isActive) TraceLog.Write("> ShowAllDepRunwayCtrl_CheckedChanged()");
                 // DEP_RUNWAY and ARR_RUNWAY are separate slots in the combined list, each with its
                 // own check box.
-                AIColumnProperties iCol = (AIColumnProperties)_settings.allColProps[(int)ColumnIds.DEP_RUNWAY];
+                AIColumnProperties iCol = (AIColumnProperties)_settings.allColProps[(int)TrafficBoard.AI_DATA_TABLE_COLUMNS.DEPARTURE_RUNWAY];
                 iCol.visible = ShowAllDepRunwayCtrl.Checked;
                 _settings.unSavedValues = true;
                 SetUnSavedValuesVisibility(true);
@@ -499,7 +494,7 @@ namespace STB.Board
             if (!_supressEvents)
             {
                 if (TraceLog.isActive) TraceLog.Write("> ShowAllAircraftTypeCtrl_CheckedChanged()");
-                AIColumnProperties iCol = (AIColumnProperties)_settings.allColProps[(int)ColumnIds.ARR_AIRCRAFT];
+                AIColumnProperties iCol = (AIColumnProperties)_settings.allColProps[(int)TrafficBoard.AI_DATA_TABLE_COLUMNS.AIRCRAFT_TYPE];
                 iCol.visible = ShowAllAircraftTypeCtrl.Checked;
                 _settings.unSavedValues = true;
                 SetUnSavedValuesVisibility(true);
@@ -514,7 +509,7 @@ namespace STB.Board
             if (!_supressEvents)
             {
                 if (TraceLog.isActive) TraceLog.Write("> ShowAllAircraftTitleCtrl_CheckedChanged()");
-                AIColumnProperties iCol = (AIColumnProperties)_settings.allColProps[(int)ColumnIds.ARR_FLT_AC_TITLE];
+                AIColumnProperties iCol = (AIColumnProperties)_settings.allColProps[(int)TrafficBoard.AI_DATA_TABLE_COLUMNS.AIRCRAFT_TITLE];
                 iCol.visible = ShowAllAircraftTitleCtrl.Checked;
                 _settings.unSavedValues = true;
                 SetUnSavedValuesVisibility(true);
@@ -529,7 +524,7 @@ namespace STB.Board
             if (!_supressEvents)
             {
                 if (TraceLog.isActive) TraceLog.Write("> ShowAllAircraftRegCtrl_CheckedChanged()");
-                AIColumnProperties iCol = (AIColumnProperties)_settings.allColProps[(int)ColumnIds.ARR_REG];
+                AIColumnProperties iCol = (AIColumnProperties)_settings.allColProps[(int)TrafficBoard.AI_DATA_TABLE_COLUMNS.ATC_ID];
                 iCol.visible = ShowAllAircraftRegCtrl.Checked;
                 _settings.unSavedValues = true;
                 SetUnSavedValuesVisibility(true);
@@ -546,7 +541,7 @@ namespace STB.Board
                 if (TraceLog.isActive) TraceLog.Write("> ShowAllDepDistCtrl_CheckedChanged()");
                 // DEP_DISTANCE and ARR_DISTANCE are separate slots, each driven by its own check
                 // box.
-                AIColumnProperties iCol = (AIColumnProperties)_settings.allColProps[(int)ColumnIds.DEP_DISTANCE];
+                AIColumnProperties iCol = (AIColumnProperties)_settings.allColProps[(int)TrafficBoard.AI_DATA_TABLE_COLUMNS.DEPARTURE_DISTANCE];
                 iCol.visible = ShowAllDepDistCtrl.Checked;
                 _settings.unSavedValues = true;
                 SetUnSavedValuesVisibility(true);
@@ -563,7 +558,7 @@ namespace STB.Board
                 if (TraceLog.isActive) TraceLog.Write("> ShowAllSpeedCtrl_CheckedChanged()");
                 // Speed, altitude and heading of the combined list use the ARR_ ids as the only
                 // slots for these values.
-                AIColumnProperties iCol = (AIColumnProperties)_settings.allColProps[(int)ColumnIds.ARR_SPEED];
+                AIColumnProperties iCol = (AIColumnProperties)_settings.allColProps[(int)TrafficBoard.AI_DATA_TABLE_COLUMNS.SPEED];
                 iCol.visible = ShowAllSpeedCtrl.Checked;
                 _settings.unSavedValues = true;
                 SetUnSavedValuesVisibility(true);
@@ -578,7 +573,7 @@ namespace STB.Board
             if (!_supressEvents)
             {
                 if (TraceLog.isActive) TraceLog.Write("> ShowAllAltCtrl_CheckedChanged()");
-                AIColumnProperties iCol = (AIColumnProperties)_settings.allColProps[(int)ColumnIds.ARR_ALTITUDE];
+                AIColumnProperties iCol = (AIColumnProperties)_settings.allColProps[(int)TrafficBoard.AI_DATA_TABLE_COLUMNS.ALTITUDE];
                 iCol.visible = ShowAllAltCtrl.Checked;
                 _settings.unSavedValues = true;
                 SetUnSavedValuesVisibility(true);
@@ -593,7 +588,7 @@ namespace STB.Board
             if (!_supressEvents)
             {
                 if (TraceLog.isActive) TraceLog.Write("> ShowAllHeadingCtrl_CheckedChanged()");
-                AIColumnProperties iCol = (AIColumnProperties)_settings.allColProps[(int)ColumnIds.ARR_HEADING];
+                AIColumnProperties iCol = (AIColumnProperties)_settings.allColProps[(int)TrafficBoard.AI_DATA_TABLE_COLUMNS.HEADING];
                 iCol.visible = ShowAllHeadingCtrl.Checked;
                 _settings.unSavedValues = true;
                 SetUnSavedValuesVisibility(true);
@@ -609,7 +604,7 @@ namespace STB.Board
             if (!_supressEvents)
             {
                 if (TraceLog.isActive) TraceLog.Write("> ShowAllFsIdCtrl_CheckedChanged()");
-                AIColumnProperties iCol = (AIColumnProperties)_settings.allColProps[(int)ColumnIds.ARR_SIM_ID];
+                AIColumnProperties iCol = (AIColumnProperties)_settings.allColProps[(int)TrafficBoard.AI_DATA_TABLE_COLUMNS.FS_OBJECT_ID];
                 iCol.visible = ShowAllFsIdCtrl.Checked;
                 _settings.unSavedValues = true;
                 SetUnSavedValuesVisibility(true);
@@ -624,7 +619,7 @@ namespace STB.Board
             if (!_supressEvents)
             {
                 if (TraceLog.isActive) TraceLog.Write("> ShowAllFsStateCtrl_CheckedChanged()");
-                AIColumnProperties iCol = (AIColumnProperties)_settings.allColProps[(int)ColumnIds.ARR_FLT_STATE];
+                AIColumnProperties iCol = (AIColumnProperties)_settings.allColProps[(int)TrafficBoard.AI_DATA_TABLE_COLUMNS.NLS_FS_STATE];
                 iCol.visible = ShowAllFsStateCtrl.Checked;
                 _settings.unSavedValues = true;
                 SetUnSavedValuesVisibility(true);
@@ -639,7 +634,7 @@ namespace STB.Board
             if (!_supressEvents)
             {
                 if (TraceLog.isActive) TraceLog.Write("> ShowAllUt2IdCtrl_CheckedChanged()");
-                AIColumnProperties iCol = (AIColumnProperties)_settings.allColProps[(int)ColumnIds.ARR_UT2_ID];
+                AIColumnProperties iCol = (AIColumnProperties)_settings.allColProps[(int)TrafficBoard.AI_DATA_TABLE_COLUMNS.UT2_DB_ID];
                 iCol.visible = ShowAllUt2IdCtrl.Checked;
                 _settings.unSavedValues = true;
                 SetUnSavedValuesVisibility(true);
@@ -656,7 +651,7 @@ namespace STB.Board
                 if (TraceLog.isActive) TraceLog.Write("> ShowAllArrStateDescCtrl_CheckedChanged()");
                 // The arrival state description of the combined list uses ARR_FLT_STATEDESC,
                 // separate from DEP_FLT_STATEDESC used by the departure box.
-                AIColumnProperties iCol = (AIColumnProperties)_settings.allColProps[(int)ColumnIds.ARR_FLT_STATEDESC];
+                AIColumnProperties iCol = (AIColumnProperties)_settings.allColProps[(int)TrafficBoard.AI_DATA_TABLE_COLUMNS.ARRIVAL_STATE_DESCRIPTION];
                 iCol.visible = ShowAllArrStateDescCtrl.Checked;
                 _settings.unSavedValues = true;
                 SetUnSavedValuesVisibility(true);
@@ -674,7 +669,7 @@ namespace STB.Board
                 if (TraceLog.isActive) TraceLog.Write("> ShowAllArrAirportNameCtrl_CheckedChanged()");
                 // This box writes to the slot for DEP_AIRPORT_NAME in allColProps; the pairing of
                 // box and id is what decides which column reacts.
-                AIColumnProperties iCol = (AIColumnProperties)_settings.allColProps[(int)ColumnIds.DEP_AIRPORT_NAME];
+                AIColumnProperties iCol = (AIColumnProperties)_settings.allColProps[(int)TrafficBoard.AI_DATA_TABLE_COLUMNS.ARRIVAL_AIRPORT_DESCRIPTION];
                 iCol.visible = ShowAllArrAirportNameCtrl.Checked;
                 _settings.unSavedValues = true;
                 SetUnSavedValuesVisibility(true);
@@ -691,7 +686,7 @@ namespace STB.Board
                 if (TraceLog.isActive) TraceLog.Write(">  ShowAllArrAirportCodesCtrl_CheckedChanged()");
                 // This box writes to the slot for DEP_AIRPORT_CODE in allColProps, in the same way
                 // as the airport name box above.
-                AIColumnProperties iCol = (AIColumnProperties)_settings.allColProps[(int)ColumnIds.DEP_AIRPORT_CODE];
+                AIColumnProperties iCol = (AIColumnProperties)_settings.allColProps[(int)TrafficBoard.AI_DATA_TABLE_COLUMNS.ARRIVAL_AIRPORT_ICAO];
                 iCol.visible = ShowAllArrAirportCodesCtrl.Checked;
                 _settings.unSavedValues = true;
                 SetUnSavedValuesVisibility(true);
@@ -707,7 +702,7 @@ namespace STB.Board
             {
                 if (TraceLog.isActive) TraceLog.Write("> ShowAllArrGateCtrl_CheckedChanged()");
                 // ARR_GATE here addresses allColProps, not the arrivals list entry of the same id.
-                AIColumnProperties iCol = (AIColumnProperties)_settings.allColProps[(int)ColumnIds.ARR_GATE];
+                AIColumnProperties iCol = (AIColumnProperties)_settings.allColProps[(int)TrafficBoard.AI_DATA_TABLE_COLUMNS.ARRIVAL_PARKING];
                 iCol.visible = ShowAllArrGateCtrl.Checked;
                 _settings.unSavedValues = true;
                 SetUnSavedValuesVisibility(true);
@@ -724,7 +719,7 @@ namespace STB.Board
                 if (TraceLog.isActive) TraceLog.Write("> ShowAllArrRunwayCtrl_CheckedChanged()");
                 // ARR_RUNWAY in allColProps is independent of the arrivals list setting with the
                 // same id.
-                AIColumnProperties iCol = (AIColumnProperties)_settings.allColProps[(int)ColumnIds.ARR_RUNWAY];
+                AIColumnProperties iCol = (AIColumnProperties)_settings.allColProps[(int)TrafficBoard.AI_DATA_TABLE_COLUMNS.ARRIVAL_RUNWAY];
                 iCol.visible = ShowAllArrRunwayCtrl.Checked;
                 _settings.unSavedValues = true;
                 SetUnSavedValuesVisibility(true);
@@ -741,7 +736,7 @@ namespace STB.Board
                 if (TraceLog.isActive) TraceLog.Write("> ShowAllArrDistCtrl_CheckedChanged()");
                 // ARR_DISTANCE in allColProps is independent of the arrivals list setting with the
                 // same id.
-                AIColumnProperties iCol = (AIColumnProperties)_settings.allColProps[(int)ColumnIds.ARR_DISTANCE];
+                AIColumnProperties iCol = (AIColumnProperties)_settings.allColProps[(int)TrafficBoard.AI_DATA_TABLE_COLUMNS.ARRIVAL_DISTANCE];
                 iCol.visible = ShowAllArrDistCtrl.Checked;
                 _settings.unSavedValues = true;
                 SetUnSavedValuesVisibility(true);

@@ -1,11 +1,9 @@
 using System.Windows.Forms;
 using System.Data.SqlClient;
 
-using Ut2SqliteOleDBMapping;
 
 using FSObjects;
 
-using STB.Configuration;
 
 
 namespace STB.Board

@@ -3,54 +3,11 @@
 using System.Windows;
 using System.Windows.Forms;
 using ExternalSharing;
-using Language;
-using MessageDispatcher;
-using STB.Properties;
-using STB.StbDataSetTableAdapters;
-using StbAirlinesDataSetTableAdapters;
-using StbAircraftDataSetTableAdapters;
-using StbHeadingDataSetTableAdapters;
-using StbDataSetSimpleTableAdapters;
 
 #endregion
 
 namespace STB.Board {
     public sealed partial class SettingsNotebook : Form {
-        #region Enumerated types
-
-        /// <summary>
-        /// Each table kind appears twice: a plural member for the whole table and a singular member
-        /// for one entry of it. NoTable is the first member, so it is the default value and means
-        /// no table is selected.
-        /// </summary>
-        private enum TEXT_TABLES {
-            NoTable,
-            AirlinesTable,
-            AircraftTable,
-            HeadingTable,
-            ArrivalTable,
-            DepartureTable,
-            CallsignOverridesTable,
-            Airline,
-            Aircraft,
-            Heading,
-            Arrival,
-            Departure,
-            CallsignOverride
-        }
-
-        /// <summary>
-        /// The strongest follow-up step that pending changes need before they take effect. The
-        /// default member means nothing more is needed.
-        /// </summary>
-        private enum TB_ACTION_REQUIRED {
-            TB_NO_ACTION_REQUIRED,
-            TB_RESTART_REQUIRED,
-            TB_RECONNECT_REQUIRED
-        }
-
-        #endregion
-
         #region State variables
 
         /// <summary>
@@ -61,12 +18,12 @@ namespace STB.Board {
         /// Starts at no action required, so opening and closing the dialog without changes asks the
         /// caller for nothing.
         /// </summary>
-        private TB_ACTION_REQUIRED _reconnectState = TB_ACTION_REQUIRED.TB_NO_ACTION_REQUIRED;
+        private TB_ACTION_REQUIRED _reconnectState = TB_ACTION_REQUIRED.NO_ACTION;
 
         /// <summary>
-        /// Starts at NoTable, so until a table is chosen nothing is treated as selected.
+        /// Starts at NO_VALUE, so until a table is chosen nothing is treated as selected.
         /// </summary>
-        private TEXT_TABLES _selectedTextTable = TEXT_TABLES.NoTable;
+        private TEXT_TABLES _selectedTextTable = TEXT_TABLES.NO_VALUE;
         /// <summary>
         /// A three-dimensional string array for the live-state translations. It stays null until
         /// something assigns it.

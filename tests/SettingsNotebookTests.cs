@@ -1,0 +1,189 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using FSObjects;
+using Microsoft.Win32;
+using STB.Board;
+using STB.Utilities;
+using Xunit;
+
+namespace STB.Tests
+{
+    // The settings notebook as the board opens it (TrafficBoard.SettingsDialogue: a clone of the
+    // live settings, the live text tables, ApplySettingsToForm, ApplyNLSToForm, ShowDialog),
+    // driven through its own buttons and handlers while a timer acts on the modal form. The
+    // simulator is a temporary copy of the stand-in; the board's data folder is set aside.
+    public class SettingsNotebookTests : IDisposable
+    {
+        private const string FsxKey = @"Software\Microsoft\Microsoft Games\Flight Simulator\10.0";
+        private readonly string _sim = TestSupport.TempFolder();
+        private readonly string _appData = FileHelper.Instance.GetSimAppDataFolder().Replace('\\', Path.DirectorySeparatorChar);
+        private readonly string _stbData = FileHelper.Instance.GetStbAppDataFile("").Replace('\\', Path.DirectorySeparatorChar).TrimEnd(Path.DirectorySeparatorChar);
+        private readonly List<string> _saved = new List<string>();
+        private readonly string _cwd = Environment.CurrentDirectory;
+        private readonly List<string> _dialogues = new List<string>();
+        private readonly string _exeConfig = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "TrafficBoardFrontEnd.exe");
+
+        public SettingsNotebookTests()
+        {
+            TestSupport.CopyFolder(Path.Combine(TestSupport.StubsFolder, "sim", "FSX"), _sim);
+            Directory.CreateDirectory(Path.Combine(_sim, "SimObjects", "Airplanes"));
+            using (RegistryKey key = Registry.CurrentUser.CreateSubKey(FsxKey))
+                key.SetValue("AppPath", _sim);
+            SetAside(_appData);
+            TestSupport.CopyFolder(Path.Combine(TestSupport.StubsFolder, "sim", "AppData"), _appData);
+            SetAside(_stbData);
+            Directory.CreateDirectory(_stbData);
+            Environment.CurrentDirectory = AppDomain.CurrentDomain.BaseDirectory;
+            // The board's config, which the notebook reads beside the board's program (not built
+            // yet: an empty file of its name stands for it beside the running tests).
+            File.Copy(Path.Combine(TestSupport.StubsFolder, "..", "016_FrontEnd", "App.config"), _exeConfig + ".config", true);
+            File.WriteAllText(_exeConfig, "");
+
+            StbSettings settings = new StbSettings();
+            settings.SetDefaults();
+            settings.WriteToTextFile();
+        }
+
+        private void SetAside(string folder)
+        {
+            if (Directory.Exists(folder))
+            {
+                Directory.Move(folder, folder + ".saved-by-tests");
+                _saved.Add(folder);
+            }
+        }
+
+        public void Dispose()
+        {
+            Environment.CurrentDirectory = _cwd;
+            File.Delete(_exeConfig);
+            File.Delete(_exeConfig + ".config");
+            foreach (string folder in new[] { _appData, _stbData })
+            {
+                if (Directory.Exists(folder)) Directory.Delete(folder, true);
+                if (_saved.Contains(folder)) Directory.Move(folder + ".saved-by-tests", folder);
+            }
+            using (RegistryKey key = Registry.CurrentUser.CreateSubKey(FsxKey))
+                key.DeleteValue("AppPath", false);
+        }
+
+        // The board's live settings: read from settings.txt, with the three lists' columns.
+        private static StbSettings LiveSettings()
+        {
+            StbSettings live = new StbSettings();
+            live.ReadFromTextFile();
+            live.SetDefaultColumnDefinitions(TrafficBoard.VIEW_CONTEXT.ARRIVALS);
+            live.SetDefaultColumnDefinitions(TrafficBoard.VIEW_CONTEXT.DEPARTURES);
+            live.SetDefaultColumnDefinitions(TrafficBoard.VIEW_CONTEXT.ALL);
+            return live;
+        }
+
+        // Opens the notebook on a clone of the settings as the board does, runs the steps on the
+        // shown form (they end by closing it, or the test fails), and returns it. Message boxes
+        // it opens are closed and their texts kept in _dialogues.
+        private SettingsNotebook Show(StbSettings live, Action<SettingsNotebook> steps,
+            SettingsNotebook.TEXT_TABLES table = SettingsNotebook.TEXT_TABLES.NO_VALUE, string key = null)
+        {
+            Hashtable headings = new Hashtable();
+            StbFileHelper.LoadColumnHeadings(headings, live.languageCode);
+            Dictionary<string, Airline.CONFIGURATION_DATA> airlines = new Dictionary<string, Airline.CONFIGURATION_DATA>();
+            StbFileHelper.LoadAirlineData(airlines);
+            Dictionary<string, string> overrides = new Dictionary<string, string>();
+            StbFileHelper.LoadCallsignOverridesData(overrides);
+            string[,,] states = new string[2, Enum.GetValues(typeof(Aircraft.FLIGHT_TYPE)).Length, 40];
+
+            SettingsNotebook notebook = new SettingsNotebook(live.Clone(), new Aircraft.ConfigurationDatabase(),
+                airlines, headings, states, overrides, table, key);
+            notebook.ApplySettingsToForm();
+            notebook.ApplyNLSToForm();
+            notebook.ResetStateVariables();
+
+            Exception failure = null;
+            Timer timer = new Timer { Interval = 200 };
+            bool started = false;
+            timer.Tick += (o, e) =>
+            {
+                foreach (Form form in Application.OpenForms.Cast<Form>().ToArray())
+                    if (form != notebook && form.Modal)
+                    {
+                        _dialogues.Add(string.Join(" ", form.Controls.Cast<Control>().Select(c => c.Text)));
+                        form.Close();
+                        return;
+                    }
+                if (started) return;
+                started = true;
+                try
+                {
+                    steps(notebook);
+                }
+                catch (Exception err)
+                {
+                    failure = err;
+                }
+                if (failure != null && notebook.Visible) notebook.Close();
+            };
+            timer.Start();
+            notebook.ShowDialog();
+            timer.Dispose();
+            if (failure != null) throw new Exception("step failed", failure);
+            return notebook;
+        }
+
+        private static T Get<T>(SettingsNotebook notebook, string name)
+        {
+            return (T)typeof(SettingsNotebook).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(notebook);
+        }
+
+        private static void Call(SettingsNotebook notebook, string handler)
+        {
+            typeof(SettingsNotebook).GetMethod(handler, BindingFlags.Instance | BindingFlags.NonPublic)
+                .Invoke(notebook, new object[] { notebook, EventArgs.Empty });
+        }
+
+        private static void Click(SettingsNotebook notebook, string button)
+        {
+            Get<Button>(notebook, button).PerformClick();
+            Application.DoEvents();
+        }
+
+        [Fact]
+        public void EveryTabShowsTheSettingsAndOkReturnsAChangedOne()
+        {
+            StbSettings live = LiveSettings();
+            SettingsNotebook notebook = Show(live, nb =>
+            {
+                TabControl tabs = Get<TabControl>(nb, "SettingsControl");
+                for (int i = 0; i < tabs.TabCount; i++)
+                {
+                    tabs.SelectedIndex = i;
+                    Application.DoEvents();
+                    if (Environment.GetEnvironmentVariable("STB_NOTEBOOK_SHOTS") != null)
+                        System.Diagnostics.Process.Start("import", "-window root /tmp/notebook-" + i + ".png").WaitForExit();
+                }
+                Assert.Equal("30", Get<RichTextBox>(nb, "BaggageReclaimPeriodControl").Text);
+                Assert.Equal(live.alwaysOnTopValue, Get<CheckBox>(nb, "AlwaysOnTopControl").Checked);
+                Get<RichTextBox>(nb, "BaggageReclaimPeriodControl").Text = "17";
+                Get<CheckBox>(nb, "AlwaysOnTopControl").Checked = !live.alwaysOnTopValue;
+                Click(nb, "SettingsOKButton");
+            });
+
+            Assert.True(notebook.ChangesCommitted);
+            StbSettings committed = notebook.getCommittedSettings();
+            Assert.Equal(17 * 60, committed.baggageReclaimPeriod);
+            Assert.NotEqual(live.alwaysOnTopValue, committed.alwaysOnTopValue);
+            Assert.True(committed.unSavedValues);
+
+            Show(committed, nb =>
+            {
+                Assert.Equal("17", Get<RichTextBox>(nb, "BaggageReclaimPeriodControl").Text);
+                Assert.Equal(committed.alwaysOnTopValue, Get<CheckBox>(nb, "AlwaysOnTopControl").Checked);
+                Click(nb, "SettingsCancelButton");
+            });
+        }
+    }
+}
