@@ -103,20 +103,25 @@ namespace STB.Tests
             notebook.ApplyNLSToForm();
             notebook.ResetStateVariables();
 
+            // One timer runs the steps; another closes the message boxes they open (a timer does
+            // not tick again while its own handler runs).
             Exception failure = null;
-            Timer timer = new Timer { Interval = 200 };
-            bool started = false;
-            timer.Tick += (o, e) =>
+            Timer closer = new Timer { Interval = 100 };
+            closer.Tick += (o, e) =>
             {
                 foreach (Form form in Application.OpenForms.Cast<Form>().ToArray())
                     if (form != notebook && form.Modal)
                     {
-                        _dialogues.Add(string.Join(" ", form.Controls.Cast<Control>().Select(c => c.Text)));
+                        // Mono's message box keeps its text in a field of its own.
+                        FieldInfo text = form.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic);
+                        _dialogues.Add(text != null ? (string)text.GetValue(form) : form.Text);
                         form.Close();
-                        return;
                     }
-                if (started) return;
-                started = true;
+            };
+            Timer timer = new Timer { Interval = 200 };
+            timer.Tick += (o, e) =>
+            {
+                timer.Stop();
                 try
                 {
                     steps(notebook);
@@ -125,11 +130,13 @@ namespace STB.Tests
                 {
                     failure = err;
                 }
-                if (failure != null && notebook.Visible) notebook.Close();
+                if (notebook.Visible) notebook.Close();
             };
+            closer.Start();
             timer.Start();
             notebook.ShowDialog();
             timer.Dispose();
+            closer.Dispose();
             if (failure != null) throw new Exception("step failed", failure);
             return notebook;
         }
@@ -184,6 +191,38 @@ namespace STB.Tests
                 Assert.Equal(committed.alwaysOnTopValue, Get<CheckBox>(nb, "AlwaysOnTopControl").Checked);
                 Click(nb, "SettingsCancelButton");
             });
+        }
+
+        [Fact]
+        public void CancelDropsTheChangesAndSaveLoadResetWork()
+        {
+            StbSettings live = LiveSettings();
+            SettingsNotebook cancelled = Show(live, nb =>
+            {
+                Get<CheckBox>(nb, "HideDepartedDeparturesControl").Checked = !live.hideDepartedDepartures;
+                Click(nb, "SettingsCancelButton");
+            });
+            Assert.False(cancelled.ChangesCommitted);
+            Assert.False(cancelled.getCommittedSettings().unSavedValues);
+
+            Show(live, nb =>
+            {
+                RichTextBox baggage = Get<RichTextBox>(nb, "BaggageReclaimPeriodControl");
+                baggage.Text = "21";
+                Click(nb, "SettingsSaveButton");
+                StbSettings saved = new StbSettings();
+                saved.ReadFromTextFile();
+                Assert.Equal(21 * 60, saved.baggageReclaimPeriod);
+
+                baggage.Text = "22";
+                Click(nb, "SettingsLoadButton");
+                Assert.Equal("21", baggage.Text);
+
+                Click(nb, "SettingsResetButton");
+                Assert.Equal("30", baggage.Text);
+                Click(nb, "SettingsCancelButton");
+            });
+            Assert.Equal(new[] { "Settings saved", "Settings loaded" }, _dialogues);
         }
     }
 }
