@@ -224,5 +224,142 @@ namespace STB.Tests
             });
             Assert.Equal(new[] { "Settings saved", "Settings loaded" }, _dialogues);
         }
+
+        [Fact]
+        public void AnAirlineRowAddedAndOneDeletedAreSavedAndTheFilterShowsTheMatches()
+        {
+            SettingsNotebook notebook = Show(LiveSettings(), nb =>
+            {
+                Get<RadioButton>(nb, "EditAirlinesChoice").Checked = true;
+                Application.DoEvents();
+                DataGridView grid = Get<DataGridView>(nb, "TextGrid");
+                BindingSource binding = Get<BindingSource>(nb, "_binding1");
+                int rows = binding.Count;
+                string deleted = (string)grid.Rows[0].Cells[0].Value;
+
+                // Add row (context menu), then a new row typed in: the grid adds it through its
+                // binding.
+                Call(nb, "AddRow");
+                System.Data.DataRowView row = (System.Data.DataRowView)binding.AddNew();
+                row[0] = "ZULU";
+                row[1] = "Zulu Air";
+                row[2] = "ZU";
+                row[3] = "ZUL";
+                row[4] = Aircraft.FLIGHT_TYPE.CARGO;
+                row.EndEdit();
+                Application.DoEvents();
+                Assert.Equal(rows + 1, binding.Count);
+
+                // Delete row (context menu) on the row the right click chose.
+                typeof(SettingsNotebook).GetField("_selectedRow", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(nb, 0);
+                Call(nb, "DeleteRow");
+                Assert.Equal(rows, binding.Count);
+
+                Get<TextBox>(nb, "FilterControl").Text = "ZUL";
+                Application.DoEvents();
+                Assert.Equal("ZULU", (string)grid.Rows[0].Cells[0].Value);
+                Assert.Equal(1, binding.Count);
+                Get<TextBox>(nb, "FilterControl").Text = "";
+
+                Click(nb, "SettingsSaveButton");
+                string[] lines = File.ReadAllLines(FileHelper.Instance.GetStbAppDataFile("Airlines.txt"));
+                Assert.Contains(lines, l => l.StartsWith("ZULU,Zulu Air,ZU,ZUL"));
+                Assert.DoesNotContain(lines, l => l.StartsWith(deleted + ","));
+                Click(nb, "SettingsOKButton");
+            });
+            Assert.True(notebook.AirlinesDataHasChanged);
+        }
+
+        [Fact]
+        public void TheDeploymentTabDeploysAndRemovesTheAircraftThePlugInAndTheUt2Link()
+        {
+            string aircraft = Path.Combine(_sim, "SimObjects", "Airplanes", "Flying-W Invisible Aircraft", "aircraft.cfg");
+            string dllXml = Path.Combine(_appData, "dll.xml");
+            string ut2Config = Path.Combine(_sim, "Flight One Software", "Ultimate Traffic 2", "UT2Services.exe.config");
+            Show(LiveSettings(), nb =>
+            {
+                Get<TabControl>(nb, "SettingsControl").SelectedTab = Get<TabPage>(nb, "DeploymentTab");
+                Click(nb, "IADeployButton");
+                Assert.True(File.Exists(aircraft));
+                Click(nb, "IARemoveButton");
+                Assert.False(File.Exists(aircraft));
+
+                Click(nb, "SSDeployButton");
+                Assert.Contains("SuperTrafficBoard", File.ReadAllText(dllXml));
+                Assert.True(Get<Button>(nb, "SSRemoveButton").Enabled);
+                Click(nb, "SSRemoveButton");
+                Assert.DoesNotContain("SuperTrafficBoard", File.ReadAllText(dllXml));
+
+                Get<CheckBox>(nb, "EnableUT2Support").Checked = true;
+                Get<RichTextBox>(nb, "ut2HotKeyControl").Text = "Ctrl+F9";
+                Get<RichTextBox>(nb, "ut2XmitPortControl").Text = "31999";
+                Click(nb, "SettingsOKButton");
+            });
+            Assert.Empty(_dialogues);
+            Assert.Contains("31999", File.ReadAllText(ut2Config));
+            Assert.Contains("Ctrl+F9", File.ReadAllText(ut2Config));
+            Assert.Contains("localhost:31999", File.ReadAllText(_exeConfig + ".config"));
+        }
+
+        [Fact]
+        public void AnOutOfRangePortOrAnEmptyHotKeyIsRefusedAndNothingIsWritten()
+        {
+            string before = File.ReadAllText(_exeConfig + ".config");
+            SettingsNotebook notebook = Show(LiveSettings(), nb =>
+            {
+                Get<CheckBox>(nb, "EnableUT2Support").Checked = true;
+                Get<RichTextBox>(nb, "ut2HotKeyControl").Text = "Ctrl+F9";
+                Get<RichTextBox>(nb, "ut2XmitPortControl").Text = "70000";
+                Click(nb, "SettingsOKButton");
+                Assert.True(nb.Visible);
+                Get<RichTextBox>(nb, "ut2XmitPortControl").Text = "31999";
+                Get<RichTextBox>(nb, "ut2HotKeyControl").Text = " ";
+                Click(nb, "SettingsOKButton");
+                Assert.True(nb.Visible);
+                Click(nb, "SettingsCancelButton");
+            });
+            Assert.False(notebook.ChangesCommitted);
+            Assert.Equal(2, _dialogues.Count);
+            Assert.Contains("70000", _dialogues[0]);
+            Assert.Contains("Hotkey", _dialogues[1]);
+            Assert.Equal(before, File.ReadAllText(_exeConfig + ".config"));
+        }
+
+        [Fact]
+        public void LoadFromSimConnectConfigurationReadsTheSimulatorHost()
+        {
+            string simConnectCfg = Path.Combine(Environment.CurrentDirectory, "SimConnect.cfg");
+            try
+            {
+                Show(LiveSettings(), nb =>
+                {
+                    File.WriteAllText(simConnectCfg, "[SimConnect]\nProtocol=IPv4\nAddress=simpc\nPort=500\n");
+                    Call(nb, "LoadSimConnectCfgButton_Click");
+                    Assert.Equal("simpc", Get<RichTextBox>(nb, "SimHostNameCtrl").Text);
+                    Click(nb, "SettingsCancelButton");
+                });
+            }
+            finally
+            {
+                File.Delete(simConnectCfg);
+            }
+        }
+
+        [Fact]
+        public void TheStatisticsFieldsAreTheBoardsToFill()
+        {
+            Show(LiveSettings(), nb =>
+            {
+                nb.FSAICount.Text = "3";
+                nb.STBOperatedAircraftControl.Text = "1";
+                nb.STBFlightCount.Text = "4";
+                nb.AirportCount.Text = "2";
+                nb.CacheHitCount.Text = nb.CacheMissCount.Text = nb.CacheDeletionsCount.Text = "0";
+                nb.DuplicateFlightsControl.Text = "0";
+                nb.ut2Callbacks.Text = nb.ut2LastCallback.Text = nb.ut2DroppedPackets.Text = nb.ut2StateControl.Text = "";
+                nb.FSClientVersion.Text = nb.FSServerVersion.Text = nb.MTBVersion.Text = "1";
+                Click(nb, "SettingsCancelButton");
+            });
+        }
     }
 }
