@@ -26,7 +26,7 @@ namespace STB.Tests
         [Fact]
         public void AKeyWithoutTextAnswersTheFallback()
         {
-            Assert.Equal("Missing Translation:  COLOURS_TAB", Language.GetNLSText(Keys.COLOURS_TAB));
+            Assert.Equal("Missing Translation:  HRESULT13C", Language.GetNLSText(Keys.HRESULT13C));
         }
 
         [Fact]

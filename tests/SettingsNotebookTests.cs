@@ -26,6 +26,7 @@ namespace STB.Tests
         private readonly List<string> _saved = new List<string>();
         private readonly string _cwd = Environment.CurrentDirectory;
         private readonly List<string> _dialogues = new List<string>();
+        private readonly string _exeConfigText;
         private readonly string _exeConfig = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "TrafficBoardFrontEnd.exe");
 
         public SettingsNotebookTests()
@@ -39,9 +40,9 @@ namespace STB.Tests
             SetAside(_stbData);
             Directory.CreateDirectory(_stbData);
             Environment.CurrentDirectory = AppDomain.CurrentDomain.BaseDirectory;
-            // The board's config, which the notebook reads beside the board's program (not built
-            // yet: an empty file of its name stands for it beside the running tests).
-            File.Copy(Path.Combine(TestSupport.StubsFolder, "..", "016_FrontEnd", "App.config"), _exeConfig + ".config", true);
+            // The board's config (shipped beside the programs), which the notebook reads beside the
+            // board's program (not built yet: an empty file of its name stands for it).
+            _exeConfigText = File.ReadAllText(_exeConfig + ".config");
             File.WriteAllText(_exeConfig, "");
 
             StbSettings settings = new StbSettings();
@@ -62,7 +63,7 @@ namespace STB.Tests
         {
             Environment.CurrentDirectory = _cwd;
             File.Delete(_exeConfig);
-            File.Delete(_exeConfig + ".config");
+            File.WriteAllText(_exeConfig + ".config", _exeConfigText);
             foreach (string folder in new[] { _appData, _stbData })
             {
                 if (Directory.Exists(folder)) Directory.Delete(folder, true);

@@ -24,7 +24,7 @@ namespace STB.Board
             if (!_supressEvents)
             {
                 if (TraceLog.isActive) TraceLog.Write("> ShowArrStateDescCtrl_CheckedChanged()");
-                // The column list is indexed by the integer value of a ColumnIds member, so the
+                // The column list is indexed by the integer value of an AI_DATA_TABLE_COLUMNS member, so the
                 // check box, the enum member and the slot in arrColProps must name the same
                 // column; an id outside the list's range throws when the box is toggled.
                 AIColumnProperties col = (AIColumnProperties)_settings.arrColProps[(int)TrafficBoard.AI_DATA_TABLE_COLUMNS.ARRIVAL_STATE_DESCRIPTION];
@@ -49,7 +49,7 @@ namespace STB.Board
             {
                 if (TraceLog.isActive) TraceLog.Write("> ShowArrGateCtrl_CheckedChanged()");
                 // Same pattern as the other arrival check boxes: the box state is written into the
-                // arrivals column entry whose slot is given by the ColumnIds member.
+                // arrivals column entry whose slot is given by the AI_DATA_TABLE_COLUMNS member.
                 AIColumnProperties col = (AIColumnProperties)_settings.arrColProps[(int)TrafficBoard.AI_DATA_TABLE_COLUMNS.ARRIVAL_PARKING];
                 col.visible = ShowArrGateCtrl.Checked;
                 _settings.unSavedValues = true;
@@ -321,8 +321,8 @@ namespace STB.Board
             {
                 if (TraceLog.isActive) TraceLog.Write("> ShowAllAirlineNameCtrl_CheckedChanged()");
                 // The combined flight list is read from allColProps but indexed with the same
-                // ColumnIds members as the arrivals list, so both lists share one numbering of
-                // columns, and an ARR_ id here addresses a slot of allColProps.
+                // AI_DATA_TABLE_COLUMNS members as the arrivals list, so both lists share one numbering of
+                // columns, and a member here addresses a slot of allColProps.
                 AIColumnProperties iCol = (AIColumnProperties)_settings.allColProps[(int)TrafficBoard.AI_DATA_TABLE_COLUMNS.PUBLIC_AIRLINE_NAME];
                 iCol.visible = ShowAllAirlineNameCtrl.Checked;
                 _settings.unSavedValues = true;
@@ -649,8 +649,8 @@ namespace STB.Board
             if (!_supressEvents)
             {
                 if (TraceLog.isActive) TraceLog.Write("> ShowAllArrStateDescCtrl_CheckedChanged()");
-                // The arrival state description of the combined list uses ARR_FLT_STATEDESC,
-                // separate from DEP_FLT_STATEDESC used by the departure box.
+                // The arrival state description of the combined list uses ARRIVAL_STATE_DESCRIPTION,
+                // separate from DEPARTURE_STATE_DESCRIPTION used by the departure box.
                 AIColumnProperties iCol = (AIColumnProperties)_settings.allColProps[(int)TrafficBoard.AI_DATA_TABLE_COLUMNS.ARRIVAL_STATE_DESCRIPTION];
                 iCol.visible = ShowAllArrStateDescCtrl.Checked;
                 _settings.unSavedValues = true;
