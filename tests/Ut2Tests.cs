@@ -21,7 +21,7 @@ namespace STB.Tests
         private const string Weekly = "UT2Weekly.db";
 
         // The abstract board, as the broker holds it (the program's own board is the SimConnect wrapper).
-        private class Board : STB.Board.TrafficBoard { }
+        private class Board : TestBoard { }
 
         private static string Ut2Folder(string sim)
         {
