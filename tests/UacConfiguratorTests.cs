@@ -88,6 +88,17 @@ namespace STB.Tests
         }
 
         [Fact]
+        public void StbExeConfigWithOnlyTheUt2PortKeepsTheDataServerEndpoints()
+        {
+            Run("ConfigFile=StbExeConfig", "ut2Port=31125");
+
+            XElement config = Config("TrafficBoardFrontEnd.exe.config");
+            Assert.Equal(new[] { "net.tcp://localhost:31125" }, Addresses(config, "add"));
+            Assert.Equal(new[] { "net.tcp://localhost:32123/stbdata/Ut2Service", "net.tcp://localhost:32123/stbdata/AirportService" },
+                Addresses(config.Element("system.serviceModel").Element("client"), "endpoint"));
+        }
+
+        [Fact]
         public void StbDsExeConfigMovesBothServiceEndpointsToThePort()
         {
             Run("ConfigFile=StbDsExeConfig", "stbDsPort=32125");

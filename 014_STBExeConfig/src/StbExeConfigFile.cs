@@ -151,8 +151,11 @@ namespace STB.ExeConfig
             if (assignOut)
             {
                 // Mono's Configuration.Save drops a section that was read but left unchanged (the
-                // services), so the base address is written back as it stands (no change on Windows).
+                // services, the client endpoints), so the addresses are written back as they stand (no
+                // change on Windows).
                 _serviceAddress.BaseAddress = _serviceAddress.BaseAddress;
+                _clientEndpoints[0].Address = _clientEndpoints[0].Address;
+                _clientEndpoints[1].Address = _clientEndpoints[1].Address;
                 try
                 {
                     if (TraceLog.isActive) TraceLog.Write("StbExeConfigFile.Update: Saving.");
