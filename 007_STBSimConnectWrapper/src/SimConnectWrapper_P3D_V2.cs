@@ -2,17 +2,29 @@ using System;
 using System.Collections.Generic;
 using System.Text;
 using System.Windows.Forms;
-using FSObjects.Aircraft;
+using static FSObjects.Aircraft;
+#if FSX
+using Microsoft.FlightSimulator.SimConnect;
+#else
 using LockheedMartin.Prepar3D.SimConnect;
+#endif
 
-using STB.Indep;
-using STB.SharedComponents;
-using Traffic_Board;
-using Traffic_Board.StbSimConnect;
+using STB.Messages;
+using STB.Utilities;
+using STB.Board;
+using static STB.Board.StbSimConnect;
 
 namespace STB.SimConnectWrapper
 {
+#if FSX_XPACK
+    public sealed class SimConnectWrapperFsxXPack : TrafficBoard
+#elif FSX_SP1
+    public sealed class SimConnectWrapperFsxSp1 : TrafficBoard
+#elif FSX_RTM
+    public sealed class SimConnectWrapperFsxRtm : TrafficBoard
+#else
     public sealed class SimConnectWrapper_P3D_V2 : TrafficBoard
+#endif
     {
         /// <summary>
         /// Window message id that SimConnect posts to this form when data is waiting. It must be
@@ -22,7 +34,15 @@ namespace STB.SimConnectWrapper
         private const int WM_USER_SIMCONNECT = 0x0400 + 2;
         private SimConnect _simconnect;
     
+#if FSX_XPACK
+        public SimConnectWrapperFsxXPack() : base()
+#elif FSX_SP1
+        public SimConnectWrapperFsxSp1() : base()
+#elif FSX_RTM
+        public SimConnectWrapperFsxRtm() : base()
+#else
         public SimConnectWrapper_P3D_V2() : base()
+#endif
         {        
         }
 
@@ -90,7 +110,7 @@ namespace STB.SimConnectWrapper
         protected override SIMCONNECT_CONNECT_RESULT MakeFsConnection()
         {
             // The result stays OPEN only when a new connection is built without a COMException.
-            SIMCONNECT_CONNECT_RESULT connectResult = SIMCONNECT_CONNECT_RESULT.OPEN;
+            SIMCONNECT_CONNECT_RESULT connectResult = SIMCONNECT_CONNECT_RESULT.CONNECTED_SUCCESSFULLY;
 
             if (_simconnect == null)
             {
@@ -101,7 +121,7 @@ namespace STB.SimConnectWrapper
                 try 
                 {
                     //Connections are made asynchronous by encoding the messages and injecting them into the Windows message queue. 
-                    _simconnect = new LockheedMartin.Prepar3D.SimConnect.SimConnect(Application.ProductName,
+                    _simconnect = new SimConnect(Application.ProductName,
                                                             this.Handle,
                                                             WM_USER_SIMCONNECT,
                                                             null,
@@ -111,7 +131,7 @@ namespace STB.SimConnectWrapper
                 {
                     // The field stays null on failure, so a later call to MakeFsConnection tries
                     // again.
-                    connectResult = SIMCONNECT_CONNECT_RESULT.FAILED;
+                    connectResult = SIMCONNECT_CONNECT_RESULT.EXCEPTION;
 
                     if (TraceLog.isActive)
                         TraceLog.Write(
@@ -124,7 +144,7 @@ namespace STB.SimConnectWrapper
             {
                 // Calling MakeFsConnection twice never opens a second connection; the existing one
                 // is kept.
-                connectResult = SIMCONNECT_CONNECT_RESULT.ALREADY_OPEN;
+                connectResult = SIMCONNECT_CONNECT_RESULT.ALREADY_CONNECTED;
             }
 
             return connectResult;
@@ -267,7 +287,7 @@ namespace STB.SimConnectWrapper
             // CancelFsFollowAiUpdates sends NEVER for the same request and object.
             _simconnect.RequestDataOnSimObject(
                 DATA_REQUESTS.FOLLOW_AI_AI_POSITION, 
-                DATA_DEFINITIONS.WORLD_COORDINATES_HEADING, 
+                DATA_DEFINITIONS.COORDINATES_HEADING, 
                 fsObjectId, 
                 SIMCONNECT_PERIOD.SECOND, 
                 SIMCONNECT_DATA_REQUEST_FLAG.DEFAULT, 
@@ -315,7 +335,7 @@ namespace STB.SimConnectWrapper
             // layout.
             if (isFinal)
             {
-                request = DATA_REQUESTS.MTB_FLIGHT_FINAL_ARRIVAL_GATE;
+                request = DATA_REQUESTS.ARRIVAL_GATE_FINAL;
             }
             else
             {
@@ -331,7 +351,7 @@ namespace STB.SimConnectWrapper
             // STRING32_WRAPPER holds only "AI TRAFFIC ASSIGNED PARKING", so the reply is a single
             // string.
             _simconnect.RequestDataOnSimObject(
-                request, DATA_DEFINITIONS.STRING32_WRAPPER, fsObjectId, SIMCONNECT_PERIOD.ONCE, SIMCONNECT_DATA_REQUEST_FLAG.DEFAULT, 0, 0, 0);
+                request, DATA_DEFINITIONS.PARKING, fsObjectId, SIMCONNECT_PERIOD.ONCE, SIMCONNECT_DATA_REQUEST_FLAG.DEFAULT, 0, 0, 0);
         }
 
         protected override void RequestFsAiDepartureGate(uint fsObjectId)
@@ -343,7 +363,7 @@ namespace STB.SimConnectWrapper
                 );
 
             _simconnect.RequestDataOnSimObject(
-                DATA_REQUESTS.MTB_FLIGHT_DEPARTURE_GATE, DATA_DEFINITIONS.STRING32_WRAPPER, fsObjectId, SIMCONNECT_PERIOD.ONCE, SIMCONNECT_DATA_REQUEST_FLAG.DEFAULT, 0, 0, 0);
+                DATA_REQUESTS.DEPARTURE_GATE, DATA_DEFINITIONS.PARKING, fsObjectId, SIMCONNECT_PERIOD.ONCE, SIMCONNECT_DATA_REQUEST_FLAG.DEFAULT, 0, 0, 0);
         }
 
         protected override void RequestFsAiArrivalRunway(uint fsObjectId)
@@ -357,7 +377,7 @@ namespace STB.SimConnectWrapper
             // STRING8_WRAPPER holds only "AI TRAFFIC ASSIGNED RUNWAY". The arrival and departure
             // requests differ only by request id.
             _simconnect.RequestDataOnSimObject(
-                DATA_REQUESTS.ARRIVAL_RUNWAY, DATA_DEFINITIONS.STRING8_WRAPPER, fsObjectId, SIMCONNECT_PERIOD.ONCE, SIMCONNECT_DATA_REQUEST_FLAG.DEFAULT, 0, 0, 0);
+                DATA_REQUESTS.ARRIVAL_RUNWAY, DATA_DEFINITIONS.RUNWAY, fsObjectId, SIMCONNECT_PERIOD.ONCE, SIMCONNECT_DATA_REQUEST_FLAG.DEFAULT, 0, 0, 0);
 
         }
 
@@ -370,7 +390,7 @@ namespace STB.SimConnectWrapper
                 );
             
             _simconnect.RequestDataOnSimObject(
-                DATA_REQUESTS.DEPARTURE_RUNWAY, DATA_DEFINITIONS.STRING8_WRAPPER, fsObjectId, SIMCONNECT_PERIOD.ONCE, SIMCONNECT_DATA_REQUEST_FLAG.DEFAULT, 0, 0, 0);
+                DATA_REQUESTS.DEPARTURE_RUNWAY, DATA_DEFINITIONS.RUNWAY, fsObjectId, SIMCONNECT_PERIOD.ONCE, SIMCONNECT_DATA_REQUEST_FLAG.DEFAULT, 0, 0, 0);
         }
 
 
@@ -415,7 +435,7 @@ namespace STB.SimConnectWrapper
                 );
 
             _simconnect.RequestDataOnSimObject(
-                DATA_REQUESTS.MTB_FLIGHT_ARRIVAL_GATE, DATA_DEFINITIONS.STRING32_WRAPPER, fsObjectId, SIMCONNECT_PERIOD.ONCE, SIMCONNECT_DATA_REQUEST_FLAG.DEFAULT, 0, 0, 0);
+                DATA_REQUESTS.MTB_FLIGHT_ARRIVAL_GATE, DATA_DEFINITIONS.PARKING, fsObjectId, SIMCONNECT_PERIOD.ONCE, SIMCONNECT_DATA_REQUEST_FLAG.DEFAULT, 0, 0, 0);
         }
 
         protected override void RequestFsCoordinatesForAiDeletion(uint fsObjectId)
@@ -428,7 +448,7 @@ namespace STB.SimConnectWrapper
             // The reply goes to FSDeleteAICoordinates with the object id, which lets the caller
             // move the aircraft away before removing it.
             _simconnect.RequestDataOnSimObject(
-                DATA_REQUESTS.REQUEST_TO_DELETE_AI_COORD, DATA_DEFINITIONS.WORLD_COORDINATES, fsObjectId, SIMCONNECT_PERIOD.ONCE, SIMCONNECT_DATA_REQUEST_FLAG.DEFAULT, 0, 0, 0);
+                DATA_REQUESTS.DELETE_AI_COORDINATES, DATA_DEFINITIONS.COORDINATES, fsObjectId, SIMCONNECT_PERIOD.ONCE, SIMCONNECT_DATA_REQUEST_FLAG.DEFAULT, 0, 0, 0);
         }
 
         protected override void RequestFsUserCom1DataForListenAi()
@@ -455,7 +475,7 @@ namespace STB.SimConnectWrapper
             // ALTITUDE_SPEED carries latitude, longitude, altitude and true airspeed in that
             // order, matching WORLD_COORDINATES_ALTITUDE_SPEED.
             _simconnect.RequestDataOnSimObject(
-                DATA_REQUESTS.FOLLOW_USER_AIRCRAFT_POSITION, DATA_DEFINITIONS.ALTITUDE_SPEED, SimConnect.SIMCONNECT_OBJECT_ID_USER, SIMCONNECT_PERIOD.ONCE, SIMCONNECT_DATA_REQUEST_FLAG.DEFAULT, 0, 0, 0);
+                DATA_REQUESTS.FOLLOW_AI_USER_POSITION, DATA_DEFINITIONS.COORDINATES_ALTITUDE_SPEED, SimConnect.SIMCONNECT_OBJECT_ID_USER, SIMCONNECT_PERIOD.ONCE, SIMCONNECT_DATA_REQUEST_FLAG.DEFAULT, 0, 0, 0);
         }
         
         protected override void RequestFsAiUpdates(uint fsObjectId)
@@ -473,7 +493,7 @@ namespace STB.SimConnectWrapper
             // CHANGED sends a record only when a field moves by more than the epsilon set on
             // AI_EVENT_DATA_GROUP, checked at most once per second.
             _simconnect.RequestDataOnSimObject(
-                dataRequest, DATA_DEFINITIONS.AI_EVENT_DATA_GROUP, fsObjectId, SIMCONNECT_PERIOD.SECOND, SIMCONNECT_DATA_REQUEST_FLAG.CHANGED, 0, 0, 0);
+                dataRequest, DATA_DEFINITIONS.AI_EVENT_DATA_GROUP_SHORT, fsObjectId, SIMCONNECT_PERIOD.SECOND, SIMCONNECT_DATA_REQUEST_FLAG.CHANGED, 0, 0, 0);
         }
 
         protected override void RequestFsAiData(uint fsObjectId)
@@ -487,7 +507,7 @@ namespace STB.SimConnectWrapper
                     String.Format("RequestFsAiData(): RequestDataOnSimObject(dataRequest:{0}, DATA_DEFINITIONS.AI_EVENT_DATA_GROUP, fsObjectId:#{1}#, SIMCONNECT_PERIOD.ONCE, SIMCONNECT_DATA_REQUEST_FLAG,DEFAULT, 0, 0, 0)", dataRequest, fsObjectId));
 
             _simconnect.RequestDataOnSimObject(
-                dataRequest, DATA_DEFINITIONS.AI_EVENT_DATA_GROUP, fsObjectId, SIMCONNECT_PERIOD.ONCE, SIMCONNECT_DATA_REQUEST_FLAG.DEFAULT, 0, 0, 0);
+                dataRequest, DATA_DEFINITIONS.AI_EVENT_DATA_GROUP_SHORT, fsObjectId, SIMCONNECT_PERIOD.ONCE, SIMCONNECT_DATA_REQUEST_FLAG.DEFAULT, 0, 0, 0);
         }
 
         protected override void RequestFsAiCom1Updates(uint fsObjectId)
@@ -603,28 +623,28 @@ namespace STB.SimConnectWrapper
             if (TraceLog.isActive)
                 TraceLog.Write("FsActivateUserSubscriptions()");
 
-            RequestDataOnUserObject_Updates(DATA_REQUESTS.USER_ELEMENTS_FIRST,
-                                            DATA_DEFINITIONS.USER_DESCRIPTION_FIRST,
+            RequestDataOnUserObject_Updates(DATA_REQUESTS.USER_AIRCRAFT_DATA_UPDATES,
+                                            DATA_DEFINITIONS.USER_AIRCRAFT_DESCRIPTION_UPDATE,
                                             false
                                            );
 
-            RequestDataOnUserObject_Updates(DATA_REQUESTS.USER_VECTOR_UPDATES,
-                                            DATA_DEFINITIONS.USER_VECTOR_FIRST,
+            RequestDataOnUserObject_Updates(DATA_REQUESTS.USER_AIRCRAFT_VECTOR_UPDATES,
+                                            DATA_DEFINITIONS.USER_AIRCRAFT_VECTOR_UPDATE,
                                             false
                                            );
 
-            RequestDataOnUserObject_Updates(DATA_REQUESTS.USER_COM1_FREQUENCY,
+            RequestDataOnUserObject_Updates(DATA_REQUESTS.USER_COM1_FREQUENCY_UPDATES,
                                             DATA_DEFINITIONS.COM1_ACTIVE_FREQUENCY_DYNAMIC,
                                             false
                                             );
 
-            RequestDataOnUserObject_Updates(DATA_REQUESTS.USER_SLEW_STATE,
+            RequestDataOnUserObject_Updates(DATA_REQUESTS.USER_SLEW_UPDATES,
                                             DATA_DEFINITIONS.SIM_STATE,
                                             false
                                             );
 
-            RequestDataOnUserObject_Updates(DATA_REQUESTS.USER_STATE_UPDATES,
-                                            DATA_DEFINITIONS.USER_FS_STATE_FIRST,
+            RequestDataOnUserObject_Updates(DATA_REQUESTS.USER_FS_STATE_UPDATES,
+                                            DATA_DEFINITIONS.USER_FS_STATE_UPDATE,
                                             false
                                             );
         }
@@ -641,7 +661,7 @@ namespace STB.SimConnectWrapper
             // NEVER cancels the subscription. The request id, definition and object must match
             // those used in RequestFollowAiVector.
             _simconnect.RequestDataOnSimObject(
-                DATA_REQUESTS.FOLLOW_AI_AI_POSITION, DATA_DEFINITIONS.WORLD_COORDINATES_HEADING, fsObjectId, SIMCONNECT_PERIOD.NEVER, SIMCONNECT_DATA_REQUEST_FLAG.CHANGED, 0, 0, 0);
+                DATA_REQUESTS.FOLLOW_AI_AI_POSITION, DATA_DEFINITIONS.COORDINATES_HEADING, fsObjectId, SIMCONNECT_PERIOD.NEVER, SIMCONNECT_DATA_REQUEST_FLAG.CHANGED, 0, 0, 0);
         }
 
         protected override void CancelFsAiStateUpdates(uint fsObjectId)
@@ -657,7 +677,7 @@ namespace STB.SimConnectWrapper
                 );
 
             _simconnect.RequestDataOnSimObject(
-                dataRequest, DATA_DEFINITIONS.AI_EVENT_DATA_GROUP, fsObjectId, SIMCONNECT_PERIOD.NEVER, SIMCONNECT_DATA_REQUEST_FLAG.CHANGED, 0, 0, 0);
+                dataRequest, DATA_DEFINITIONS.AI_EVENT_DATA_GROUP_SHORT, fsObjectId, SIMCONNECT_PERIOD.NEVER, SIMCONNECT_DATA_REQUEST_FLAG.CHANGED, 0, 0, 0);
         }
         
         protected override void CancelFsAiCom1Updates(uint fsObjectId)
@@ -684,7 +704,7 @@ namespace STB.SimConnectWrapper
             // GROUPID_IS_PRIORITY makes SimConnect read GROUP.PRIORITY as a priority value, not a
             // notification group id.
             _simconnect.TransmitClientEvent(SimConnect.SIMCONNECT_OBJECT_ID_USER,
-                                            SYSTEM_EVENTS.PAUSE_ON,
+                                            SYSTEM_EVENTS.PAUSE_FS,
                                             0,
                                             GROUP.PRIORITY,
                                             SIMCONNECT_EVENT_FLAG.GROUPID_IS_PRIORITY
@@ -697,7 +717,7 @@ namespace STB.SimConnectWrapper
                 TraceLog.Write(">< SimConnectWrapper.SendFsResume");
 
             _simconnect.TransmitClientEvent(SimConnect.SIMCONNECT_OBJECT_ID_USER,
-                                            SYSTEM_EVENTS.PAUSE_OFF,
+                                            SYSTEM_EVENTS.RESUME_FS,
                                             0,
                                             GROUP.PRIORITY,
                                             SIMCONNECT_EVENT_FLAG.GROUPID_IS_PRIORITY
@@ -914,7 +934,7 @@ namespace STB.SimConnectWrapper
                     String.Format("SetFsUserCoordinates(): SetDataOnSimObject(DATA_DEFINITIONS.COORDINATES, SIMCONNECT_OBJECT_ID_USER, SIMCONNECT_DATA_SET_FLAG.DEFAULT, data:{0})",
                                   coordinates));
 
-            _simconnect.SetDataOnSimObject(DATA_DEFINITIONS.WORLD_COORDINATES,
+            _simconnect.SetDataOnSimObject(DATA_DEFINITIONS.COORDINATES,
                                            SimConnect.SIMCONNECT_OBJECT_ID_USER,
                                            SIMCONNECT_DATA_SET_FLAG.DEFAULT,
                                            coordinates
@@ -929,7 +949,7 @@ namespace STB.SimConnectWrapper
                     String.Format("SetFsUserCoordsAltSpeed(): SetDataOnSimObject(DATA_DEFINITIONS.SIMPLE_AIRCRAFT_VECTOR, SIMCONNECT_OBJECT_ID_USER, SIMCONNECT_DATA_SET_FLAG.DEFAULT, data:{0})",
                                   data));
 
-            _simconnect.SetDataOnSimObject(DATA_DEFINITIONS.ALTITUDE_SPEED,
+            _simconnect.SetDataOnSimObject(DATA_DEFINITIONS.COORDINATES_ALTITUDE_SPEED,
                                            SimConnect.SIMCONNECT_OBJECT_ID_USER,
                                            SIMCONNECT_DATA_SET_FLAG.DEFAULT,
                                            data
@@ -945,7 +965,7 @@ namespace STB.SimConnectWrapper
             // A radius of 200000 meters around the user takes in nearly all AI aircraft. Each
             // aircraft is answered with its own entry number and total count.
             _simconnect.RequestDataOnSimObjectType(dataRequest, 
-                                                   DATA_DEFINITIONS.ALL_AIRCRAFT_FIXED_DATA, 
+                                                   DATA_DEFINITIONS.NEW_AI_VALIDATION, 
                                                    200000, 
                                                    SIMCONNECT_SIMOBJECT_TYPE.AIRCRAFT);
         }
@@ -972,10 +992,10 @@ namespace STB.SimConnectWrapper
                 // FSReservedKeyPressed. The final false keeps the key from reaching the
                 // simulator's own handling.
                 _simconnect.MapInputEventToClientEvent(
-                    GROUP.RESERVED_KEYS,
+                    GROUP.KEY_FORWARDING,
                         _liveSettings.fsPreviousKey, 
-                            RESERVED_KEY_EVENTS.FS_KEY_TEXT_PREVIOUS, 100,
-                                RESERVED_KEY_EVENTS.FS_KEY_TEXT_UP, 200, false
+                            RESERVED_KEY_EVENTS.PREVIOUS, 100,
+                                RESERVED_KEY_EVENTS.NOT_USED, 200, false
                                 );
 
                 mapped = true;
@@ -985,10 +1005,10 @@ namespace STB.SimConnectWrapper
             if (_liveSettings.fsNextKey != null && !_liveSettings.fsNextKey.Equals(""))
             {
                 _simconnect.MapInputEventToClientEvent(
-                        GROUP.RESERVED_KEYS, 
+                        GROUP.KEY_FORWARDING, 
                             _liveSettings.fsNextKey, 
-                                RESERVED_KEY_EVENTS.FS_KEY_TEXT_NEXT, 101, 
-                                    RESERVED_KEY_EVENTS.FS_KEY_TEXT_UP, 200, false
+                                RESERVED_KEY_EVENTS.NEXT, 101, 
+                                    RESERVED_KEY_EVENTS.NOT_USED, 200, false
                                     );
 
                 mapped = true;
@@ -997,10 +1017,10 @@ namespace STB.SimConnectWrapper
             if (_liveSettings.fsArrivalsKey != null && !_liveSettings.fsArrivalsKey.Equals(""))
             {
                 _simconnect.MapInputEventToClientEvent(
-                        GROUP.RESERVED_KEYS, 
+                        GROUP.KEY_FORWARDING, 
                             _liveSettings.fsArrivalsKey, 
-                                RESERVED_KEY_EVENTS.FS_KEY_ARRIVALS, 102, 
-                                    RESERVED_KEY_EVENTS.FS_KEY_TEXT_UP, 200, false
+                                RESERVED_KEY_EVENTS.ARRIVALS, 102, 
+                                    RESERVED_KEY_EVENTS.NOT_USED, 200, false
                                     );
 
                 mapped = true;
@@ -1009,10 +1029,10 @@ namespace STB.SimConnectWrapper
             if (_liveSettings.fsDeparturesKey != null && !_liveSettings.fsDeparturesKey.Equals(""))
             {
                 _simconnect.MapInputEventToClientEvent(
-                        GROUP.RESERVED_KEYS, 
+                        GROUP.KEY_FORWARDING, 
                             _liveSettings.fsDeparturesKey, 
-                                RESERVED_KEY_EVENTS.FS_KEY_DEPARTURES, 103, 
-                                    RESERVED_KEY_EVENTS.FS_KEY_TEXT_UP, 200, false
+                                RESERVED_KEY_EVENTS.DEPARTURES, 103, 
+                                    RESERVED_KEY_EVENTS.NOT_USED, 200, false
                                     );
 
                 mapped = true;
@@ -1021,7 +1041,7 @@ namespace STB.SimConnectWrapper
             // The input group is turned on only when at least one key was mapped.
             if (mapped)
             {
-                _simconnect.SetInputGroupState(GROUP.RESERVED_KEYS, (uint)SIMCONNECT_STATE.ON);
+                _simconnect.SetInputGroupState(GROUP.KEY_FORWARDING, (uint)SIMCONNECT_STATE.ON);
             }
 
         }
@@ -1035,45 +1055,45 @@ namespace STB.SimConnectWrapper
                 TraceLog.Write("> SimConnectWrapper.ConfigureSimConnect: aiCameraCommand is " + aiCameraCommand);
 
             // fetch sim  events 
-            _simconnect.OnRecvOpen += new LockheedMartin.Prepar3D.SimConnect.SimConnect.RecvOpenEventHandler(SimConnect_OnRecvOpen);
+            _simconnect.OnRecvOpen += new SimConnect.RecvOpenEventHandler(SimConnect_OnRecvOpen);
             // Handlers are attached before any request is sent, so no reply arrives with nobody
             // listening.
-            _simconnect.OnRecvQuit += new LockheedMartin.Prepar3D.SimConnect.SimConnect.RecvQuitEventHandler(SimConnect_OnRecvQuit);
-            _simconnect.OnRecvException += new LockheedMartin.Prepar3D.SimConnect.SimConnect.RecvExceptionEventHandler(SimConnect_OnRecvException);
-            _simconnect.OnRecvEvent += new LockheedMartin.Prepar3D.SimConnect.SimConnect.RecvEventEventHandler(SimConnect_OnRecvEvent);
-            _simconnect.OnRecvEventObjectAddremove += new LockheedMartin.Prepar3D.SimConnect.SimConnect.RecvEventObjectAddremoveEventHandler(SimConnect_OnRecvEventObjectAddRemove);
-            _simconnect.OnRecvSimobjectDataBytype += new LockheedMartin.Prepar3D.SimConnect.SimConnect.RecvSimobjectDataBytypeEventHandler(SimConnect_OnRecvSimobjectDataByType);
-            _simconnect.OnRecvSimobjectData += new LockheedMartin.Prepar3D.SimConnect.SimConnect.RecvSimobjectDataEventHandler(SimConnect_OnRecvSimobjectData);
-            _simconnect.OnRecvAssignedObjectId += new LockheedMartin.Prepar3D.SimConnect.SimConnect.RecvAssignedObjectIdEventHandler(SimConnect_OnRecvAssignedObjectID);
-            _simconnect.OnRecvSystemState += new LockheedMartin.Prepar3D.SimConnect.SimConnect.RecvSystemStateEventHandler(SimConnect_OnRecvSystemState);
+            _simconnect.OnRecvQuit += new SimConnect.RecvQuitEventHandler(SimConnect_OnRecvQuit);
+            _simconnect.OnRecvException += new SimConnect.RecvExceptionEventHandler(SimConnect_OnRecvException);
+            _simconnect.OnRecvEvent += new SimConnect.RecvEventEventHandler(SimConnect_OnRecvEvent);
+            _simconnect.OnRecvEventObjectAddremove += new SimConnect.RecvEventObjectAddremoveEventHandler(SimConnect_OnRecvEventObjectAddRemove);
+            _simconnect.OnRecvSimobjectDataBytype += new SimConnect.RecvSimobjectDataBytypeEventHandler(SimConnect_OnRecvSimobjectDataByType);
+            _simconnect.OnRecvSimobjectData += new SimConnect.RecvSimobjectDataEventHandler(SimConnect_OnRecvSimobjectData);
+            _simconnect.OnRecvAssignedObjectId += new SimConnect.RecvAssignedObjectIdEventHandler(SimConnect_OnRecvAssignedObjectID);
+            _simconnect.OnRecvSystemState += new SimConnect.RecvSystemStateEventHandler(SimConnect_OnRecvSystemState);
             
 
             //--------------------------------------------
             // Setup data structure definition 
 
             //User aircraft description
-            _simconnect.AddToDataDefinition(DATA_DEFINITIONS.USER_DESCRIPTION_FIRST, "ATC TYPE", null, SIMCONNECT_DATATYPE.STRING32, 1f, SimConnect.SIMCONNECT_UNUSED);
-            _simconnect.AddToDataDefinition(DATA_DEFINITIONS.USER_DESCRIPTION_FIRST, "ATC MODEL", null, SIMCONNECT_DATATYPE.STRING32, 1f, SimConnect.SIMCONNECT_UNUSED);
-            _simconnect.AddToDataDefinition(DATA_DEFINITIONS.USER_DESCRIPTION_FIRST, "TITLE", null, SIMCONNECT_DATATYPE.STRING64, 1f, SimConnect.SIMCONNECT_UNUSED);
-            _simconnect.AddToDataDefinition(DATA_DEFINITIONS.USER_DESCRIPTION_FIRST, "ATC ID", null, SIMCONNECT_DATATYPE.STRING32, 1f, SimConnect.SIMCONNECT_UNUSED);
-            _simconnect.AddToDataDefinition(DATA_DEFINITIONS.USER_DESCRIPTION_FIRST, "ATC AIRLINE", null, SIMCONNECT_DATATYPE.STRING64, 1f, SimConnect.SIMCONNECT_UNUSED);
-            _simconnect.AddToDataDefinition(DATA_DEFINITIONS.USER_DESCRIPTION_FIRST, "ATC FLIGHT NUMBER", null, SIMCONNECT_DATATYPE.STRING8, 1f, SimConnect.SIMCONNECT_UNUSED);
-            _simconnect.AddToDataDefinition(DATA_DEFINITIONS.USER_DESCRIPTION_FIRST, "AI TRAFFIC FROMAIRPORT", null, SIMCONNECT_DATATYPE.STRING8, 1f, SimConnect.SIMCONNECT_UNUSED);
-            _simconnect.AddToDataDefinition(DATA_DEFINITIONS.USER_DESCRIPTION_FIRST, "AI TRAFFIC TOAIRPORT", null, SIMCONNECT_DATATYPE.STRING8, 1f, SimConnect.SIMCONNECT_UNUSED);
+            _simconnect.AddToDataDefinition(DATA_DEFINITIONS.USER_AIRCRAFT_DESCRIPTION_UPDATE, "ATC TYPE", null, SIMCONNECT_DATATYPE.STRING32, 1f, SimConnect.SIMCONNECT_UNUSED);
+            _simconnect.AddToDataDefinition(DATA_DEFINITIONS.USER_AIRCRAFT_DESCRIPTION_UPDATE, "ATC MODEL", null, SIMCONNECT_DATATYPE.STRING32, 1f, SimConnect.SIMCONNECT_UNUSED);
+            _simconnect.AddToDataDefinition(DATA_DEFINITIONS.USER_AIRCRAFT_DESCRIPTION_UPDATE, "TITLE", null, SIMCONNECT_DATATYPE.STRING64, 1f, SimConnect.SIMCONNECT_UNUSED);
+            _simconnect.AddToDataDefinition(DATA_DEFINITIONS.USER_AIRCRAFT_DESCRIPTION_UPDATE, "ATC ID", null, SIMCONNECT_DATATYPE.STRING32, 1f, SimConnect.SIMCONNECT_UNUSED);
+            _simconnect.AddToDataDefinition(DATA_DEFINITIONS.USER_AIRCRAFT_DESCRIPTION_UPDATE, "ATC AIRLINE", null, SIMCONNECT_DATATYPE.STRING64, 1f, SimConnect.SIMCONNECT_UNUSED);
+            _simconnect.AddToDataDefinition(DATA_DEFINITIONS.USER_AIRCRAFT_DESCRIPTION_UPDATE, "ATC FLIGHT NUMBER", null, SIMCONNECT_DATATYPE.STRING8, 1f, SimConnect.SIMCONNECT_UNUSED);
+            _simconnect.AddToDataDefinition(DATA_DEFINITIONS.USER_AIRCRAFT_DESCRIPTION_UPDATE, "AI TRAFFIC FROMAIRPORT", null, SIMCONNECT_DATATYPE.STRING8, 1f, SimConnect.SIMCONNECT_UNUSED);
+            _simconnect.AddToDataDefinition(DATA_DEFINITIONS.USER_AIRCRAFT_DESCRIPTION_UPDATE, "AI TRAFFIC TOAIRPORT", null, SIMCONNECT_DATATYPE.STRING8, 1f, SimConnect.SIMCONNECT_UNUSED);
             // An epsilon of 1 means a change of more than 1 is needed before CHANGED sends an
             // update.
-            _simconnect.AddToDataDefinition(DATA_DEFINITIONS.USER_DESCRIPTION_FIRST, "ESTIMATED CRUISE SPEED", "Knots", SIMCONNECT_DATATYPE.INT32, 1f, SimConnect.SIMCONNECT_UNUSED);
-            _simconnect.AddToDataDefinition(DATA_DEFINITIONS.USER_DESCRIPTION_FIRST, "IS GEAR RETRACTABLE", "Bool", SIMCONNECT_DATATYPE.INT32, 1f, SimConnect.SIMCONNECT_UNUSED);
-            _simconnect.AddToDataDefinition(DATA_DEFINITIONS.USER_DESCRIPTION_FIRST, "FLAPS AVAILABLE", "Bool", SIMCONNECT_DATATYPE.INT32, 1f, SimConnect.SIMCONNECT_UNUSED);
+            _simconnect.AddToDataDefinition(DATA_DEFINITIONS.USER_AIRCRAFT_DESCRIPTION_UPDATE, "ESTIMATED CRUISE SPEED", "Knots", SIMCONNECT_DATATYPE.INT32, 1f, SimConnect.SIMCONNECT_UNUSED);
+            _simconnect.AddToDataDefinition(DATA_DEFINITIONS.USER_AIRCRAFT_DESCRIPTION_UPDATE, "IS GEAR RETRACTABLE", "Bool", SIMCONNECT_DATATYPE.INT32, 1f, SimConnect.SIMCONNECT_UNUSED);
+            _simconnect.AddToDataDefinition(DATA_DEFINITIONS.USER_AIRCRAFT_DESCRIPTION_UPDATE, "FLAPS AVAILABLE", "Bool", SIMCONNECT_DATATYPE.INT32, 1f, SimConnect.SIMCONNECT_UNUSED);
 
             ClientConfigFile config = ClientConfigFile.Instance;
 
             //Constant Flow
-            _simconnect.AddToDataDefinition(DATA_DEFINITIONS.USER_VECTOR_FIRST, "AIRSPEED INDICATED", "Knots", SIMCONNECT_DATATYPE.INT32, config.speedShortEpsilon, SimConnect.SIMCONNECT_UNUSED);
-            _simconnect.AddToDataDefinition(DATA_DEFINITIONS.USER_VECTOR_FIRST, "Plane Latitude", "degrees", SIMCONNECT_DATATYPE.FLOAT64, config.latitudeShortEpsilon, SimConnect.SIMCONNECT_UNUSED);
-            _simconnect.AddToDataDefinition(DATA_DEFINITIONS.USER_VECTOR_FIRST, "Plane Longitude", "degrees", SIMCONNECT_DATATYPE.FLOAT64, config.longitudeShortEpsilon, SimConnect.SIMCONNECT_UNUSED);
-            _simconnect.AddToDataDefinition(DATA_DEFINITIONS.USER_VECTOR_FIRST, "Plane Altitude", "feet", SIMCONNECT_DATATYPE.FLOAT64, config.altitudeShortEpsilon, SimConnect.SIMCONNECT_UNUSED);
-            _simconnect.AddToDataDefinition(DATA_DEFINITIONS.USER_VECTOR_FIRST, "Plane Heading Degrees True", "degrees", SIMCONNECT_DATATYPE.FLOAT64, config.headingShortEpsilon, SimConnect.SIMCONNECT_UNUSED);
+            _simconnect.AddToDataDefinition(DATA_DEFINITIONS.USER_AIRCRAFT_VECTOR_UPDATE, "AIRSPEED INDICATED", "Knots", SIMCONNECT_DATATYPE.INT32, config.speedShortEpsilon, SimConnect.SIMCONNECT_UNUSED);
+            _simconnect.AddToDataDefinition(DATA_DEFINITIONS.USER_AIRCRAFT_VECTOR_UPDATE, "Plane Latitude", "degrees", SIMCONNECT_DATATYPE.FLOAT64, config.latitudeShortEpsilon, SimConnect.SIMCONNECT_UNUSED);
+            _simconnect.AddToDataDefinition(DATA_DEFINITIONS.USER_AIRCRAFT_VECTOR_UPDATE, "Plane Longitude", "degrees", SIMCONNECT_DATATYPE.FLOAT64, config.longitudeShortEpsilon, SimConnect.SIMCONNECT_UNUSED);
+            _simconnect.AddToDataDefinition(DATA_DEFINITIONS.USER_AIRCRAFT_VECTOR_UPDATE, "Plane Altitude", "feet", SIMCONNECT_DATATYPE.FLOAT64, config.altitudeShortEpsilon, SimConnect.SIMCONNECT_UNUSED);
+            _simconnect.AddToDataDefinition(DATA_DEFINITIONS.USER_AIRCRAFT_VECTOR_UPDATE, "Plane Heading Degrees True", "degrees", SIMCONNECT_DATATYPE.FLOAT64, config.headingShortEpsilon, SimConnect.SIMCONNECT_UNUSED);
 
             _simconnect.AddToDataDefinition(DATA_DEFINITIONS.SIM_STATE, "IS SLEW ACTIVE", "bool", SIMCONNECT_DATATYPE.INT32, 0.1f, SimConnect.SIMCONNECT_UNUSED);
 
@@ -1082,19 +1102,19 @@ namespace STB.SimConnectWrapper
             _simconnect.AddToDataDefinition(DATA_DEFINITIONS.USER_SCHEDULE_TIME, "LOCAL DAY OF WEEK", "number", SIMCONNECT_DATATYPE.INT32, 0f, SimConnect.SIMCONNECT_UNUSED);
             _simconnect.AddToDataDefinition(DATA_DEFINITIONS.USER_SCHEDULE_TIME, "TIME ZONE OFFSET", "minutes", SIMCONNECT_DATATYPE.INT32, 0.1f, SimConnect.SIMCONNECT_UNUSED);
 
-            _simconnect.AddToDataDefinition(DATA_DEFINITIONS.USER_FS_STATE_FIRST, "Sim On Ground", "bool", SIMCONNECT_DATATYPE.INT32, 0f, SimConnect.SIMCONNECT_UNUSED);
-            _simconnect.AddToDataDefinition(DATA_DEFINITIONS.USER_FS_STATE_FIRST, "Pushback State", "Number", SIMCONNECT_DATATYPE.INT32, 0f, SimConnect.SIMCONNECT_UNUSED);
-            _simconnect.AddToDataDefinition(DATA_DEFINITIONS.USER_FS_STATE_FIRST, "Exit Open:0", "Number", SIMCONNECT_DATATYPE.INT32, 0f, SimConnect.SIMCONNECT_UNUSED);
-            _simconnect.AddToDataDefinition(DATA_DEFINITIONS.USER_FS_STATE_FIRST, "Light Landing", "bool", SIMCONNECT_DATATYPE.INT32, 0f, SimConnect.SIMCONNECT_UNUSED);
-            _simconnect.AddToDataDefinition(DATA_DEFINITIONS.USER_FS_STATE_FIRST, "Brake Parking Indicator", "bool", SIMCONNECT_DATATYPE.INT32, 0f, SimConnect.SIMCONNECT_UNUSED);
-            _simconnect.AddToDataDefinition(DATA_DEFINITIONS.USER_FS_STATE_FIRST, "General Eng Combustion:1", "bool", SIMCONNECT_DATATYPE.INT32, 0f, SimConnect.SIMCONNECT_UNUSED);
-            _simconnect.AddToDataDefinition(DATA_DEFINITIONS.USER_FS_STATE_FIRST, "General Eng Combustion:2", "bool", SIMCONNECT_DATATYPE.INT32, 0f, SimConnect.SIMCONNECT_UNUSED);
-            _simconnect.AddToDataDefinition(DATA_DEFINITIONS.USER_FS_STATE_FIRST, "General Eng Combustion:3", "bool", SIMCONNECT_DATATYPE.INT32, 0f, SimConnect.SIMCONNECT_UNUSED);
-            _simconnect.AddToDataDefinition(DATA_DEFINITIONS.USER_FS_STATE_FIRST, "General Eng Combustion:4", "bool", SIMCONNECT_DATATYPE.INT32, 0f, SimConnect.SIMCONNECT_UNUSED);
-            _simconnect.AddToDataDefinition(DATA_DEFINITIONS.USER_FS_STATE_FIRST, "Circuit Avionics On", "bool", SIMCONNECT_DATATYPE.INT32, 0f, SimConnect.SIMCONNECT_UNUSED);
-            _simconnect.AddToDataDefinition(DATA_DEFINITIONS.USER_FS_STATE_FIRST, "Gear Handle Position", "bool", SIMCONNECT_DATATYPE.INT32, 0f, SimConnect.SIMCONNECT_UNUSED);
-            _simconnect.AddToDataDefinition(DATA_DEFINITIONS.USER_FS_STATE_FIRST, "Flaps Handle Index", "Number", SIMCONNECT_DATATYPE.INT32, 0f, SimConnect.SIMCONNECT_UNUSED);
-            _simconnect.AddToDataDefinition(DATA_DEFINITIONS.USER_FS_STATE_FIRST, "CABIN SEATBELTS ALERT SWITCH", "bool", SIMCONNECT_DATATYPE.INT32, 0f, SimConnect.SIMCONNECT_UNUSED);
+            _simconnect.AddToDataDefinition(DATA_DEFINITIONS.USER_FS_STATE_UPDATE, "Sim On Ground", "bool", SIMCONNECT_DATATYPE.INT32, 0f, SimConnect.SIMCONNECT_UNUSED);
+            _simconnect.AddToDataDefinition(DATA_DEFINITIONS.USER_FS_STATE_UPDATE, "Pushback State", "Number", SIMCONNECT_DATATYPE.INT32, 0f, SimConnect.SIMCONNECT_UNUSED);
+            _simconnect.AddToDataDefinition(DATA_DEFINITIONS.USER_FS_STATE_UPDATE, "Exit Open:0", "Number", SIMCONNECT_DATATYPE.INT32, 0f, SimConnect.SIMCONNECT_UNUSED);
+            _simconnect.AddToDataDefinition(DATA_DEFINITIONS.USER_FS_STATE_UPDATE, "Light Landing", "bool", SIMCONNECT_DATATYPE.INT32, 0f, SimConnect.SIMCONNECT_UNUSED);
+            _simconnect.AddToDataDefinition(DATA_DEFINITIONS.USER_FS_STATE_UPDATE, "Brake Parking Indicator", "bool", SIMCONNECT_DATATYPE.INT32, 0f, SimConnect.SIMCONNECT_UNUSED);
+            _simconnect.AddToDataDefinition(DATA_DEFINITIONS.USER_FS_STATE_UPDATE, "General Eng Combustion:1", "bool", SIMCONNECT_DATATYPE.INT32, 0f, SimConnect.SIMCONNECT_UNUSED);
+            _simconnect.AddToDataDefinition(DATA_DEFINITIONS.USER_FS_STATE_UPDATE, "General Eng Combustion:2", "bool", SIMCONNECT_DATATYPE.INT32, 0f, SimConnect.SIMCONNECT_UNUSED);
+            _simconnect.AddToDataDefinition(DATA_DEFINITIONS.USER_FS_STATE_UPDATE, "General Eng Combustion:3", "bool", SIMCONNECT_DATATYPE.INT32, 0f, SimConnect.SIMCONNECT_UNUSED);
+            _simconnect.AddToDataDefinition(DATA_DEFINITIONS.USER_FS_STATE_UPDATE, "General Eng Combustion:4", "bool", SIMCONNECT_DATATYPE.INT32, 0f, SimConnect.SIMCONNECT_UNUSED);
+            _simconnect.AddToDataDefinition(DATA_DEFINITIONS.USER_FS_STATE_UPDATE, "Circuit Avionics On", "bool", SIMCONNECT_DATATYPE.INT32, 0f, SimConnect.SIMCONNECT_UNUSED);
+            _simconnect.AddToDataDefinition(DATA_DEFINITIONS.USER_FS_STATE_UPDATE, "Gear Handle Position", "bool", SIMCONNECT_DATATYPE.INT32, 0f, SimConnect.SIMCONNECT_UNUSED);
+            _simconnect.AddToDataDefinition(DATA_DEFINITIONS.USER_FS_STATE_UPDATE, "Flaps Handle Index", "Number", SIMCONNECT_DATATYPE.INT32, 0f, SimConnect.SIMCONNECT_UNUSED);
+            _simconnect.AddToDataDefinition(DATA_DEFINITIONS.USER_FS_STATE_UPDATE, "CABIN SEATBELTS ALERT SWITCH", "bool", SIMCONNECT_DATATYPE.INT32, 0f, SimConnect.SIMCONNECT_UNUSED);
 
             //AI fixed data
             _simconnect.AddToDataDefinition(DATA_DEFINITIONS.AI_FIXED_DATA_GROUP, "AI TRAFFIC FROMAIRPORT", null, SIMCONNECT_DATATYPE.STRING8, 0f, SimConnect.SIMCONNECT_UNUSED);
@@ -1120,15 +1140,15 @@ namespace STB.SimConnectWrapper
             _simconnect.AddToDataDefinition(DATA_DEFINITIONS.AI_FIXED_DATA_GROUP, "AI TRAFFIC CURRENT AIRPORT", null, SIMCONNECT_DATATYPE.STRING8, 0f, SimConnect.SIMCONNECT_UNUSED);
             _simconnect.AddToDataDefinition(DATA_DEFINITIONS.AI_FIXED_DATA_GROUP, "TIME ZONE OFFSET", "minutes", SIMCONNECT_DATATYPE.INT32, 0.1f, SimConnect.SIMCONNECT_UNUSED);
 
-            _simconnect.AddToDataDefinition(DATA_DEFINITIONS.AI_EVENT_DATA_GROUP, "AI TRAFFIC STATE", null, SIMCONNECT_DATATYPE.STRING32, 0f, SimConnect.SIMCONNECT_UNUSED);
-            _simconnect.AddToDataDefinition(DATA_DEFINITIONS.AI_EVENT_DATA_GROUP, "AIRSPEED INDICATED", "Knots", SIMCONNECT_DATATYPE.INT32, config.speedShortEpsilon, SimConnect.SIMCONNECT_UNUSED);
-            _simconnect.AddToDataDefinition(DATA_DEFINITIONS.AI_EVENT_DATA_GROUP, "Plane Latitude", "degrees", SIMCONNECT_DATATYPE.FLOAT64, config.latitudeShortEpsilon, SimConnect.SIMCONNECT_UNUSED);
-            _simconnect.AddToDataDefinition(DATA_DEFINITIONS.AI_EVENT_DATA_GROUP, "Plane Longitude", "degrees", SIMCONNECT_DATATYPE.FLOAT64, config.longitudeShortEpsilon, SimConnect.SIMCONNECT_UNUSED);
+            _simconnect.AddToDataDefinition(DATA_DEFINITIONS.AI_EVENT_DATA_GROUP_SHORT, "AI TRAFFIC STATE", null, SIMCONNECT_DATATYPE.STRING32, 0f, SimConnect.SIMCONNECT_UNUSED);
+            _simconnect.AddToDataDefinition(DATA_DEFINITIONS.AI_EVENT_DATA_GROUP_SHORT, "AIRSPEED INDICATED", "Knots", SIMCONNECT_DATATYPE.INT32, config.speedShortEpsilon, SimConnect.SIMCONNECT_UNUSED);
+            _simconnect.AddToDataDefinition(DATA_DEFINITIONS.AI_EVENT_DATA_GROUP_SHORT, "Plane Latitude", "degrees", SIMCONNECT_DATATYPE.FLOAT64, config.latitudeShortEpsilon, SimConnect.SIMCONNECT_UNUSED);
+            _simconnect.AddToDataDefinition(DATA_DEFINITIONS.AI_EVENT_DATA_GROUP_SHORT, "Plane Longitude", "degrees", SIMCONNECT_DATATYPE.FLOAT64, config.longitudeShortEpsilon, SimConnect.SIMCONNECT_UNUSED);
             // Altitude and heading come in as INT32 here, while USER_VECTOR_FIRST reads them as
             // FLOAT64. Each must match its own struct.
-            _simconnect.AddToDataDefinition(DATA_DEFINITIONS.AI_EVENT_DATA_GROUP, "Plane Altitude", "feet", SIMCONNECT_DATATYPE.INT32, config.altitudeShortEpsilon, SimConnect.SIMCONNECT_UNUSED);
-            _simconnect.AddToDataDefinition(DATA_DEFINITIONS.AI_EVENT_DATA_GROUP, "Plane Heading Degrees True", "degrees", SIMCONNECT_DATATYPE.INT32, config.headingShortEpsilon, SimConnect.SIMCONNECT_UNUSED);
-            _simconnect.AddToDataDefinition(DATA_DEFINITIONS.AI_EVENT_DATA_GROUP, "COM ACTIVE FREQUENCY:1", "Frequency BCD16", SIMCONNECT_DATATYPE.INT32, 1f, SimConnect.SIMCONNECT_UNUSED);
+            _simconnect.AddToDataDefinition(DATA_DEFINITIONS.AI_EVENT_DATA_GROUP_SHORT, "Plane Altitude", "feet", SIMCONNECT_DATATYPE.INT32, config.altitudeShortEpsilon, SimConnect.SIMCONNECT_UNUSED);
+            _simconnect.AddToDataDefinition(DATA_DEFINITIONS.AI_EVENT_DATA_GROUP_SHORT, "Plane Heading Degrees True", "degrees", SIMCONNECT_DATATYPE.INT32, config.headingShortEpsilon, SimConnect.SIMCONNECT_UNUSED);
+            _simconnect.AddToDataDefinition(DATA_DEFINITIONS.AI_EVENT_DATA_GROUP_SHORT, "COM ACTIVE FREQUENCY:1", "Frequency BCD16", SIMCONNECT_DATATYPE.INT32, 1f, SimConnect.SIMCONNECT_UNUSED);
 
             // NOW_TIME and USER_TIME_ZONE are defined here, before the struct registrations and
             // requests below use them.
@@ -1151,21 +1171,21 @@ namespace STB.SimConnectWrapper
             _simconnect.AddToDataDefinition(DATA_DEFINITIONS.COMPLEX_AIRCRAFT_VECTOR, "Plane Pitch Degrees", "degrees", SIMCONNECT_DATATYPE.INT32, 0f, SimConnect.SIMCONNECT_UNUSED);
             _simconnect.AddToDataDefinition(DATA_DEFINITIONS.COMPLEX_AIRCRAFT_VECTOR, "Plane Bank Degrees", "degrees", SIMCONNECT_DATATYPE.INT32, 0f, SimConnect.SIMCONNECT_UNUSED);
 
-            _simconnect.AddToDataDefinition(DATA_DEFINITIONS.ALTITUDE_SPEED, "Plane Latitude", "degrees", SIMCONNECT_DATATYPE.FLOAT64, 0f, SimConnect.SIMCONNECT_UNUSED);
-            _simconnect.AddToDataDefinition(DATA_DEFINITIONS.ALTITUDE_SPEED, "Plane Longitude", "degrees", SIMCONNECT_DATATYPE.FLOAT64, 0f, SimConnect.SIMCONNECT_UNUSED);
-            _simconnect.AddToDataDefinition(DATA_DEFINITIONS.ALTITUDE_SPEED, "Plane Altitude", "feet", SIMCONNECT_DATATYPE.INT32, 0f, SimConnect.SIMCONNECT_UNUSED);
-            _simconnect.AddToDataDefinition(DATA_DEFINITIONS.ALTITUDE_SPEED, "AIRSPEED TRUE", "Knots", SIMCONNECT_DATATYPE.INT32, 0f, SimConnect.SIMCONNECT_UNUSED);
+            _simconnect.AddToDataDefinition(DATA_DEFINITIONS.COORDINATES_ALTITUDE_SPEED, "Plane Latitude", "degrees", SIMCONNECT_DATATYPE.FLOAT64, 0f, SimConnect.SIMCONNECT_UNUSED);
+            _simconnect.AddToDataDefinition(DATA_DEFINITIONS.COORDINATES_ALTITUDE_SPEED, "Plane Longitude", "degrees", SIMCONNECT_DATATYPE.FLOAT64, 0f, SimConnect.SIMCONNECT_UNUSED);
+            _simconnect.AddToDataDefinition(DATA_DEFINITIONS.COORDINATES_ALTITUDE_SPEED, "Plane Altitude", "feet", SIMCONNECT_DATATYPE.INT32, 0f, SimConnect.SIMCONNECT_UNUSED);
+            _simconnect.AddToDataDefinition(DATA_DEFINITIONS.COORDINATES_ALTITUDE_SPEED, "AIRSPEED TRUE", "Knots", SIMCONNECT_DATATYPE.INT32, 0f, SimConnect.SIMCONNECT_UNUSED);
 
-            _simconnect.AddToDataDefinition(DATA_DEFINITIONS.WORLD_COORDINATES_HEADING, "Plane Latitude", "degrees", SIMCONNECT_DATATYPE.FLOAT64, 0f, SimConnect.SIMCONNECT_UNUSED);
-            _simconnect.AddToDataDefinition(DATA_DEFINITIONS.WORLD_COORDINATES_HEADING, "Plane Longitude", "degrees", SIMCONNECT_DATATYPE.FLOAT64, 0f, SimConnect.SIMCONNECT_UNUSED);
-            _simconnect.AddToDataDefinition(DATA_DEFINITIONS.WORLD_COORDINATES_HEADING, "Plane Heading Degrees True", "degrees", SIMCONNECT_DATATYPE.INT32, 0f, SimConnect.SIMCONNECT_UNUSED);
+            _simconnect.AddToDataDefinition(DATA_DEFINITIONS.COORDINATES_HEADING, "Plane Latitude", "degrees", SIMCONNECT_DATATYPE.FLOAT64, 0f, SimConnect.SIMCONNECT_UNUSED);
+            _simconnect.AddToDataDefinition(DATA_DEFINITIONS.COORDINATES_HEADING, "Plane Longitude", "degrees", SIMCONNECT_DATATYPE.FLOAT64, 0f, SimConnect.SIMCONNECT_UNUSED);
+            _simconnect.AddToDataDefinition(DATA_DEFINITIONS.COORDINATES_HEADING, "Plane Heading Degrees True", "degrees", SIMCONNECT_DATATYPE.INT32, 0f, SimConnect.SIMCONNECT_UNUSED);
 
             // A 0.01 degree epsilon: CHANGED requests on this definition fire only after a move of
             // more than 0.01 degrees.
-            _simconnect.AddToDataDefinition(DATA_DEFINITIONS.WORLD_COORDINATES, "Plane Latitude", "degrees", SIMCONNECT_DATATYPE.FLOAT64, 0.01f, SimConnect.SIMCONNECT_UNUSED);
-            _simconnect.AddToDataDefinition(DATA_DEFINITIONS.WORLD_COORDINATES, "Plane Longitude", "degrees", SIMCONNECT_DATATYPE.FLOAT64, 0.01f, SimConnect.SIMCONNECT_UNUSED);
+            _simconnect.AddToDataDefinition(DATA_DEFINITIONS.COORDINATES, "Plane Latitude", "degrees", SIMCONNECT_DATATYPE.FLOAT64, 0.01f, SimConnect.SIMCONNECT_UNUSED);
+            _simconnect.AddToDataDefinition(DATA_DEFINITIONS.COORDINATES, "Plane Longitude", "degrees", SIMCONNECT_DATATYPE.FLOAT64, 0.01f, SimConnect.SIMCONNECT_UNUSED);
 
-            _simconnect.AddToDataDefinition(DATA_DEFINITIONS.ALL_AIRCRAFT_FIXED_DATA, "CATEGORY", null, SIMCONNECT_DATATYPE.STRING32, 0f, SimConnect.SIMCONNECT_UNUSED);
+            _simconnect.AddToDataDefinition(DATA_DEFINITIONS.NEW_AI_VALIDATION, "CATEGORY", null, SIMCONNECT_DATATYPE.STRING32, 0f, SimConnect.SIMCONNECT_UNUSED);
 
             _simconnect.AddToDataDefinition(DATA_DEFINITIONS.FLIGHT_NUMBER, "ATC FLIGHT NUMBER", null, SIMCONNECT_DATATYPE.STRING8, 0f, SimConnect.SIMCONNECT_UNUSED);
 
@@ -1182,23 +1202,23 @@ namespace STB.SimConnectWrapper
 
             _simconnect.AddToDataDefinition(DATA_DEFINITIONS.COM1_ACTIVE_FREQUENCY_DYNAMIC, "COM ACTIVE FREQUENCY:1", "Frequency BCD16", SIMCONNECT_DATATYPE.INT32, 1f, SimConnect.SIMCONNECT_UNUSED);
 
-            _simconnect.AddToDataDefinition(DATA_DEFINITIONS.STRING32_WRAPPER, "AI TRAFFIC ASSIGNED PARKING", null, SIMCONNECT_DATATYPE.STRING32, 0f, SimConnect.SIMCONNECT_UNUSED);
-            _simconnect.AddToDataDefinition(DATA_DEFINITIONS.STRING8_WRAPPER, "AI TRAFFIC ASSIGNED RUNWAY", null, SIMCONNECT_DATATYPE.STRING8, 0f, SimConnect.SIMCONNECT_UNUSED);
+            _simconnect.AddToDataDefinition(DATA_DEFINITIONS.PARKING, "AI TRAFFIC ASSIGNED PARKING", null, SIMCONNECT_DATATYPE.STRING32, 0f, SimConnect.SIMCONNECT_UNUSED);
+            _simconnect.AddToDataDefinition(DATA_DEFINITIONS.RUNWAY, "AI TRAFFIC ASSIGNED RUNWAY", null, SIMCONNECT_DATATYPE.STRING8, 0f, SimConnect.SIMCONNECT_UNUSED);
 
             //struct as I use <DATA_DEFINITIONS, Type> map
             _simconnect.RegisterDataDefineStruct<AI_FIXED_DATA_GROUP>(DATA_DEFINITIONS.AI_FIXED_DATA_GROUP);
-            _simconnect.RegisterDataDefineStruct<AI_EVENT_DATA_GROUP>(DATA_DEFINITIONS.AI_EVENT_DATA_GROUP);
-            _simconnect.RegisterDataDefineStruct<UserAircraft.DESCRIPTION>(DATA_DEFINITIONS.USER_DESCRIPTION_FIRST);
+            _simconnect.RegisterDataDefineStruct<AI_EVENT_DATA_GROUP>(DATA_DEFINITIONS.AI_EVENT_DATA_GROUP_SHORT);
+            _simconnect.RegisterDataDefineStruct<UserAircraft.DESCRIPTION>(DATA_DEFINITIONS.USER_AIRCRAFT_DESCRIPTION_UPDATE);
 
-            _simconnect.RegisterDataDefineStruct<SIMPLE_VECTOR>(DATA_DEFINITIONS.USER_VECTOR_FIRST);
+            _simconnect.RegisterDataDefineStruct<SIMPLE_VECTOR>(DATA_DEFINITIONS.USER_AIRCRAFT_VECTOR_UPDATE);
             _simconnect.RegisterDataDefineStruct<FsTime.SIM_TIME>(DATA_DEFINITIONS.NOW_TIME);
             _simconnect.RegisterDataDefineStruct<SIMPLE_VECTOR>(DATA_DEFINITIONS.SIMPLE_AIRCRAFT_VECTOR);
             _simconnect.RegisterDataDefineStruct<COMPLEX_VECTOR>(DATA_DEFINITIONS.COMPLEX_AIRCRAFT_VECTOR);
-            _simconnect.RegisterDataDefineStruct<WORLD_COORDINATES>(DATA_DEFINITIONS.WORLD_COORDINATES);
-            _simconnect.RegisterDataDefineStruct<WORLD_COORDINATES_HEADING>(DATA_DEFINITIONS.WORLD_COORDINATES_HEADING);
-            _simconnect.RegisterDataDefineStruct<WORLD_COORDINATES_ALTITUDE_SPEED>(DATA_DEFINITIONS.ALTITUDE_SPEED);
+            _simconnect.RegisterDataDefineStruct<WORLD_COORDINATES>(DATA_DEFINITIONS.COORDINATES);
+            _simconnect.RegisterDataDefineStruct<WORLD_COORDINATES_HEADING>(DATA_DEFINITIONS.COORDINATES_HEADING);
+            _simconnect.RegisterDataDefineStruct<WORLD_COORDINATES_ALTITUDE_SPEED>(DATA_DEFINITIONS.COORDINATES_ALTITUDE_SPEED);
 
-            _simconnect.RegisterDataDefineStruct<NEW_AI_VALIDATION>(DATA_DEFINITIONS.ALL_AIRCRAFT_FIXED_DATA);
+            _simconnect.RegisterDataDefineStruct<NEW_AI_VALIDATION>(DATA_DEFINITIONS.NEW_AI_VALIDATION);
             _simconnect.RegisterDataDefineStruct<FLIGHT_NUMBER>(DATA_DEFINITIONS.FLIGHT_NUMBER);
             _simconnect.RegisterDataDefineStruct<ATC_HANDLE>(DATA_DEFINITIONS.ATC_HANDLE);
 
@@ -1208,8 +1228,8 @@ namespace STB.SimConnectWrapper
             _simconnect.RegisterDataDefineStruct<INTEGER_WRAPPER>(DATA_DEFINITIONS.COM1_ACTIVE_FREQUENCY_STATIC);
             _simconnect.RegisterDataDefineStruct<INTEGER_WRAPPER>(DATA_DEFINITIONS.COM1_ACTIVE_FREQUENCY_DYNAMIC);
 
-            _simconnect.RegisterDataDefineStruct<STRING8_WRAPPER>(DATA_DEFINITIONS.STRING8_WRAPPER);
-            _simconnect.RegisterDataDefineStruct<STRING32_WRAPPER>(DATA_DEFINITIONS.STRING32_WRAPPER);
+            _simconnect.RegisterDataDefineStruct<STRING8_WRAPPER>(DATA_DEFINITIONS.RUNWAY);
+            _simconnect.RegisterDataDefineStruct<STRING32_WRAPPER>(DATA_DEFINITIONS.PARKING);
 
             // The struct used for FLIGHT_NUMBER replies is STRING8_WRAPPER, the type
             // SetFsAiFlightNumber sends and the FLIGHT_NUMBER branch casts to.
@@ -1217,65 +1237,65 @@ namespace STB.SimConnectWrapper
 
             _simconnect.RegisterDataDefineStruct<INTEGER_WRAPPER>(DATA_DEFINITIONS.SIM_STATE);
 
-            _simconnect.RegisterDataDefineStruct<UserAircraft.FS_STATE>(DATA_DEFINITIONS.USER_FS_STATE_FIRST);
+            _simconnect.RegisterDataDefineStruct<UserAircraft.FS_STATE>(DATA_DEFINITIONS.USER_FS_STATE_UPDATE);
             _simconnect.RegisterDataDefineStruct<UserAircraft.SCHEDULE_TIME>(DATA_DEFINITIONS.USER_SCHEDULE_TIME);
 
-            _simconnect.MapClientEventToSimEvent(SYSTEM_EVENTS.NEXT_SUB_VIEW, "NEXT_SUB_VIEW");
-            _simconnect.MapClientEventToSimEvent(SYSTEM_EVENTS.PREVIOUS_SUB_VIEW, "PREV_SUB_VIEW");
+            _simconnect.MapClientEventToSimEvent(SYSTEM_EVENTS.NEXT_CYCLE_VIEW, "NEXT_SUB_VIEW");
+            _simconnect.MapClientEventToSimEvent(SYSTEM_EVENTS.PREVIOUS_CYCLE_VIEW, "PREV_SUB_VIEW");
 
-            _simconnect.MapClientEventToSimEvent(SYSTEM_EVENTS.PAUSE_ON, "PAUSE_ON");
-            _simconnect.MapClientEventToSimEvent(SYSTEM_EVENTS.PAUSE_OFF, "PAUSE_OFF");
+            _simconnect.MapClientEventToSimEvent(SYSTEM_EVENTS.PAUSE_FS, "PAUSE_ON");
+            _simconnect.MapClientEventToSimEvent(SYSTEM_EVENTS.RESUME_FS, "PAUSE_OFF");
             _simconnect.MapClientEventToSimEvent(SYSTEM_EVENTS.SLEW_ON, "SLEW_ON");
             _simconnect.MapClientEventToSimEvent(SYSTEM_EVENTS.SLEW_OFF, "SLEW_OFF");
             _simconnect.MapClientEventToSimEvent(SYSTEM_EVENTS.FREEZE_ALTITUDE, "FREEZE_ALTITUDE_SET");
             _simconnect.MapClientEventToSimEvent(SYSTEM_EVENTS.FREEZE_ATTITUDE, "FREEZE_ATTITUDE_SET");
-            _simconnect.MapClientEventToSimEvent(SYSTEM_EVENTS.FREEZE_LAT_LONG, "FREEZE_LATITUDE_LONGITUDE_SET");
+            _simconnect.MapClientEventToSimEvent(SYSTEM_EVENTS.FREEZE_COORDINATES, "FREEZE_LATITUDE_LONGITUDE_SET");
 
             // Optional simulator command used to view AI aircraft
             if (aiCameraCommand != null)
-                _simconnect.MapClientEventToSimEvent(SYSTEM_EVENTS.AI_CAMERA, aiCameraCommand);
+                _simconnect.MapClientEventToSimEvent(SYSTEM_EVENTS.ACTIVATE_AI_CAMERA, aiCameraCommand);
 
-            _simconnect.MapClientEventToSimEvent(SYSTEM_EVENTS.VIEW_CAMERA_SELECT_1, "VIEW_CAMERA_SELECT_1");
+            _simconnect.MapClientEventToSimEvent(SYSTEM_EVENTS.ACTIVATE_COCKPIT_CAMERA, "VIEW_CAMERA_SELECT_1");
 
-            _simconnect.SubscribeToSystemEvent(SYSTEM_EVENTS.NEW_AI_OBJECT, "ObjectAdded");
-            _simconnect.SubscribeToSystemEvent(SYSTEM_EVENTS.OBJECT_REMOVED, "ObjectRemoved");
+            _simconnect.SubscribeToSystemEvent(SYSTEM_EVENTS.AI_ADDED, "ObjectAdded");
+            _simconnect.SubscribeToSystemEvent(SYSTEM_EVENTS.AI_REMOVED, "ObjectRemoved");
 
-            _simconnect.SubscribeToSystemEvent(SYSTEM_EVENTS.SIM_START, "SimStart");
-            _simconnect.SubscribeToSystemEvent(SYSTEM_EVENTS.SIM_STOP, "SimStop");
+            _simconnect.SubscribeToSystemEvent(SYSTEM_EVENTS.FS_STARTED, "SimStart");
+            _simconnect.SubscribeToSystemEvent(SYSTEM_EVENTS.FS_STOPPED, "SimStop");
 
-            _simconnect.MapClientEventToSimEvent(SYSTEM_EVENTS.COM_RADIO_SET, "COM_RADIO_SET");
+            _simconnect.MapClientEventToSimEvent(SYSTEM_EVENTS.SET_COM_RADIO, "COM_RADIO_SET");
 
             _simconnect.SubscribeToSystemEvent(SYSTEM_EVENTS.POSITION_CHANGED, "PositionChanged");
-            _simconnect.SubscribeToSystemEvent(SYSTEM_EVENTS.VIEW, "View");
+            _simconnect.SubscribeToSystemEvent(SYSTEM_EVENTS.VIEW_CHANGED, "View");
 
             _simconnect.MapClientEventToSimEvent(SYSTEM_EVENTS.TOGGLE_JETWAY, "TOGGLE_JETWAY");
 
-            _simconnect.SubscribeToSystemEvent(SYSTEM_EVENTS.SIM_PAUSE, "Pause");
+            _simconnect.SubscribeToSystemEvent(SYSTEM_EVENTS.PAUSE_CHANGED, "Pause");
 
             // These client events are named and shared with other add-ons listening on the same
             // names. The strings must match exactly on both sides.
-            _simconnect.MapClientEventToSimEvent(SYSTEM_EVENTS.ATCS_SHADOW_ON, "STB.ShadowAIOn");
-            _simconnect.MapClientEventToSimEvent(SYSTEM_EVENTS.ATCS_SHADOW_OFF, "STB.ShadowAIOff");
+            _simconnect.MapClientEventToSimEvent(SYSTEM_EVENTS.SHADOW_AI_ON, "STB.ShadowAIOn");
+            _simconnect.MapClientEventToSimEvent(SYSTEM_EVENTS.SHADOW_AI_OFF, "STB.ShadowAIOff");
 
-            _simconnect.MapClientEventToSimEvent(SYSTEM_EVENTS.IS_SERVER_AVAILABLE, "STB.IsServerAvailable");
-            _simconnect.MapClientEventToSimEvent(SYSTEM_EVENTS.STB_SERVER_AVAILABLE, "STB.ServerOnline");
+            _simconnect.MapClientEventToSimEvent(SYSTEM_EVENTS.IS_STB_SERVER_AVAILABLE, "STB.IsServerAvailable");
+            _simconnect.MapClientEventToSimEvent(SYSTEM_EVENTS.STB_SERVER_ONLINE, "STB.ServerOnline");
 
-            _simconnect.MapClientEventToSimEvent(SYSTEM_EVENTS.NEW_AI_CREATED_BY_STB, "STB.NewAiCreatedByStbDs");
+            _simconnect.MapClientEventToSimEvent(SYSTEM_EVENTS.NEW_AI_CREATED_BY_STB_DS, "STB.NewAiCreatedByStbDs");
 
-            _simconnect.MapClientEventToSimEvent(SYSTEM_EVENTS.DELETE_AI, "STB.DeleteAI");
+            _simconnect.MapClientEventToSimEvent(SYSTEM_EVENTS.STB_SERVER_DELETE_AI, "STB.DeleteAI");
 
             _simconnect.MapClientEventToSimEvent(SYSTEM_EVENTS.IS_AIROUND_AVAILABLE, "STB.IsAIRoundAvailable");
-            _simconnect.MapClientEventToSimEvent(SYSTEM_EVENTS.AIROUND_AVAILABLE, "STB.AIRoundIsAvailable");
+            _simconnect.MapClientEventToSimEvent(SYSTEM_EVENTS.AIROUND_IS_AVAILABLE, "STB.AIRoundIsAvailable");
 
-            _simconnect.MapClientEventToSimEvent(SYSTEM_EVENTS.AIROUND_AI_VIEW_NONE, "STB.AIROUND_AI_VIEW_NONE");
-            _simconnect.MapClientEventToSimEvent(SYSTEM_EVENTS.AIROUND_AI_VIEW_FORWARD, "STB.AIROUND_AI_VIEW_FORWARD");
-            _simconnect.MapClientEventToSimEvent(SYSTEM_EVENTS.AIROUND_AI_VIEW_L_SPOT, "STB.AIROUND_AI_VIEW_L_SPOT");
-            _simconnect.MapClientEventToSimEvent(SYSTEM_EVENTS.AIROUND_AI_VIEW_FLY_BY, "STB.AIROUND_AI_VIEW_FLY_BY");
-            _simconnect.MapClientEventToSimEvent(SYSTEM_EVENTS.AIROUND_AI_VIEW_TOP_DOWN, "STB.AIROUND_AI_VIEW_TOP_DOWN");
-            _simconnect.MapClientEventToSimEvent(SYSTEM_EVENTS.AIROUND_AI_VIEW_LANDING, "STB.AIROUND_AI_VIEW_LANDING");
-            _simconnect.MapClientEventToSimEvent(SYSTEM_EVENTS.AIROUND_AI_VIEW_ON_GRND_FOLLOW, "STB.AIROUND_AI_VIEW_ON_GRND_FOLLOW");
-            _simconnect.MapClientEventToSimEvent(SYSTEM_EVENTS.AIROUND_AI_VIEW_TAKE_OFF, "STB.AIROUND_AI_VIEW_TAKE_OFF");
-            _simconnect.MapClientEventToSimEvent(SYSTEM_EVENTS.AIROUND_AI_VIEW_OFF, "STB.AIROUND_AI_VIEW_OFF");
+            _simconnect.MapClientEventToSimEvent(SYSTEM_EVENTS.AIROUND_VIEW_NONE, "STB.AIROUND_AI_VIEW_NONE");
+            _simconnect.MapClientEventToSimEvent(SYSTEM_EVENTS.AIROUND_VIEW_FORWARD, "STB.AIROUND_AI_VIEW_FORWARD");
+            _simconnect.MapClientEventToSimEvent(SYSTEM_EVENTS.AIROUND_VIEW_LOCKED_S, "STB.AIROUND_AI_VIEW_L_SPOT");
+            _simconnect.MapClientEventToSimEvent(SYSTEM_EVENTS.AIROUND_VIEW_FLY_BY, "STB.AIROUND_AI_VIEW_FLY_BY");
+            _simconnect.MapClientEventToSimEvent(SYSTEM_EVENTS.AIROUND_VIEW_TOP_DOWN, "STB.AIROUND_AI_VIEW_TOP_DOWN");
+            _simconnect.MapClientEventToSimEvent(SYSTEM_EVENTS.AIROUND_VIEW_LANDING, "STB.AIROUND_AI_VIEW_LANDING");
+            _simconnect.MapClientEventToSimEvent(SYSTEM_EVENTS.AIROUND_VIEW_ON_GRND_FOLLOW, "STB.AIROUND_AI_VIEW_ON_GRND_FOLLOW");
+            _simconnect.MapClientEventToSimEvent(SYSTEM_EVENTS.AIROUND_VIEW_TAKE_OFF, "STB.AIROUND_AI_VIEW_TAKE_OFF");
+            _simconnect.MapClientEventToSimEvent(SYSTEM_EVENTS.AIROUND_VIEW_OFF, "STB.AIROUND_AI_VIEW_OFF");
             _simconnect.MapClientEventToSimEvent(SYSTEM_EVENTS.AIROUND_BAD_RC, "STB.AIROUND_BAD_RC");
 
             _simconnect.MapClientEventToSimEvent(SYSTEM_EVENTS.GET_FS_TRAFFIC_SLIDERS, "STB.GET_FS_TRAFFIC_SLIDERS");
@@ -1283,27 +1303,27 @@ namespace STB.SimConnectWrapper
 
             // Only events in a notification group are delivered to OnRecvEvent. Events that are
             // only mapped can be sent but never received.
-            _simconnect.AddClientEventToNotificationGroup(GROUP.DEFAULT, SYSTEM_EVENTS.STB_SERVER_AVAILABLE, false);
-            _simconnect.AddClientEventToNotificationGroup(GROUP.AIRCRAFT_UPDATES_, SYSTEM_EVENTS.NEW_AI_CREATED_BY_STB, false);
+            _simconnect.AddClientEventToNotificationGroup(GROUP.DEFAULT, SYSTEM_EVENTS.STB_SERVER_ONLINE, false);
+            _simconnect.AddClientEventToNotificationGroup(GROUP.STB_DS, SYSTEM_EVENTS.NEW_AI_CREATED_BY_STB_DS, false);
 
-            _simconnect.AddClientEventToNotificationGroup(GROUP.DEFAULT, SYSTEM_EVENTS.AIROUND_AVAILABLE, false);
+            _simconnect.AddClientEventToNotificationGroup(GROUP.DEFAULT, SYSTEM_EVENTS.AIROUND_IS_AVAILABLE, false);
             _simconnect.AddClientEventToNotificationGroup(GROUP.DEFAULT, SYSTEM_EVENTS.AIROUND_BAD_RC, false);
             _simconnect.AddClientEventToNotificationGroup(GROUP.DEFAULT, SYSTEM_EVENTS.FS_TRAFFIC_SLIDER_VALUES, false);
 
             _simconnect.SetNotificationGroupPriority(GROUP.DEFAULT, SimConnect.SIMCONNECT_GROUP_PRIORITY_STANDARD);
-            _simconnect.SetNotificationGroupPriority(GROUP.AIRCRAFT_UPDATES_, SimConnect.SIMCONNECT_GROUP_PRIORITY_STANDARD);
+            _simconnect.SetNotificationGroupPriority(GROUP.STB_DS, SimConnect.SIMCONNECT_GROUP_PRIORITY_STANDARD);
 
             // receive reserved key events from FS
-            _simconnect.MapClientEventToSimEvent(RESERVED_KEY_EVENTS.FS_KEY_TEXT_UP, null);
-            _simconnect.MapClientEventToSimEvent(RESERVED_KEY_EVENTS.FS_KEY_TEXT_PREVIOUS, null);
-            _simconnect.MapClientEventToSimEvent(RESERVED_KEY_EVENTS.FS_KEY_TEXT_NEXT, null);
-            _simconnect.MapClientEventToSimEvent(RESERVED_KEY_EVENTS.FS_KEY_ARRIVALS, null);
-            _simconnect.MapClientEventToSimEvent(RESERVED_KEY_EVENTS.FS_KEY_DEPARTURES, null);
+            _simconnect.MapClientEventToSimEvent(RESERVED_KEY_EVENTS.NOT_USED, null);
+            _simconnect.MapClientEventToSimEvent(RESERVED_KEY_EVENTS.PREVIOUS, null);
+            _simconnect.MapClientEventToSimEvent(RESERVED_KEY_EVENTS.NEXT, null);
+            _simconnect.MapClientEventToSimEvent(RESERVED_KEY_EVENTS.ARRIVALS, null);
+            _simconnect.MapClientEventToSimEvent(RESERVED_KEY_EVENTS.DEPARTURES, null);
 
-            _simconnect.AddClientEventToNotificationGroup(GROUP.RESERVED_KEYS, RESERVED_KEY_EVENTS.FS_KEY_TEXT_PREVIOUS, false);
-            _simconnect.AddClientEventToNotificationGroup(GROUP.RESERVED_KEYS, RESERVED_KEY_EVENTS.FS_KEY_TEXT_NEXT, false);
-            _simconnect.AddClientEventToNotificationGroup(GROUP.RESERVED_KEYS, RESERVED_KEY_EVENTS.FS_KEY_ARRIVALS, false);
-            _simconnect.AddClientEventToNotificationGroup(GROUP.RESERVED_KEYS, RESERVED_KEY_EVENTS.FS_KEY_DEPARTURES, false);
+            _simconnect.AddClientEventToNotificationGroup(GROUP.KEY_FORWARDING, RESERVED_KEY_EVENTS.PREVIOUS, false);
+            _simconnect.AddClientEventToNotificationGroup(GROUP.KEY_FORWARDING, RESERVED_KEY_EVENTS.NEXT, false);
+            _simconnect.AddClientEventToNotificationGroup(GROUP.KEY_FORWARDING, RESERVED_KEY_EVENTS.ARRIVALS, false);
+            _simconnect.AddClientEventToNotificationGroup(GROUP.KEY_FORWARDING, RESERVED_KEY_EVENTS.DEPARTURES, false);
 
             // The key events must already be mapped and grouped before MapFsKeysToTB binds keys to
             // them.
@@ -1312,12 +1332,12 @@ namespace STB.SimConnectWrapper
             // Seeding gives an immediate time value. After that, CHANGED sends new records only
             // when "ABSOLUTE TIME" moves more than 14 seconds or the day of week changes, because
             // of the epsilons in ConfigureTimeData.
-            RequestDataOnUserObject_Updates(DATA_REQUESTS.CHASE_AI_NOW_TIME, DATA_DEFINITIONS.NOW_TIME, true);
+            RequestDataOnUserObject_Updates(DATA_REQUESTS.PERIODIC_SIGNAL_NOW, DATA_DEFINITIONS.NOW_TIME, true);
 
             //  ---------------------------
             //  Time zone correction
-            RequestDataOnUserObject_Updates(DATA_REQUESTS.USER_TIME_ZONE,
-                                            DATA_DEFINITIONS.USER_TIME_ZONE,
+            RequestDataOnUserObject_Updates(DATA_REQUESTS.TIME_ZONE_UPDATES,
+                                            DATA_DEFINITIONS.TIME_ZONE,
                                             false
                                             );
 
@@ -1327,12 +1347,12 @@ namespace STB.SimConnectWrapper
 
             // These two events ask other add-ons to announce themselves. Their replies come back
             // as STB_SERVER_AVAILABLE and AIROUND_AVAILABLE in OnRecvEvent.
-            TransmitClientEvent(SYSTEM_EVENTS.IS_SERVER_AVAILABLE, GROUP.DEFAULT, 0);
+            TransmitClientEvent(SYSTEM_EVENTS.IS_STB_SERVER_AVAILABLE, GROUP.DEFAULT, 0);
             TransmitClientEvent(SYSTEM_EVENTS.IS_AIROUND_AVAILABLE, GROUP.DEFAULT, 0);  
 
             // Lists the AI aircraft that already exist when connecting. New aircraft after this
             // arrive through the ObjectAdded subscription.
-            _simconnect.RequestDataOnSimObjectType(DATA_REQUESTS.LIST_AI_AIRCRAFTS, 
+            _simconnect.RequestDataOnSimObjectType(DATA_REQUESTS.ALL_AI_AIRCRAFT_DATA, 
                                                    DATA_DEFINITIONS.AI_FIXED_DATA_GROUP,
                                                    200000, 
                                                    SIMCONNECT_SIMOBJECT_TYPE.AIRCRAFT);
@@ -1363,9 +1383,9 @@ namespace STB.SimConnectWrapper
 
             _simconnect.RegisterDataDefineStruct<FsTime.SIM_TIME>(DATA_DEFINITIONS.NOW_TIME);
 
-            _simconnect.AddToDataDefinition(DATA_DEFINITIONS.USER_TIME_ZONE, "TIME ZONE OFFSET", "minutes", SIMCONNECT_DATATYPE.INT32, 0, SimConnect.SIMCONNECT_UNUSED);
+            _simconnect.AddToDataDefinition(DATA_DEFINITIONS.TIME_ZONE, "TIME ZONE OFFSET", "minutes", SIMCONNECT_DATATYPE.INT32, 0, SimConnect.SIMCONNECT_UNUSED);
 
-            _simconnect.RegisterDataDefineStruct<INTEGER_WRAPPER>(DATA_DEFINITIONS.USER_TIME_ZONE);
+            _simconnect.RegisterDataDefineStruct<INTEGER_WRAPPER>(DATA_DEFINITIONS.TIME_ZONE);
         }
 
 
@@ -1376,15 +1396,15 @@ namespace STB.SimConnectWrapper
             _simconnect.RequestSystemState(DATA_REQUESTS.SIMULATOR_STATE, "Sim");
         }
 
-        private void SimConnect_OnRecvQuit(LockheedMartin.Prepar3D.SimConnect.SimConnect sender,
-                                           LockheedMartin.Prepar3D.SimConnect.SIMCONNECT_RECV data)
+        private void SimConnect_OnRecvQuit(SimConnect sender,
+                                           SIMCONNECT_RECV data)
         {
             base.FSClosed();
         }
 
 
-        private void SimConnect_OnRecvException(LockheedMartin.Prepar3D.SimConnect.SimConnect sender,
-                                                LockheedMartin.Prepar3D.SimConnect.SIMCONNECT_RECV_EXCEPTION data)
+        private void SimConnect_OnRecvException(SimConnect sender,
+                                                SIMCONNECT_RECV_EXCEPTION data)
         {
             // Enum.ToObject keeps codes the enum does not name. ToString then prints the raw
             // number.
@@ -1408,24 +1428,24 @@ namespace STB.SimConnectWrapper
             }
         }
 
-        private void SimConnect_OnRecvEvent(LockheedMartin.Prepar3D.SimConnect.SimConnect sender, 
-                                            LockheedMartin.Prepar3D.SimConnect.SIMCONNECT_RECV_EVENT recEvent)
+        private void SimConnect_OnRecvEvent(SimConnect sender, 
+                                            SIMCONNECT_RECV_EVENT recEvent)
         {
 
             // The switch is on uEventID. The dwData meaning depends on each event.
             switch (recEvent.uEventID)
             {
-                case (uint)SYSTEM_EVENTS.SIM_PAUSE:
+                case (uint)SYSTEM_EVENTS.PAUSE_CHANGED:
 
                     _simState.ChangePauseState(recEvent.dwData);
 
                     break;            
                 
-                case (uint)SYSTEM_EVENTS.SIM_STOP:
+                case (uint)SYSTEM_EVENTS.FS_STOPPED:
                     base.FsStopped();
                     break;
 
-                case (uint)SYSTEM_EVENTS.SIM_START:
+                case (uint)SYSTEM_EVENTS.FS_STARTED:
                     base.FsStarted();
                     break;
 
@@ -1433,21 +1453,21 @@ namespace STB.SimConnectWrapper
                     base.FSUserRepositioned();
                     break;
                     
-                case (uint)SYSTEM_EVENTS.VIEW:
+                case (uint)SYSTEM_EVENTS.VIEW_CHANGED:
                     base.FSViewChanged(recEvent.dwData);
                     break;
 
-                case (uint)SYSTEM_EVENTS.STB_SERVER_AVAILABLE:
+                case (uint)SYSTEM_EVENTS.STB_SERVER_ONLINE:
                     base.STBServerOnline(recEvent.dwData);
                     break;
 
 
-                case (uint)SYSTEM_EVENTS.NEW_AI_CREATED_BY_STB:
+                case (uint)SYSTEM_EVENTS.NEW_AI_CREATED_BY_STB_DS:
 
                     base.HandleNewStbdsAi(recEvent.dwData);
                     break;
 
-                case (uint)SYSTEM_EVENTS.AIROUND_AVAILABLE:
+                case (uint)SYSTEM_EVENTS.AIROUND_IS_AVAILABLE:
 
                     base.STBServerAIRoundOnline();
                     break;
@@ -1474,8 +1494,8 @@ namespace STB.SimConnectWrapper
             }
         }
 
-        private void SimConnect_OnRecvOpen(LockheedMartin.Prepar3D.SimConnect.SimConnect sender, 
-                                           LockheedMartin.Prepar3D.SimConnect.SIMCONNECT_RECV_OPEN data)
+        private void SimConnect_OnRecvOpen(SimConnect sender, 
+                                           SIMCONNECT_RECV_OPEN data)
         {
             StringBuilder szSimConnectVersion = new StringBuilder();
             StringBuilder szApplicationVersion = new StringBuilder();
@@ -1513,42 +1533,42 @@ namespace STB.SimConnectWrapper
             {
                 // The group is turned off before the keys are removed, so no key event is sent
                 // while the mappings are being removed.
-                _simconnect.SetInputGroupState(GROUP.RESERVED_KEYS, (uint)LockheedMartin.Prepar3D.SimConnect.SIMCONNECT_STATE.OFF);
+                _simconnect.SetInputGroupState(GROUP.KEY_FORWARDING, (uint)SIMCONNECT_STATE.OFF);
 
                 // Only keys that were set can have been mapped, which is the same test
                 // MapFsKeysToTB uses.
                 if (liveSettings.fsArrivalsKey != null && liveSettings.fsArrivalsKey != "")
                 {
-                    _simconnect.RemoveInputEvent(GROUP.RESERVED_KEYS, liveSettings.fsArrivalsKey);
+                    _simconnect.RemoveInputEvent(GROUP.KEY_FORWARDING, liveSettings.fsArrivalsKey);
                 }
 
                 if (liveSettings.fsDeparturesKey != null && liveSettings.fsDeparturesKey != "")
                 {
-                    _simconnect.RemoveInputEvent(GROUP.RESERVED_KEYS, liveSettings.fsDeparturesKey);
+                    _simconnect.RemoveInputEvent(GROUP.KEY_FORWARDING, liveSettings.fsDeparturesKey);
                 }
 
                 if (liveSettings.fsNextKey != null && liveSettings.fsNextKey != "")
                 {
-                    _simconnect.RemoveInputEvent(GROUP.RESERVED_KEYS, liveSettings.fsNextKey);
+                    _simconnect.RemoveInputEvent(GROUP.KEY_FORWARDING, liveSettings.fsNextKey);
                 }
 
                 if (liveSettings.fsPreviousKey != null && liveSettings.fsPreviousKey != "")
                 {
-                    _simconnect.RemoveInputEvent(GROUP.RESERVED_KEYS, liveSettings.fsPreviousKey);
+                    _simconnect.RemoveInputEvent(GROUP.KEY_FORWARDING, liveSettings.fsPreviousKey);
                 }
             }
         }
         #endregion
 
 
-        private void SimConnect_OnRecvEventObjectAddRemove(LockheedMartin.Prepar3D.SimConnect.SimConnect sender, 
-                                                           LockheedMartin.Prepar3D.SimConnect.SIMCONNECT_RECV_EVENT_OBJECT_ADDREMOVE recEvent    
+        private void SimConnect_OnRecvEventObjectAddRemove(SimConnect sender, 
+                                                           SIMCONNECT_RECV_EVENT_OBJECT_ADDREMOVE recEvent    
                                                            ) 
         {
                 switch (recEvent.uEventID)
             {
                     //New simulator object....
-                case (uint)SYSTEM_EVENTS.NEW_AI_OBJECT:          
+                case (uint)SYSTEM_EVENTS.AI_ADDED:          
                     if (TraceLog.isActive)
                     {
                         TraceLog.Write(String.Format("SimConnect_OnRecvEventObjectAddRemove:  New AI Callback, id: #{0}#. ", recEvent.dwData));
@@ -1558,17 +1578,17 @@ namespace STB.SimConnectWrapper
                         // Only the "CATEGORY" field is requested first. The reply goes to
                         // FSNewAIObjectCreated, where the category can be checked before any full
                         // AI data is fetched.
-                        _simconnect.RequestDataOnSimObject(DATA_REQUESTS.NEW_AI_OBJECT, DATA_DEFINITIONS.ALL_AIRCRAFT_FIXED_DATA, recEvent.dwData, SIMCONNECT_PERIOD.ONCE, SIMCONNECT_DATA_REQUEST_FLAG.DEFAULT, 0, 0, 0);
+                        _simconnect.RequestDataOnSimObject(DATA_REQUESTS.NEW_AI_OBJECT, DATA_DEFINITIONS.NEW_AI_VALIDATION, recEvent.dwData, SIMCONNECT_PERIOD.ONCE, SIMCONNECT_DATA_REQUEST_FLAG.DEFAULT, 0, 0, 0);
 
                     break;
                     
                 //Simulator object deleted....
-                case (uint)SYSTEM_EVENTS.OBJECT_REMOVED:          
+                case (uint)SYSTEM_EVENTS.AI_REMOVED:          
                     // The user aircraft also appears in remove events. Passing it on would treat
                     // the user as a deleted AI.
                     if (recEvent.dwData != SimConnect.SIMCONNECT_OBJECT_ID_USER)
                     {
-                        ProcessAIMovementDeletion(recEvent.dwData, TrafficBoard.OBJECT_DELETE_REQUESTOR.FS_ENGINE);
+                        ProcessAIMovementDeletion(recEvent.dwData, TrafficBoard.OBJECT_DELETE_REQUESTOR.FLIGHT_SIMULATOR);
                     }
                     else
                     {
@@ -1584,12 +1604,12 @@ namespace STB.SimConnectWrapper
             }
         }
 
-        private void SimConnect_OnRecvSimobjectData(LockheedMartin.Prepar3D.SimConnect.SimConnect sender, 
-                                                    LockheedMartin.Prepar3D.SimConnect.SIMCONNECT_RECV_SIMOBJECT_DATA data)
+        private void SimConnect_OnRecvSimobjectData(SimConnect sender, 
+                                                    SIMCONNECT_RECV_SIMOBJECT_DATA data)
         {
             switch ((DATA_REQUESTS)data.dwRequestID)
             {
-                case DATA_REQUESTS.CHASE_AI_NOW_TIME: 
+                case DATA_REQUESTS.PERIODIC_SIGNAL_NOW: 
                     {                      
                         // With a registered struct, dwData is an object array holding one instance
                         // of that struct.
@@ -1638,7 +1658,7 @@ namespace STB.SimConnectWrapper
                         break;
                     }
 
-                case DATA_REQUESTS.FOLLOW_USER_AIRCRAFT_POSITION:
+                case DATA_REQUESTS.FOLLOW_AI_USER_POSITION:
                     {
                         WORLD_COORDINATES_ALTITUDE_SPEED data1 = (WORLD_COORDINATES_ALTITUDE_SPEED)((object[])(data.dwData))[0];
                         base.FSFollow_UserVector(ref data1);
@@ -1667,7 +1687,7 @@ namespace STB.SimConnectWrapper
                     }
                     break;
 
-                case DATA_REQUESTS.REQUEST_TO_DELETE_AI_COORD:
+                case DATA_REQUESTS.DELETE_AI_COORDINATES:
                     {
                         WORLD_COORDINATES data2 = (WORLD_COORDINATES)((object[])(data.dwData))[0];
                         base.FSDeleteAICoordinates(data.dwObjectID, ref data2);
@@ -1695,14 +1715,14 @@ namespace STB.SimConnectWrapper
                     }
                     break;
 
-                case DATA_REQUESTS.USER_COM1_FREQUENCY:
+                case DATA_REQUESTS.USER_COM1_FREQUENCY_UPDATES:
                     {
                         INTEGER_WRAPPER userCom1 = (INTEGER_WRAPPER)((object[])(data.dwData))[0];
                         base.FSUserCom1Changed((uint)userCom1.value);
                     }
                     break;
 
-                case DATA_REQUESTS.USER_ELEMENTS_FIRST:
+                case DATA_REQUESTS.USER_AIRCRAFT_DATA_UPDATES:
                     {
                         UserAircraft.DESCRIPTION description = (UserAircraft.DESCRIPTION)((object[])(data.dwData))[0];
                         base.FsUserDescriptionUpdate(ref description);
@@ -1737,7 +1757,7 @@ namespace STB.SimConnectWrapper
                     }
                     break;
 
-                case DATA_REQUESTS.MTB_FLIGHT_DEPARTURE_GATE:
+                case DATA_REQUESTS.DEPARTURE_GATE:
                     {
                         STRING32_WRAPPER parking = (STRING32_WRAPPER)((object[])(data.dwData))[0];
                         base.FSDepartureParking(data.dwObjectID, parking.value);
@@ -1751,7 +1771,7 @@ namespace STB.SimConnectWrapper
                     }
                     break;
 
-                case DATA_REQUESTS.USER_SLEW_STATE:
+                case DATA_REQUESTS.USER_SLEW_UPDATES:
                     {
                         INTEGER_WRAPPER slew = (INTEGER_WRAPPER)((object[])(data.dwData))[0];
                         base.FSUserSlewUpdate(Convert.ToBoolean(slew.value));
@@ -1765,35 +1785,35 @@ namespace STB.SimConnectWrapper
                     }
                     break;
 
-                case DATA_REQUESTS.USER_STATE_UPDATES:
+                case DATA_REQUESTS.USER_FS_STATE_UPDATES:
                     {
                         UserAircraft.FS_STATE state = (UserAircraft.FS_STATE)((object[])(data.dwData))[0];
                         base.FsUserStateUpdate(ref state, false);
                         break;
                     }
 
-                case DATA_REQUESTS.USER_PLANE_STATE:
+                case DATA_REQUESTS.USER_FS_STATE_FIRST:
                     {
                         UserAircraft.FS_STATE initialState = (UserAircraft.FS_STATE)((object[])(data.dwData))[0];
                         base.FsUserStateUpdate(ref initialState, true);
                         break;
                     }
 
-                case DATA_REQUESTS.USER_VECTOR_FIRST:
+                case DATA_REQUESTS.USER_AIRCRAFT_VECTOR_FIRST:
                     {
                         SIMPLE_VECTOR coordinates = (SIMPLE_VECTOR)((object[])(data.dwData))[0];
                         base.FsUserVectorUpdate(ref coordinates, true);
                         break;
                     }
 
-                case DATA_REQUESTS.USER_VECTOR_UPDATES:
+                case DATA_REQUESTS.USER_AIRCRAFT_VECTOR_UPDATES:
                     {
                         SIMPLE_VECTOR coordinates = (SIMPLE_VECTOR)((object[])(data.dwData))[0];
                         base.FsUserVectorUpdate(ref coordinates, false);
                         break;
                     }
 
-                case DATA_REQUESTS.USER_TIME_ZONE:
+                case DATA_REQUESTS.TIME_ZONE_UPDATES:
                     {
                         INTEGER_WRAPPER timezone = (INTEGER_WRAPPER)((object[])(data.dwData))[0];
                         base.FsTimeZoneChange(timezone.value);
@@ -1807,14 +1827,14 @@ namespace STB.SimConnectWrapper
                     }
                     break;
 
-                case DATA_REQUESTS.USER_VECTOR_SIMSTART:
+                case DATA_REQUESTS.USER_AIRCRAFT_VECTOR_SIMSTART:
                     {
                         SIMPLE_VECTOR coordinates = (SIMPLE_VECTOR)((object[])(data.dwData))[0];
                         base.FsUserVectorSimStart(ref coordinates);
                     }
                     break;
 
-                case DATA_REQUESTS.MTB_FLIGHT_FINAL_ARRIVAL_GATE:
+                case DATA_REQUESTS.ARRIVAL_GATE_FINAL:
                     {
                         STRING32_WRAPPER parking = (STRING32_WRAPPER)((object[])(data.dwData))[0];
                         base.FsArrivalParkingFinal(data.dwObjectID, parking.value);
@@ -1833,20 +1853,20 @@ namespace STB.SimConnectWrapper
             }
         }
       
-        private void SimConnect_OnRecvSimobjectDataByType(LockheedMartin.Prepar3D.SimConnect.SimConnect sender, 
-                                                          LockheedMartin.Prepar3D.SimConnect.SIMCONNECT_RECV_SIMOBJECT_DATA_BYTYPE data)
+        private void SimConnect_OnRecvSimobjectDataByType(SimConnect sender, 
+                                                          SIMCONNECT_RECV_SIMOBJECT_DATA_BYTYPE data)
         {
             DATA_REQUESTS req = (DATA_REQUESTS)data.dwRequestID;
 
             switch (req)
             {
-                case DATA_REQUESTS.LIST_AI_AIRCRAFTS:
+                case DATA_REQUESTS.ALL_AI_AIRCRAFT_DATA:
                     // Called once per aircraft, with the entry number and total count, so the
                     // receiver can tell when the list is complete.
                     base.FsAircraftList(data.dwentrynumber, data.dwoutof, data.dwObjectID, (AI_FIXED_DATA_GROUP)((object[])(data.dwData))[0]);
                     break;
 
-                case DATA_REQUESTS.REQUEST_VIEW_AI_LIST:
+                case DATA_REQUESTS.VIEW_AI_AIRCRAFT_LIST:
                     _aiViewer.HandleListCallback(data.dwentrynumber, data.dwoutof, data.dwObjectID);
                     break;
 
@@ -1860,16 +1880,16 @@ namespace STB.SimConnectWrapper
 
 
         
-        private void SimConnect_OnRecvAssignedObjectID(LockheedMartin.Prepar3D.SimConnect.SimConnect sender, 
-                                                       LockheedMartin.Prepar3D.SimConnect.SIMCONNECT_RECV_ASSIGNED_OBJECT_ID data)
+        private void SimConnect_OnRecvAssignedObjectID(SimConnect sender, 
+                                                       SIMCONNECT_RECV_ASSIGNED_OBJECT_ID data)
         {
             // The request id is the STB_CREATED_AI value passed to CreateFsParkedAi or
             // CreateAirbourneAI, so the new object id can be matched to that creation.
             base.FsNewAICreatedByStb(data.dwRequestID, data.dwObjectID);
         }
 
-        private void SimConnect_OnRecvSystemState(LockheedMartin.Prepar3D.SimConnect.SimConnect sender, 
-                                                  LockheedMartin.Prepar3D.SimConnect.SIMCONNECT_RECV_SYSTEM_STATE data)
+        private void SimConnect_OnRecvSystemState(SimConnect sender, 
+                                                  SIMCONNECT_RECV_SYSTEM_STATE data)
         {
             _simRunState = (SIMULATOR_RUN_STATE)Enum.ToObject(typeof(SIMULATOR_RUN_STATE), data.dwInteger);
 
@@ -1882,7 +1902,7 @@ namespace STB.SimConnectWrapper
         {
             // Removal is confirmed by the ObjectRemoved event, which calls
             // ProcessAIMovementDeletion.
-            _simconnect.AIRemoveObject(fsObjectId, SYSTEM_EVENTS.REMOVE_AI_OBJECT);
+            _simconnect.AIRemoveObject(fsObjectId, SYSTEM_EVENTS.DELETE_STB_MANAGED_AI);
 
             if (TraceLog.isActive)
                 TraceLog.Write(string.Format("DeleteFsStbManagedAi: Deleting #{0}#.", fsObjectId));
@@ -1901,7 +1921,7 @@ namespace STB.SimConnectWrapper
                 TraceLog.Write("SimConnect.RequestDataOnSimObject(USER_FS_STATE_FIRST, USER_FS_STATE_UPDATE, SimConnect.SIMCONNECT_OBJECT_ID_USER,  SIMCONNECT_PERIOD.ONCE, SIMCONNECT_DATA_REQUEST_FLAG.DEFAULT, 0, 0, 0)");
             // USER_PLANE_STATE differs from USER_STATE_UPDATES only in passing true to
             // FsUserStateUpdate, which marks this as the first state.
-            _simconnect.RequestDataOnSimObject(DATA_REQUESTS.USER_PLANE_STATE, DATA_DEFINITIONS.USER_FS_STATE_FIRST, SimConnect.SIMCONNECT_OBJECT_ID_USER, 
+            _simconnect.RequestDataOnSimObject(DATA_REQUESTS.USER_FS_STATE_FIRST, DATA_DEFINITIONS.USER_FS_STATE_UPDATE, SimConnect.SIMCONNECT_OBJECT_ID_USER, 
                                                SIMCONNECT_PERIOD.ONCE, SIMCONNECT_DATA_REQUEST_FLAG.DEFAULT, 0, 0, 0);
 
         }
@@ -1912,7 +1932,7 @@ namespace STB.SimConnectWrapper
                 TraceLog.Write("SimConnect.RequestDataOnSimObject(COM1_FREQUENCY, COM1_ACTIVE_FREQUENCY_STATIC, SimConnect.SIMCONNECT_OBJECT_ID_USER,  SIMCONNECT_PERIOD.ONCE, SIMCONNECT_DATA_REQUEST_FLAG.DEFAULT, 0, 0, 0)");
             // The reply uses the USER_COM1_FREQUENCY request id, so it reaches FSUserCom1Changed
             // the same way as the periodic updates.
-            _simconnect.RequestDataOnSimObject(DATA_REQUESTS.USER_COM1_FREQUENCY, DATA_DEFINITIONS.COM1_ACTIVE_FREQUENCY_STATIC, SimConnect.SIMCONNECT_OBJECT_ID_USER,
+            _simconnect.RequestDataOnSimObject(DATA_REQUESTS.USER_COM1_FREQUENCY_UPDATES, DATA_DEFINITIONS.COM1_ACTIVE_FREQUENCY_STATIC, SimConnect.SIMCONNECT_OBJECT_ID_USER,
                                                SIMCONNECT_PERIOD.ONCE, SIMCONNECT_DATA_REQUEST_FLAG.DEFAULT, 0, 0, 0);
         }
 
@@ -1922,7 +1942,7 @@ namespace STB.SimConnectWrapper
                 TraceLog.Write("SimConnect.RequestDataOnSimObject(USER_AIRCRAFT_VECTOR_FIRST, USER_AIRCRAFT_VECTOR_UPDATE, SimConnect.SIMCONNECT_OBJECT_ID_USER,  SIMCONNECT_PERIOD.ONCE, SIMCONNECT_DATA_REQUEST_FLAG.DEFAULT, 0, 0, 0)");
             // USER_VECTOR_FIRST passes true to FsUserVectorUpdate. USER_VECTOR_UPDATES, used for
             // the same data, passes false.
-            _simconnect.RequestDataOnSimObject(DATA_REQUESTS.USER_VECTOR_FIRST, DATA_DEFINITIONS.USER_VECTOR_FIRST, SimConnect.SIMCONNECT_OBJECT_ID_USER, 
+            _simconnect.RequestDataOnSimObject(DATA_REQUESTS.USER_AIRCRAFT_VECTOR_FIRST, DATA_DEFINITIONS.USER_AIRCRAFT_VECTOR_UPDATE, SimConnect.SIMCONNECT_OBJECT_ID_USER, 
                                                SIMCONNECT_PERIOD.ONCE, SIMCONNECT_DATA_REQUEST_FLAG.DEFAULT, 0, 0, 0);
 
         }
@@ -1936,7 +1956,7 @@ namespace STB.SimConnectWrapper
                 // This uses the same request id as the subscription in
                 // FsActivateUserSubscriptions, so it replaces that request and does not add a
                 // second one.
-                _simconnect.RequestDataOnSimObject(DATA_REQUESTS.USER_VECTOR_UPDATES, DATA_DEFINITIONS.USER_VECTOR_FIRST, SimConnect.SIMCONNECT_OBJECT_ID_USER,
+                _simconnect.RequestDataOnSimObject(DATA_REQUESTS.USER_AIRCRAFT_VECTOR_UPDATES, DATA_DEFINITIONS.USER_AIRCRAFT_VECTOR_UPDATE, SimConnect.SIMCONNECT_OBJECT_ID_USER,
                                                    SIMCONNECT_PERIOD.SECOND, SIMCONNECT_DATA_REQUEST_FLAG.CHANGED, 0, 0, 0);
             }
             else
@@ -1945,7 +1965,7 @@ namespace STB.SimConnectWrapper
                     TraceLog.Write("SimConnect.RequestDataOnSimObject(USER_AIRCRAFT_VECTOR_UPDATES, USER_AIRCRAFT_VECTOR_UPDATE, SimConnect.SIMCONNECT_OBJECT_ID_USER,  SIMCONNECT_PERIOD.ONCE, SIMCONNECT_DATA_REQUEST_FLAG.DEFAULT, 0, 0, 0)");
                 // A one-shot request under the update id replaces the running subscription, so
                 // updates stop after this value.
-                _simconnect.RequestDataOnSimObject(DATA_REQUESTS.USER_VECTOR_UPDATES, DATA_DEFINITIONS.USER_VECTOR_FIRST, SimConnect.SIMCONNECT_OBJECT_ID_USER, 
+                _simconnect.RequestDataOnSimObject(DATA_REQUESTS.USER_AIRCRAFT_VECTOR_UPDATES, DATA_DEFINITIONS.USER_AIRCRAFT_VECTOR_UPDATE, SimConnect.SIMCONNECT_OBJECT_ID_USER, 
                                                    SIMCONNECT_PERIOD.ONCE, SIMCONNECT_DATA_REQUEST_FLAG.DEFAULT, 0, 0, 0);
             }
         }
@@ -1957,7 +1977,7 @@ namespace STB.SimConnectWrapper
                 TraceLog.Write("SimConnect.RequestDataOnSimObject(USER_AIRCRAFT_VECTOR_SIMSTART, USER_AIRCRAFT_VECTOR_UPDATE, SimConnect.SIMCONNECT_OBJECT_ID_USER,  SIMCONNECT_PERIOD.ONCE, SIMCONNECT_DATA_REQUEST_FLAG.DEFAULT, 0, 0, 0)");
             // A separate request id sends this reply to FsUserVectorSimStart and keeps it apart
             // from normal updates.
-            _simconnect.RequestDataOnSimObject(DATA_REQUESTS.USER_VECTOR_SIMSTART, DATA_DEFINITIONS.USER_VECTOR_FIRST, SimConnect.SIMCONNECT_OBJECT_ID_USER,
+            _simconnect.RequestDataOnSimObject(DATA_REQUESTS.USER_AIRCRAFT_VECTOR_SIMSTART, DATA_DEFINITIONS.USER_AIRCRAFT_VECTOR_UPDATE, SimConnect.SIMCONNECT_OBJECT_ID_USER,
                                                SIMCONNECT_PERIOD.ONCE, SIMCONNECT_DATA_REQUEST_FLAG.DEFAULT, 0, 0, 0);
         }
         
@@ -1966,7 +1986,7 @@ namespace STB.SimConnectWrapper
         {
             if (TraceLog.isActive)
                 TraceLog.Write("SimConnect.RequestDataOnSimObject(.USER_AIRCRAFT_DATA_UPDATES, USER_AIRCRAFT_DESCRIPTION_UPDATE,, SimConnect.SIMCONNECT_OBJECT_ID_USER,  SIMCONNECT_PERIOD.ONCE, SIMCONNECT_DATA_REQUEST_FLAG.DEFAULT, 0, 0, 0)");
-            _simconnect.RequestDataOnSimObject(DATA_REQUESTS.USER_ELEMENTS_FIRST, DATA_DEFINITIONS.USER_DESCRIPTION_FIRST, SimConnect.SIMCONNECT_OBJECT_ID_USER,
+            _simconnect.RequestDataOnSimObject(DATA_REQUESTS.USER_AIRCRAFT_DATA_UPDATES, DATA_DEFINITIONS.USER_AIRCRAFT_DESCRIPTION_UPDATE, SimConnect.SIMCONNECT_OBJECT_ID_USER,
                                                SIMCONNECT_PERIOD.ONCE, SIMCONNECT_DATA_REQUEST_FLAG.DEFAULT, 0, 0, 0);
         }
 
@@ -1995,17 +2015,17 @@ namespace STB.SimConnectWrapper
 
             // When no AI camera command was configured, this sends AI_CAMERA without it being
             // mapped to any simulator event.
-            _simconnect.TransmitClientEvent(SimConnect.SIMCONNECT_OBJECT_ID_USER, SYSTEM_EVENTS.AI_CAMERA, 0, GROUP.PRIORITY, SIMCONNECT_EVENT_FLAG.GROUPID_IS_PRIORITY);
+            _simconnect.TransmitClientEvent(SimConnect.SIMCONNECT_OBJECT_ID_USER, SYSTEM_EVENTS.ACTIVATE_AI_CAMERA, 0, GROUP.PRIORITY, SIMCONNECT_EVENT_FLAG.GROUPID_IS_PRIORITY);
         }
 
         protected override void CycleViewForward()
         {
-            _simconnect.TransmitClientEvent(SimConnect.SIMCONNECT_OBJECT_ID_USER, SYSTEM_EVENTS.NEXT_SUB_VIEW, 0, GROUP.PRIORITY, SIMCONNECT_EVENT_FLAG.GROUPID_IS_PRIORITY);
+            _simconnect.TransmitClientEvent(SimConnect.SIMCONNECT_OBJECT_ID_USER, SYSTEM_EVENTS.NEXT_CYCLE_VIEW, 0, GROUP.PRIORITY, SIMCONNECT_EVENT_FLAG.GROUPID_IS_PRIORITY);
         }
 
         protected override void CycleViewBackwards()
         {
-            _simconnect.TransmitClientEvent(SimConnect.SIMCONNECT_OBJECT_ID_USER, SYSTEM_EVENTS.PREVIOUS_SUB_VIEW, 0, GROUP.PRIORITY, SIMCONNECT_EVENT_FLAG.GROUPID_IS_PRIORITY);
+            _simconnect.TransmitClientEvent(SimConnect.SIMCONNECT_OBJECT_ID_USER, SYSTEM_EVENTS.PREVIOUS_CYCLE_VIEW, 0, GROUP.PRIORITY, SIMCONNECT_EVENT_FLAG.GROUPID_IS_PRIORITY);
         }
 
         protected override void RequestViewAiList()
@@ -2015,7 +2035,7 @@ namespace STB.SimConnectWrapper
 
             // The reply goes to _aiViewer.HandleListCallback through the REQUEST_VIEW_AI_LIST
             // case, not to FsAircraftList.
-            _simconnect.RequestDataOnSimObjectType(DATA_REQUESTS.REQUEST_VIEW_AI_LIST, DATA_DEFINITIONS.ALL_AIRCRAFT_FIXED_DATA, 200000, SIMCONNECT_SIMOBJECT_TYPE.AIRCRAFT);
+            _simconnect.RequestDataOnSimObjectType(DATA_REQUESTS.VIEW_AI_AIRCRAFT_LIST, DATA_DEFINITIONS.NEW_AI_VALIDATION, 200000, SIMCONNECT_SIMOBJECT_TYPE.AIRCRAFT);
         }
     }
 }

@@ -698,7 +698,12 @@ namespace STB.Messages
 			INDEX_482,
 			INDEX_26,
 			latitude,
-			longitude
+			longitude,
+			UnsupportedFS,
+			AccessViolation,
+			FsRtmRuntimeException,
+			ConnectionTimedOutMessage,
+			ALREADY_RUNNING
 
 		}
 

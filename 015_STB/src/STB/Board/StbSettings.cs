@@ -1453,7 +1453,9 @@ namespace STB.Board
                         if (colProps[i].name == TrafficBoard.AI_DATA_TABLE_COLUMNS.AIRLINE_LOGO.ToString())
                             col.Width = this.GetAirlineLogoWidthWithMargin();
                         else
-                            col.Width = colProps[i].width;
+                            // .NET raises a width below MinimumWidth to it; Mono throws, so the
+                            // hidden columns' default width 0 is raised here (no change on Windows).
+                            col.Width = Math.Max(colProps[i].width, col.MinimumWidth);
                     }
 
                     if (TraceLog.isActive) TraceLog.Write(colProps[i].ToString());

@@ -70,6 +70,7 @@ namespace STB.Board
             USER_SCHEDULE_TIME,				// Used by StbServer to set user aircraft's scheduled time.
             TIME_ZONE,						// Used for StbServer to set user timezone.
             WAYPOINT,						// Used for laser pointer visualization.
+            SIM_STATE,
         };
 
         /// <summary>
@@ -173,6 +174,12 @@ namespace STB.Board
             [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 32)]
             public string aircraftData;
         };
+
+        /// <summary>
+        /// Request ids of an AI aircraft's state updates: the aircraft's object id itself, below the
+        /// DATA_REQUESTS range, so replies to ids the enums do not name are AI updates.
+        /// </summary>
+        public enum AI_AIRCRAFT_STATE_UPDATE : uint { }
 
         public enum SIMCONNECT_CONNECT_RESULT
         {

@@ -203,7 +203,8 @@ namespace STB.Board {
             DEFAULT = 1,
             KEY_FORWARDING = 2,
             STB_SERVER = 3,
-            STB_DS = 4
+            STB_DS = 4,
+            PRIORITY
 
         }
 

@@ -106,6 +106,13 @@ namespace STB.Board
         protected override void OnFormClosed(FormClosedEventArgs e)
         {
             Properties.Settings.Default.GridConfig = CurrentGridContext();
+            // The window as the user left it, which HandleFormLoading restores.
+            Properties.Settings.Default.MyState = WindowState == FormWindowState.Minimized ? FormWindowState.Normal : WindowState;
+            if (WindowState == FormWindowState.Normal)
+            {
+                Properties.Settings.Default.MySize = Size;
+                Properties.Settings.Default.MyLoc = Location;
+            }
             Properties.Settings.Default.Save();
             _cacheManager.CloseCaches();
             base.OnFormClosed(e);

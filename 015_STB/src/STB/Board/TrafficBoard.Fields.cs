@@ -99,7 +99,7 @@ namespace STB.Board
         private bool _STBServerDeleteAIAvailable;
         private bool _STBServerAIRoundAvailable;
         private bool _isShadowAiSupported;
-        protected IStbCameraDeployer _aiViewer;
+        protected AiViewer _aiViewer;
         private IStbCameraDeployer _viewAiCameraDeployer;
         #endregion
 

@@ -1,5 +1,6 @@
 using System;
 using FSObjects;
+using STB.Messages;
 using static FSObjects.Aircraft;
 using static STB.Board.StbSimConnect;
 
@@ -74,5 +75,71 @@ namespace STB.Board
         protected abstract void CycleViewForward();
         protected abstract void CycleViewBackwards();
         protected abstract void RequestViewAiList();
+
+        // The wrapper's replies that no board piece receives: the board keeps what they report.
+
+        /// <summary>Next leg of an AI flight: a flight without schedule airports (not from a traffic BGL) takes the non-BGL path, as in FSNewFlightCreated.</summary>
+        protected void FSNextFlightSchedule(uint fsObjectId, ref AI_FIXED_DATA_GROUP aiData)
+        {
+            if (aiData.departureIcao == "")
+                FSNextNonBglFlightSchedule(fsObjectId, ref aiData);
+            else
+                FsNextBglFlightSchedule(fsObjectId, ref aiData);
+        }
+
+        /// <summary>Reply to RequestFsAiFlightNumber: the flight number the simulator now gives the aircraft.</summary>
+        protected void FSFlightNumber(uint fsObjectId, string flightNumber)
+        {
+            System.Data.DataRow flight = _aiDataTable.Rows.Find(fsObjectId);
+            if (flight != null)
+                ((Flights.InternalData)flight[(int)AI_DATA_TABLE_COLUMNS.INTERNAL_FLIGHT_DETAILS]).fsFlightNumber = flightNumber;
+        }
+
+        protected void FSUserCom1Changed(uint bcdFrequency)
+        {
+            _userAircraft.com1Frequency = bcdFrequency;
+        }
+
+        protected void FSUserSlewUpdate(bool slewActive)
+        {
+            _userAircraft.slewActive = slewActive;
+        }
+
+        /// <summary>The user aircraft's description: performance and the airports of its flight plan.</summary>
+        protected void FsUserDescriptionUpdate(ref UserAircraft.DESCRIPTION description)
+        {
+            _userAircraft.cruiseSpeed = description.cruiseSpeed;
+            _userAircraft.gearsWork = description.gearsWork != 0;
+            _userAircraft.flapsWork = description.flapsWork != 0;
+            _userAircraft.SetDepartureAirport(description.departureAirport);
+            _userAircraft.SetArrivalAirport(description.arrivalAirport);
+        }
+
+        /// <summary>The user aircraft's schedule time: its time zone is the simulator's current one.</summary>
+        protected void FsUserScheduleUpdate(ref UserAircraft.SCHEDULE_TIME schedule)
+        {
+            if (schedule.timeZone != _currentTimeZone)
+                FsTimeZoneChange(schedule.timeZone);
+        }
+
+        /// <summary>The STB server plug-in answered STB.IsServerAvailable.</summary>
+        protected void STBServerOnline(uint data)
+        {
+            _STBServerOnline = true;
+        }
+
+        /// <summary>AI-Round answered STB.IsAIRoundAvailable: its views are offered in the flight menu.</summary>
+        protected void STBServerAIRoundOnline()
+        {
+            _STBServerAIRoundAvailable = true;
+        }
+
+        /// <summary>AI-Round refused a view: no view is pending any more.</summary>
+        protected void STBServerAIRoundError(uint returnCode)
+        {
+            _aiRoundViewPendingObjectID = 0;
+            if (TraceLog.isActive)
+                TraceLog.Write(string.Format("STBServerAIRoundError: AI-Round returned {0}", returnCode));
+        }
     }
 }

@@ -175,9 +175,9 @@ namespace STB.FrontEnd
                 {
                     string[] p = { GetCrashFilePath(), CapMessage(exception.ToString()) };
                     if (isTerminating)
-                        Language.Dialogue(Language.STRING_KEYS.ExceptionTerminateMessage, p);
+                        Language.Dialogue(Language.STRING_KEYS.GENERAL_ERROR_TERMINATING, p);
                     else
-                        Language.Dialogue(Language.STRING_KEYS.ExceptionMessage, p);
+                        Language.Dialogue(Language.STRING_KEYS.GENERAL_ERROR, p);
                 }
                 else
                 {
@@ -185,9 +185,9 @@ namespace STB.FrontEnd
                     // up to twice the limit.
                     string[] p = {GetCrashFilePath(), CapMessage(exception.ToString()), CapMessage(iex.ToString())};
                     if (isTerminating)
-                        Language.Dialogue(Language.STRING_KEYS.ExceptionInnerExceptionTerminateMessage, p);
+                        Language.Dialogue(Language.STRING_KEYS.GENERAL_ERROR_PLUS_INNER_TERMINATING, p);
                     else
-                        Language.Dialogue(Language.STRING_KEYS.ExceptionInnerExceptionMessage, p);
+                        Language.Dialogue(Language.STRING_KEYS.GENERAL_ERROR_PLUS_INNER, p);
                 }
             }
         }

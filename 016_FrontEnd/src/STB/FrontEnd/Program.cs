@@ -114,12 +114,12 @@ namespace STB.FrontEnd
 
                 returnCode = false;
                 String[] p = { exc.Message, exc.StackTrace };
-                Language.Dialogue(Language.STRING_KEYS.SimConnectLoadFailure, p);
+                Language.Dialogue(Language.STRING_KEYS.MISSING_SIMCONNECT_CLIENT, p);
             }
             catch (FileLoadException)
             {
                 String[] p = { "FSX RTM" };
-                Language.Dialogue(Language.STRING_KEYS.UnsupportedFSRtm, p);
+                Language.Dialogue(Language.STRING_KEYS.MISSING_SIMCONNECT_CLIENT_RTM, p);
                 returnCode = false;
             }
             return returnCode;

@@ -14,6 +14,7 @@ namespace STB.Board.Properties {
         
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
         [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("800, 600")]
         public global::System.Drawing.Size MySize {
             get {
                 return ((global::System.Drawing.Size)(this["MySize"]));
@@ -25,6 +26,7 @@ namespace STB.Board.Properties {
         
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
         [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("0, 0")]
         public global::System.Drawing.Point MyLoc {
             get {
                 return ((global::System.Drawing.Point)(this["MyLoc"]));
@@ -36,6 +38,7 @@ namespace STB.Board.Properties {
         
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
         [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("Normal")]
         public global::System.Windows.Forms.FormWindowState MyState {
             get {
                 return ((global::System.Windows.Forms.FormWindowState)(this["MyState"]));
