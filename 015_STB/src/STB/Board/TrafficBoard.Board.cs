@@ -61,6 +61,8 @@ namespace STB.Board
             _lowerView.list.RowFilter = FilterBuilder.NoRows();
             upperGrid.DataSource = _upperView.list;
             lowerGrid.DataSource = _lowerView.list;
+            AddTableColumnsMissingFromGrid(upperGrid);
+            AddTableColumnsMissingFromGrid(lowerGrid);
 
             CreateToolTips();
             CreateContextMenus();
@@ -905,6 +907,20 @@ namespace STB.Board
         #region layout and pictures
 
         /// <summary>
+        /// The grids' cells are read by the table's column indexes (AI_DATA_TABLE_COLUMNS). .NET makes
+        /// a grid column for every table column; Mono makes none for a column of a class type (the
+        /// flight's InternalData), so such a column is added, hidden, at its table index.
+        /// </summary>
+        private void AddTableColumnsMissingFromGrid(DataGridView grid)
+        {
+            foreach (DataColumn column in _aiDataTable.Columns)
+            {
+                if (!grid.Columns.Contains(column.ColumnName))
+                    grid.Columns.Insert(column.Ordinal, new DataGridViewTextBoxColumn { Name = column.ColumnName, DataPropertyName = column.ColumnName, Visible = false });
+            }
+        }
+
+        /// <summary>
         /// The top edge below which the grids start (under the view controls).
         /// </summary>
         private int LayoutTop()
@@ -918,7 +934,9 @@ namespace STB.Board
         private int LayoutBottom()
         {
             int top = ConnectButton.Top;
-            if (!menuStrip1.Visible || ConnectButton.Top <= 0) top = ClientSize.Height - ConnectButton.Height - GROUP_MARGIN.Height;
+            // Before the form is shown no child reports Visible, so only a button not yet placed
+            // falls back to the client edge.
+            if (ConnectButton.Top <= 0) top = ClientSize.Height - ConnectButton.Height - GROUP_MARGIN.Height;
             return top;
         }
 

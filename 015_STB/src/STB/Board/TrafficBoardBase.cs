@@ -363,8 +363,8 @@ namespace STB.Board
                     newFlight[(int)AI_DATA_TABLE_COLUMNS.NLS_FS_STATE] = state.ToUpper();
                     newFlight[(int)AI_DATA_TABLE_COLUMNS.ARRIVAL_STATE_DESCRIPTION] = TranslateArrivalState(Flights.NORMALISED_ARRIVAL_STATE.SCHEDULED, airlineData.flightType).ToUpper();
                     newFlight[(int)AI_DATA_TABLE_COLUMNS.DEPARTURE_STATE_DESCRIPTION] = TranslateDepartureState(Flights.NORMALISED_DEPARTURE_STATE.SCHEDULED, airlineData.flightType).ToUpper();
-                    newFlight[(int)AI_DATA_TABLE_COLUMNS.SCHEDULED_DEPARTURE_ABSOLUTE_TIME] = data.departureClock.display.ToUpper();
-                    newFlight[(int)AI_DATA_TABLE_COLUMNS.SCHEDULED_ARRIVAL_ABSOLUTE_TIME] = data.arrivalClock.display.ToUpper();
+                    newFlight[(int)AI_DATA_TABLE_COLUMNS.SCHEDULED_DEPARTURE_LOCAL_TIME] = data.departureClock.display.ToUpper();
+                    newFlight[(int)AI_DATA_TABLE_COLUMNS.SCHEDULED_ARRIVAL_LOCAL_TIME] = data.arrivalClock.display.ToUpper();
                     if (data.isDeparture)
                     {
                         newFlight[(int)AI_DATA_TABLE_COLUMNS.ARRIVAL_AIRPORT_ICAO] = data.flightPlan.remoteAirport;
@@ -392,8 +392,8 @@ namespace STB.Board
                     newFlight[(int)AI_DATA_TABLE_COLUMNS.NLS_FS_STATE] = state;
                     newFlight[(int)AI_DATA_TABLE_COLUMNS.ARRIVAL_STATE_DESCRIPTION] = TranslateArrivalState(Flights.NORMALISED_ARRIVAL_STATE.SCHEDULED, airlineData.flightType);
                     newFlight[(int)AI_DATA_TABLE_COLUMNS.DEPARTURE_STATE_DESCRIPTION] = TranslateDepartureState(Flights.NORMALISED_DEPARTURE_STATE.SCHEDULED, airlineData.flightType);
-                    newFlight[(int)AI_DATA_TABLE_COLUMNS.SCHEDULED_DEPARTURE_ABSOLUTE_TIME] = data.departureClock.display;
-                    newFlight[(int)AI_DATA_TABLE_COLUMNS.SCHEDULED_ARRIVAL_ABSOLUTE_TIME] = data.arrivalClock.display;
+                    newFlight[(int)AI_DATA_TABLE_COLUMNS.SCHEDULED_DEPARTURE_LOCAL_TIME] = data.departureClock.display;
+                    newFlight[(int)AI_DATA_TABLE_COLUMNS.SCHEDULED_ARRIVAL_LOCAL_TIME] = data.arrivalClock.display;
                     if (data.isDeparture)
                     {
                         newFlight[(int)AI_DATA_TABLE_COLUMNS.ARRIVAL_AIRPORT_ICAO] = data.flightPlan.remoteAirport;
