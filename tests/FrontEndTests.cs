@@ -1,0 +1,69 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Diagnostics;
+using System.Reflection;
+using System.Windows.Forms;
+using STB.Board;
+using STB.SimConnectWrapper;
+using Xunit;
+
+namespace STB.Tests
+{
+    // The program's start: the FSX wrapper that Program creates first, connected to the SimConnect
+    // stand-in (stubs/SimConnect, scenario stubs/sim/simconnect-scenario.txt) through its window.
+    public class FrontEndTests : IDisposable
+    {
+        private readonly StandInSimulator _sim = new StandInSimulator();
+        private readonly SimConnectWrapperFsxXPack _board = new SimConnectWrapperFsxXPack();
+
+        public void Dispose()
+        {
+            _board.Dispose();
+            _sim.Dispose();
+        }
+
+        private object Call(string name, params object[] args)
+        {
+            MethodInfo m = typeof(TrafficBoard).GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
+            try { return m.Invoke(_board, args); }
+            catch (TargetInvocationException e) { throw e.InnerException; }
+        }
+
+        private T Field<T>(string name)
+        {
+            return (T)typeof(TrafficBoard).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(_board);
+        }
+
+        [Fact]
+        public void ConnectListsTheSimulatorsTrafficInTheFlightTable()
+        {
+            Call("ConnectButton_Click", _board, EventArgs.Empty);
+            DataTable table = Field<DataTable>("_aiDataTable");
+            // The stand-in posts its messages to the board's window; DefWndProc receives them.
+            Stopwatch watch = Stopwatch.StartNew();
+            while (table.Rows.Count < 3 && watch.Elapsed.TotalSeconds < 20)
+            {
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(20);
+            }
+
+            Assert.Equal(StbSimConnect.FS_CONNECTION_STATE.SIMULATOR_FLYING_FIRST_TIME, Field<StbSimConnect.FS_CONNECTION_STATE>("_fsConnectionState"));
+            List<string> flights = new List<string>();
+            foreach (DataRow row in table.Rows)
+            {
+                // The scenario's flight numbers, as the board codes them (with the airline's code
+                // where it has one).
+                string code = (string)row[(int)TrafficBoard.AI_DATA_TABLE_COLUMNS.TB_FLIGHT_NUMBER];
+                flights.Add(string.Format("{0} {1}-{2}", code.Substring(code.Length - 3),
+                    row[(int)TrafficBoard.AI_DATA_TABLE_COLUMNS.DEPARTURE_AIRPORT_ICAO],
+                    row[(int)TrafficBoard.AI_DATA_TABLE_COLUMNS.ARRIVAL_AIRPORT_ICAO]));
+            }
+            flights.Sort(StringComparer.Ordinal);
+            Assert.Equal(new[] { "101 KAAA-KBBB", "202 KAAA-KBBB", "301 KBBB-KZZZ" }, flights);
+
+            Call("Disconnect");
+            Assert.Equal(StbSimConnect.FS_CONNECTION_STATE.DISCONNECTED, Field<StbSimConnect.FS_CONNECTION_STATE>("_fsConnectionState"));
+        }
+    }
+}
