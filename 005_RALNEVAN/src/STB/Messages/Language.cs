@@ -778,7 +778,12 @@ namespace STB.Messages
 			Shadows_On,
 			Summary_Choice,
 			Text_Loader_Text,
-			WAKE_TURBULENCE
+			WAKE_TURBULENCE,
+			UnsupportedFS,
+			AccessViolation,
+			FsRtmRuntimeException,
+			ConnectionTimedOutMessage,
+			ALREADY_RUNNING
 
 		}
 
