@@ -128,21 +128,21 @@ namespace STB.Board
                 Font = new Font(FontFamily.GenericSansSerif, 16F, FontStyle.Bold), Text = "Traffic Board" };
             BoardAirportLogo = new PictureBox { Location = new Point(680, 28), Size = new Size(100, 36),
                 SizeMode = PictureBoxSizeMode.Zoom };
-            BoardDateNow = new Label { Location = new Point(580, 30), Size = new Size(95, 16), TextAlign = ContentAlignment.MiddleRight };
-            BoardTimeNow = new Label { Location = new Point(580, 46), Size = new Size(95, 16), TextAlign = ContentAlignment.MiddleRight };
+            BoardDateNow = new Label { Location = new Point(560, 28), Size = new Size(115, 14), TextAlign = ContentAlignment.MiddleRight };
+            BoardTimeNow = new Label { Location = new Point(560, 40), Size = new Size(115, 28), TextAlign = ContentAlignment.MiddleRight };
 
             AirportSelectionControl = new ComboBox { Location = new Point(12, 68), Size = new Size(260, 21) };
             AirportSelectionControl.SelectionChangeCommitted += AirportSelectionControl_SelectionChangeCommitted;
             AirportSelectionControl.TextUpdate += AirportSelectionControl_TextUpdate;
-            ArrivalsControl = new RadioButton { Location = new Point(280, 68), Size = new Size(80, 21), Text = "Arrivals" };
+            ArrivalsControl = new RadioButton { Location = new Point(280, 68), Size = new Size(80, 21), Text = "Arrivals", ForeColor = Color.White };
             ArrivalsControl.CheckedChanged += ArrivalsControl_CheckedChanged;
-            DeparturesControl = new RadioButton { Location = new Point(360, 68), Size = new Size(90, 21), Text = "Departures" };
+            DeparturesControl = new RadioButton { Location = new Point(360, 68), Size = new Size(90, 21), Text = "Departures", ForeColor = Color.White };
             DeparturesControl.CheckedChanged += DeparturesControl_CheckedChanged;
-            SplitAD = new RadioButton { Location = new Point(450, 68), Size = new Size(60, 21), Text = "A/D" };
+            SplitAD = new RadioButton { Location = new Point(450, 68), Size = new Size(60, 21), Text = "A/D", ForeColor = Color.White };
             SplitAD.CheckedChanged += SplitAD_CheckedChanged;
-            SplitDA = new RadioButton { Location = new Point(510, 68), Size = new Size(60, 21), Text = "D/A" };
+            SplitDA = new RadioButton { Location = new Point(510, 68), Size = new Size(60, 21), Text = "D/A", ForeColor = Color.White };
             SplitDA.CheckedChanged += SplitDA_CheckedChanged;
-            ActivateCustomFilterControl = new CheckBox { Location = new Point(580, 68), Size = new Size(90, 21), Text = "Filter" };
+            ActivateCustomFilterControl = new CheckBox { Location = new Point(580, 68), Size = new Size(90, 21), Text = "Filter", ForeColor = Color.White };
             ActivateCustomFilterControl.CheckedChanged += ActivateCustomFilterControl_CheckedChanged;
 
             upperGrid = FlightGrid();
@@ -165,7 +165,7 @@ namespace STB.Board
             ConnectButton.Click += ConnectButton_Click;
             PreviousButton = new Button { Location = new Point(108, 504), Size = new Size(75, 23), Text = "Previous", Anchor = bottomLeft };
             PreviousButton.Click += PreviousButton_Click;
-            PageCounter = new Label { Location = new Point(189, 508), Size = new Size(90, 16), TextAlign = ContentAlignment.MiddleCenter, Anchor = bottomLeft };
+            PageCounter = new Label { Location = new Point(189, 508), Size = new Size(90, 16), TextAlign = ContentAlignment.MiddleCenter, ForeColor = Color.White, Anchor = bottomLeft };
             NextButton = new Button { Location = new Point(285, 504), Size = new Size(75, 23), Text = "Next", Anchor = bottomLeft };
             NextButton.Click += NextButton_Click;
             MessageControl = new TextBox { Location = new Point(366, 505), Size = new Size(414, 20), ReadOnly = true, Anchor = bottomLeft };

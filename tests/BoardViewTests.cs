@@ -1,0 +1,196 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Diagnostics;
+using System.IO;
+using System.Reflection;
+using System.Windows.Forms;
+using STB.Board;
+using STB.DeployableObjects;
+using STB.SimConnectWrapper;
+using STB.Utilities;
+using Xunit;
+
+namespace STB.Tests
+{
+    // The board's view jobs on the FSX wrapper connected to the SimConnect stand-in (as in
+    // FrontEndTests): airport choice and view switching, the header menu's hide and reset, the
+    // periodic tick.
+    public class BoardViewTests : IDisposable, IClassFixture<BoardViewTests.AiCamera>
+    {
+        // The stand-in simulator with its airports compiled, and the AI camera set up (its
+        // deployer's backups are named by the second), once for the class.
+        public sealed class AiCamera : IDisposable
+        {
+            public readonly StandInSimulator Sim = new StandInSimulator();
+            private readonly string _cameras = Path.Combine(FileHelper.Instance.GetSimAppDataFolder().Replace('\\', Path.DirectorySeparatorChar), "Cameras.cfg");
+            private readonly string _savedCameras;
+
+            public AiCamera()
+            {
+                _savedCameras = File.Exists(_cameras) ? File.ReadAllText(_cameras) : null;
+                Directory.CreateDirectory(Path.GetDirectoryName(_cameras));
+                File.Copy(Path.Combine(TestSupport.StubsFolder, "sim", "AppData", "Cameras.cfg"), _cameras, true);
+                string error = null;
+                new FsCameraDeployer().Deploy(ref error);
+                // The traffic BGL's flights only (UT2's databases, made by the setup script, stay
+                // out), as in CI.
+                foreach (string db in Directory.GetFiles(Sim.Sim, "*.db", SearchOption.AllDirectories))
+                    File.Delete(db);
+                Sim.EnsureCompiled();
+            }
+
+            public void Dispose()
+            {
+                Sim.Dispose();
+                if (_savedCameras != null)
+                    File.WriteAllText(_cameras, _savedCameras);
+                else
+                    File.Delete(_cameras);
+            }
+        }
+
+        private readonly SimConnectWrapperFsxXPack _board = new SimConnectWrapperFsxXPack();
+
+        public void Dispose()
+        {
+            _board.Dispose();
+        }
+
+        private object Call(string name, params object[] args)
+        {
+            MethodInfo m = typeof(TrafficBoard).GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
+            try { return m.Invoke(_board, args); }
+            catch (TargetInvocationException e) { throw e.InnerException; }
+        }
+
+        private T Field<T>(string name)
+        {
+            return (T)typeof(TrafficBoard).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(_board);
+        }
+
+        private void SetField(string name, object value)
+        {
+            typeof(TrafficBoard).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(_board, value);
+        }
+
+        // Connects and waits for the scenario's three AI flights.
+        private void Connect()
+        {
+            // The form's Load: the saved grid arrangement (arrivals by default).
+            Call("HandleFormLoading", _board, EventArgs.Empty);
+            Call("ConnectButton_Click", _board, EventArgs.Empty);
+            DataTable table = Field<DataTable>("_aiDataTable");
+            Stopwatch watch = Stopwatch.StartNew();
+            while (table.Select("FS_OBJECT_ID < 3000000000").Length < 3 && watch.Elapsed.TotalSeconds < 20)
+            {
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(20);
+            }
+        }
+
+        // Types an airport code in the airport box, as a user does.
+        private void TypeAirport(string code)
+        {
+            ComboBox box = Field<ComboBox>("AirportSelectionControl");
+            box.Text = code;
+            Call("AirportSelectionControl_TextUpdate", box, EventArgs.Empty);
+            Stopwatch watch = Stopwatch.StartNew();
+            while (watch.Elapsed.TotalSeconds < 1.5)
+            {
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(20);
+            }
+        }
+
+        private DataGridViewColumn UpperColumn(TrafficBoard.AI_DATA_TABLE_COLUMNS column)
+        {
+            return Field<DataGridView>("upperGrid").Columns[(int)column];
+        }
+
+        private List<uint> UpperFlights()
+        {
+            List<uint> ids = new List<uint>();
+            foreach (DataGridViewRow row in Field<DataGridView>("upperGrid").Rows)
+                ids.Add((uint)row.Cells[(int)TrafficBoard.AI_DATA_TABLE_COLUMNS.FS_OBJECT_ID].Value);
+            return ids;
+        }
+
+        [Fact]
+        public void TypedAirportCodeAndViewButtonsChooseTheFlightsShown()
+        {
+            Connect();
+            TypeAirport("KBBB");
+            Assert.Equal("KBBB", Field<string>("_selectedAirportCode"));
+            Assert.StartsWith("Bville Bravo", Field<Label>("BoardHeaderText").Text, StringComparison.OrdinalIgnoreCase);
+            // ALPHA 101 (object 2) flies KAAA -> KBBB: an arrival at KBBB.
+            Assert.Equal(TrafficBoard.VIEW_CONTEXT.ARRIVALS, Field<TrafficBoard.FlightView>("_upperView").listType);
+            Assert.Contains(2u, UpperFlights());
+
+            // A four-letter code that is no airport leaves the choice as it is.
+            TypeAirport("QQQQ");
+            Assert.Equal("KBBB", Field<string>("_selectedAirportCode"));
+
+            TypeAirport("KAAA");
+            Field<RadioButton>("DeparturesControl").Checked = true;
+            Assert.Equal(TrafficBoard.VIEW_CONTEXT.DEPARTURES, Field<TrafficBoard.FlightView>("_upperView").listType);
+            Assert.Contains(3u, UpperFlights());
+            Assert.DoesNotContain(4u, UpperFlights());
+            Assert.True(UpperColumn(TrafficBoard.AI_DATA_TABLE_COLUMNS.DEPARTURE_STATE_DESCRIPTION).Visible);
+            Assert.False(UpperColumn(TrafficBoard.AI_DATA_TABLE_COLUMNS.ARRIVAL_STATE_DESCRIPTION).Visible);
+            // The view buttons are readable on the board's dark background once enabled.
+            Assert.NotEqual(Field<RadioButton>("DeparturesControl").ForeColor.ToArgb(), _board.BackColor.ToArgb());
+
+            // Arrivals over departures: both grids, one list type each.
+            Field<RadioButton>("SplitAD").Checked = true;
+            Assert.False(Field<SplitContainer>("splitContainer1").Panel2Collapsed);
+            Assert.Equal(TrafficBoard.VIEW_CONTEXT.ARRIVALS, Field<TrafficBoard.FlightView>("_upperView").listType);
+            Assert.Equal(TrafficBoard.VIEW_CONTEXT.DEPARTURES, Field<TrafficBoard.FlightView>("_lowerView").listType);
+        }
+
+        [Fact]
+        public void HeaderMenuHidesAColumnAndResetShowsItAgain()
+        {
+            Connect();
+            TypeAirport("KBBB");
+            DataGridViewColumn flight = UpperColumn(TrafficBoard.AI_DATA_TABLE_COLUMNS.TB_FLIGHT_NUMBER);
+            Assert.True(flight.Visible);
+            // The header's right click records the column, then the menu item acts on it.
+            SetField("_selectedColumnIndex", (int)TrafficBoard.AI_DATA_TABLE_COLUMNS.TB_FLIGHT_NUMBER);
+            Call("HideArrColumn", null, EventArgs.Empty);
+            Assert.False(flight.Visible);
+            Call("ResetArrColumns", null, EventArgs.Empty);
+            Assert.True(flight.Visible);
+        }
+
+        [Fact]
+        public void TickMovesTheClockAndRetiresPastPredictions()
+        {
+            Connect();
+            TypeAirport("KBBB");
+            DataTable table = Field<DataTable>("_aiDataTable");
+            DataRow[] predicted = table.Select("FS_OBJECT_ID >= 3000000000");
+            Assert.NotEmpty(predicted);
+            uint predictedId = (uint)predicted[0][(int)TrafficBoard.AI_DATA_TABLE_COLUMNS.FS_OBJECT_ID];
+            Label clock = Field<Label>("BoardTimeNow");
+            Assert.Equal("08:30", clock.Text);
+            // The clock's text fits its label (Mono draws no line that does not fit).
+            Assert.True(clock.PreferredHeight <= clock.Height);
+
+            // The simulator's clock a day on: the predicted flights are long past, cancelled on
+            // one tick and gone after the terminated period on a later one.
+            object time = typeof(TrafficBoard).GetField("_simTime", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(_board);
+            for (int step = 1; step <= 2; step++)
+            {
+                object next = time;
+                Type t = next.GetType();
+                t.GetField("absoluteTime").SetValue(next, (uint)t.GetField("absoluteTime").GetValue(time) + (uint)(step * 3600 * 12) + 60);
+                t.GetField("localDaySeconds").SetValue(next, 30660);
+                t.GetField("zuluDaySeconds").SetValue(next, 48660);
+                Call("FSPeriodicSignal", next);
+            }
+            Assert.Equal("08:31", clock.Text);
+            Assert.Null(table.Rows.Find(predictedId));
+        }
+    }
+}
