@@ -138,6 +138,10 @@ namespace STB.Tests
             Assert.DoesNotContain(4u, UpperFlights());
             Assert.True(UpperColumn(TrafficBoard.AI_DATA_TABLE_COLUMNS.DEPARTURE_STATE_DESCRIPTION).Visible);
             Assert.False(UpperColumn(TrafficBoard.AI_DATA_TABLE_COLUMNS.ARRIVAL_STATE_DESCRIPTION).Visible);
+            // Ctrl (the action bar) moves only the header and the grids, so the view controls sit
+            // below the grids, where the moved grids do not cover them.
+            Assert.True(Field<ComboBox>("AirportSelectionControl").Top >= Field<SplitContainer>("splitContainer1").Bottom);
+            Assert.True(Field<RadioButton>("ArrivalsControl").Top >= Field<SplitContainer>("splitContainer1").Bottom);
             // The view buttons are readable on the board's dark background once enabled.
             Assert.NotEqual(Field<RadioButton>("DeparturesControl").ForeColor.ToArgb(), _board.BackColor.ToArgb());
 

@@ -921,11 +921,12 @@ namespace STB.Board
         }
 
         /// <summary>
-        /// The top edge below which the grids start (under the view controls).
+        /// The top edge below which the grids start (under the board header; the view controls sit
+        /// below the grids, so that hiding the menu moves only the header and the grids).
         /// </summary>
         private int LayoutTop()
         {
-            return AirportSelectionControl.Bottom + GROUP_MARGIN.Height;
+            return BoardHeaderText.Bottom + GROUP_MARGIN.Height;
         }
 
         /// <summary>

@@ -131,18 +131,19 @@ namespace STB.Board
             BoardDateNow = new Label { Location = new Point(560, 28), Size = new Size(115, 14), TextAlign = ContentAlignment.MiddleRight };
             BoardTimeNow = new Label { Location = new Point(560, 40), Size = new Size(115, 28), TextAlign = ContentAlignment.MiddleRight };
 
-            AirportSelectionControl = new ComboBox { Location = new Point(12, 68), Size = new Size(260, 21) };
+            AnchorStyles bottomLeft = AnchorStyles.Bottom | AnchorStyles.Left;
+            AirportSelectionControl = new ComboBox { Location = new Point(202, 504), Size = new Size(460, 21), Anchor = bottomLeft };
             AirportSelectionControl.SelectionChangeCommitted += AirportSelectionControl_SelectionChangeCommitted;
             AirportSelectionControl.TextUpdate += AirportSelectionControl_TextUpdate;
-            ArrivalsControl = new RadioButton { Location = new Point(280, 68), Size = new Size(80, 21), Text = "Arrivals", ForeColor = Color.White };
+            ArrivalsControl = new RadioButton { Location = new Point(12, 454), Size = new Size(90, 18), Anchor = bottomLeft, Text = "Arrivals", ForeColor = Color.White };
             ArrivalsControl.CheckedChanged += ArrivalsControl_CheckedChanged;
-            DeparturesControl = new RadioButton { Location = new Point(360, 68), Size = new Size(90, 21), Text = "Departures", ForeColor = Color.White };
+            DeparturesControl = new RadioButton { Location = new Point(12, 472), Size = new Size(90, 18), Anchor = bottomLeft, Text = "Departures", ForeColor = Color.White };
             DeparturesControl.CheckedChanged += DeparturesControl_CheckedChanged;
-            SplitAD = new RadioButton { Location = new Point(450, 68), Size = new Size(60, 21), Text = "A/D", ForeColor = Color.White };
+            SplitAD = new RadioButton { Location = new Point(12, 490), Size = new Size(90, 18), Anchor = bottomLeft, Text = "A/D", ForeColor = Color.White };
             SplitAD.CheckedChanged += SplitAD_CheckedChanged;
-            SplitDA = new RadioButton { Location = new Point(510, 68), Size = new Size(60, 21), Text = "D/A", ForeColor = Color.White };
+            SplitDA = new RadioButton { Location = new Point(12, 508), Size = new Size(90, 18), Anchor = bottomLeft, Text = "D/A", ForeColor = Color.White };
             SplitDA.CheckedChanged += SplitDA_CheckedChanged;
-            ActivateCustomFilterControl = new CheckBox { Location = new Point(580, 68), Size = new Size(90, 21), Text = "Filter", ForeColor = Color.White };
+            ActivateCustomFilterControl = new CheckBox { Location = new Point(670, 504), Size = new Size(90, 21), Anchor = bottomLeft, Text = "Filter", ForeColor = Color.White };
             ActivateCustomFilterControl.CheckedChanged += ActivateCustomFilterControl_CheckedChanged;
 
             upperGrid = FlightGrid();
@@ -155,21 +156,20 @@ namespace STB.Board
             lowerGrid.MouseClick += HandleLowerMouseClick;
             lowerGrid.MouseDoubleClick += HandleLowerMouseDoubleClick;
             lowerGrid.Scroll += lowerGrid_Scroll;
-            splitContainer1 = new SplitContainer { Location = new Point(12, 96), Size = new Size(768, 400),
+            splitContainer1 = new SplitContainer { Location = new Point(12, 68), Size = new Size(768, 380),
                 Orientation = Orientation.Horizontal, Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right | AnchorStyles.Bottom };
             splitContainer1.Panel1.Controls.Add(upperGrid);
             splitContainer1.Panel2.Controls.Add(lowerGrid);
 
-            AnchorStyles bottomLeft = AnchorStyles.Bottom | AnchorStyles.Left;
-            ConnectButton = new Button { Location = new Point(12, 504), Size = new Size(90, 23), Text = "Connect", Anchor = bottomLeft };
+            ConnectButton = new Button { Location = new Point(107, 454), Size = new Size(90, 23), Text = "Connect", Anchor = bottomLeft };
             ConnectButton.Click += ConnectButton_Click;
-            PreviousButton = new Button { Location = new Point(108, 504), Size = new Size(75, 23), Text = "Previous", Anchor = bottomLeft };
+            PreviousButton = new Button { Location = new Point(107, 479), Size = new Size(75, 23), Text = "Previous", Anchor = bottomLeft };
             PreviousButton.Click += PreviousButton_Click;
-            PageCounter = new Label { Location = new Point(189, 508), Size = new Size(90, 16), TextAlign = ContentAlignment.MiddleCenter, ForeColor = Color.White, Anchor = bottomLeft };
-            NextButton = new Button { Location = new Point(285, 504), Size = new Size(75, 23), Text = "Next", Anchor = bottomLeft };
+            PageCounter = new Label { Location = new Point(572, 481), Size = new Size(90, 16), TextAlign = ContentAlignment.MiddleCenter, ForeColor = Color.White, Anchor = bottomLeft };
+            NextButton = new Button { Location = new Point(107, 504), Size = new Size(75, 23), Text = "Next", Anchor = bottomLeft };
             NextButton.Click += NextButton_Click;
-            MessageControl = new TextBox { Location = new Point(366, 505), Size = new Size(414, 20), ReadOnly = true, Anchor = bottomLeft };
-            BoardLoadBar = new ProgressBar { Location = new Point(12, 533), Size = new Size(768, 10), Visible = false, Anchor = bottomLeft };
+            MessageControl = new TextBox { Location = new Point(202, 455), Size = new Size(578, 20), ReadOnly = true, Anchor = bottomLeft };
+            BoardLoadBar = new ProgressBar { Location = new Point(12, 531), Size = new Size(768, 10), Visible = false, Anchor = bottomLeft };
             UserAircraftInUseLabel = new Label { Location = new Point(12, 549), Size = new Size(140, 16), Text = "User aircraft", Anchor = bottomLeft };
             Com1InUseLabel = new Label { Location = new Point(158, 549), Size = new Size(100, 16), Text = "COM1", Anchor = bottomLeft };
             AIRoundPendingLabel = new Label { Location = new Point(264, 549), Size = new Size(120, 16), Text = "AI-Round", Anchor = bottomLeft };
