@@ -32,6 +32,8 @@ namespace STB.Tests
                 Directory.CreateDirectory(Path.GetDirectoryName(_cameras));
                 File.Copy(Path.Combine(TestSupport.StubsFolder, "sim", "AppData", "Cameras.cfg"), _cameras, true);
                 string error = null;
+                // Another test's deploy may have backed the file up this very second.
+                System.Threading.Thread.Sleep(1100);
                 new FsCameraDeployer().Deploy(ref error);
                 // The traffic BGL's flights only (UT2's databases, made by the setup script, stay
                 // out), as in CI.
@@ -82,7 +84,9 @@ namespace STB.Tests
             Call("ConnectButton_Click", _board, EventArgs.Empty);
             DataTable table = Field<DataTable>("_aiDataTable");
             Stopwatch watch = Stopwatch.StartNew();
-            while (table.Select("FS_OBJECT_ID < 3000000000").Length < 3 && watch.Elapsed.TotalSeconds < 20)
+            while ((table.Select("FS_OBJECT_ID < 3000000000").Length < 3
+                    || Field<StbSimConnect.FS_CONNECTION_STATE>("_fsConnectionState") != StbSimConnect.FS_CONNECTION_STATE.SIMULATOR_FLYING_FIRST_TIME)
+                   && watch.Elapsed.TotalSeconds < 20)
             {
                 Application.DoEvents();
                 System.Threading.Thread.Sleep(20);
@@ -120,6 +124,8 @@ namespace STB.Tests
         public void TypedAirportCodeAndViewButtonsChooseTheFlightsShown()
         {
             Connect();
+            // Loaded: the board's name in the header until an airport is chosen.
+            Assert.NotEqual("Initialising...", Field<Label>("BoardHeaderText").Text, StringComparer.OrdinalIgnoreCase);
             TypeAirport("KBBB");
             Assert.Equal("KBBB", Field<string>("_selectedAirportCode"));
             Assert.StartsWith("Bville Bravo", Field<Label>("BoardHeaderText").Text, StringComparison.OrdinalIgnoreCase);
@@ -184,9 +190,10 @@ namespace STB.Tests
             // The simulator's clock a day on: the predicted flights are long past, cancelled on
             // one tick and gone after the terminated period on a later one.
             object time = typeof(TrafficBoard).GetField("_simTime", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(_board);
+            object next = null;
             for (int step = 1; step <= 2; step++)
             {
-                object next = time;
+                next = time;
                 Type t = next.GetType();
                 t.GetField("absoluteTime").SetValue(next, (uint)t.GetField("absoluteTime").GetValue(time) + (uint)(step * 3600 * 12) + 60);
                 t.GetField("localDaySeconds").SetValue(next, 30660);
@@ -195,6 +202,13 @@ namespace STB.Tests
             }
             Assert.Equal("08:31", clock.Text);
             Assert.Null(table.Rows.Find(predictedId));
+
+            // Auto-follow: the tick chooses the airport closest to the user's aircraft (parked at
+            // KAAA), not one the simulator lacks (KZZZ, no location).
+            Field<StbSettings>("_liveSettings").autoFollowAirport = true;
+            Field<UserAircraft>("_userAircraft").vector = new FSObjects.Aircraft.SIMPLE_VECTOR { latitude = 40.002, longitude = -75.001 };
+            Call("FSPeriodicSignal", next);
+            Assert.Equal("KAAA", Field<string>("_selectedAirportCode"));
         }
     }
 }

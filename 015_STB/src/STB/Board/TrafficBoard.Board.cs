@@ -105,9 +105,35 @@ namespace STB.Board
             }
         }
 
+        private static void SaveSortOrder(FlightView view)
+        {
+            DataGridViewColumn column = view.grid.SortedColumn;
+            if (column == null) return;
+            int order = (int)view.grid.SortOrder;
+            switch (view.listType)
+            {
+                case VIEW_CONTEXT.ARRIVALS:
+                    Properties.Settings.Default.ArrivalsSortColumn = column.Index;
+                    Properties.Settings.Default.ArrivalsSortOrder = order;
+                    break;
+                case VIEW_CONTEXT.DEPARTURES:
+                    Properties.Settings.Default.DeparturesSortColumn = column.Index;
+                    Properties.Settings.Default.DeparturesSortOrder = order;
+                    break;
+                case VIEW_CONTEXT.ALL:
+                    Properties.Settings.Default.AllFlightsSortColumn = column.Index;
+                    Properties.Settings.Default.AllFlightsSortOrder = order;
+                    break;
+            }
+        }
+
         protected override void OnFormClosed(FormClosedEventArgs e)
         {
             Properties.Settings.Default.GridConfig = CurrentGridContext();
+            // The views' sorts as the user left them (a click on a column heading), which
+            // HandleFormLoading restores.
+            SaveSortOrder(_upperView);
+            SaveSortOrder(_lowerView);
             // The window as the user left it, which HandleFormLoading restores.
             Properties.Settings.Default.MyState = WindowState == FormWindowState.Minimized ? FormWindowState.Normal : WindowState;
             if (WindowState == FormWindowState.Normal)
@@ -178,6 +204,8 @@ namespace STB.Board
                     SetUserAirportMenus(true);
                     dumpDatabaseToolStripMenuItem.Enabled = true;
                     optimiseTrafficVolumesToolStripMenuItem.Enabled = true;
+                    // The loading header gives way to the board's or the chosen airport's name.
+                    ShowAirportDetails();
                     break;
                 default:
                     UpdateBoardForConnState();
@@ -723,6 +751,8 @@ namespace STB.Board
             if (_cacheManager.airports == null) return;
             foreach (KeyValuePair<string, Airport> entry in _cacheManager.airports.GetAirports())
             {
+                // An airport with no location (one the simulator lacks) gives distance 0.
+                if (entry.Value.latitude == 0 && entry.Value.longitude == 0) continue;
                 double distance = entry.Value.GetDistance(_userAircraft.vector.latitude, _userAircraft.vector.longitude);
                 if (distance < best) { best = distance; closest = entry.Key; }
             }

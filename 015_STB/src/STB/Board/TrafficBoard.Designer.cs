@@ -163,10 +163,10 @@ namespace STB.Board
 
             ConnectButton = new Button { Location = new Point(107, 454), Size = new Size(90, 23), Text = "Connect", Anchor = bottomLeft };
             ConnectButton.Click += ConnectButton_Click;
-            PreviousButton = new Button { Location = new Point(107, 479), Size = new Size(75, 23), Text = "Previous", Anchor = bottomLeft };
+            PreviousButton = new Button { Location = new Point(107, 479), Size = new Size(75, 23), Text = "Previous", Anchor = bottomLeft, BackColor = SystemColors.Control };
             PreviousButton.Click += PreviousButton_Click;
             PageCounter = new Label { Location = new Point(572, 481), Size = new Size(90, 16), TextAlign = ContentAlignment.MiddleCenter, ForeColor = Color.White, Anchor = bottomLeft };
-            NextButton = new Button { Location = new Point(107, 504), Size = new Size(75, 23), Text = "Next", Anchor = bottomLeft };
+            NextButton = new Button { Location = new Point(107, 504), Size = new Size(75, 23), Text = "Next", Anchor = bottomLeft, BackColor = SystemColors.Control };
             NextButton.Click += NextButton_Click;
             MessageControl = new TextBox { Location = new Point(202, 455), Size = new Size(578, 20), ReadOnly = true, Anchor = bottomLeft };
             BoardLoadBar = new ProgressBar { Location = new Point(12, 531), Size = new Size(768, 10), Visible = false, Anchor = bottomLeft };
