@@ -4,8 +4,9 @@
 // It is a plain simulator: it reads a small scenario file (the user aircraft, AI traffic, clock,
 // known aircraft titles and airports; see stubs/sim/simconnect-scenario.txt) when a client opens
 // it, answers the client's data definitions and requests from the scenario's values, carries out
-// the AI calls on the scenario's objects, and raises the system events ObjectAdded, ObjectRemoved
-// and Pause. Messages wait in a queue that ReceiveMessage delivers by raising the OnRecv events
+// the AI calls on the scenario's objects (an AI moved out of the traffic radius leaves), selects
+// the cameras of the simulator's Cameras.cfg by hot key, and raises the system events ObjectAdded,
+// ObjectRemoved, Pause and View. Messages wait in a queue that ReceiveMessage delivers by raising the OnRecv events
 // on the caller's thread; while messages wait, the user message is posted to the window that the
 // client named (under Mono through the internal System.Windows.Forms.XplatUI.PostMessage).
 // The scenario file: the environment variable STB_SIMCONNECT_SCENARIO, else
@@ -63,11 +64,15 @@ namespace Microsoft.FlightSimulator.SimConnect
         private const string APPLICATION_NAME = "Lockheed Martin® Prepar3D® v2";
         private const uint VERSION_MAJOR = 2;
         private const string DOCUMENTS_FOLDER = "Prepar3D v2 Files";
+        private const string APPDATA_FOLDER = "Lockheed Martin/Prepar3D v2";
 #else
         private const string APPLICATION_NAME = "Microsoft Flight Simulator X";
         private const uint VERSION_MAJOR = 10;
         private const string DOCUMENTS_FOLDER = "Flight Simulator X Files";
+        private const string APPDATA_FOLDER = "Microsoft/FSX";
 #endif
+        // AI beyond this distance from the user aircraft leave the simulation.
+        private const double TRAFFIC_RADIUS_METRES = 1000000;
         public delegate void RecvOpenEventHandler(SimConnect sender, SIMCONNECT_RECV_OPEN data);
         public delegate void RecvQuitEventHandler(SimConnect sender, SIMCONNECT_RECV data);
         public delegate void RecvExceptionEventHandler(SimConnect sender, SIMCONNECT_RECV_EXCEPTION data);
@@ -126,6 +131,9 @@ namespace Microsoft.FlightSimulator.SimConnect
         private readonly Dictionary<string, string[]> _airports = new Dictionary<string, string[]>(StringComparer.OrdinalIgnoreCase);
         private readonly SortedDictionary<uint, SimObject> _objects = new SortedDictionary<uint, SimObject>();
         private uint _userId, _nextId;
+        // The camera in use (its Cameras.cfg title) and the object it views.
+        private string _camera = "Virtual Cockpit";
+        private uint _viewedObject;
 
         public SimConnect(string szName, IntPtr hWnd, uint UserEventWin32, WaitHandle hEventHandle, uint ConfigIndex)
         {
@@ -330,11 +338,11 @@ namespace Microsoft.FlightSimulator.SimConnect
                 }
                 else
                 {
-                    // Each second, after skipping interval seconds; with CHANGED only when a value
-                    // moved by more than its epsilon from the last record (or from now).
+                    // Each second, after skipping interval seconds; with CHANGED the first record,
+                    // then only when a value moved by more than its epsilon from the last record.
                     bool changed = Flags == SIMCONNECT_DATA_REQUEST_FLAG.CHANGED;
                     _requests[requestId] = new Request { definition = definition, objectId = o.id, interval = interval, wait = interval,
-                                                         changed = changed, last = changed ? Values(_definitions[definition], o) : null };
+                                                         changed = changed };
                 }
             }
             Post();
@@ -385,6 +393,8 @@ namespace Microsoft.FlightSimulator.SimConnect
                     try { Marshal.StructureToPtr(pDataSet, pin.AddrOfPinnedObject(), false); }
                     finally { pin.Free(); }
                     Unpack(_definitions[definition], buffer, o);
+                    if (o.id != _userId && Distance(_objects[_userId], o) > TRAFFIC_RADIUS_METRES)
+                        Remove(o);
                 }
             }
             Post();
@@ -425,6 +435,10 @@ namespace Microsoft.FlightSimulator.SimConnect
                         case "COM_RADIO_SET":
                             o.values["COM ACTIVE FREQUENCY:1"] = dwData.ToString(CultureInfo.InvariantCulture);
                             break;
+                        default:
+                            if (name.StartsWith("VIEW_CAMERA_SELECT_"))
+                                SelectCamera(name.Substring("VIEW_CAMERA_SELECT_".Length), dwData);
+                            break;
                     }
                     // The simulator hands a client event to every client that listens to it.
                     if (_notifiedEvents.Contains(eventId))
@@ -434,6 +448,34 @@ namespace Microsoft.FlightSimulator.SimConnect
             Post();
         }
         #endregion
+
+        // The camera of Cameras.cfg (the simulator's application data) that has the hot key;
+        // it views the object given (the user aircraft for 0). The "View" system event tells the
+        // cockpit views (2D cockpit 1, virtual cockpit 2) from the others (0).
+        private void SelectCamera(string hotKey, uint objectId)
+        {
+            string file = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), APPDATA_FOLDER, "Cameras.cfg");
+            Dictionary<string, string> camera = null, found = null;
+            foreach (string raw in File.Exists(file) ? File.ReadAllLines(file) : new string[0])
+            {
+                string line = raw.Trim();
+                int equals = line.IndexOf('=');
+                if (line.StartsWith("["))
+                    camera = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
+                else if (camera != null && equals > 0)
+                    camera[line.Substring(0, equals).Trim()] = line.Substring(equals + 1).Trim();
+                string key;
+                if (camera != null && found == null && camera.TryGetValue("HotKeySelect", out key) && key == hotKey)
+                    found = camera;
+            }
+            string title, origin;
+            if (found == null || !found.TryGetValue("Title", out title))
+                return;
+            found.TryGetValue("Origin", out origin);
+            _camera = title;
+            _viewedObject = Find(objectId) != null ? Find(objectId).id : _userId;
+            SystemEvent("View", origin == "Virtual Cockpit" ? 2u : origin == "Cockpit" ? 1u : 0u, false);
+        }
 
         #region AI
         public void AICreateParkedATCAircraft(string szContainerTitle, string szTailNumber, string szAirportID, Enum RequestID)
@@ -504,7 +546,12 @@ namespace Microsoft.FlightSimulator.SimConnect
                 else if (LoadPlan(szFlightPlanPath, out from, out to) == null)
                     Fail(SIMCONNECT_EXCEPTION.LOAD_FLIGHTPLAN_FAILED, send);
                 else
+                {
                     SetPlan(o, from, to);
+                    // A parked aircraft at the plan's departure airport starts on it.
+                    if (Value(o, "AI TRAFFIC STATE") == "sleep" && Value(o, "AI TRAFFIC CURRENT AIRPORT") == from[1])
+                        o.values["AI TRAFFIC STATE"] = "taxi out";
+                }
             }
             Post();
         }
@@ -536,13 +583,18 @@ namespace Microsoft.FlightSimulator.SimConnect
                 }
                 else
                 {
-                    _objects.Remove(o.id);
-                    foreach (uint request in _requests.Where(r => r.Value.objectId == o.id).Select(r => r.Key).ToList())
-                        _requests.Remove(request);
-                    SystemEvent("ObjectRemoved", o.id, true);
+                    Remove(o);
                 }
             }
             Post();
+        }
+
+        private void Remove(SimObject o)
+        {
+            _objects.Remove(o.id);
+            foreach (uint request in _requests.Where(r => r.Value.objectId == o.id).Select(r => r.Key).ToList())
+                _requests.Remove(request);
+            SystemEvent("ObjectRemoved", o.id, true);
         }
 
         private SimObject Create(string[] aircraft, string tail, uint requestId)
@@ -633,7 +685,7 @@ namespace Microsoft.FlightSimulator.SimConnect
                     if (request.changed)
                     {
                         object[] values = Values(_definitions[request.definition], o);
-                        if (!Moved(_definitions[request.definition], request.last, values))
+                        if (request.last != null && !Moved(_definitions[request.definition], request.last, values))
                             continue;
                         request.last = values;
                     }

@@ -474,7 +474,7 @@ namespace STB.Board
 			// The flag is set straight after the load request, even when that request has only
 			// been passed on to the remote side.
 			flightData.flightPlanLoaded = true;
-			String reqAlt = (String)flight[(int)AI_DATA_TABLE_COLUMNS.ALTITUDE];
+			String reqAlt = (String)flight[(int)AI_DATA_TABLE_COLUMNS.ATC_AIRLINE_NAME];
 			SetFsAiAtcData(simObjectId, flightData.fsFlightNumber, reqAlt);
 			if (TraceLog.isActive)
 			{

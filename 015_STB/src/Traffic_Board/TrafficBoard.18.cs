@@ -28,14 +28,14 @@ namespace STB.Board
 												  DataRow flight,
                                                   uint flightPlanId)
 		{
-			FSObjects.Flights.InternalData sch = (FSObjects.Flights.InternalData) flight["flight_data"];
+			FSObjects.Flights.InternalData sch = (FSObjects.Flights.InternalData) flight[(int)AI_DATA_TABLE_COLUMNS.INTERNAL_FLIGHT_DETAILS];
 
 			// Use flight plan identifier to find current flight plan.
-			string flightNumber = (string) flight["flightNumber"];
+			string flightNumber = (string) flight[(int)AI_DATA_TABLE_COLUMNS.ATC_ID];
 
 
 			// Find current plan
-			if (flight["departureAirport"] == DBNull.Value)
+			if (flight[(int)AI_DATA_TABLE_COLUMNS.DEPARTURE_AIRPORT_ICAO] == DBNull.Value)
 			{
 				if (TraceLog.isActive)
 				{
@@ -43,7 +43,7 @@ namespace STB.Board
 				}
 				return;
 			}
-			string currentAirport = (string) flight["departureAirport"];
+			string currentAirport = (string) flight[(int)AI_DATA_TABLE_COLUMNS.DEPARTURE_AIRPORT_ICAO];
 
             // Airports are cached..
             Airport currentAirportObject = _cacheManager.airports.Get(currentAirport, false);
@@ -62,16 +62,16 @@ namespace STB.Board
 			//
 			// We can find next plan
 			//
-			string airline = (string) flight["airline"];
+			string airline = (string) flight[(int)AI_DATA_TABLE_COLUMNS.ATC_AIRLINE_NAME];
 
 			Airline.CONFIGURATION_DATA airlineData = GetAirlineData(airline, sch.fsAircraftName, flightNumber);
 
-			string nextAirport = (string) flight["arrivalAirport"];
+			string nextAirport = (string) flight[(int)AI_DATA_TABLE_COLUMNS.ARRIVAL_AIRPORT_ICAO];
 
 			Airport nextAirportObject = _cacheManager.airports.Get(nextAirport, false);
 
 			// Now search next airport for next departure time
-			ushort isoWeek = (ushort) flight["inServiceIsoWeek"];
+			ushort isoWeek = (ushort) flight[(int)AI_DATA_TABLE_COLUMNS.DEPARTURE_DAY_OF_THE_WEEK];
 
             // The next plan is searched at the arrival airport, not the current one, and is linked
             // through nextId instead of by time.
@@ -128,7 +128,7 @@ namespace STB.Board
 												  DataRow flight)
 		{
 			// Find the database to allow us to get the next flight info.
-			FSObjects.Flights.InternalData sch = (FSObjects.Flights.InternalData) flight["flight_data"];
+			FSObjects.Flights.InternalData sch = (FSObjects.Flights.InternalData) flight[(int)AI_DATA_TABLE_COLUMNS.INTERNAL_FLIGHT_DETAILS];
 
 			if (sch.nextUT2DbId == -1)
 			{
@@ -144,7 +144,7 @@ namespace STB.Board
 				return;
 			}
 
-			Aircraft.FLIGHT_TYPE flightType = (Aircraft.FLIGHT_TYPE) flight["flightType"];
+			Aircraft.FLIGHT_TYPE flightType = (Aircraft.FLIGHT_TYPE) flight[(int)AI_DATA_TABLE_COLUMNS.FLIGHT_TYPE];
 
             fdPanel.NextFlightData.Text = FormatFlightCode(flightType, ut2Flight.carrierCode, ut2Flight.flightNumber);
 			if (TraceLog.isActive)
@@ -158,7 +158,7 @@ namespace STB.Board
 			// instead of showing wrong times.
 			if (repeatPeriod == REPEAT_PERIOD.NO_VALUE)
 			{
-				throw new InvalidOperationException(string.Format("PopulateNextUt2FlightDetails: Invalid database name {0} for flight {1}.", sch.ut2Database, flight["scheduleId"]));
+				throw new InvalidOperationException(string.Format("PopulateNextUt2FlightDetails: Invalid database name {0} for flight {1}.", sch.ut2Database, sch.scheduleId));
 			}
 
 			// Create a 'temporary' repeat period
@@ -170,7 +170,7 @@ namespace STB.Board
 
 
 			// Now get the clocks
-			ushort isoWeek = (ushort) flight["inServiceIsoWeek"];
+			ushort isoWeek = (ushort) flight[(int)AI_DATA_TABLE_COLUMNS.DEPARTURE_DAY_OF_THE_WEEK];
 
             FlightPlan ut2Plan = new FlightPlan(stbTime, (string) null, (string) null);
 			DAY_AND_SECONDS departureTime = new DAY_AND_SECONDS((int)isoWeek, sch.departureDaySeconds);
@@ -198,7 +198,7 @@ namespace STB.Board
 													  DataRow flight)
 		{
 			// Find the database to allow us to get the previous flight info.
-			FSObjects.Flights.InternalData sch = (FSObjects.Flights.InternalData) flight["flight_data"];
+			FSObjects.Flights.InternalData sch = (FSObjects.Flights.InternalData) flight[(int)AI_DATA_TABLE_COLUMNS.INTERNAL_FLIGHT_DETAILS];
 
 			// The raw id is written first as a placeholder and is overwritten once the flight is
 			// resolved. It stays visible if the lookup returns null.
@@ -220,7 +220,7 @@ namespace STB.Board
 
 			EnablePreviousFlightDetails(fdPanel);
 
-			Aircraft.FLIGHT_TYPE flightType = (Aircraft.FLIGHT_TYPE) flight["flightType"];
+			Aircraft.FLIGHT_TYPE flightType = (Aircraft.FLIGHT_TYPE) flight[(int)AI_DATA_TABLE_COLUMNS.FLIGHT_TYPE];
 
             fdPanel.PreviousFlightData.Text = FormatFlightCode(flightType, ut2Flight.carrierCode, ut2Flight.flightNumber);
 			if (TraceLog.isActive)
@@ -232,7 +232,7 @@ namespace STB.Board
 
 			if (repeatPeriod == REPEAT_PERIOD.NO_VALUE)
 			{
-				throw new InvalidOperationException(string.Format("PopulatePreviousUt2FlightDetails: Invalid database name {0} for flight {1}.", sch.ut2Database, flight["scheduleId"]));
+				throw new InvalidOperationException(string.Format("PopulatePreviousUt2FlightDetails: Invalid database name {0} for flight {1}.", sch.ut2Database, sch.scheduleId));
 			}
 
 			// Create a 'temporary' repeat period
@@ -241,7 +241,7 @@ namespace STB.Board
 
 			// Now get the clocks
             FlightPlan ut2Plan = new FlightPlan(stbTime, (string) null, (string) null);
-			ushort isoWeek = (ushort) flight["inServiceIsoWeek"];
+			ushort isoWeek = (ushort) flight[(int)AI_DATA_TABLE_COLUMNS.DEPARTURE_DAY_OF_THE_WEEK];
             DAY_AND_SECONDS departureTime = new DAY_AND_SECONDS((int)isoWeek, sch.departureDaySeconds);
 
             FlightScheduleTimes times = new FlightScheduleTimes(ut2Plan, _simTime.localSimDay, sch.scheduleTimeZone);
@@ -296,13 +296,13 @@ namespace STB.Board
                                                    uint flightPlanId)
 		{
             // Obtain the schedule from the flight
-			FSObjects.Flights.InternalData sch = (FSObjects.Flights.InternalData) flight["flight_data"];
+			FSObjects.Flights.InternalData sch = (FSObjects.Flights.InternalData) flight[(int)AI_DATA_TABLE_COLUMNS.INTERNAL_FLIGHT_DETAILS];
 
 			// Use flight plan identifier to find current flight plan.
-			string flightNumber = (string) flight["flightNumber"];
+			string flightNumber = (string) flight[(int)AI_DATA_TABLE_COLUMNS.ATC_ID];
 
 			// Find current airport.
-			if (flight["departureAirport"] == DBNull.Value)
+			if (flight[(int)AI_DATA_TABLE_COLUMNS.DEPARTURE_AIRPORT_ICAO] == DBNull.Value)
 			{
 				if (TraceLog.isActive)
 				{
@@ -310,7 +310,7 @@ namespace STB.Board
 				}
 				return;
 			}
-			string currentAirport = (string) flight["departureAirport"];
+			string currentAirport = (string) flight[(int)AI_DATA_TABLE_COLUMNS.DEPARTURE_AIRPORT_ICAO];
 
 
 			// Airports are cached..
@@ -327,13 +327,13 @@ namespace STB.Board
 			}
 
 
-			string airline = (string) flight["airline"];
+			string airline = (string) flight[(int)AI_DATA_TABLE_COLUMNS.ATC_AIRLINE_NAME];
 
             Airline.CONFIGURATION_DATA airlineData = GetAirlineData(airline, sch.fsAircraftName, flightNumber);
 
 			// Now find previous arrival time.
 
-			ushort isoWeek = (ushort) flight["inServiceIsoWeek"];
+			ushort isoWeek = (ushort) flight[(int)AI_DATA_TABLE_COLUMNS.DEPARTURE_DAY_OF_THE_WEEK];
 
             FlightPlan previousPlan = currentAirportObject.FindPreviousArrivalPlan(flightNumber, currentPlan.prevId);
 
@@ -383,35 +383,35 @@ namespace STB.Board
 											 DataRow flight,
                                              uint flightPlanId)
 		{
-			string airline = (string) flight["airline"];
+			string airline = (string) flight[(int)AI_DATA_TABLE_COLUMNS.ATC_AIRLINE_NAME];
 			
-			string flightNumber = (string) flight["flightNumber"];
+			string flightNumber = (string) flight[(int)AI_DATA_TABLE_COLUMNS.ATC_ID];
 
 
 			// An empty flight number shows the custom title alone, without empty brackets.
 			if (flightNumber  == "")
-				fdPanel.AircraftData.Text = (string) flight["customTitle"];
+				fdPanel.AircraftData.Text = (string) flight[(int)AI_DATA_TABLE_COLUMNS.AIRCRAFT_TYPE];
 			else
 			{
-				fdPanel.AircraftData.Text = string.Format("{0} ({1})", flight["customTitle"], flight["flightNumber"]);
+				fdPanel.AircraftData.Text = string.Format("{0} ({1})", flight[(int)AI_DATA_TABLE_COLUMNS.AIRCRAFT_TYPE], flight[(int)AI_DATA_TABLE_COLUMNS.ATC_ID]);
 			}
 
-			if (flight["fsAircraftName"] == DBNull.Value)
+			if (flight[(int)AI_DATA_TABLE_COLUMNS.AIRCRAFT_TITLE] == DBNull.Value)
 				fdPanel.AircraftTitleData.Text = "N/A";
 			else
-				fdPanel.AircraftTitleData.Text = (string) flight["fsAircraftName"];
+				fdPanel.AircraftTitleData.Text = (string) flight[(int)AI_DATA_TABLE_COLUMNS.AIRCRAFT_TITLE];
 
 
 			// Airline is not guaranteed.
-			if (flight["airlineTitle"] == DBNull.Value)
+			if (flight[(int)AI_DATA_TABLE_COLUMNS.PUBLIC_AIRLINE_NAME] == DBNull.Value)
 				fdPanel.AirlineData.Text = "N/A";
 			else
-				fdPanel.AirlineData.Text = string.Format("{0} ({1})", flight["airlineTitle"], airline);
+				fdPanel.AirlineData.Text = string.Format("{0} ({1})", flight[(int)AI_DATA_TABLE_COLUMNS.PUBLIC_AIRLINE_NAME], airline);
 
 			// Flight is not guaranteed.
-			if (flight["flightAllocation"] != DBNull.Value)
+			if (flight[(int)AI_DATA_TABLE_COLUMNS.TB_FLIGHT_NUMBER] != DBNull.Value)
 			{
-				fdPanel.FlightData.Text = (string) flight["flightAllocation"];
+				fdPanel.FlightData.Text = (string) flight[(int)AI_DATA_TABLE_COLUMNS.TB_FLIGHT_NUMBER];
                 // An allocation that is present but empty shows as "N/A", the same as the other
                 // missing fields.
                 if (fdPanel.FlightData.Text == "")
@@ -420,7 +420,7 @@ namespace STB.Board
                 }
 			}
 
-			FSObjects.Flights.InternalData sch = (FSObjects.Flights.InternalData) flight["flight_data"];
+			FSObjects.Flights.InternalData sch = (FSObjects.Flights.InternalData) flight[(int)AI_DATA_TABLE_COLUMNS.INTERNAL_FLIGHT_DETAILS];
 
 			if(sch.stbOperatedFlight != FSObjects.Flights.STB_OPERATED_TYPE.NOT_STB_OPERATED)
 			{
@@ -435,26 +435,26 @@ namespace STB.Board
                 }
                 else if (sch.scheduleType == FSObjects.Flights.SCHEDULE_TYPE.UT2)
                 {
-                    fdPanel.FlightData.Text = string.Format("{0} (sID:{1}, ut2ID:{2})", fdPanel.FlightData.Text, flightPlanId, flight["ut2DatabaseIndex"]);
+                    fdPanel.FlightData.Text = string.Format("{0} (sID:{1}, ut2ID:{2})", fdPanel.FlightData.Text, flightPlanId, flight[(int)AI_DATA_TABLE_COLUMNS.UT2_DB_ID]);
                 }
 			}
 
 			// Departure Airport
-			if (flight["departureAirport"] == DBNull.Value)
+			if (flight[(int)AI_DATA_TABLE_COLUMNS.DEPARTURE_AIRPORT_ICAO] == DBNull.Value)
 				fdPanel.DepartureData.Text = "N/A";
 			else
 			{
-				string ds2 = (string) flight["departureAirportName"];
-				fdPanel.DepartureData.Text = string.Format("{0} {1} ({2}) {3}", flight["deptime"], ds2.Trim(), flight["departureAirport"], flight["departureRunwayName"]);
+				string ds2 = (string) flight[(int)AI_DATA_TABLE_COLUMNS.DEPARTURE_AIRPORT_DESCRIPTION];
+				fdPanel.DepartureData.Text = string.Format("{0} {1} ({2}) {3}", flight[(int)AI_DATA_TABLE_COLUMNS.SCHEDULED_DEPARTURE_LOCAL_TIME], ds2.Trim(), flight[(int)AI_DATA_TABLE_COLUMNS.DEPARTURE_AIRPORT_ICAO], flight[(int)AI_DATA_TABLE_COLUMNS.DEPARTURE_RUNWAY]);
 			}
 
 			// Arrival Airport
-			if (flight["arrivalAirport"] == DBNull.Value || (string) flight["arrivalAirport"] == "????")
+			if (flight[(int)AI_DATA_TABLE_COLUMNS.ARRIVAL_AIRPORT_ICAO] == DBNull.Value || (string) flight[(int)AI_DATA_TABLE_COLUMNS.ARRIVAL_AIRPORT_ICAO] == "????")
 				fdPanel.ArrivalData.Text = "N/A";
 			else
 			{
-				string ds2 = (string) flight["arrivalAirportName"];
-				fdPanel.ArrivalData.Text = string.Format("{0} {1} ({2}) {3}", flight["arrtime"], ds2.Trim(), flight["arrivalAirport"], flight["arrivalRunwayName"]);
+				string ds2 = (string) flight[(int)AI_DATA_TABLE_COLUMNS.ARRIVAL_AIRPORT_DESCRIPTION];
+				fdPanel.ArrivalData.Text = string.Format("{0} {1} ({2}) {3}", flight[(int)AI_DATA_TABLE_COLUMNS.SCHEDULED_ARRIVAL_LOCAL_TIME], ds2.Trim(), flight[(int)AI_DATA_TABLE_COLUMNS.ARRIVAL_AIRPORT_ICAO], flight[(int)AI_DATA_TABLE_COLUMNS.ARRIVAL_RUNWAY]);
 			}
 
             // Check user logos
@@ -501,12 +501,12 @@ namespace STB.Board
 
 
 			// Populate with data from the new flight.
-			fdPanel.NextFlightData.Text = (string) flight["flightAllocation"];
-			string ds1 = (string) flight["departureAirportName"];
-			fdPanel.NextDepartureData.Text = string.Format("{0} {1} ({2}) {3}", flight["deptime"], ds1.Trim(), flight["departureAirport"], flight["departureRunwayName"]);
+			fdPanel.NextFlightData.Text = (string) flight[(int)AI_DATA_TABLE_COLUMNS.TB_FLIGHT_NUMBER];
+			string ds1 = (string) flight[(int)AI_DATA_TABLE_COLUMNS.DEPARTURE_AIRPORT_DESCRIPTION];
+			fdPanel.NextDepartureData.Text = string.Format("{0} {1} ({2}) {3}", flight[(int)AI_DATA_TABLE_COLUMNS.SCHEDULED_DEPARTURE_LOCAL_TIME], ds1.Trim(), flight[(int)AI_DATA_TABLE_COLUMNS.DEPARTURE_AIRPORT_ICAO], flight[(int)AI_DATA_TABLE_COLUMNS.DEPARTURE_RUNWAY]);
 
-			string ds2 = (string) flight["arrivalAirportName"];
-			fdPanel.NextArrivalData.Text = string.Format("{0} {1} ({2}) {3}", flight["arrtime"], ds2.Trim(), flight["arrivalAirport"], flight["arrivalRunwayName"]);
+			string ds2 = (string) flight[(int)AI_DATA_TABLE_COLUMNS.ARRIVAL_AIRPORT_DESCRIPTION];
+			fdPanel.NextArrivalData.Text = string.Format("{0} {1} ({2}) {3}", flight[(int)AI_DATA_TABLE_COLUMNS.SCHEDULED_ARRIVAL_LOCAL_TIME], ds2.Trim(), flight[(int)AI_DATA_TABLE_COLUMNS.ARRIVAL_AIRPORT_ICAO], flight[(int)AI_DATA_TABLE_COLUMNS.ARRIVAL_RUNWAY]);
 
         } // PopulateTerminatedDetails()
 
@@ -526,7 +526,7 @@ namespace STB.Board
 			}
 
 			// Get the Schedule information
-			FSObjects.Flights.InternalData sch = (FSObjects.Flights.InternalData) flight["flight_data"];
+			FSObjects.Flights.InternalData sch = (FSObjects.Flights.InternalData) flight[(int)AI_DATA_TABLE_COLUMNS.INTERNAL_FLIGHT_DETAILS];
 
 			// Check that the flight has not already terminated.
 			if (sch.normalisedArrivalState.Equals(FSObjects.Flights.NORMALISED_ARRIVAL_STATE.TERMINATED)
@@ -540,7 +540,7 @@ namespace STB.Board
 
 			// Only allow the warp when the aircraft is within 10 miles
 			// of its selected airport.
-			double distance = (double) flight["aircraftDistance"];
+			double distance = (double) flight[(int)AI_DATA_TABLE_COLUMNS.ARRIVAL_DISTANCE];
 			
 			// The distance limit of 10 is in the same unit as the aircraftDistance column and is
 			// also passed to the message, so the two must change together.
@@ -571,7 +571,7 @@ namespace STB.Board
 				return;
 			}
 
-			string airline = (string) flight["airline"];
+			string airline = (string) flight[(int)AI_DATA_TABLE_COLUMNS.ATC_AIRLINE_NAME];
 
 			SettingsDialogue(SettingsNotebook.TEXT_TABLES.AIRLINES, airline);
         } // ConfigureFlight_Airline() 
@@ -591,7 +591,7 @@ namespace STB.Board
 				return;
 			}
 
-			string callsign = (string) flight["fsAircraftName"];
+			string callsign = (string) flight[(int)AI_DATA_TABLE_COLUMNS.AIRCRAFT_TITLE];
 
 			SettingsDialogue(SettingsNotebook.TEXT_TABLES.CALLSIGN_OVERRIDES, callsign);
 		} // ConfigureFlight_Callsign() 
@@ -612,7 +612,7 @@ namespace STB.Board
 			}
 
 			// Get the Schedule information
-			FSObjects.Flights.InternalData sch = (FSObjects.Flights.InternalData) flight["flight_data"];
+			FSObjects.Flights.InternalData sch = (FSObjects.Flights.InternalData) flight[(int)AI_DATA_TABLE_COLUMNS.INTERNAL_FLIGHT_DETAILS];
 
 			SettingsDialogue(SettingsNotebook.TEXT_TABLES.AIRCRAFT, sch.fsAircraftName);
 
@@ -659,7 +659,7 @@ namespace STB.Board
 			}
 
 			// Get the Schedule information
-			FSObjects.Flights.InternalData sch = (FSObjects.Flights.InternalData) flight["flight_data"];
+			FSObjects.Flights.InternalData sch = (FSObjects.Flights.InternalData) flight[(int)AI_DATA_TABLE_COLUMNS.INTERNAL_FLIGHT_DETAILS];
 
 			if (!sch.slewActive)
 			{

@@ -1,0 +1,191 @@
+using System;
+using System.Collections;
+using System.Data;
+using System.Diagnostics;
+using System.IO;
+using System.Reflection;
+using System.Windows.Forms;
+using STB.Board;
+using STB.DeployableObjects;
+using STB.SimConnectWrapper;
+using STB.Utilities;
+using Xunit;
+
+namespace STB.Tests
+{
+    // The flight context menu's jobs: the FSX wrapper connected to the SimConnect stand-in, the
+    // menu's handlers called on a listed flight, and what the stand-in's scenario holds afterwards.
+    // The scenario is the shipped one with flight 101 (object 2) on final to KBBB and its COM1 on 123.00.
+    public class FlightMenuTests : IDisposable
+    {
+        private readonly StandInSimulator _sim = new StandInSimulator();
+        private readonly SimConnectWrapperFsxXPack _board;
+        private readonly string _cameras = Path.Combine(FileHelper.Instance.GetSimAppDataFolder().Replace('\\', Path.DirectorySeparatorChar), "Cameras.cfg");
+        private readonly string _savedCameras;
+        private readonly string _scenario = Path.Combine(TestSupport.TempFolder(), "scenario.txt");
+
+        public FlightMenuTests()
+        {
+            _savedCameras = File.Exists(_cameras) ? File.ReadAllText(_cameras) : null;
+            Directory.CreateDirectory(Path.GetDirectoryName(_cameras));
+            File.Copy(Path.Combine(TestSupport.StubsFolder, "sim", "AppData", "Cameras.cfg"), _cameras, true);
+            string error = null;
+            new FsCameraDeployer().Deploy(ref error);
+            string text = File.ReadAllText(Path.Combine(TestSupport.StubsFolder, "sim", "simconnect-scenario.txt"))
+                .Replace("PLANE LATITUDE=40.5\nPLANE LONGITUDE=-74.5\nPLANE ALTITUDE=25000\nPLANE ALT ABOVE GROUND=24900",
+                         "PLANE LATITUDE=40.95\nPLANE LONGITUDE=-74.05\nPLANE ALTITUDE=2000\nPLANE ALT ABOVE GROUND=1980")
+                .Replace("AIRSPEED TRUE=450\nAIRSPEED INDICATED=280\nSIM ON GROUND=0\nCOM ACTIVE FREQUENCY:1=8832",
+                         "AIRSPEED TRUE=150\nAIRSPEED INDICATED=140\nSIM ON GROUND=0\nCOM ACTIVE FREQUENCY:1=8960")
+                .Replace("REALISM CRASH DETECTION=1", "REALISM CRASH DETECTION=0");
+            File.WriteAllText(_scenario, text);
+            Environment.SetEnvironmentVariable("STB_SIMCONNECT_SCENARIO", _scenario);
+            _board = new SimConnectWrapperFsxXPack();
+            Call("ConnectButton_Click", _board, EventArgs.Empty);
+            Pump(() => Table.Rows.Count >= 3);
+            Assert.Equal(3, Table.Rows.Count);
+        }
+
+        public void Dispose()
+        {
+            Environment.SetEnvironmentVariable("STB_SIMCONNECT_SCENARIO", null);
+            _board.Dispose();
+            _sim.Dispose();
+            if (_savedCameras != null)
+                File.WriteAllText(_cameras, _savedCameras);
+            else
+                File.Delete(_cameras);
+        }
+
+        private DataTable Table { get { return Field<DataTable>(_board, typeof(TrafficBoard), "_aiDataTable"); } }
+
+        private object Call(string name, params object[] args)
+        {
+            MethodInfo m = null;
+            foreach (MethodInfo candidate in typeof(TrafficBoard).GetMethods(BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public))
+                if (candidate.Name == name && candidate.GetParameters().Length == args.Length
+                    && (args.Length == 0 || candidate.GetParameters()[0].ParameterType.IsInstanceOfType(args[0])))
+                    m = candidate;
+            try { return m.Invoke(_board, args); }
+            catch (TargetInvocationException e) { System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw(); throw; }
+        }
+
+        // A menu item's handler on the given flight, as the menu calls it once the row is selected.
+        private void Menu(string handler, uint fsObjectId)
+        {
+            typeof(TrafficBoard).GetField("_selectedObjectID", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(_board, fsObjectId);
+            Call(handler, this, EventArgs.Empty);
+            Pump(() => false, 3);
+        }
+
+        private static T Field<T>(object o, Type type, string name)
+        {
+            return (T)type.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(o);
+        }
+
+        // The stand-in simulator's value of a datum of one of its objects (null: no such object).
+        private string Sim(uint id, string datum)
+        {
+            object simconnect = Field<object>(_board, _board.GetType(), "_simconnect");
+            IDictionary objects = Field<IDictionary>(simconnect, simconnect.GetType(), "_objects");
+            if (!objects.Contains(id))
+                return null;
+            object o = objects[id];
+            IDictionary values = (IDictionary)o.GetType().GetField("values").GetValue(o);
+            return values.Contains(datum) ? (string)values[datum] : "";
+        }
+
+        private static void Pump(Func<bool> done, double seconds = 20)
+        {
+            Stopwatch watch = Stopwatch.StartNew();
+            while (!done() && watch.Elapsed.TotalSeconds < seconds)
+            {
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(20);
+            }
+        }
+
+        private DataRow Row(uint id) { return Table.Rows.Find(id); }
+
+        private object SimField(string name)
+        {
+            object simconnect = Field<object>(_board, _board.GetType(), "_simconnect");
+            return simconnect.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(simconnect);
+        }
+
+        private string State(uint id)
+        {
+            return (string)Row(id)[(int)TrafficBoard.AI_DATA_TABLE_COLUMNS.NLS_FS_STATE];
+        }
+
+        // Slew, Depart now, Move to stand and Remove AI: the requests change the simulator's
+        // aircraft, and the board's rows follow what the simulator sends back.
+        [Fact]
+        public void SlewDepartMoveAndRemoveReachTheSimulator()
+        {
+            Menu("ToggleAISlew", 2);
+            Assert.Equal("1", Sim(2, "IS SLEW ACTIVE"));
+            Menu("ToggleAISlew", 2);
+            Assert.Equal("0", Sim(2, "IS SLEW ACTIVE"));
+
+            Menu("DepartNow", 3);
+            Assert.Equal("taxi out", Sim(3, "AI TRAFFIC STATE"));
+            Pump(() => State(3) == "Taxi out", 5);
+            Assert.Equal("Taxi out", State(3));
+
+            Menu("MoveToArrivalStand", 2);
+            Pump(() => Row(2) == null, 5);
+            Assert.Null(Sim(2, "TITLE"));
+            Assert.Null(Row(2));
+
+            Menu("DeleteAI", 4);
+            Pump(() => Row(4) == null, 5);
+            Assert.Null(Sim(4, "TITLE"));
+            Assert.Null(Row(4));
+        }
+
+        // View AI, Return to cockpit, Chase, Follow and Return to base: the simulator's camera and
+        // the user aircraft's position.
+        [Fact]
+        public void ViewChaseFollowAndReturnMoveTheCameraAndTheUserAircraft()
+        {
+            Menu("ViewAI", 2);
+            Assert.Equal("Aircraft", SimField("_camera"));
+            Assert.Equal(2u, SimField("_viewedObject"));
+            Assert.Equal(2u, Field<uint>(_board, typeof(TrafficBoard), "_viewObjectID"));
+            Menu("ReturnToCockpitView", 2);
+            Assert.Equal("Virtual Cockpit", SimField("_camera"));
+            Assert.Equal(0u, Field<uint>(_board, typeof(TrafficBoard), "_viewObjectID"));
+
+            // Chase puts the user aircraft beside the AI; Return to base puts it back.
+            Menu("ChaseAI", 2);
+            Assert.InRange(double.Parse(Sim(1, "PLANE LATITUDE"), System.Globalization.CultureInfo.InvariantCulture), 40.9, 41.0);
+            Assert.Equal("Virtual Cockpit", SimField("_camera"));
+            Menu("ReturnToBase", 2);
+            Assert.Equal("40.002", Sim(1, "PLANE LATITUDE"));
+            Assert.Equal("-75.001", Sim(1, "PLANE LONGITUDE"));
+
+            // Follow views the AI through the AI camera.
+            Menu("FollowAI", 2);
+            Assert.Equal("Aircraft", SimField("_camera"));
+            Assert.Equal(2u, SimField("_viewedObject"));
+            Menu("ReturnToBase", 2);
+            Assert.Equal("40.002", Sim(1, "PLANE LATITUDE"));
+        }
+
+        // Listen, Lock COM1 and Reset radio: the user's COM1 in the simulator.
+        [Fact]
+        public void ListenLockAndResetTuneTheUsersCom1()
+        {
+            Menu("ListenAI", 2);
+            Pump(() => Sim(1, "COM ACTIVE FREQUENCY:1") == "8960", 5);
+            Assert.Equal("8960", Sim(1, "COM ACTIVE FREQUENCY:1"));
+            Menu("ResetListenAI", 2);
+            Assert.Equal("8832", Sim(1, "COM ACTIVE FREQUENCY:1"));
+            Menu("ListenAI", 2);
+            Pump(() => Sim(1, "COM ACTIVE FREQUENCY:1") == "8960", 5);
+            Menu("LockCom1", 2);
+            Assert.Equal(0u, Field<uint>(_board, typeof(TrafficBoard), "_listenObjectID"));
+            Assert.Equal("8960", Sim(1, "COM ACTIVE FREQUENCY:1"));
+        }
+    }
+}
