@@ -125,7 +125,8 @@ namespace STB.Tests
                 sc.AISetAircraftFlightPlan(parked, @"stb\_SuperTrafficBoard.test.pln", REQUESTS.BAD);
                 sc.RequestDataOnSimObject(REQUESTS.NEW_AI_AIRCRAFT, DEFINITIONS.AI_FIXED_DATA_GROUP, parked, SIMCONNECT_PERIOD.ONCE, SIMCONNECT_DATA_REQUEST_FLAG.DEFAULT, 0, 0, 0);
                 sc.ReceiveMessage();
-                Assert.Equal(new object[] { "N505BB", "BRAVO", "KBBB", "KBBB", "KAAA", "sleep", 1u },
+                // The plan starts the parked aircraft at its departure airport.
+                Assert.Equal(new object[] { "N505BB", "BRAVO", "KBBB", "KBBB", "KAAA", "taxi out", 1u },
                              new object[] { data.atcID, data.atcAirlineName, data.atIcao, data.departureIcao, data.arrivalIcao, data.fsState, data.onGround });
 
                 sc.AICreateEnrouteATCAircraft("Test Jet Alpha Air", "N707AA", 707, @"stb\_SuperTrafficBoard.test.pln", 0.5, false, CREATED.ENROUTE);
