@@ -74,7 +74,7 @@ namespace STB.Tests
         {
             typeof(TrafficBoard).GetField("_selectedObjectID", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(_board, fsObjectId);
             Call(handler, this, EventArgs.Empty);
-            Pump(() => false, 3);
+            Pump(() => false, 2);
         }
 
         private static T Field<T>(object o, Type type, string name)
@@ -143,11 +143,20 @@ namespace STB.Tests
             Assert.Null(Row(4));
         }
 
-        // View AI, Return to cockpit, Chase, Follow and Return to base: the simulator's camera and
-        // the user aircraft's position.
+        // Flight details (the form View flight details shows, filled from the flight table), View AI,
+        // Return to cockpit, Chase, Follow and Return to base: the simulator's camera and the user
+        // aircraft's position.
         [Fact]
         public void ViewChaseFollowAndReturnMoveTheCameraAndTheUserAircraft()
         {
+            using (FlightDetailsForm details = new FlightDetailsForm())
+            {
+                Call("PopulateAircraftDetails", details, Row(2), 0u);
+                Assert.Equal("Alpha Air (ALPHA)", details.AirlineData.Text);
+                Assert.Equal("Boeing 737 (N101AA)", details.AircraftData.Text);
+                Assert.Contains("(KBBB)", details.ArrivalData.Text);
+            }
+
             Menu("ViewAI", 2);
             Assert.Equal("Aircraft", SimField("_camera"));
             Assert.Equal(2u, SimField("_viewedObject"));

@@ -356,7 +356,7 @@ namespace STB.Board {
 					_flightContextMenu.MenuItems[_slewAIIndex].Text = Language.GetNLSText(Language.STRING_KEYS.TOGGLE_SLEW_OFF_CONTEXT_MENU);
 				}
 				else {
-					_flightContextMenu.MenuItems[_slewAIIndex].Text = Language.GetNLSText(Language.STRING_KEYS.USER_AIRCRAFT);
+					_flightContextMenu.MenuItems[_slewAIIndex].Text = Language.GetNLSText(Language.STRING_KEYS.TOGGLE_SLEW_ON_CONTEXT_MENU);
 				}
 			}
 		}
