@@ -191,7 +191,7 @@ namespace STB.Tests
         {
             Dictionary<string, Airline.CONFIGURATION_DATA> airlines = new Dictionary<string, Airline.CONFIGURATION_DATA>();
             StbFileHelper.LoadAirlineData(airlines);
-            Assert.Equal(new[] { "ALPHA", "BRAVO", "CHARLIE" }, airlines.Keys.OrderBy(k => k));
+            Assert.Equal(new[] { "ALPHA", "ALPHA EXPRESS", "BRAVO", "CHARLIE" }, airlines.Keys.OrderBy(k => k));
             Assert.Equal("Charlie Cargo", airlines["CHARLIE"].publicAirlineName);
             Assert.Equal("CC", airlines["CHARLIE"].iataCode);
             Assert.Equal("CHL", airlines["CHARLIE"].icaoCode);
@@ -202,7 +202,7 @@ namespace STB.Tests
             foreach (string column in Enum.GetNames(typeof(Airline.DATA_COLUMNS)))
                 airlineTable.Columns.Add(column, column == "FLIGHT_TYPE" ? typeof(Aircraft.FLIGHT_TYPE) : typeof(string));
             StbFileHelper.LoadAirlineData(airlineTable);
-            Assert.Equal(3, airlineTable.Rows.Count);
+            Assert.Equal(4, airlineTable.Rows.Count);
             Assert.Equal("Alpha Air", airlineTable.Rows[0][(int)Airline.DATA_COLUMNS.CALLSIGN]);
 
             Dictionary<string, string> overrides = new Dictionary<string, string>();

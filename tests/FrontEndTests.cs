@@ -82,6 +82,19 @@ namespace STB.Tests
             flights.Sort(StringComparer.Ordinal);
             Assert.Equal(new[] { "101 KAAA-KBBB", "202 KAAA-KBBB", "301 KBBB-KZZZ" }, flights);
 
+            // The simulator's first report of each aircraft gives its remarks: 101 flies, 202 is
+            // parked until 14:00 (its paint's callsign is Alpha Express's).
+            DataRow flying = table.Rows.Find(2u), parked = table.Rows.Find(3u);
+            while ((string)parked[(int)TrafficBoard.AI_DATA_TABLE_COLUMNS.ARRIVAL_STATE_DESCRIPTION] == "NO_VALUE" && watch.Elapsed.TotalSeconds < 20)
+            {
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(20);
+            }
+            Assert.Equal(new[] { "On Time", "Departed" }, new[] { flying[(int)TrafficBoard.AI_DATA_TABLE_COLUMNS.ARRIVAL_STATE_DESCRIPTION],
+                ((string)flying[(int)TrafficBoard.AI_DATA_TABLE_COLUMNS.DEPARTURE_STATE_DESCRIPTION]).Split(' ')[0] });
+            Assert.Equal(new[] { "AX202", "On Time", "Scheduled" }, new[] { parked[(int)TrafficBoard.AI_DATA_TABLE_COLUMNS.TB_FLIGHT_NUMBER],
+                parked[(int)TrafficBoard.AI_DATA_TABLE_COLUMNS.ARRIVAL_STATE_DESCRIPTION], parked[(int)TrafficBoard.AI_DATA_TABLE_COLUMNS.DEPARTURE_STATE_DESCRIPTION] });
+
             Call("Disconnect");
             Assert.Equal(StbSimConnect.FS_CONNECTION_STATE.DISCONNECTED, Field<StbSimConnect.FS_CONNECTION_STATE>("_fsConnectionState"));
         }

@@ -165,6 +165,9 @@ namespace STB.Tests
             sc.SubscribeToSystemEvent(EVENTS.SIM_PAUSE, "Pause");
 
             sc.RequestDataOnSimObject(REQUESTS.USER_VECTOR_UPDATES, v, SimConnect.SIMCONNECT_OBJECT_ID_USER, SIMCONNECT_PERIOD.SECOND, SIMCONNECT_DATA_REQUEST_FLAG.CHANGED, 0, 0, 0);
+            Until(() => update != null, sc.ReceiveMessage);
+            Assert.Equal(40.002, update.Value.latitude);
+            update = null;
             System.Threading.Thread.Sleep(1500);
             sc.ReceiveMessage();
             Assert.Null(update);

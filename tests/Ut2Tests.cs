@@ -197,7 +197,7 @@ namespace STB.Tests
                 Assert.Equal(new[] { Daily + " 7", Weekly + " 1" }, wrapping.Select(p => p.database + " " + p.dbId));
                 Assert.All(wrapping, p => Assert.Equal(Ut2SqliteData.DIRECTION.DEPART, p.direction));
                 Assert.Equal("KCCC", wrapping[0].remoteAirport);
-                Assert.Equal("Boeing 737-800 Alpha Air", wrapping[0].aircraftTitle);
+                Assert.Equal("Test Jet Alpha Air", wrapping[0].aircraftTitle);
 
                 // Wednesday 16:40 to 20:50: only the arrival of 104 (density 60) at KAAA.
                 Assert.Empty(new Ut2SqlitePredictAgent("KAAA", 2 * 1440 + 1000, 2 * 1440 + 1250, 59, 100).Get());

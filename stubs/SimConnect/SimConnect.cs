@@ -330,11 +330,11 @@ namespace Microsoft.FlightSimulator.SimConnect
                 }
                 else
                 {
-                    // Each second, after skipping interval seconds; with CHANGED only when a value
-                    // moved by more than its epsilon from the last record (or from now).
+                    // Each second, after skipping interval seconds; with CHANGED the first record,
+                    // then only when a value moved by more than its epsilon from the last record.
                     bool changed = Flags == SIMCONNECT_DATA_REQUEST_FLAG.CHANGED;
                     _requests[requestId] = new Request { definition = definition, objectId = o.id, interval = interval, wait = interval,
-                                                         changed = changed, last = changed ? Values(_definitions[definition], o) : null };
+                                                         changed = changed };
                 }
             }
             Post();
@@ -633,7 +633,7 @@ namespace Microsoft.FlightSimulator.SimConnect
                     if (request.changed)
                     {
                         object[] values = Values(_definitions[request.definition], o);
-                        if (!Moved(_definitions[request.definition], request.last, values))
+                        if (request.last != null && !Moved(_definitions[request.definition], request.last, values))
                             continue;
                         request.last = values;
                     }

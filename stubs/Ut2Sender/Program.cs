@@ -41,7 +41,10 @@ namespace Ut2Sender
                 {
                     leg = Math.Max(0, legs.FindIndex(l => l.DepTime > minute));
                     legs[leg].AirportICAO = legs[leg].AirportICAO.Split(',')[0];
-                    data.OnGround.Add(Link(legs, leg));
+                    // On the ground the next leg is the one it waits for, the previous the one it came by.
+                    PlaneInfo plane = Link(legs, leg);
+                    plane.NextDBFlightID = plane.DBFlightID;
+                    data.OnGround.Add(plane);
                 }
             }
 

@@ -34,8 +34,8 @@ namespace STB.Board
             uint flapsPosition;
             uint availableTime;
 
-            // Any state that only concerns arrivals leaves the departure state at SET_TO_DEPART,
-            // and any state that only concerns departures leaves the arrival state at EN_ROUTE or
+            // Any state that only concerns arrivals leaves the departure state at DEPARTED,
+            // and any state that only concerns departures leaves the arrival state at ON_TIME or
             // DELAYED. Unhandled states get these defaults too.
             NORMALISED_ARRIVAL_STATE normArrState;
             if(internalData.delayedArrival)
@@ -46,7 +46,7 @@ namespace STB.Board
             {
                 normArrState = NORMALISED_ARRIVAL_STATE.ON_TIME;
             }
-            NORMALISED_DEPARTURE_STATE normDepState = NORMALISED_DEPARTURE_STATE.SCHEDULED;
+            NORMALISED_DEPARTURE_STATE normDepState = NORMALISED_DEPARTURE_STATE.DEPARTED;
 
             switch(fsState)
             {
@@ -142,7 +142,7 @@ namespace STB.Board
                     }
                 case Aircraft.TAKE_OFF_2_STATE:
                     {
-                        normDepState = NORMALISED_DEPARTURE_STATE.SCHEDULED;
+                        normDepState = NORMALISED_DEPARTURE_STATE.DEPARTED;
                         if(!updateAll)
                             break;
 
@@ -153,7 +153,7 @@ namespace STB.Board
                 case Aircraft.ENROUTE_STATE:
                 case Aircraft.PATTERN_STATE:
                     {
-                        normDepState = NORMALISED_DEPARTURE_STATE.SCHEDULED;
+                        normDepState = NORMALISED_DEPARTURE_STATE.DEPARTED;
                         if(!updateAll)
                             break;
 
@@ -259,7 +259,7 @@ namespace STB.Board
                         internalData.postFlightAbsTime = _simTime.absoluteTime;
                         break;
                     }
-                case Aircraft.DEPARTURE_SLEEP:
+                case Aircraft.SLEEP_STATE:
                     {
                         // A sleeping aircraft whose last arrival state was LANDED has finished its
                         // arrival, so it is turned around. The method returns at once, even when
@@ -292,10 +292,11 @@ namespace STB.Board
                         flight[(int)AI_DATA_TABLE_COLUMNS.ARRIVAL_RUNWAY] = DBNull.Value;
                         break;
                     }
-                // A second "departure sleep" label duplicated the DEPARTURE_SLEEP case above; its block is never reached.
+                // STB's own "departure sleep", not the simulator's "sleep" above.
+                case Aircraft.DEPARTURE_SLEEP:
                     {
                         normArrState = NORMALISED_ARRIVAL_STATE.ON_TIME;
-                        normDepState = NORMALISED_DEPARTURE_STATE.DEPARTED;
+                        normDepState = NORMALISED_DEPARTURE_STATE.SCHEDULED;
                         break;
                     }
                 case Aircraft.SLEW_STATE:
@@ -379,7 +380,7 @@ namespace STB.Board
                 return NORMALISED_DEPARTURE_STATE.PRE_BOARDING;
 
             // Else nothing else to be done
-            return NORMALISED_DEPARTURE_STATE.DEPARTED;
+            return NORMALISED_DEPARTURE_STATE.SCHEDULED;
         }
 
         /// <summary>
@@ -437,11 +438,11 @@ namespace STB.Board
         }
 
         /// <summary>
-        /// SET_TO_DEPART gets a timed remark. Every state change stores the new normalised state.
+        /// DEPARTED gets a timed remark. Every state change stores the new normalised state.
         /// </summary>
         private void SetDepartureRemark(DataRow flight, InternalData internalData, NORMALISED_DEPARTURE_STATE normalisedState)
         {
-            if(normalisedState.Equals(NORMALISED_DEPARTURE_STATE.SCHEDULED))
+            if(normalisedState.Equals(NORMALISED_DEPARTURE_STATE.DEPARTED))
             {
                 SetDepartedRemark(flight, internalData);
                 return;
@@ -453,7 +454,7 @@ namespace STB.Board
 
         private void SetDepartedRemark(DataRow flight, InternalData internalData)
         {
-            var remark = TranslateDepartureState(NORMALISED_DEPARTURE_STATE.SCHEDULED, internalData.flightType);
+            var remark = TranslateDepartureState(NORMALISED_DEPARTURE_STATE.DEPARTED, internalData.flightType);
             if(internalData.normalisedDepartureState.Equals(NORMALISED_DEPARTURE_STATE.SCHEDULED))
             {
                 //  We've missed the event so make up a remark and hope we miss it at a better time.
@@ -491,7 +492,7 @@ namespace STB.Board
                 internalData.departedAtDaySeconds = _simTime.localDaySeconds;
             }
             flight[(int)AI_DATA_TABLE_COLUMNS.DEPARTURE_STATE_DESCRIPTION] = remark;
-            internalData.normalisedDepartureState = NORMALISED_DEPARTURE_STATE.SCHEDULED;
+            internalData.normalisedDepartureState = NORMALISED_DEPARTURE_STATE.DEPARTED;
         }
 
         /// <summary>
@@ -501,7 +502,7 @@ namespace STB.Board
         private string MakeDepartedAtRemark(InternalData internalData)
         {
             var wc = new WEEK_CLOCK(internalData.departedAtWeekDay, internalData.departedAtDaySeconds, _fsLocalWeekDay);
-            var remark = TranslateDepartureState(NORMALISED_DEPARTURE_STATE.SCHEDULED, internalData.flightType);
+            var remark = TranslateDepartureState(NORMALISED_DEPARTURE_STATE.DEPARTED, internalData.flightType);
             var full = string.Format("{0} {1}", remark, wc.display);
             return full;
         }
@@ -725,11 +726,11 @@ namespace STB.Board
 
 
             if (internalData.scheduleType != SCHEDULE_TYPE.OTHER &&
-                internalData.fsState == Aircraft.DEPARTURE_SLEEP)
+                internalData.fsState == Aircraft.SLEEP_STATE)
             {
                 // A non-user aircraft reported asleep again keeps its row untouched, including
                 // speed and position.
-                if (data.fsState == Aircraft.DEPARTURE_SLEEP)
+                if (data.fsState == Aircraft.SLEEP_STATE)
                 {
                     if(TraceLog.isActive)
                     {
@@ -809,7 +810,7 @@ namespace STB.Board
                 TraceLog.Write(string.Format("ProcessAiStateChange: Object #{0}# Changed from state {1} to {2}",
                                              fsObjectId, internalData.fsState, newState));
             }
-            if (internalData.fsState.Equals(Aircraft.DEPARTURE_SLEEP))
+            if (internalData.fsState.Equals(Aircraft.SLEEP_STATE))
             {
                 // The flight number is requested when leaving departure sleep.
                 RequestFsAiFlightNumber(fsObjectId);
@@ -817,7 +818,7 @@ namespace STB.Board
 
             // Remove the flight plan file if it was loaded and the aircraft has woken up
             if(internalData.flightPlanLoaded &&
-               internalData.fsState == Aircraft.DEPARTURE_SLEEP)
+               internalData.fsState == Aircraft.SLEEP_STATE)
             {
                 uint planNumber;
                 // STB-created flights load the plan of the schedule they duplicate, so that plan

@@ -283,11 +283,13 @@ namespace STB.Board
 
         /// <summary>
         /// The state of an aircraft as the simulator first reports it: a parked aircraft waits to
-        /// depart, a moving one on the ground taxis, an airborne one is on its way.
+        /// depart, a moving one on the ground taxis, an airborne one is on its way. Only the row's
+        /// texts: the flight keeps its recorded states, so the simulator's first update of the
+        /// aircraft (FSAIObjectUpdated) is a state change and InterpretChangedAircraftState sets
+        /// its remarks.
         /// </summary>
         private void InterpretIntitialAircraftState(DataRow flight, ref Aircraft.AI_FIXED_DATA_GROUP aiData, Flights.InternalData internalData)
         {
-            internalData.fsState = aiData.fsState;
             Flights.NORMALISED_DEPARTURE_STATE depState;
             Flights.NORMALISED_ARRIVAL_STATE arrState;
             if (aiData.fsState == Aircraft.SLEEP_STATE || aiData.fsState == Aircraft.DEPARTURE_SLEEP
@@ -312,8 +314,6 @@ namespace STB.Board
                 depState = Flights.NORMALISED_DEPARTURE_STATE.DEPARTED;
                 arrState = Flights.NORMALISED_ARRIVAL_STATE.ON_TIME;
             }
-            internalData.normalisedDepartureState = depState;
-            internalData.normalisedArrivalState = arrState;
             flight[(int)AI_DATA_TABLE_COLUMNS.NLS_FS_STATE] = TranslateFSState(aiData.fsState);
             flight[(int)AI_DATA_TABLE_COLUMNS.DEPARTURE_STATE_DESCRIPTION] = TranslateDepartureState(depState, internalData.flightType);
             flight[(int)AI_DATA_TABLE_COLUMNS.ARRIVAL_STATE_DESCRIPTION] = TranslateArrivalState(arrState, internalData.flightType);
@@ -403,7 +403,8 @@ namespace STB.Board
         {
             if (TraceLog.isActive) TraceLog.Write("RemoveFlight: " + FormatFlightDescription(flight));
             if (internalData != null) DeleteScheduleAssociation(internalData.scheduleId, fsObjectId);
-            _incompleteAI.Remove(fsObjectId);
+            // Not _incompleteAI: its callers take a flight off that list themselves, some while
+            // they walk it (Ut2CacheAgent_WorkComplete).
             _stbOperatedFlightIDs.Remove(fsObjectId);
             if (flight.RowState != DataRowState.Detached) _aiDataTable.Rows.Remove(flight);
             if (_selectedObjectID == fsObjectId) _selectedObjectID = 0;

@@ -227,7 +227,7 @@ namespace STB.Board
                         data, aiFlight[(int)AI_DATA_TABLE_COLUMNS.FS_OBJECT_ID], data.flightPlan.aircraftType, aiInternal.fsAircraftName));
 
                 string NEW_normalisedCallSign = NormaliseCallSign(data.flightPlan.callsign, data.flightPlan.aircraftType, null, data.tailReg);
-                string CUR_aiCallSign = (string)aiFlight[(int)AI_DATA_TABLE_COLUMNS.TB_FLIGHT_NUMBER];
+                string CUR_aiCallSign = (string)aiFlight[(int)AI_DATA_TABLE_COLUMNS.ATC_AIRLINE_NAME];
                 if (NEW_normalisedCallSign != CUR_aiCallSign)
                     TraceLog.Write(string.Format("VerifyListedFlight: SPOT Callsign Mismatch between predicted flight schedule {0} and AI Flight #{1}#.  pfCallsign {2}, aiCallSign {3}",
                         data, aiFlight[(int)AI_DATA_TABLE_COLUMNS.FS_OBJECT_ID], data.flightPlan.callsign, CUR_aiCallSign));
@@ -356,7 +356,7 @@ namespace STB.Board
                 if (_liveSettings.foldToUpperCase)
                 {
                     newFlight[(int)AI_DATA_TABLE_COLUMNS.TB_FLIGHT_NUMBER] = flightCode.ToUpper();
-                    newFlight[(int)AI_DATA_TABLE_COLUMNS.TB_FLIGHT_NUMBER] = baseCallsign.ToUpper();
+                    newFlight[(int)AI_DATA_TABLE_COLUMNS.ATC_AIRLINE_NAME] = baseCallsign.ToUpper();
                     newFlight[(int)AI_DATA_TABLE_COLUMNS.ATC_ID] = data.tailReg.ToUpper();
                     newFlight[(int)AI_DATA_TABLE_COLUMNS.AIRCRAFT_TYPE] = data.flightPlan.aircraftTitle.ToUpper();
                     newFlight[(int)AI_DATA_TABLE_COLUMNS.NLS_FLIGHT_TYPE] = Aircraft.getNlsFlightType(airlineData.flightType).ToUpper();
@@ -385,7 +385,7 @@ namespace STB.Board
                 else
                 {
                     newFlight[(int)AI_DATA_TABLE_COLUMNS.TB_FLIGHT_NUMBER] = flightCode;
-                    newFlight[(int)AI_DATA_TABLE_COLUMNS.TB_FLIGHT_NUMBER] = baseCallsign;
+                    newFlight[(int)AI_DATA_TABLE_COLUMNS.ATC_AIRLINE_NAME] = baseCallsign;
                     newFlight[(int)AI_DATA_TABLE_COLUMNS.ATC_ID] = data.tailReg;
                     newFlight[(int)AI_DATA_TABLE_COLUMNS.AIRCRAFT_TYPE] = data.flightPlan.aircraftTitle;
                     newFlight[(int)AI_DATA_TABLE_COLUMNS.NLS_FLIGHT_TYPE] = Aircraft.getNlsFlightType(airlineData.flightType);

@@ -3,11 +3,12 @@ using System.Collections.Generic;
 namespace STB.Ut2SqliteApi {
     /// <summary>
     /// Gives each UT2 database its own block of STB schedule ids, in the order of their names, so
-    /// that ids of different databases never collide (and stay below the ids STB makes from
-    /// 3,000,000,000 on).
+    /// that ids of different databases never collide, in the range that the board keeps for UT2's
+    /// predicted flights (3,500,000,000 to 3,999,999,999; BGL schedules have the half below).
     /// </summary>
     public static class Ut2IdMapper {
         private const uint BLOCK_SIZE = 10000000;
+        private const uint FIRST_ID = 3500000000;
 
         /// <summary>
         /// Null when there are no UT2 databases.
@@ -19,7 +20,7 @@ namespace STB.Ut2SqliteApi {
 
             Dictionary<string, Ut2SqliteData.ID_MAP> map = new Dictionary<string, Ut2SqliteData.ID_MAP>();
             for (uint i = 0; i < databases.Length; i++) {
-                uint start = (i + 1) * BLOCK_SIZE;
+                uint start = FIRST_ID + i * BLOCK_SIZE;
                 map.Add(databases[i], new Ut2SqliteData.ID_MAP(start, start + BLOCK_SIZE - 1));
             }
             return map;
