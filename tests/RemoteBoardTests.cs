@@ -118,13 +118,13 @@ namespace STB.Tests
             DataTable table = (DataTable)typeof(TrafficBoard).GetField("_aiDataTable", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(_board);
             StandInSimulator.Pump(() => table.Rows.Count >= 3);
             Assert.IsType<RemoteAirportCache>(CacheManager.Instance.airports);
-            Assert.Equal(new[] { "202 Aville Alpha Field-Bville Bravo ", "AA101 Aville Alpha Field-Bville Bravo ", "BL301 Bville Bravo -KZZZ" },
+            Assert.Equal(new[] { "AA101 Aville Alpha Field-Bville Bravo ", "AX202 Aville Alpha Field-Bville Bravo ", "BL301 Bville Bravo -KZZZ" },
                 Flights(table, row => true));
 
             // Choosing KBBB predicts its scheduled flights from the server's schedules
             // (RemoteFlightPlanAgent; the UT2 query goes to the server too).
             Call("UpdateUserSelectedAirport", "KBBB", false, false);
-            Assert.Equal(new[] { "ALPHA EXPRESS Aville Alpha Field-Bville Bravo ", "BRAVO KZZZ-Bville Bravo " },
+            Assert.Equal(new[] { "AX202 Aville Alpha Field-Bville Bravo ", "BL302 KZZZ-Bville Bravo " },
                 Flights(table, row => (uint)row[(int)TrafficBoard.AI_DATA_TABLE_COLUMNS.FS_OBJECT_ID] > 1000000000u));
             Call("Disconnect");
         }
