@@ -73,7 +73,7 @@ namespace STB.Tests
 
         private static string[] Addresses(XElement config, string element)
         {
-            return config.Descendants(element).Select(e => (string)(e.Attribute("address") ?? e.Attribute("baseAddress"))).ToArray();
+            return config.Descendants(element).Select(e => (string)(e.Attribute("address") ?? e.Attribute("baseAddress"))).Where(a => a != null).ToArray();
         }
 
         [Fact]

@@ -571,7 +571,7 @@ namespace STB.Board
 				return;
 			}
 
-			string airline = (string) flight["airline"];
+			string airline = (string) flight[(int)AI_DATA_TABLE_COLUMNS.ATC_AIRLINE_NAME];
 
 			SettingsDialogue(SettingsNotebook.TEXT_TABLES.AIRLINES, airline);
         } // ConfigureFlight_Airline() 
@@ -591,7 +591,7 @@ namespace STB.Board
 				return;
 			}
 
-			string callsign = (string) flight["fsAircraftName"];
+			string callsign = (string) flight[(int)AI_DATA_TABLE_COLUMNS.AIRCRAFT_TITLE];
 
 			SettingsDialogue(SettingsNotebook.TEXT_TABLES.CALLSIGN_OVERRIDES, callsign);
 		} // ConfigureFlight_Callsign() 
@@ -612,7 +612,7 @@ namespace STB.Board
 			}
 
 			// Get the Schedule information
-			FSObjects.Flights.InternalData sch = (FSObjects.Flights.InternalData) flight["flight_data"];
+			FSObjects.Flights.InternalData sch = (FSObjects.Flights.InternalData) flight[(int)AI_DATA_TABLE_COLUMNS.INTERNAL_FLIGHT_DETAILS];
 
 			SettingsDialogue(SettingsNotebook.TEXT_TABLES.AIRCRAFT, sch.fsAircraftName);
 

@@ -466,8 +466,12 @@ namespace STB.Board
         private void userSpecifiedRunwayToolStripMenuItem_Click(object sender, EventArgs e)
         {
             // The most active departure runway at the departure airport, taken from board traffic,
-            // is offered as the initial choice. DepartureAirport is dereferenced without a null
-            // check, and countName is null when no rows match.
+            // is offered as the initial choice; countName is null when no rows match. Without a
+            // departure airport (no user flight plan) there is nothing to pick from, as in SetUserRunway.
+            if (_userAircraft.DepartureAirport == null)
+            {
+                return;
+            }
             string countName = GetMostActiveRunway(_userAircraft.DepartureAirport.icaoCode);
             Runway canditate = _userAircraft.DepartureAirport.GetRunway(countName);
             UserRunwayDialogue dlg = new UserRunwayDialogue(_userAircraft, canditate);
@@ -553,6 +557,11 @@ namespace STB.Board
 
         private void userSpecifiedParkingToolStripMenuItem_Click(object sender, EventArgs e)
         {
+            // The dialogue lists the arrival airport's stands.
+            if (_userAircraft.ArrivalAirport == null)
+            {
+                return;
+            }
             UserParkingDialogue dlg = new UserParkingDialogue(_userAircraft);
             if (dlg.isValid)
             {
@@ -778,7 +787,8 @@ namespace STB.Board
                 _softwareUpdater.WorkerReportsProgress = false;
                 _softwareUpdater.RunWorkerCompleted += new RunWorkerCompletedEventHandler(SoftwareUpdate_WorkComplete);
 
-                _downloader = new NetUpdate("http://www.boardvendor.example/updates/stbp3dv3.txt");
+                // The program's config may point the check elsewhere (appSettings UpdateUrl).
+                _downloader = new NetUpdate(System.Configuration.ConfigurationManager.AppSettings["UpdateUrl"] ?? "http://www.boardvendor.example/updates/stbp3dv3.txt");
             }
 
             // A second click while a check is running is rejected instead of queued, because

@@ -457,10 +457,11 @@ namespace STB.Board
             case StbSimConnect.FS_CONNECTION_STATE.DISCONNECTED:
                     SetConnectionState(StbSimConnect.FS_CONNECTION_STATE.CONNECTING_TO_SIM);
                     ClearMessageBox();
-                    // Flight plans and user aircraft state are reset before a new connection, so
+                    // Flight plans, the flight table and user aircraft state are reset before a new connection, so
                     // nothing from the previous session carries over.
                     CleanUpFlightPlans();
                     _userAircraft.ResetState();
+                    ClearRunTimeData(true);
                     ConfigureCompileMenu(true); // Reset Compile so it can be rebooted.
                 ConnectToFs();
                 break;

@@ -866,7 +866,8 @@ namespace STB.Board
 
         /// <summary>
         /// Airports, Compile airports: the board disconnects, the airport database is compiled,
-        /// then HandleAirportCompilationEnded reconnects.
+        /// then HandleAirportCompilationEnded reconnects. Compile tells the user itself why it
+        /// does not start.
         /// </summary>
         private void compileAirportsToolStripMenuItem_Click(object sender, EventArgs e)
         {
@@ -874,10 +875,15 @@ namespace STB.Board
             if (!warning.IsSupressed() && warning.ShowDialog(this) != DialogResult.OK) return;
             CompilationManager compiler = new CompilationManager(true, false);
             compiler.CompilationEnded += new CompilationManager.StringEventHandler(HandleAirportCompilationEnded);
-            if (!compiler.Compile(this, PrepareBoardForAirportCompile))
+            compiler.Compile(this, delegate
             {
-                Language.Dialogue(Language.STRING_KEYS.DUPLICATE_COMPILE);
-            }
+                if (_fsConnectionState != StbSimConnect.FS_CONNECTION_STATE.DISCONNECTED)
+                {
+                    _autoReconnect = true;
+                    Disconnect();
+                }
+                PrepareBoardForAirportCompile();
+            });
         }
 
         /// <summary>

@@ -1,0 +1,219 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using FSObjects;
+using STB.Board;
+using STB.DeployableObjects;
+using STB.SimConnectWrapper;
+using STB.Utilities;
+using Xunit;
+
+namespace STB.Tests
+{
+    // The board's menus, run on the FSX wrapper connected to the SimConnect stand-in (as in
+    // FrontEndTests); a timer answers the dialogues they open.
+    public class BoardMenuTests : IClassFixture<BoardMenuTests.Simulator>, IDisposable
+    {
+        // The stand-in simulator, with the AI camera already set up (as on a machine the wizard has
+        // configured, so the connect does not stop at the "camera deployed" notice), once a class.
+        public sealed class Simulator : IDisposable
+        {
+            public readonly StandInSimulator Sim = new StandInSimulator();
+            private readonly string _cameras = Path.Combine(FileHelper.Instance.GetSimAppDataFolder().Replace('\\', Path.DirectorySeparatorChar), "Cameras.cfg");
+            private readonly string _savedCameras;
+
+            public Simulator()
+            {
+                _savedCameras = File.Exists(_cameras) ? File.ReadAllText(_cameras) : null;
+                Directory.CreateDirectory(Path.GetDirectoryName(_cameras));
+                File.Copy(Path.Combine(TestSupport.StubsFolder, "sim", "AppData", "Cameras.cfg"), _cameras, true);
+                string error = null;
+                new FsCameraDeployer().Deploy(ref error);
+            }
+
+            public void Dispose()
+            {
+                Sim.Dispose();
+                if (_savedCameras != null)
+                    File.WriteAllText(_cameras, _savedCameras);
+                else
+                    File.Delete(_cameras);
+            }
+        }
+
+        private readonly StandInSimulator _sim;
+        private readonly SimConnectWrapperFsxXPack _board = new SimConnectWrapperFsxXPack();
+        private readonly SynchronizationContext _context = SynchronizationContext.Current;
+        // The modal dialogues shown, in order.
+        private readonly List<Form> _shown = new List<Form>();
+
+        public BoardMenuTests(Simulator simulator)
+        {
+            _sim = simulator.Sim;
+            SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+        }
+
+        public void Dispose()
+        {
+            SynchronizationContext.SetSynchronizationContext(_context);
+            _board.Dispose();
+        }
+
+        private object Call(string name, params object[] args)
+        {
+            MethodInfo m = typeof(TrafficBoard).GetMethods(BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public)
+                .First(x => x.Name == name && x.GetParameters().Length == args.Length);
+            try { return m.Invoke(_board, args); }
+            catch (TargetInvocationException e) { System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw(); throw; }
+        }
+
+        private T Field<T>(string name)
+        {
+            return (T)typeof(TrafficBoard).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(_board);
+        }
+
+        private StbSimConnect.FS_CONNECTION_STATE State
+        {
+            get { return Field<StbSimConnect.FS_CONNECTION_STATE>("_fsConnectionState"); }
+        }
+
+        // Runs a menu handler while a timer answers its dialogues: OK on the board's warnings,
+        // every other modal window closed (Cancel).
+        private void Menu(string handler, params object[] args)
+        {
+            System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 100 };
+            timer.Tick += (o, e) =>
+            {
+                foreach (Form form in Application.OpenForms.Cast<Form>().ToArray())
+                {
+                    if (!form.Modal || _shown.Contains(form))
+                        continue;
+                    _shown.Add(form);
+                    if (form is WarningDialogue)
+                        ((Button)form.AcceptButton).PerformClick();
+                    else
+                        form.Close();
+                }
+            };
+            timer.Start();
+            try { Call(handler, args); }
+            finally { timer.Dispose(); }
+        }
+
+        private void Menu(string handler)
+        {
+            Menu(handler, _board, EventArgs.Empty);
+        }
+
+        private void Connect()
+        {
+            Call("ConnectButton_Click", _board, EventArgs.Empty);
+            DataTable table = Field<DataTable>("_aiDataTable");
+            StandInSimulator.Pump(() => table.Rows.Count >= 3);
+        }
+
+        [Fact]
+        public void CompileAirportsDisconnectsCompilesAndConnectsAgain()
+        {
+            Connect();
+            // Make Runways from the menu writes the files the compile reads.
+            foreach (string file in new[] { "runways.xml", "r5.csv", "g5.csv", "f5.csv" })
+                File.Delete(Path.Combine(_sim.Sim, file));
+            Menu("makeRunwaysToolStripMenuItem_Click");
+            StandInSimulator.Pump(() => File.Exists(Path.Combine(_sim.Sim, "f5.csv")));
+            StandInSimulator.Pump(() => Field<Button>("ConnectButton").Enabled);
+
+            Menu("compileAirportsToolStripMenuItem_Click");
+            // The warning's promise: the board leaves the simulator for the compile...
+            Assert.Equal(StbSimConnect.FS_CONNECTION_STATE.DISCONNECTED, State);
+            Assert.True(Field<bool>("_autoReconnect"));
+            // ... and connects again when it has ended, with the simulator's flights listed once.
+            StandInSimulator.Pump(() => !Field<bool>("_autoReconnect") && State == StbSimConnect.FS_CONNECTION_STATE.SIMULATOR_FLYING_FIRST_TIME);
+            DataTable table = Field<DataTable>("_aiDataTable");
+            StandInSimulator.Pump(() => table.Rows.Count >= 3);
+            Application.DoEvents();
+            Assert.Equal(3, table.Rows.Count);
+            // The two warnings were answered (besides them only notices: MakeRwys installed the first time).
+            Assert.Contains(_shown, f => f is MakeRunwaysWarning);
+            Assert.Contains(_shown, f => f is UserCompileWarning);
+        }
+
+        [Fact]
+        public void CheckForUpdatesFailsAsAFailedDownloadOnTheConfiguredAddress()
+        {
+            Menu("UpdaterMenuItem_Click");
+            // The program's config points the check at this machine, where nothing serves it.
+            Assert.Equal("http://localhost/updates/stbp3dv3.txt", Field<NetUpdate>("_downloader").url);
+            TextBox message = Field<TextBox>("MessageControl");
+            System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 100 };
+            timer.Tick += (o, e) =>
+            {
+                foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Modal && !_shown.Contains(f)).ToArray())
+                {
+                    _shown.Add(form);
+                    form.Close();
+                }
+            };
+            timer.Start();
+            try { StandInSimulator.Pump(() => message.Text.StartsWith("Finshed") && _shown.Count == 1); }
+            finally { timer.Dispose(); }
+        }
+
+        [Fact]
+        public void UserAircraftMenusDescribeTheStateAndPickNothingWithoutAFlightPlan()
+        {
+            Connect();
+            Menu("describeStateToolStripMenuItem_Click");
+            Assert.IsType<UserStateValuesDlg>(Assert.Single(_shown));
+            // The stand-in's user aircraft files no flight plan: no airport to pick a runway or stand at.
+            Menu("userSpecifiedRunwayToolStripMenuItem_Click");
+            Menu("userSpecifiedParkingToolStripMenuItem_Click");
+            Assert.Single(_shown);
+        }
+
+        [Fact]
+        public void ConfigureRecordByAirlineOpensTheSettingsAtTheAirlinesTable()
+        {
+            Connect();
+            // Flight 202: its airline is in the shipped airlines table.
+            DataRow flight = Field<DataTable>("_aiDataTable").Rows.Cast<DataRow>()
+                .First(r => ((string)r[(int)TrafficBoard.AI_DATA_TABLE_COLUMNS.TB_FLIGHT_NUMBER]).EndsWith("202"));
+            typeof(TrafficBoard).GetField("_selectedObjectID", BindingFlags.Instance | BindingFlags.NonPublic)
+                .SetValue(_board, (uint)flight[(int)TrafficBoard.AI_DATA_TABLE_COLUMNS.FS_OBJECT_ID]);
+            // The notebook reads the front end's config beside the running program (its program not
+            // built into the tests' folder: an empty file of its name stands for it).
+            string frontEnd = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "TrafficBoardFrontEnd.exe");
+            bool made = !File.Exists(frontEnd);
+            if (made) File.WriteAllText(frontEnd, "");
+            try { Menu("ConfigureFlight_Airline"); }
+            finally { if (made) File.Delete(frontEnd); }
+            // (With the callsign override applied the airline may be new to the table: the notebook says
+            // it adds a row.)
+            Assert.Contains(_shown, f => f is SettingsNotebook);
+        }
+
+        [Fact]
+        public void RearmConfigWizardClearsTheWizardsMark()
+        {
+            stbRegistry reg = RegistryFactory.Vend(RegistryFactory.STB);
+            bool before = reg.IsSet(stbRegistry.SubKeyItemType.ConfigWizardHasRun);
+            typeof(TrafficBoard).GetField("_reg", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(_board, reg);
+            reg.Set(stbRegistry.SubKeyItemType.ConfigWizardHasRun);
+            try
+            {
+                Menu("RearmConfigWizard");
+                Assert.False(reg.IsSet(stbRegistry.SubKeyItemType.ConfigWizardHasRun));
+                Assert.Single(_shown);
+            }
+            finally
+            {
+                if (before) reg.Set(stbRegistry.SubKeyItemType.ConfigWizardHasRun);
+            }
+        }
+    }
+}
