@@ -24,25 +24,17 @@ namespace STB.Tests
         public sealed class Simulator : IDisposable
         {
             public readonly StandInSimulator Sim = new StandInSimulator();
-            private readonly string _cameras = Path.Combine(FileHelper.Instance.GetSimAppDataFolder().Replace('\\', Path.DirectorySeparatorChar), "Cameras.cfg");
-            private readonly string _savedCameras;
+            private readonly AiCamera _camera;
 
             public Simulator()
             {
-                _savedCameras = File.Exists(_cameras) ? File.ReadAllText(_cameras) : null;
-                Directory.CreateDirectory(Path.GetDirectoryName(_cameras));
-                File.Copy(Path.Combine(TestSupport.StubsFolder, "sim", "AppData", "Cameras.cfg"), _cameras, true);
-                string error = null;
-                new FsCameraDeployer().Deploy(ref error);
+                _camera = new AiCamera();
             }
 
             public void Dispose()
             {
                 Sim.Dispose();
-                if (_savedCameras != null)
-                    File.WriteAllText(_cameras, _savedCameras);
-                else
-                    File.Delete(_cameras);
+                _camera.Dispose();
             }
         }
 

@@ -23,17 +23,12 @@ namespace STB.Tests
     {
         private const string ScenarioVariable = "STB_SIMCONNECT_SCENARIO";
         private readonly StandInSimulator _sim = new StandInSimulator();
-        private readonly string _cameras = Path.Combine(FileHelper.Instance.GetSimAppDataFolder().Replace('\\', Path.DirectorySeparatorChar), "Cameras.cfg");
-        private readonly string _savedCameras;
+        private readonly AiCamera _camera;
         private SimConnectWrapperFsxXPack _board;
 
         public BoardUt2Tests()
         {
-            _savedCameras = File.Exists(_cameras) ? File.ReadAllText(_cameras) : null;
-            Directory.CreateDirectory(Path.GetDirectoryName(_cameras));
-            File.Copy(Path.Combine(TestSupport.StubsFolder, "sim", "AppData", "Cameras.cfg"), _cameras, true);
-            string error = null;
-            new FsCameraDeployer().Deploy(ref error);
+            _camera = new AiCamera();
         }
 
         public void Dispose()
@@ -42,10 +37,7 @@ namespace STB.Tests
             if (_board != null)
                 _board.Dispose();
             _sim.Dispose();
-            if (_savedCameras != null)
-                File.WriteAllText(_cameras, _savedCameras);
-            else
-                File.Delete(_cameras);
+            _camera.Dispose();
         }
 
         private object Call(string name, params object[] args)

@@ -16,25 +16,17 @@ namespace STB.Tests
     // The board's view jobs on the FSX wrapper connected to the SimConnect stand-in (as in
     // FrontEndTests): airport choice and view switching, the header menu's hide and reset, the
     // periodic tick.
-    public class BoardViewTests : IDisposable, IClassFixture<BoardViewTests.AiCamera>
+    public class BoardViewTests : IDisposable, IClassFixture<BoardViewTests.Simulator>
     {
-        // The stand-in simulator with its airports compiled, and the AI camera set up (its
-        // deployer's backups are named by the second), once for the class.
-        public sealed class AiCamera : IDisposable
+        // The stand-in simulator with its airports compiled, and the AI camera set up , once for the class.
+        public sealed class Simulator : IDisposable
         {
             public readonly StandInSimulator Sim = new StandInSimulator();
-            private readonly string _cameras = Path.Combine(FileHelper.Instance.GetSimAppDataFolder().Replace('\\', Path.DirectorySeparatorChar), "Cameras.cfg");
-            private readonly string _savedCameras;
+            private readonly AiCamera _camera;
 
-            public AiCamera()
+            public Simulator()
             {
-                _savedCameras = File.Exists(_cameras) ? File.ReadAllText(_cameras) : null;
-                Directory.CreateDirectory(Path.GetDirectoryName(_cameras));
-                File.Copy(Path.Combine(TestSupport.StubsFolder, "sim", "AppData", "Cameras.cfg"), _cameras, true);
-                string error = null;
-                // Another test's deploy may have backed the file up this very second.
-                System.Threading.Thread.Sleep(1100);
-                new FsCameraDeployer().Deploy(ref error);
+                _camera = new AiCamera();
                 // The traffic BGL's flights only (UT2's databases, made by the setup script, stay
                 // out), as in CI.
                 foreach (string db in Directory.GetFiles(Sim.Sim, "*.db", SearchOption.AllDirectories))
@@ -45,10 +37,7 @@ namespace STB.Tests
             public void Dispose()
             {
                 Sim.Dispose();
-                if (_savedCameras != null)
-                    File.WriteAllText(_cameras, _savedCameras);
-                else
-                    File.Delete(_cameras);
+                _camera.Dispose();
             }
         }
 

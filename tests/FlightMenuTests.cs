@@ -20,17 +20,12 @@ namespace STB.Tests
     {
         private readonly StandInSimulator _sim = new StandInSimulator();
         private readonly SimConnectWrapperFsxXPack _board;
-        private readonly string _cameras = Path.Combine(FileHelper.Instance.GetSimAppDataFolder().Replace('\\', Path.DirectorySeparatorChar), "Cameras.cfg");
-        private readonly string _savedCameras;
+        private readonly AiCamera _camera;
         private readonly string _scenario = Path.Combine(TestSupport.TempFolder(), "scenario.txt");
 
         public FlightMenuTests()
         {
-            _savedCameras = File.Exists(_cameras) ? File.ReadAllText(_cameras) : null;
-            Directory.CreateDirectory(Path.GetDirectoryName(_cameras));
-            File.Copy(Path.Combine(TestSupport.StubsFolder, "sim", "AppData", "Cameras.cfg"), _cameras, true);
-            string error = null;
-            new FsCameraDeployer().Deploy(ref error);
+            _camera = new AiCamera();
             string text = File.ReadAllText(Path.Combine(TestSupport.StubsFolder, "sim", "simconnect-scenario.txt"))
                 .Replace("PLANE LATITUDE=40.5\nPLANE LONGITUDE=-74.5\nPLANE ALTITUDE=25000\nPLANE ALT ABOVE GROUND=24900",
                          "PLANE LATITUDE=40.95\nPLANE LONGITUDE=-74.05\nPLANE ALTITUDE=2000\nPLANE ALT ABOVE GROUND=1980")
@@ -50,10 +45,7 @@ namespace STB.Tests
             Environment.SetEnvironmentVariable("STB_SIMCONNECT_SCENARIO", null);
             _board.Dispose();
             _sim.Dispose();
-            if (_savedCameras != null)
-                File.WriteAllText(_cameras, _savedCameras);
-            else
-                File.Delete(_cameras);
+            _camera.Dispose();
         }
 
         private DataTable Table { get { return Field<DataTable>(_board, typeof(TrafficBoard), "_aiDataTable"); } }

@@ -19,28 +19,20 @@ namespace STB.Tests
     {
         private readonly StandInSimulator _sim = new StandInSimulator();
         private readonly SimConnectWrapperFsxXPack _board = new SimConnectWrapperFsxXPack();
-        private readonly string _cameras = Path.Combine(FileHelper.Instance.GetSimAppDataFolder().Replace('\\', Path.DirectorySeparatorChar), "Cameras.cfg");
-        private readonly string _savedCameras;
+        private readonly AiCamera _camera;
 
         // The AI camera is already set up, as on a machine the wizard has configured, so the
         // connect does not stop at the "camera deployed" notice.
         public FrontEndTests()
         {
-            _savedCameras = File.Exists(_cameras) ? File.ReadAllText(_cameras) : null;
-            Directory.CreateDirectory(Path.GetDirectoryName(_cameras));
-            File.Copy(Path.Combine(TestSupport.StubsFolder, "sim", "AppData", "Cameras.cfg"), _cameras, true);
-            string error = null;
-            new FsCameraDeployer().Deploy(ref error);
+            _camera = new AiCamera();
         }
 
         public void Dispose()
         {
             _board.Dispose();
             _sim.Dispose();
-            if (_savedCameras != null)
-                File.WriteAllText(_cameras, _savedCameras);
-            else
-                File.Delete(_cameras);
+            _camera.Dispose();
         }
 
         private object Call(string name, params object[] args)

@@ -50,17 +50,12 @@ namespace STB.Tests
         private readonly AppDomain _domain;
         private readonly DataServerDomain _server;
         private readonly SimConnectWrapperFsxXPack _board;
-        private readonly string _cameras = Path.Combine(FileHelper.Instance.GetSimAppDataFolder().Replace('\\', Path.DirectorySeparatorChar), "Cameras.cfg");
-        private readonly string _savedCameras;
+        private readonly AiCamera _camera;
 
         public RemoteBoardTests()
         {
             _sim.EnsureCompiled();
-            _savedCameras = File.Exists(_cameras) ? File.ReadAllText(_cameras) : null;
-            Directory.CreateDirectory(Path.GetDirectoryName(_cameras));
-            File.Copy(Path.Combine(TestSupport.StubsFolder, "sim", "AppData", "Cameras.cfg"), _cameras, true);
-            string error = null;
-            new FsCameraDeployer().Deploy(ref error);
+            _camera = new AiCamera();
             File.WriteAllText(_simConnectCfg, "[SimConnect]\r\nProtocol=IPv4\r\nAddress=localhost\r\nPort=2024\r\n");
 
             AppDomainSetup setup = new AppDomainSetup
@@ -82,10 +77,7 @@ namespace STB.Tests
             CacheManager.Instance.OpenCaches(true, false);
             _server.Stop();
             AppDomain.Unload(_domain);
-            if (_savedCameras != null)
-                File.WriteAllText(_cameras, _savedCameras);
-            else
-                File.Delete(_cameras);
+            _camera.Dispose();
             _sim.Dispose();
             // Mono's WCF client leaves a finished transaction on the calling thread.
             System.Transactions.Transaction.Current = null;
