@@ -117,7 +117,9 @@ namespace STB.Tests
             Assert.NotEqual("Initialising...", Field<Label>("BoardHeaderText").Text, StringComparer.OrdinalIgnoreCase);
             TypeAirport("KBBB");
             Assert.Equal("KBBB", Field<string>("_selectedAirportCode"));
-            Assert.StartsWith("Bville Bravo", Field<Label>("BoardHeaderText").Text, StringComparison.OrdinalIgnoreCase);
+            // The typed airport's summary: its name with its arrivals and departures counts.
+            Assert.Matches(new System.Text.RegularExpressions.Regex(@"^Bville Bravo +\(Arrivals \d+, Departures \d+\)$",
+                System.Text.RegularExpressions.RegexOptions.IgnoreCase), Field<Label>("BoardHeaderText").Text);
             // ALPHA 101 (object 2) flies KAAA -> KBBB: an arrival at KBBB.
             Assert.Equal(TrafficBoard.VIEW_CONTEXT.ARRIVALS, Field<TrafficBoard.FlightView>("_upperView").listType);
             Assert.Contains(2u, UpperFlights());

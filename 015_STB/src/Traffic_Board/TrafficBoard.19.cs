@@ -909,10 +909,10 @@ namespace STB.Board
                             && (_cacheManager.airports.InBackingStore(enteredCode)))
             {
                 Airport foundAirport = _cacheManager.airports.Get(enteredCode, false);
-                string nlsLatitude = Language.GetNLSText(Language.STRING_KEYS.latitude);
-                string nlsLongitude = Language.GetNLSText(Language.STRING_KEYS.longitude);
+                string nlsArrivals = Language.GetNLSText(Language.STRING_KEYS.ARRIVALS_PREFIX);
+                string nlsDepartures = Language.GetNLSText(Language.STRING_KEYS.DEPARTURES_PREFIX);
                 AirportSummary selections = new AirportSummary(enteredCode,
-                                    foundAirport.ToString(nlsLatitude, nlsLongitude));
+                                    foundAirport.ToString(nlsArrivals, nlsDepartures));
                 // A new summary item is added every time the code matches, so typing the same code
                 // again adds duplicate entries to the list.
                 AirportSelectionControl.Items.Add(selections);
