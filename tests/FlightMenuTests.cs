@@ -173,6 +173,50 @@ namespace STB.Tests
             Assert.Equal("40.002", Sim(1, "PLANE LATITUDE"));
         }
 
+        // Arrive now and Depart now on a predicted flight (ALPHA 202 KAAA -> KBBB of the traffic BGL,
+        // KBBB chosen): the board clones it and has the simulator create the clone, in the air on
+        // approach, or parked at KAAA and then departing; the clones' rows are live.
+        [Fact]
+        public void ArriveAndDepartNowOnAPredictedFlightCreateItsAiInTheSimulator()
+        {
+            _sim.EnsureCompiled();
+            ComboBox box = Field<ComboBox>(_board, typeof(TrafficBoard), "AirportSelectionControl");
+            box.Text = "KBBB";
+            Call("AirportSelectionControl_TextUpdate", box, EventArgs.Empty);
+            Pump(() => false, 1.5);
+            DataRow predicted = Table.Select("FS_OBJECT_ID >= 3000000000 AND DEPARTURE_AIRPORT_ICAO = 'KAAA' AND ARRIVAL_AIRPORT_ICAO = 'KBBB'")[0];
+            uint id = (uint)predicted[(int)TrafficBoard.AI_DATA_TABLE_COLUMNS.FS_OBJECT_ID];
+
+            // The dialogue's OK (30 nm out), the boards' notices closed: no modal loop waits.
+            using (Timer answer = new Timer { Interval = 100 })
+            {
+                answer.Tick += (o, e) =>
+                {
+                    foreach (Form form in System.Linq.Enumerable.ToArray(System.Linq.Enumerable.Cast<Form>(Application.OpenForms)))
+                        if (form.GetType().Name == "ApproachNowDialogue")
+                            ((Button)form.AcceptButton).PerformClick();
+                        else if (form.Modal)
+                            form.Close();
+                };
+                answer.Start();
+                Menu("ApproachNow", id);
+                Pump(() => Table.Select("FS_OBJECT_ID = 5").Length > 0, 5);
+                // The board's plan for the simulator is done with once the AI is created.
+                Assert.False(File.Exists(FSObjects.FlightPlanner.FormatFlightPlanPath(id)));
+                Menu("DepartNow", id);
+                Pump(() => Sim(6, "AI TRAFFIC STATE") == "taxi out", 5);
+            }
+            // Object 5 on the straight line KAAA -> KBBB, 30 of its 75 nm before KBBB, and enroute.
+            Assert.Equal("KBBB", Sim(5, "AI TRAFFIC TOAIRPORT"));
+            Assert.InRange(double.Parse(Sim(5, "PLANE LATITUDE"), System.Globalization.CultureInfo.InvariantCulture), 40.5, 40.7);
+            Assert.Equal("enroute", Sim(5, "AI TRAFFIC STATE"));
+            Assert.NotNull(Row(5));
+            // Object 6 parked at KAAA, then on its plan to KBBB.
+            Assert.Equal("KAAA", Sim(6, "AI TRAFFIC CURRENT AIRPORT"));
+            Assert.Equal("taxi out", Sim(6, "AI TRAFFIC STATE"));
+            Assert.NotNull(Row(6));
+        }
+
         // Listen, Lock COM1 and Reset radio: the user's COM1 in the simulator.
         [Fact]
         public void ListenLockAndResetTuneTheUsersCom1()

@@ -117,7 +117,7 @@ namespace STB.Board
                     if (TraceLog.isActive) { TraceLog.Write("< FSNewAiCreatedBySTB: Warp Replacement."); }
                     break;
                 }
-                case(FSObjects.Flights.STB_OPERATED_TYPE.DEPART_NOW): {
+                case(FSObjects.Flights.STB_OPERATED_TYPE.APPROACH_NOW): {
                     _stbNowAircraft++;
 
                     Language.Dialogue(String.Format("Created STB Approach Now Flight {0}.", FormatFlightDescription(finalRecord)));
@@ -134,7 +134,7 @@ namespace STB.Board
                     if (TraceLog.isActive) { TraceLog.Write("< FSNewAiCreatedBySTB: Approach Now"); }
                     break;
                 }
-                {
+                case(FSObjects.Flights.STB_OPERATED_TYPE.DEPART_NOW): {
 
                     string warning = null;
 

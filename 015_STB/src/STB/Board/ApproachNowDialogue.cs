@@ -8,7 +8,7 @@ namespace STB.Board
     /// <summary>
     /// "Arrive now" (TrafficBoard.ApproachNow): the user picks how far out from the arrival airport
     /// the cloned AI appears. OK builds the FlightPlanner: distance to arrival (nm), glide slope
-    /// altitude there, and the distance from the user's aircraft; okClicked tells the board to go on.
+    /// altitude there, the position along the plan, and the distance from the user's aircraft; okClicked tells the board to go on.
     /// </summary>
     internal class ApproachNowDialogue : Form
     {
@@ -45,6 +45,8 @@ namespace STB.Board
         {
             FlightPlanner.distanceToArrival = (uint)_distanceControl.Value;
             FlightPlanner.SetGlideScopeAltitude();
+            // Where on the plan (departure 0, arrival 1) the simulator creates the aircraft.
+            FlightPlanner.position = 1 - FlightPlanner.distanceToArrival / FlightPlanner.totalDistance;
             FlightPlanner.SetUserDistance(ref _userVector);
             okClicked = true;
             Close();
