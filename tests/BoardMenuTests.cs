@@ -43,6 +43,8 @@ namespace STB.Tests
         private readonly SynchronizationContext _context = SynchronizationContext.Current;
         // The modal dialogues shown, in order.
         private readonly List<Form> _shown = new List<Form>();
+        // Looks at a settings notebook as it is shown, before the timer closes it.
+        private Action<Form> _seen;
 
         public BoardMenuTests(Simulator simulator)
         {
@@ -86,6 +88,7 @@ namespace STB.Tests
                     if (!form.Modal || _shown.Contains(form))
                         continue;
                     _shown.Add(form);
+                    if (_seen != null && form is SettingsNotebook) _seen(form);
                     if (form is WarningDialogue)
                         ((Button)form.AcceptButton).PerformClick();
                     else
@@ -169,24 +172,45 @@ namespace STB.Tests
         }
 
         [Fact]
-        public void ConfigureRecordByAirlineOpensTheSettingsAtTheAirlinesTable()
+        public void ConfigureRecordItemsOpenTheSettingsAtTheirTableWithTheRecord()
         {
             Connect();
-            // Flight 202: its airline is in the shipped airlines table.
+            // Flight 202: its airline and paint are in the shipped tables, its aircraft (Dash 8) is not:
+            // that item adds a row for it.
             DataRow flight = Field<DataTable>("_aiDataTable").Rows.Cast<DataRow>()
                 .First(r => ((string)r[(int)TrafficBoard.AI_DATA_TABLE_COLUMNS.TB_FLIGHT_NUMBER]).EndsWith("202"));
             typeof(TrafficBoard).GetField("_selectedObjectID", BindingFlags.Instance | BindingFlags.NonPublic)
                 .SetValue(_board, (uint)flight[(int)TrafficBoard.AI_DATA_TABLE_COLUMNS.FS_OBJECT_ID]);
+            FSObjects.Flights.InternalData sch = (FSObjects.Flights.InternalData)flight[(int)TrafficBoard.AI_DATA_TABLE_COLUMNS.INTERNAL_FLIGHT_DETAILS];
             // The notebook reads the front end's config beside the running program (its program not
             // built into the tests' folder: an empty file of its name stands for it).
             string frontEnd = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "TrafficBoardFrontEnd.exe");
             bool made = !File.Exists(frontEnd);
             if (made) File.WriteAllText(frontEnd, "");
-            try { Menu("ConfigureFlight_Airline"); }
+            try
+            {
+                foreach (var item in new[] {
+                    Tuple.Create("ConfigureFlight_Airline", SettingsNotebook.TEXT_TABLES.AIRLINES, (string)flight[(int)TrafficBoard.AI_DATA_TABLE_COLUMNS.ATC_AIRLINE_NAME]),
+                    Tuple.Create("ConfigureFlight_Callsign", SettingsNotebook.TEXT_TABLES.CALLSIGN_OVERRIDES, (string)flight[(int)TrafficBoard.AI_DATA_TABLE_COLUMNS.AIRCRAFT_TITLE]),
+                    Tuple.Create("ConfigureFlight_Aircraft", SettingsNotebook.TEXT_TABLES.AIRCRAFT, sch.fsAircraftName) })
+                {
+                    // Seen as the notebook opens: the table chosen and the key in the grid's current row
+                    // (the record, or the new row it is given).
+                    object table = null, key = null;
+                    _seen = form =>
+                    {
+                        table = typeof(SettingsNotebook).GetField("_selectedTextTable", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
+                        DataGridView grid = (DataGridView)typeof(SettingsNotebook).GetField("TextGrid", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
+                        key = grid.CurrentCell == null ? null : grid.Rows[grid.CurrentCell.RowIndex].Cells[0].Value;
+                    };
+                    _shown.Clear();
+                    Menu(item.Item1);
+                    Assert.Contains(_shown, f => f is SettingsNotebook);
+                    Assert.Equal(item.Item2, table);
+                    Assert.Equal(item.Item1 + " " + item.Item3, item.Item1 + " " + key);
+                }
+            }
             finally { if (made) File.Delete(frontEnd); }
-            // (With the callsign override applied the airline may be new to the table: the notebook says
-            // it adds a row.)
-            Assert.Contains(_shown, f => f is SettingsNotebook);
         }
 
         [Fact]

@@ -380,11 +380,13 @@ namespace STB.Board
             else
             {
                 Language.Dialogue(String.Format("Object {0} is not configured.  Adding a new row", value));
-                // The last grid row is used as the new-row slot, so the key value typed there
-                // starts a new record.
-                TextGrid.FirstDisplayedScrollingRowIndex = TextGrid.Rows.Count - 1;
-                TextGrid.Rows[TextGrid.Rows.Count - 1].Cells[0].Selected = true;
-                TextGrid.Rows[TextGrid.Rows.Count - 1].Cells[0].Value = value;
+                // A new record with the key value in the first column, and the binding stands on it.
+                DataRow row = _selectedDataTable.NewRow();
+                row[0] = value;
+                _selectedDataTable.Rows.Add(row);
+                _binding1.Position = _binding1.Find(Language.GetNLSText(primaryKeyColumn), value);
+                // Marks the table changed, as typing the key would.
+                TextGrid_ValueChanged(TextGrid, null);
             }
         }
 
