@@ -195,19 +195,23 @@ namespace STB.Tests
                     Tuple.Create("ConfigureFlight_Aircraft", SettingsNotebook.TEXT_TABLES.AIRCRAFT, sch.fsAircraftName) })
                 {
                     // Seen as the notebook opens: the table chosen and the key in the grid's current row
-                    // (the record, or the new row it is given).
-                    object table = null, key = null;
+                    // (the record, or the new row it is given); then the user picks the airlines table.
+                    object table = null, key = null, picked = null;
                     _seen = form =>
                     {
-                        table = typeof(SettingsNotebook).GetField("_selectedTextTable", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
+                        FieldInfo selected = typeof(SettingsNotebook).GetField("_selectedTextTable", BindingFlags.Instance | BindingFlags.NonPublic);
+                        table = selected.GetValue(form);
                         DataGridView grid = (DataGridView)typeof(SettingsNotebook).GetField("TextGrid", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
                         key = grid.CurrentCell == null ? null : grid.Rows[grid.CurrentCell.RowIndex].Cells[0].Value;
+                        ((RadioButton)typeof(SettingsNotebook).GetField("EditAirlinesChoice", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form)).Checked = true;
+                        picked = selected.GetValue(form);
                     };
                     _shown.Clear();
                     Menu(item.Item1);
                     Assert.Contains(_shown, f => f is SettingsNotebook);
                     Assert.Equal(item.Item2, table);
                     Assert.Equal(item.Item1 + " " + item.Item3, item.Item1 + " " + key);
+                    Assert.Equal(SettingsNotebook.TEXT_TABLES.AIRLINES, picked);
                 }
             }
             finally { if (made) File.Delete(frontEnd); }

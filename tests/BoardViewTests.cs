@@ -68,6 +68,9 @@ namespace STB.Tests
         // Connects and waits for the scenario's three AI flights.
         private void Connect()
         {
+            // Showing the board makes the grids' windows before its Load (Mono binds the grids again then).
+            Assert.NotEqual(IntPtr.Zero, Field<DataGridView>("upperGrid").Handle);
+            Assert.NotEqual(IntPtr.Zero, Field<DataGridView>("lowerGrid").Handle);
             // The form's Load: the saved grid arrangement (arrivals by default).
             Call("HandleFormLoading", _board, EventArgs.Empty);
             Call("ConnectButton_Click", _board, EventArgs.Empty);
@@ -133,6 +136,10 @@ namespace STB.Tests
             Assert.DoesNotContain(4u, UpperFlights());
             Assert.True(UpperColumn(TrafficBoard.AI_DATA_TABLE_COLUMNS.DEPARTURE_STATE_DESCRIPTION).Visible);
             Assert.False(UpperColumn(TrafficBoard.AI_DATA_TABLE_COLUMNS.ARRIVAL_STATE_DESCRIPTION).Visible);
+            // The departure time shown, the arrival time not (the grid's columns at their table indexes).
+            Assert.Equal("SCHEDULED_DEPARTURE_LOCAL_TIME", UpperColumn(TrafficBoard.AI_DATA_TABLE_COLUMNS.SCHEDULED_DEPARTURE_LOCAL_TIME).DataPropertyName);
+            Assert.True(UpperColumn(TrafficBoard.AI_DATA_TABLE_COLUMNS.SCHEDULED_DEPARTURE_LOCAL_TIME).Visible);
+            Assert.False(Field<DataGridView>("upperGrid").Columns["SCHEDULED_ARRIVAL_LOCAL_TIME"].Visible);
             // Ctrl (the action bar) moves only the header and the grids, so the view controls sit
             // below the grids, where the moved grids do not cover them.
             Assert.True(Field<ComboBox>("AirportSelectionControl").Top >= Field<SplitContainer>("splitContainer1").Bottom);

@@ -173,7 +173,9 @@ namespace STB.Board
 		/// </summary>
 		private void ConfigureTextTableSelection(bool col1ReadOnly, bool col2ReadOnly, bool addRowsEnabled, bool filterEnabled)
 		{
-			// Unbind first 
+			// Unbind first (without the new-row slot: Mono's grid, moving its current cell onto that
+			// slot while the source changes, throws "list position"; the slot is set again below)
+			TextGrid.AllowUserToAddRows = false;
 			_binding1.Filter = null;
 			_binding1.DataSource = null;
 

@@ -63,6 +63,8 @@ namespace STB.Board
             lowerGrid.DataSource = _lowerView.list;
             AddTableColumnsMissingFromGrid(upperGrid);
             AddTableColumnsMissingFromGrid(lowerGrid);
+            upperGrid.DataBindingComplete += (o, e) => AddTableColumnsMissingFromGrid(upperGrid);
+            lowerGrid.DataBindingComplete += (o, e) => AddTableColumnsMissingFromGrid(lowerGrid);
 
             CreateToolTips();
             CreateContextMenus();
@@ -945,15 +947,23 @@ namespace STB.Board
 
         /// <summary>
         /// The grids' cells are read by the table's column indexes (AI_DATA_TABLE_COLUMNS). .NET makes
-        /// a grid column for every table column; Mono makes none for a column of a class type (the
-        /// flight's InternalData), so such a column is added, hidden, at its table index.
+        /// a grid column for every table column; Mono makes none for a column of a list type (the
+        /// airline logo's byte[]), so such a column is added, hidden, at its table index. Mono binds
+        /// again when the grid's handle is made, keeping the added column but putting the columns it
+        /// makes after it, so a column out of its table index is moved back (again when binding ends).
         /// </summary>
         private void AddTableColumnsMissingFromGrid(DataGridView grid)
         {
             foreach (DataColumn column in _aiDataTable.Columns)
             {
-                if (!grid.Columns.Contains(column.ColumnName))
+                DataGridViewColumn gridColumn = grid.Columns[column.ColumnName];
+                if (gridColumn == null)
                     grid.Columns.Insert(column.Ordinal, new DataGridViewTextBoxColumn { Name = column.ColumnName, DataPropertyName = column.ColumnName, Visible = false });
+                else if (gridColumn.Index != column.Ordinal)
+                {
+                    grid.Columns.Remove(gridColumn);
+                    grid.Columns.Insert(column.Ordinal, gridColumn);
+                }
             }
         }
 
