@@ -102,6 +102,11 @@ namespace STB.Tests
             Menu(handler, _board, EventArgs.Empty);
         }
 
+        private static CheckBox DialogueBox(Form dialogue, string name)
+        {
+            return (CheckBox)dialogue.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(dialogue);
+        }
+
         private void Connect()
         {
             Call("ConnectButton_Click", _board, EventArgs.Empty);
@@ -160,8 +165,16 @@ namespace STB.Tests
         public void UserAircraftMenusDescribeTheStateAndPickNothingWithoutAFlightPlan()
         {
             Connect();
+            // The user aircraft's state reaches the board (the stand-in's user is parked at KAAA,
+            // brake set, avionics on).
+            StandInSimulator.Pump(() => Field<UserAircraft.FS_STATE>("_userStateGroup").onGround == 1);
             Menu("describeStateToolStripMenuItem_Click");
-            Assert.IsType<UserStateValuesDlg>(Assert.Single(_shown));
+            UserStateValuesDlg dialogue = Assert.IsType<UserStateValuesDlg>(Assert.Single(_shown));
+            Assert.True(DialogueBox(dialogue, "onGround").Checked);
+            Assert.True(DialogueBox(dialogue, "parkingBrakeOn").Checked);
+            Assert.True(DialogueBox(dialogue, "avionicsOn").Checked);
+            Assert.False(DialogueBox(dialogue, "enginesRunning").Checked);
+            Assert.False(DialogueBox(dialogue, "pushingBack").Checked);
             // The stand-in's user aircraft files no flight plan: no airport to pick a runway or stand at.
             Menu("userSpecifiedRunwayToolStripMenuItem_Click");
             Menu("userSpecifiedParkingToolStripMenuItem_Click");

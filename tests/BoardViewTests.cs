@@ -199,5 +199,53 @@ namespace STB.Tests
             Call("FSPeriodicSignal", next);
             Assert.Equal("KAAA", Field<string>("_selectedAirportCode"));
         }
+    
+
+        [Fact]
+        public void PreviousAndNextPageThroughTheFlightsWithoutScrollBars()
+        {
+            Connect();
+            TypeAirport("KBBB");
+            // Thirty more arrivals at KBBB: copies of ALPHA 101 under other simulator ids.
+            DataTable table = Field<DataTable>("_aiDataTable");
+            DataRow alpha = table.Rows.Find(2u);
+            for (uint id = 100; id < 130; id++)
+            {
+                DataRow copy = table.NewRow();
+                copy.ItemArray = alpha.ItemArray;
+                copy[(int)TrafficBoard.AI_DATA_TABLE_COLUMNS.FS_OBJECT_ID] = id;
+                table.Rows.Add(copy);
+            }
+            // Scroll bars off in the settings: the page buttons and counter instead.
+            Field<StbSettings>("_liveSettings").areScrollBarsEnabled = false;
+            Call("ConfigureVerticalScroll");
+            DataGridView grid = Field<DataGridView>("upperGrid");
+            Label counter = Field<Label>("PageCounter");
+            int pageSize = grid.DisplayedRowCount(false);
+            Assert.InRange(pageSize, 1, 15);
+            // Exactly two pages of flights.
+            TrafficBoard.FlightView view = Field<TrafficBoard.FlightView>("_upperView");
+            for (uint id = 129; view.list.Count > 2 * pageSize; id--)
+                table.Rows.Remove(table.Rows.Find(id));
+            int rows = view.list.Count, pages = 2;
+            Assert.Equal(2 * pageSize, rows);
+            Call("UpdatePageSummary");
+            Assert.Equal("Page 1 of " + pages, counter.Text, StringComparer.OrdinalIgnoreCase);
+
+            Call("NextButton_Click", null, EventArgs.Empty);
+            Assert.Equal(pageSize, grid.FirstDisplayedScrollingRowIndex);
+            Assert.Equal("Page 2 of " + pages, counter.Text, StringComparer.OrdinalIgnoreCase);
+            // Next at the end shows the last full page, as the last page.
+            for (int page = 2; page <= pages; page++)
+                Call("NextButton_Click", null, EventArgs.Empty);
+            Assert.Equal(rows - pageSize, grid.FirstDisplayedScrollingRowIndex);
+            Assert.Equal("Page " + pages + " of " + pages, counter.Text, StringComparer.OrdinalIgnoreCase);
+            Call("PreviousButton_Click", null, EventArgs.Empty);
+            Assert.Equal(rows - 2 * pageSize, grid.FirstDisplayedScrollingRowIndex);
+            for (int page = 1; page <= pages; page++)
+                Call("PreviousButton_Click", null, EventArgs.Empty);
+            Assert.Equal(0, grid.FirstDisplayedScrollingRowIndex);
+            Assert.Equal("Page 1 of " + pages, counter.Text, StringComparer.OrdinalIgnoreCase);
+        }
     }
 }

@@ -452,9 +452,9 @@ namespace STB.Board
             }
             else
             {
-                // For example, with 25 flights and a pageSize of 10 there are 25/10+1 = 3 pages.
-                // If the first visible row is 10, the current page is (10+9)/10+1 = 2.
-                totalPages = (_upperView.list.Count / pageSize) + 1;
+                // For example, with 25 flights and a pageSize of 10 there are (25+9)/10 = 3 pages
+                // (20 flights: 2). If the first visible row is 10, the current page is (10+9)/10+1 = 2.
+                totalPages = (_upperView.list.Count + pageSize - 1) / pageSize;
                 currentPage = ((upperGrid.FirstDisplayedScrollingRowIndex
                                         + pageSize - 1) / pageSize) + 1;
             }

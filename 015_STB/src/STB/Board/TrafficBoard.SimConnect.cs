@@ -105,14 +105,17 @@ namespace STB.Board
             _userAircraft.slewActive = slewActive;
         }
 
-        /// <summary>The user aircraft's description: performance and the airports of its flight plan.</summary>
+        /// <summary>The user aircraft's description: performance and the airports of its flight plan
+        /// (empty codes without a flight plan: no airport, as in UserDepartureAirportChange).</summary>
         protected void FsUserDescriptionUpdate(ref UserAircraft.DESCRIPTION description)
         {
             _userAircraft.cruiseSpeed = description.cruiseSpeed;
             _userAircraft.gearsWork = description.gearsWork != 0;
             _userAircraft.flapsWork = description.flapsWork != 0;
-            _userAircraft.SetDepartureAirport(description.departureAirport);
-            _userAircraft.SetArrivalAirport(description.arrivalAirport);
+            if (!string.IsNullOrEmpty(description.departureAirport))
+                _userAircraft.SetDepartureAirport(description.departureAirport);
+            if (!string.IsNullOrEmpty(description.arrivalAirport))
+                _userAircraft.SetArrivalAirport(description.arrivalAirport);
         }
 
         /// <summary>The user aircraft's schedule time: its time zone is the simulator's current one.</summary>
