@@ -204,7 +204,16 @@ namespace STB.Tests
         [Fact]
         public void PreviousAndNextPageThroughTheFlightsWithoutScrollBars()
         {
+            // Scroll bars off in the settings, as the form applies them at its start: the page
+            // buttons and counter instead, the counter once connected.
+            Field<StbSettings>("_liveSettings").areScrollBarsEnabled = false;
+            Call("ConfigureVerticalScroll");
+            Label counter = Field<Label>("PageCounter");
+            // (The control's own Visible flag, Mono's field: the form itself is not shown.)
+            FieldInfo visible = typeof(Control).GetField("is_visible", BindingFlags.Instance | BindingFlags.NonPublic);
+            Assert.False((bool)visible.GetValue(counter));
             Connect();
+            Assert.True((bool)visible.GetValue(counter));
             TypeAirport("KBBB");
             // Thirty more arrivals at KBBB: copies of ALPHA 101 under other simulator ids.
             DataTable table = Field<DataTable>("_aiDataTable");
@@ -216,11 +225,7 @@ namespace STB.Tests
                 copy[(int)TrafficBoard.AI_DATA_TABLE_COLUMNS.FS_OBJECT_ID] = id;
                 table.Rows.Add(copy);
             }
-            // Scroll bars off in the settings: the page buttons and counter instead.
-            Field<StbSettings>("_liveSettings").areScrollBarsEnabled = false;
-            Call("ConfigureVerticalScroll");
             DataGridView grid = Field<DataGridView>("upperGrid");
-            Label counter = Field<Label>("PageCounter");
             int pageSize = grid.DisplayedRowCount(false);
             Assert.InRange(pageSize, 1, 15);
             // Exactly two pages of flights.

@@ -206,6 +206,8 @@ namespace STB.Board
                     optimiseTrafficVolumesToolStripMenuItem.Enabled = true;
                     // The loading header gives way to the board's or the chosen airport's name.
                     ShowAirportDetails();
+                    // Connected: the page counter shows when scroll bars are off (Disconnect hides it).
+                    SetPageCounterVisibility();
                     break;
                 default:
                     UpdateBoardForConnState();
