@@ -60,15 +60,12 @@ namespace STB.Tests
 
         private object Call(string name, params object[] args)
         {
-            MethodInfo m = typeof(TrafficBoard).GetMethods(BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public)
-                .First(x => x.Name == name && x.GetParameters().Length == args.Length);
-            try { return m.Invoke(_board, args); }
-            catch (TargetInvocationException e) { System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw(); throw; }
+            return BoardMembers.Call(_board, name, args);
         }
 
         private T Field<T>(string name)
         {
-            return (T)typeof(TrafficBoard).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(_board);
+            return BoardMembers.Field<T>(_board, name);
         }
 
         private StbSimConnect.FS_CONNECTION_STATE State

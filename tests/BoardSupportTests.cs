@@ -66,9 +66,7 @@ namespace STB.Tests
         private static void ShowAndPaint(Form dialog)
         {
             dialog.Show();
-            DateTime end = DateTime.Now.AddMilliseconds(500);
-            while (DateTime.Now < end)
-                Application.DoEvents();
+            TestSupport.Pump(() => false, 0.5);
             Assert.True(dialog.Visible);
             string folder = Environment.GetEnvironmentVariable("STB_TEST_SCREENSHOTS");
             if (folder != null)

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
-using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -42,24 +41,12 @@ namespace STB.Tests
 
         private object Call(string name, params object[] args)
         {
-            MethodInfo m = typeof(TrafficBoard).GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
-            try { return m.Invoke(_board, args); }
-            catch (TargetInvocationException e) { throw e.InnerException; }
+            return BoardMembers.Call(_board, name, args);
         }
 
         private T Field<T>(string name)
         {
-            return (T)typeof(TrafficBoard).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(_board);
-        }
-
-        private static void PumpUntil(Func<bool> done)
-        {
-            Stopwatch watch = Stopwatch.StartNew();
-            while (!done() && watch.Elapsed.TotalSeconds < 20)
-            {
-                Application.DoEvents();
-                System.Threading.Thread.Sleep(20);
-            }
+            return BoardMembers.Field<T>(_board, name);
         }
 
         private string Database(string name)
@@ -91,7 +78,7 @@ namespace STB.Tests
                 DataTable table = Field<DataTable>("_aiDataTable");
                 List<uint> incomplete = Field<List<uint>>("_incompleteAI");
                 // UT2's aircraft come without schedule times: the board waits for UT2 to complete them.
-                PumpUntil(() => incomplete.Count == 2);
+                TestSupport.Pump(() => incomplete.Count == 2);
                 Assert.Equal(new[] { 101u, 103u }, incomplete.OrderBy(id => id));
                 Assert.Equal("??:??", table.Rows.Find(101u)[(int)TrafficBoard.AI_DATA_TABLE_COLUMNS.SCHEDULED_DEPARTURE_LOCAL_TIME]);
 
@@ -104,7 +91,7 @@ namespace STB.Tests
                 // predicted row; N303AA waits at KAAA for 301 to KCCC (23:00-23:50 zulu). Local
                 // time is zulu - 5 hours.
                 Assert.Equal(0, TestSupport.RunProgram("Ut2Sender.exe", daily, "540"));
-                PumpUntil(() => incomplete.Count == 0);
+                TestSupport.Pump(() => incomplete.Count == 0);
                 Assert.Empty(incomplete);
                 Assert.Null(table.Rows.Find(3500000001u));
                 Assert.Equal(new[] { "AA101 KAAA-KBBB 03:00-04:30 UT2Daily.db", "ALA301 KAAA-KCCC 18:00-18:50 UT2Daily.db" },

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
-using System.Diagnostics;
 using System.IO;
 using System.Reflection;
 using System.Windows.Forms;
@@ -50,19 +49,17 @@ namespace STB.Tests
 
         private object Call(string name, params object[] args)
         {
-            MethodInfo m = typeof(TrafficBoard).GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
-            try { return m.Invoke(_board, args); }
-            catch (TargetInvocationException e) { throw e.InnerException; }
+            return BoardMembers.Call(_board, name, args);
         }
 
         private T Field<T>(string name)
         {
-            return (T)typeof(TrafficBoard).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(_board);
+            return BoardMembers.Field<T>(_board, name);
         }
 
         private void SetField(string name, object value)
         {
-            typeof(TrafficBoard).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(_board, value);
+            BoardMembers.SetField(_board, name, value);
         }
 
         // Connects and waits for the scenario's three AI flights.
@@ -75,14 +72,8 @@ namespace STB.Tests
             Call("HandleFormLoading", _board, EventArgs.Empty);
             Call("ConnectButton_Click", _board, EventArgs.Empty);
             DataTable table = Field<DataTable>("_aiDataTable");
-            Stopwatch watch = Stopwatch.StartNew();
-            while ((table.Select("FS_OBJECT_ID < 3000000000").Length < 3
-                    || Field<StbSimConnect.FS_CONNECTION_STATE>("_fsConnectionState") != StbSimConnect.FS_CONNECTION_STATE.SIMULATOR_FLYING_FIRST_TIME)
-                   && watch.Elapsed.TotalSeconds < 20)
-            {
-                Application.DoEvents();
-                System.Threading.Thread.Sleep(20);
-            }
+            TestSupport.Pump(() => table.Select("FS_OBJECT_ID < 3000000000").Length >= 3
+                && Field<StbSimConnect.FS_CONNECTION_STATE>("_fsConnectionState") == StbSimConnect.FS_CONNECTION_STATE.SIMULATOR_FLYING_FIRST_TIME);
         }
 
         // Types an airport code in the airport box, as a user does.
@@ -91,12 +82,7 @@ namespace STB.Tests
             ComboBox box = Field<ComboBox>("AirportSelectionControl");
             box.Text = code;
             Call("AirportSelectionControl_TextUpdate", box, EventArgs.Empty);
-            Stopwatch watch = Stopwatch.StartNew();
-            while (watch.Elapsed.TotalSeconds < 1.5)
-            {
-                Application.DoEvents();
-                System.Threading.Thread.Sleep(20);
-            }
+            TestSupport.Pump(() => false, 1.5);
         }
 
         private DataGridViewColumn UpperColumn(TrafficBoard.AI_DATA_TABLE_COLUMNS column)

@@ -65,12 +65,7 @@ namespace STB.Tests
         // Runs the UI's message loop until done() or a minute has passed.
         public static void Pump(Func<bool> done)
         {
-            DateTime end = DateTime.Now.AddMinutes(1);
-            while (!done() && DateTime.Now < end)
-            {
-                Application.DoEvents();
-                Thread.Sleep(20);
-            }
+            TestSupport.Pump(done, 60);
             Assert.True(done(), "timed out");
         }
 

@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using System.Data;
-using System.Diagnostics;
 using System.IO;
 using System.Reflection;
 using System.Windows.Forms;
@@ -36,7 +35,7 @@ namespace STB.Tests
             Environment.SetEnvironmentVariable("STB_SIMCONNECT_SCENARIO", _scenario);
             _board = new SimConnectWrapperFsxXPack();
             Call("ConnectButton_Click", _board, EventArgs.Empty);
-            Pump(() => Table.Rows.Count >= 3);
+            TestSupport.Pump(() => Table.Rows.Count >= 3);
             Assert.Equal(3, Table.Rows.Count);
         }
 
@@ -52,21 +51,15 @@ namespace STB.Tests
 
         private object Call(string name, params object[] args)
         {
-            MethodInfo m = null;
-            foreach (MethodInfo candidate in typeof(TrafficBoard).GetMethods(BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public))
-                if (candidate.Name == name && candidate.GetParameters().Length == args.Length
-                    && (args.Length == 0 || candidate.GetParameters()[0].ParameterType.IsInstanceOfType(args[0])))
-                    m = candidate;
-            try { return m.Invoke(_board, args); }
-            catch (TargetInvocationException e) { System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw(); throw; }
+            return BoardMembers.Call(_board, name, args);
         }
 
         // A menu item's handler on the given flight, as the menu calls it once the row is selected.
         private void Menu(string handler, uint fsObjectId)
         {
-            typeof(TrafficBoard).GetField("_selectedObjectID", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(_board, fsObjectId);
+            BoardMembers.SetField(_board, "_selectedObjectID", fsObjectId);
             Call(handler, this, EventArgs.Empty);
-            Pump(() => false, 2);
+            TestSupport.Pump(() => false, 2);
         }
 
         private static T Field<T>(object o, Type type, string name)
@@ -84,16 +77,6 @@ namespace STB.Tests
             object o = objects[id];
             IDictionary values = (IDictionary)o.GetType().GetField("values").GetValue(o);
             return values.Contains(datum) ? (string)values[datum] : "";
-        }
-
-        private static void Pump(Func<bool> done, double seconds = 20)
-        {
-            Stopwatch watch = Stopwatch.StartNew();
-            while (!done() && watch.Elapsed.TotalSeconds < seconds)
-            {
-                Application.DoEvents();
-                System.Threading.Thread.Sleep(20);
-            }
         }
 
         private DataRow Row(uint id) { return Table.Rows.Find(id); }
@@ -121,16 +104,16 @@ namespace STB.Tests
 
             Menu("DepartNow", 3);
             Assert.Equal("taxi out", Sim(3, "AI TRAFFIC STATE"));
-            Pump(() => State(3) == "Taxi out", 5);
+            TestSupport.Pump(() => State(3) == "Taxi out", 5);
             Assert.Equal("Taxi out", State(3));
 
             Menu("MoveToArrivalStand", 2);
-            Pump(() => Row(2) == null, 5);
+            TestSupport.Pump(() => Row(2) == null, 5);
             Assert.Null(Sim(2, "TITLE"));
             Assert.Null(Row(2));
 
             Menu("DeleteAI", 4);
-            Pump(() => Row(4) == null, 5);
+            TestSupport.Pump(() => Row(4) == null, 5);
             Assert.Null(Sim(4, "TITLE"));
             Assert.Null(Row(4));
         }
@@ -183,7 +166,7 @@ namespace STB.Tests
             ComboBox box = Field<ComboBox>(_board, typeof(TrafficBoard), "AirportSelectionControl");
             box.Text = "KBBB";
             Call("AirportSelectionControl_TextUpdate", box, EventArgs.Empty);
-            Pump(() => false, 1.5);
+            TestSupport.Pump(() => false, 1.5);
             DataRow predicted = Table.Select("FS_OBJECT_ID >= 3000000000 AND DEPARTURE_AIRPORT_ICAO = 'KAAA' AND ARRIVAL_AIRPORT_ICAO = 'KBBB'")[0];
             uint id = (uint)predicted[(int)TrafficBoard.AI_DATA_TABLE_COLUMNS.FS_OBJECT_ID];
 
@@ -200,11 +183,11 @@ namespace STB.Tests
                 };
                 answer.Start();
                 Menu("ApproachNow", id);
-                Pump(() => Table.Select("FS_OBJECT_ID = 5").Length > 0, 5);
+                TestSupport.Pump(() => Table.Select("FS_OBJECT_ID = 5").Length > 0, 5);
                 // The board's plan for the simulator is done with once the AI is created.
                 Assert.False(File.Exists(FSObjects.FlightPlanner.FormatFlightPlanPath(id)));
                 Menu("DepartNow", id);
-                Pump(() => Sim(6, "AI TRAFFIC STATE") == "taxi out", 5);
+                TestSupport.Pump(() => Sim(6, "AI TRAFFIC STATE") == "taxi out", 5);
             }
             // Object 5 on the straight line KAAA -> KBBB, 30 of its 75 nm before KBBB, and enroute.
             Assert.Equal("KBBB", Sim(5, "AI TRAFFIC TOAIRPORT"));
@@ -222,12 +205,12 @@ namespace STB.Tests
         public void ListenLockAndResetTuneTheUsersCom1()
         {
             Menu("ListenAI", 2);
-            Pump(() => Sim(1, "COM ACTIVE FREQUENCY:1") == "8960", 5);
+            TestSupport.Pump(() => Sim(1, "COM ACTIVE FREQUENCY:1") == "8960", 5);
             Assert.Equal("8960", Sim(1, "COM ACTIVE FREQUENCY:1"));
             Menu("ResetListenAI", 2);
             Assert.Equal("8832", Sim(1, "COM ACTIVE FREQUENCY:1"));
             Menu("ListenAI", 2);
-            Pump(() => Sim(1, "COM ACTIVE FREQUENCY:1") == "8960", 5);
+            TestSupport.Pump(() => Sim(1, "COM ACTIVE FREQUENCY:1") == "8960", 5);
             Menu("LockCom1", 2);
             Assert.Equal(0u, Field<uint>(_board, typeof(TrafficBoard), "_listenObjectID"));
             Assert.Equal("8960", Sim(1, "COM ACTIVE FREQUENCY:1"));

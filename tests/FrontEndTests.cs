@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Data;
 using System.Diagnostics;
 using System.IO;
-using System.Reflection;
 using System.Windows.Forms;
 using STB.Board;
 using STB.DeployableObjects;
@@ -37,14 +36,12 @@ namespace STB.Tests
 
         private object Call(string name, params object[] args)
         {
-            MethodInfo m = typeof(TrafficBoard).GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
-            try { return m.Invoke(_board, args); }
-            catch (TargetInvocationException e) { throw e.InnerException; }
+            return BoardMembers.Call(_board, name, args);
         }
 
         private T Field<T>(string name)
         {
-            return (T)typeof(TrafficBoard).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(_board);
+            return BoardMembers.Field<T>(_board, name);
         }
 
         [Fact]
@@ -54,11 +51,7 @@ namespace STB.Tests
             DataTable table = Field<DataTable>("_aiDataTable");
             // The stand-in posts its messages to the board's window; DefWndProc receives them.
             Stopwatch watch = Stopwatch.StartNew();
-            while (table.Rows.Count < 3 && watch.Elapsed.TotalSeconds < 20)
-            {
-                Application.DoEvents();
-                System.Threading.Thread.Sleep(20);
-            }
+            TestSupport.Pump(() => table.Rows.Count >= 3);
 
             Assert.Equal(StbSimConnect.FS_CONNECTION_STATE.SIMULATOR_FLYING_FIRST_TIME, Field<StbSimConnect.FS_CONNECTION_STATE>("_fsConnectionState"));
             List<string> flights = new List<string>();
@@ -77,11 +70,7 @@ namespace STB.Tests
             // The simulator's first report of each aircraft gives its remarks: 101 flies, 202 is
             // parked until 14:00 (its paint's callsign is Alpha Express's).
             DataRow flying = table.Rows.Find(2u), parked = table.Rows.Find(3u);
-            while ((string)parked[(int)TrafficBoard.AI_DATA_TABLE_COLUMNS.ARRIVAL_STATE_DESCRIPTION] == "NO_VALUE" && watch.Elapsed.TotalSeconds < 20)
-            {
-                Application.DoEvents();
-                System.Threading.Thread.Sleep(20);
-            }
+            TestSupport.Pump(() => (string)parked[(int)TrafficBoard.AI_DATA_TABLE_COLUMNS.ARRIVAL_STATE_DESCRIPTION] != "NO_VALUE", 20 - watch.Elapsed.TotalSeconds);
             Assert.Equal(new[] { "On Time", "Departed" }, new[] { flying[(int)TrafficBoard.AI_DATA_TABLE_COLUMNS.ARRIVAL_STATE_DESCRIPTION],
                 ((string)flying[(int)TrafficBoard.AI_DATA_TABLE_COLUMNS.DEPARTURE_STATE_DESCRIPTION]).Split(' ')[0] });
             Assert.Equal(new[] { "AX202", "On Time", "Scheduled" }, new[] { parked[(int)TrafficBoard.AI_DATA_TABLE_COLUMNS.TB_FLIGHT_NUMBER],

@@ -85,9 +85,7 @@ namespace STB.Tests
 
         private object Call(string name, params object[] args)
         {
-            MethodInfo m = typeof(TrafficBoard).GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
-            try { return m.Invoke(_board, args); }
-            catch (TargetInvocationException e) { throw e.InnerException; }
+            return BoardMembers.Call(_board, name, args);
         }
 
         private List<string> Flights(DataTable table, Func<DataRow, bool> which)

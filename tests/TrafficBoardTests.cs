@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.IO;
-using System.Reflection;
 using FSObjects;
 using STB.Board;
 using STB.Utilities;
@@ -101,25 +100,17 @@ namespace STB.Tests
 
         private object Call(string name, params object[] args)
         {
-            foreach (MethodInfo m in typeof(TrafficBoard).GetMethods(BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public))
-            {
-                if (m.Name == name && m.GetParameters().Length == args.Length)
-                {
-                    try { return m.Invoke(_board, args); }
-                    catch (TargetInvocationException e) { throw e.InnerException; }
-                }
-            }
-            throw new MissingMethodException(name);
+            return BoardMembers.Call(_board, name, args);
         }
 
         private T Field<T>(string name)
         {
-            return (T)typeof(TrafficBoard).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(_board);
+            return BoardMembers.Field<T>(_board, name);
         }
 
         private void SetField(string name, object value)
         {
-            typeof(TrafficBoard).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(_board, value);
+            BoardMembers.SetField(_board, name, value);
         }
 
         private void SetSimTime(uint absoluteTime)
