@@ -162,8 +162,9 @@ namespace STB.Tests
         }
 
         [Fact]
-        public void UserAircraftMenusDescribeTheStateAndPickNothingWithoutAFlightPlan()
+        public void UserAircraftMenusDescribeAndResetTheStateAndPickNothingWithoutAFlightPlan()
         {
+            _sim.EnsureCompiled();
             Connect();
             // The user aircraft's state reaches the board (the stand-in's user is parked at KAAA,
             // brake set, avionics on).
@@ -179,6 +180,21 @@ namespace STB.Tests
             Menu("userSpecifiedRunwayToolStripMenuItem_Click");
             Menu("userSpecifiedParkingToolStripMenuItem_Click");
             Assert.Single(_shown);
+
+            // Reset state starts the user's flight phases over: a phase reached is reached again.
+            StbSettings settings = new StbSettings();
+            settings.SetDefaults();
+            UserAircraft user = Field<UserAircraft>("_userAircraft");
+            user.SetDepartureAirport("KAAA");
+            user.SetArrivalAirport("KBBB");
+            user.vector = new FSObjects.Aircraft.SIMPLE_VECTOR { latitude = 40.003, longitude = -75.001 };
+            user.UpdateDepartureDistance();
+            user.UpdateArrivalDistance();
+            UserAircraft.FS_STATE parked = new UserAircraft.FS_STATE { onGround = 1, exitIsOpen = 1, parkingBrakeIsOn = 1, gearDown = 1 };
+            Assert.Equal("preflight support", user.EvaluateState(ref parked, settings));
+            Assert.Null(user.EvaluateState(ref parked, settings));
+            Field<ToolStripMenuItem>("resetStateToolStripMenuItem").PerformClick();
+            Assert.Equal("preflight support", user.EvaluateState(ref parked, settings));
         }
 
         [Fact]

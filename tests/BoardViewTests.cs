@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using STB.Board;
@@ -112,6 +113,12 @@ namespace STB.Tests
             // ALPHA 101 (object 2) flies KAAA -> KBBB: an arrival at KBBB.
             Assert.Equal(TrafficBoard.VIEW_CONTEXT.ARRIVALS, Field<TrafficBoard.FlightView>("_upperView").listType);
             Assert.Contains(2u, UpperFlights());
+            // Arrivals name where each flight comes from, not the board's own airport.
+            Assert.True(UpperColumn(TrafficBoard.AI_DATA_TABLE_COLUMNS.DEPARTURE_AIRPORT_DESCRIPTION).Visible);
+            Assert.False(UpperColumn(TrafficBoard.AI_DATA_TABLE_COLUMNS.ARRIVAL_AIRPORT_DESCRIPTION).Visible);
+            DataGridViewRow aa101 = Field<DataGridView>("upperGrid").Rows.Cast<DataGridViewRow>()
+                .Single(row => (uint)row.Cells[(int)TrafficBoard.AI_DATA_TABLE_COLUMNS.FS_OBJECT_ID].Value == 2u);
+            Assert.Equal("Aville Alpha Field", aa101.Cells[(int)TrafficBoard.AI_DATA_TABLE_COLUMNS.DEPARTURE_AIRPORT_DESCRIPTION].Value);
 
             // A four-letter code that is no airport leaves the choice as it is.
             TypeAirport("QQQQ");
@@ -124,6 +131,9 @@ namespace STB.Tests
             Assert.DoesNotContain(4u, UpperFlights());
             Assert.True(UpperColumn(TrafficBoard.AI_DATA_TABLE_COLUMNS.DEPARTURE_STATE_DESCRIPTION).Visible);
             Assert.False(UpperColumn(TrafficBoard.AI_DATA_TABLE_COLUMNS.ARRIVAL_STATE_DESCRIPTION).Visible);
+            // Departures name where each flight goes.
+            Assert.True(UpperColumn(TrafficBoard.AI_DATA_TABLE_COLUMNS.ARRIVAL_AIRPORT_DESCRIPTION).Visible);
+            Assert.False(UpperColumn(TrafficBoard.AI_DATA_TABLE_COLUMNS.DEPARTURE_AIRPORT_DESCRIPTION).Visible);
             // The departure time shown, the arrival time not (the grid's columns at their table indexes).
             Assert.Equal("SCHEDULED_DEPARTURE_LOCAL_TIME", UpperColumn(TrafficBoard.AI_DATA_TABLE_COLUMNS.SCHEDULED_DEPARTURE_LOCAL_TIME).DataPropertyName);
             Assert.True(UpperColumn(TrafficBoard.AI_DATA_TABLE_COLUMNS.SCHEDULED_DEPARTURE_LOCAL_TIME).Visible);

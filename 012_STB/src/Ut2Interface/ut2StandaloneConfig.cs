@@ -1,6 +1,6 @@
-using STB.SharedComponents;
+using STB.Utilities;
 
-namespace Ut2Interface
+namespace STB.Ut2Interface
 {
     /// <summary>
     /// Accepts every stanza and line without acting on any of them.

@@ -1,5 +1,5 @@
 using System;
-namespace Traffic_Board
+namespace STB.Board
 {
     using System.Collections.Generic;
     /// <summary>
@@ -59,9 +59,9 @@ namespace Traffic_Board
 
             // The message is formatted only when tracing is on, which avoids string building on
             // every Create.
-            if (STB.SharedComponents.TraceLog.isActive)
+            if (STB.Messages.TraceLog.isActive)
             {
-                STB.SharedComponents.TraceLog.Write(string.Format(
+                STB.Messages.TraceLog.Write(string.Format(
                     "CompositeIdAgent.Create: Adding key {0} ValueType {1}.", key, _nextScheduleId));
             }
             _compositeIds.Add(key, _nextScheduleId);

@@ -450,13 +450,13 @@ namespace STB.Board {
 			//don't update upperGrid as the descriptions will be updated automatically by the departure and arrival tables
 			if (dataGridView.Columns[(int)AI_DATA_TABLE_COLUMNS.ARRIVAL_AIRPORT_DESCRIPTION].Visible ||
 				dataGridView.Columns[(int)AI_DATA_TABLE_COLUMNS.DEPARTURE_AIRPORT_DESCRIPTION].Visible) {
-				dataGridView.Columns[(int)AI_DATA_TABLE_COLUMNS.ARRIVAL_AIRPORT_DESCRIPTION].Visible = true;
-				dataGridView.Columns[(int)AI_DATA_TABLE_COLUMNS.DEPARTURE_AIRPORT_DESCRIPTION].Visible = false;
+				dataGridView.Columns[(int)AI_DATA_TABLE_COLUMNS.ARRIVAL_AIRPORT_DESCRIPTION].Visible = false;
+				dataGridView.Columns[(int)AI_DATA_TABLE_COLUMNS.DEPARTURE_AIRPORT_DESCRIPTION].Visible = true;
 			}
 			if (dataGridView.Columns[(int)AI_DATA_TABLE_COLUMNS.ARRIVAL_AIRPORT_ICAO].Visible ||
 				dataGridView.Columns[(int)AI_DATA_TABLE_COLUMNS.DEPARTURE_AIRPORT_ICAO].Visible) {
-				dataGridView.Columns[(int)AI_DATA_TABLE_COLUMNS.ARRIVAL_AIRPORT_ICAO].Visible = true;
-				dataGridView.Columns[(int)AI_DATA_TABLE_COLUMNS.DEPARTURE_AIRPORT_ICAO].Visible = false;
+				dataGridView.Columns[(int)AI_DATA_TABLE_COLUMNS.ARRIVAL_AIRPORT_ICAO].Visible = false;
+				dataGridView.Columns[(int)AI_DATA_TABLE_COLUMNS.DEPARTURE_AIRPORT_ICAO].Visible = true;
 			}
 
 			//2nd toggle arrival or departure states
@@ -516,13 +516,13 @@ namespace STB.Board {
 			//don't update upperGrid as the descriptions will be updated automatically by the departure and arrival tables
 			if (dataGridView.Columns[(int)AI_DATA_TABLE_COLUMNS.ARRIVAL_AIRPORT_DESCRIPTION].Visible ||
 				dataGridView.Columns[(int)AI_DATA_TABLE_COLUMNS.DEPARTURE_AIRPORT_DESCRIPTION].Visible) {
-				dataGridView.Columns[(int)AI_DATA_TABLE_COLUMNS.ARRIVAL_AIRPORT_DESCRIPTION].Visible = false;
-				dataGridView.Columns[(int)AI_DATA_TABLE_COLUMNS.DEPARTURE_AIRPORT_DESCRIPTION].Visible = true;
+				dataGridView.Columns[(int)AI_DATA_TABLE_COLUMNS.ARRIVAL_AIRPORT_DESCRIPTION].Visible = true;
+				dataGridView.Columns[(int)AI_DATA_TABLE_COLUMNS.DEPARTURE_AIRPORT_DESCRIPTION].Visible = false;
 			}
 			if (dataGridView.Columns[(int)AI_DATA_TABLE_COLUMNS.ARRIVAL_AIRPORT_ICAO].Visible ||
 				dataGridView.Columns[(int)AI_DATA_TABLE_COLUMNS.DEPARTURE_AIRPORT_ICAO].Visible) {
-				dataGridView.Columns[(int)AI_DATA_TABLE_COLUMNS.ARRIVAL_AIRPORT_ICAO].Visible = false;
-				dataGridView.Columns[(int)AI_DATA_TABLE_COLUMNS.DEPARTURE_AIRPORT_ICAO].Visible = true;
+				dataGridView.Columns[(int)AI_DATA_TABLE_COLUMNS.ARRIVAL_AIRPORT_ICAO].Visible = true;
+				dataGridView.Columns[(int)AI_DATA_TABLE_COLUMNS.DEPARTURE_AIRPORT_ICAO].Visible = false;
 			}
 
 			//2nd toggle arrival or departure states

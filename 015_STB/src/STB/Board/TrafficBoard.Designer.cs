@@ -97,7 +97,7 @@ namespace STB.Board
             airportsToolStripMenuItem = new ToolStripMenuItem("Airports", null,
                 compileAirportsToolStripMenuItem, makeRunwaysToolStripMenuItem, optimiseTrafficVolumesToolStripMenuItem);
             describeStateToolStripMenuItem = MenuItem("Describe state", describeStateToolStripMenuItem_Click);
-            resetStateToolStripMenuItem = MenuItem("Reset state", null);
+            resetStateToolStripMenuItem = MenuItem("Reset state", (sender, e) => _userAircraft.ResetState());
             recalculateScheduleToolStripMenuItem = MenuItem("Recalculate schedule", null);
             automaticRunwayToolStripMenuItem = MenuItem("Automatic", automaticRunwayToolStripMenuItem_Click);
             userSpecifiedRunwayToolStripMenuItem = MenuItem("Choose...", userSpecifiedRunwayToolStripMenuItem_Click);
