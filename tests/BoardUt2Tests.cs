@@ -25,8 +25,11 @@ namespace STB.Tests
         private readonly AiCamera _camera;
         private SimConnectWrapperFsxXPack _board;
 
+        // The airports compiled and the AI camera set up, as on a machine the wizard has configured
+        // (UT2's predicted flights take their aircraft types from the compiled database).
         public BoardUt2Tests()
         {
+            _sim.EnsureCompiled();
             _camera = new AiCamera();
         }
 

@@ -47,7 +47,6 @@ namespace STB.Tests
     {
         private readonly StandInSimulator _sim = new StandInSimulator();
         private readonly string _simConnectCfg = Path.GetFullPath("SimConnect.cfg");
-        private readonly AppDomain _domain;
         private readonly DataServerDomain _server;
         private readonly SimConnectWrapperFsxXPack _board;
         private readonly AiCamera _camera;
@@ -63,8 +62,8 @@ namespace STB.Tests
                 ApplicationBase = AppDomain.CurrentDomain.BaseDirectory,
                 ConfigurationFile = AppDomain.CurrentDomain.SetupInformation.ConfigurationFile
             };
-            _domain = AppDomain.CreateDomain("StbDataServer", null, setup);
-            _server = (DataServerDomain)_domain.CreateInstanceAndUnwrap(typeof(DataServerDomain).Assembly.FullName, typeof(DataServerDomain).FullName);
+            AppDomain domain = AppDomain.CreateDomain("StbDataServer", null, setup);
+            _server = (DataServerDomain)domain.CreateInstanceAndUnwrap(typeof(DataServerDomain).Assembly.FullName, typeof(DataServerDomain).FullName);
             Assert.Equal(CommunicationState.Opened, _server.Start());
             _board = new SimConnectWrapperFsxXPack();
         }
@@ -75,8 +74,9 @@ namespace STB.Tests
             CacheManager.Instance.CloseCaches();
             File.Delete(_simConnectCfg);
             CacheManager.Instance.OpenCaches(true, false);
+            // The domain stays loaded: once a domain that hosted a WCF service is unloaded, Mono
+            // crashes (SIGSEGV) in the accept loop of the next ServiceHost the process opens.
             _server.Stop();
-            AppDomain.Unload(_domain);
             _camera.Dispose();
             _sim.Dispose();
             // Mono's WCF client leaves a finished transaction on the calling thread.

@@ -145,6 +145,9 @@ namespace STB.Board
             }
             Properties.Settings.Default.Save();
             _cacheManager.CloseCaches();
+            // The UT2 link's service closes with the board, as the data server's closes with its form.
+            if (_ut2ServiceManager != null && _ut2ServiceManager.ReportState() == System.ServiceModel.CommunicationState.Opened)
+                _ut2ServiceManager.Stop();
             base.OnFormClosed(e);
         }
 
