@@ -204,7 +204,17 @@ namespace STB.DeployableObjects
             }
 
             // If the user declines the elevation prompt, Process.Start throws here.
-            Process.Start(startInfo).WaitForExit();
+            try
+            {
+                Process.Start(startInfo).WaitForExit();
+            }
+            catch (System.ComponentModel.Win32Exception ex)
+            {
+                if (TraceLog.isActive)
+                {
+                    TraceLog.Write(String.Format("DeployExternally: helper did not run:\n {0}", ex.ToString()));
+                }
+            }
 
             if (TraceLog.isActive)
             {
