@@ -76,7 +76,7 @@ namespace STB.DeployableObjects
             }
 
 
-            if (MakeRunwayDeployment.IsExecuting())
+            if (MakeRunwayDeployment.IsExecuting() || _worker.IsBusy)
             {
                 Language.Dialogue(Language.STRING_KEYS.MAKE_RUNWAYS_ALREADY_RUNNING);
                 if (TraceLog.isActive) TraceLog.Write("< MakeRunwaysManager.Run(): Already Running.");
@@ -100,8 +100,8 @@ namespace STB.DeployableObjects
                 {
                     preLaunchCmd();
                 }
-                // RunWorkerAsync throws if the worker is still busy; the IsExecuting check above
-                // mostly guards against this.
+                // RunWorkerAsync throws if the worker is still busy; the IsExecuting and IsBusy
+                // check above guards against this.
                 Launch();
                 return true;
             }
