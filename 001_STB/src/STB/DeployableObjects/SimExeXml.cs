@@ -75,9 +75,8 @@ namespace STB.DeployableObjects
 				return ;
 			}
 			
-			// Relative path, so the sample is found only when the working directory holds the
-			// Samples folder.
-			string src = @"Samples\exe.xml";
+			// Resolved against the application's startup folder, which holds the Samples folder.
+			string src = Path.Combine(Application.StartupPath, @"Samples\exe.xml");
 			if(TraceLog.isActive){TraceLog.Write(string.Format("FsObjects.SimExeXml.Create: Copying {0} to {1}",src,_exePath));}
 			
 			// Throws if exe.xml already exists; callers check Exists first.
