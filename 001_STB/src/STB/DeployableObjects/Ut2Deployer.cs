@@ -245,9 +245,15 @@ namespace STB.DeployableObjects
 
                 if (TraceLog.isActive) { TraceLog.Write(string.Format("Ut2Deployer.Deploy() Unauthorised exception:\n {0}", uae.ToString())); }
 
-                // Success is returned even when access is denied, whether or not elevation was
-                // attempted; the elevated run's result is not checked.
+                // Success is returned when access is denied and elevation is attempted; the
+                // elevated run's result is not checked.
                 if (_elevateWhenUnauthorised) DeployExternally(Action.Deploy);
+                else
+                {
+                    errorMsg = string.Format("Access to the UT2 configuration file {0} was denied.", Ut2ExeConfigFile.GetPath());
+                    if (TraceLog.isActive) { TraceLog.Write("< Ut2Deployer.Deploy() False, " + errorMsg); }
+                    return false;
+                }
             }
 
             if (TraceLog.isActive) { TraceLog.Write("< Ut2Deployer.Deploy() True "); }
