@@ -8,8 +8,8 @@ namespace STB.SharedComponents
     public class InvisibleAircraftDeployer : DeployableObjects, IDeployableObjects
     {
         /// <summary>
-        /// This path is relative to the process's current directory, not the executable folder, so
-        /// it only resolves when run from the install directory.
+        /// This path is relative to the executable folder, and is resolved against that folder
+        /// when deploying.
         /// </summary>
         private const string INVISIBLE_AIRCRAFT_SOURCE = @"Aircraft\WeltaTor Invisible Aircraft";
         private string _fsInstallationPath;
@@ -131,7 +131,7 @@ namespace STB.SharedComponents
 
             try
             {
-                FileHelper.CopyDirectory(INVISIBLE_AIRCRAFT_SOURCE, _invisibleAircraftPath);
+                FileHelper.CopyDirectory(Path.Combine(Path.GetDirectoryName(Application.ExecutablePath), INVISIBLE_AIRCRAFT_SOURCE), _invisibleAircraftPath);
                 if (TraceLog.isActive)
                 {
                     TraceLog.Write("< InvisibleAircraftDeployer.Deploy(): Completed without external deployment.");
