@@ -48,9 +48,8 @@ namespace STB.SharedComponents
             // Straight concatenation, so GetSimInstallPath is expected to return the folder with a
             // trailing separator.
             _makeRunwayDeployedPath = simInstallPath + "MakeRwys.exe";
-            // Relative path, resolved against the current directory at copy and timestamp time
-            // rather than against the executable's folder.
-            _makeRunwaySourcePath = "Utilities\\MakeRwys.exe";
+            // Resolved against the executable's folder, not the current directory.
+            _makeRunwaySourcePath = Path.Combine(Path.GetDirectoryName(Application.ExecutablePath), "Utilities\\MakeRwys.exe");
 
             if (TraceLog.isActive) TraceLog.Write(String.Format("< MakeRunwaysDeployment.ctor(): sourcePath {0}, deployedPath {1}.",_makeRunwaySourcePath, _makeRunwayDeployedPath));
         }
@@ -253,9 +252,9 @@ namespace STB.SharedComponents
 
             IsDeployed();   // required to refresh,
 
-            // Success is judged only by the file existing, so when updating an existing file, a
-            // refused or failed elevated copy still returns true.
-            if (IsDeployed())
+            // Success is judged by the file existing and being no older than the source, so a
+            // refused or failed elevated update returns false.
+            if (IsDeployed() && IsCorrectVersion() != DeployableObjects.Tristate.No)
             {
                 if (TraceLog.isActive) TraceLog.Write("< MakeRunwaysDeployer.Deploy: External deployment complete.");
                 return true;
