@@ -27,6 +27,7 @@ namespace STB.SharedComponents
         public delegate void StringEventHandler(String s);
 
         StringEventHandler makeRunwaysEnd;
+        private StringEventHandler _runCallback;
         public event StringEventHandler SendMakeRunwaysEndEvent
         {
             // Lock-free subscribe: the new handler is combined and swapped in with
@@ -124,6 +125,8 @@ namespace STB.SharedComponents
             if (warn.IsSupressed() || warn.OkClicked)
             {
                 // Events only get sent when makerunways actually starts.
+                SendMakeRunwaysEndEvent -= _runCallback;
+                _runCallback = completedCallback;
                 SendMakeRunwaysEndEvent += completedCallback;
 
                 if (preLaunchCmd != null)
