@@ -126,12 +126,12 @@ namespace STB.SharedComponents {
 
         private string MakeDeploymentPath() {
             if (TraceLog.isActive) TraceLog.Write("> StbDsDeployer.MakeDeploymentPath()");
-            // The result depends on the working directory, and IsIncorrectVersion repeats this
-            // same computation. For current directory D it yields "D\StbDataServer.exe".
-            string currentPath = System.IO.Directory.GetCurrentDirectory();
+            // The result depends on the application's base directory, and IsIncorrectVersion repeats this
+            // same computation. For base directory D it yields "D\StbDataServer.exe".
+            string currentPath = AppDomain.CurrentDomain.BaseDirectory.TrimEnd(System.IO.Path.DirectorySeparatorChar, System.IO.Path.AltDirectorySeparatorChar);
             String fullPath = string.Format("{0}\\StbDataServer.exe", currentPath);
 
-            if (TraceLog.isActive) TraceLog.Write(String.Format("< StbDsDeployer.MakeDeploymentPath(): Current directory is {0}", currentPath));
+            if (TraceLog.isActive) TraceLog.Write(String.Format("< StbDsDeployer.MakeDeploymentPath(): Application directory is {0}", currentPath));
             return fullPath;
         }
 
