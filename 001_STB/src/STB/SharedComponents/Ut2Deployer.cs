@@ -276,13 +276,21 @@ namespace STB.SharedComponents
                     TraceLog.Write( String.Format( 
                         "Ut2Deployer.Deploy() Unauthorised exception:\n {0}", e.ToString() ) );
                 }
-                // Without elevation the access failure is logged and Deploy still returns true, so
-                // callers should recheck with IsDeployed.
+                // Without elevation the access failure is logged and Deploy returns false.
                 if( _elevateWhenUnauthorised )
                 {
                     // Runs before the pending values are cleared, because DeployExternally reads
                     // them to build its parameter string.
                     DeployExternally( STB.SharedComponents.DeployableObjects.Action.Deploy );
+                }
+                else
+                {
+                    errorMsg = "Access to the UT2 configuration file was denied.";
+                    if( TraceLog.isActive )
+                    {
+                        TraceLog.Write( "< Ut2Deployer.Deploy() False, " + errorMsg );
+                    }
+                    return false;
                 }
             }
             if( TraceLog.isActive ) { TraceLog.Write( "< Ut2Deployer.Deploy() True " ); }
