@@ -80,7 +80,7 @@ namespace STB.SharedComponents
         {
 			_scaleValue = scaleValue;
 			// The byte is cast without a range check; values above 8 give an enum with no name,
-			// and 8 or above would go past the end of PERIOD_LENGTH in later lookups.
+			// and later lookups treat 8 or above as having no period length.
 			_repeatPeriod = (REPEAT_PERIOD)repeatPeriod;
 			if(isFs9Traffic)
 			{
@@ -106,6 +106,11 @@ namespace STB.SharedComponents
         /// </remarks>
         public string ToDisplay()
 		{
+            if ((byte)_repeatPeriod >= PERIOD_LENGTH.Length)
+            {
+                return string.Empty;
+            }
+
             //	Convert the fraction and period into minutes
             int minutesFromMidnightEpoch = (int)((PERIOD_LENGTH[(byte)_repeatPeriod] * _scaleValue) / _periodUnits);
 
@@ -139,6 +144,10 @@ namespace STB.SharedComponents
 		{
             // The division is integer division before the double conversion, so the result is
             // always truncated, never rounded.
+            if ((byte)_repeatPeriod >= PERIOD_LENGTH.Length)
+            {
+                return 0;
+            }
             double val = PERIOD_LENGTH[(byte)_repeatPeriod] * _scaleValue / _periodUnits;
             UInt16 ret = Convert.ToUInt16(val);
             return ret;
