@@ -562,7 +562,7 @@ namespace STB.SharedComponents
                 {
                     fpWeekMinutes += MINUTES_PER_WEEK;
                 }
-                else if (fpWeekMinutes > MINUTES_PER_WEEK)
+                else if (fpWeekMinutes >= MINUTES_PER_WEEK)
                 {
                     fpWeekMinutes -= MINUTES_PER_WEEK;
                 }
