@@ -51,21 +51,21 @@ namespace STB.SharedComponents
         public override string GetDllConfigPath()
         {
             string dllConfigPath = string.Format("{0}\\dll.xml",
-                                                 GetSimAppDataFolder());
+                                                 FileHelper.GetAppDataRootPath() + @"Microsoft\FSX-SE");
             return dllConfigPath;
         }
 
         public override string GetConfigBackupPath()
         {
             string configBckupPath = string.Format("{0}\\{1}",
-                                                   GetSimAppDataFolder(), BACKUP_FOLDER);
+                                                   FileHelper.GetAppDataRootPath() + @"Microsoft\FSX-SE", BACKUP_FOLDER);
             return configBckupPath;
         }
 
         public override string GetExeConfigPath()
         {
             string exeConfigPath = string.Format("{0}\\exe.xml",
-                                                 GetSimAppDataFolder());
+                                                 FileHelper.GetAppDataRootPath() + @"Microsoft\FSX-SE");
             return exeConfigPath;
         }
 
@@ -175,7 +175,7 @@ namespace STB.SharedComponents
 
         /// <summary>
         /// Unlike the FSX helper, this returns null when the folder does not exist. The dll.xml,
-        /// exe.xml and backup paths built from it then start with "\" rather than a folder.
+        /// exe.xml and backup paths do not use it, so they still point into that folder.
         /// </summary>
         public override string GetSimAppDataFolder()
         {
