@@ -109,7 +109,7 @@ namespace STB.SharedComponents
             string currPath = Directory.GetCurrentDirectory();
             string cRunTimePath = string.Format("{0}\\CRunTime\\vcredist_x86", currPath);
             int returnCode = CommandLine.RunProgram(
-                "InstallerPath",
+                cRunTimePath,
                 "/quiet",
                 false);
 
