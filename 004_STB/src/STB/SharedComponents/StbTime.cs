@@ -221,7 +221,7 @@ namespace STB.SharedComponents
                             {
                                 // Each day holds PERIODS_PER_DAY entries, so the flat index is day
                                 // times count plus the slot within the day.
-                                retTimes[(i * j) + k] = (i * 1440) + k * j + time;
+                                retTimes[(i * j) + k] = (i * 1440) + k * FsScaledTime.PERIOD_LENGTH[(byte)_repeatPeriod] + time;
                             }
                         }
                         break;
@@ -302,6 +302,7 @@ namespace STB.SharedComponents
                 {
                     zuluSecondArrivalMinutes = repeatOffset + _arrivalTime;
                 }
+                zuluSecondArrivalMinutes += (uint)arrivalOffset;
 
 
                 int zuluArrivalSimDay;
@@ -458,11 +459,12 @@ namespace STB.SharedComponents
 
             //  Add the time between departure and last arrival, and adjust for ESBA time
             uint lastArrivalTotalSeconds = zuluTotalSeconds + (uint)arrivalDifference * 60;
-            // The arrival's sim day comes from the stored week minutes and leaves out the offset,
-            // while the absolute time includes it.
-            int lastArrivalWeekDay = (ushort)(_arrivalTime / Constants.TIMEConstants.MINUTES_PER_DAY);
+            // The arrival's sim day comes from the stored week minutes shifted by the offset, as
+            // the absolute time is.
+            int zuluArrivalTime = AddToArrival(arrivalOffset);
+            int lastArrivalWeekDay = (ushort)(zuluArrivalTime / Constants.TIMEConstants.MINUTES_PER_DAY);
             int lastArrivalSimDay = FsTime.ConvertPlanDayToSimDay(lastArrivalWeekDay);
-            int minutesOfDayArrival = _arrivalTime % Constants.TIMEConstants.MINUTES_PER_DAY;
+            int minutesOfDayArrival = zuluArrivalTime % Constants.TIMEConstants.MINUTES_PER_DAY;
             arrivals[0] = new SCHEDULE_CLOCK(lastArrivalTotalSeconds, lastArrivalSimDay, minutesOfDayArrival, ref simTime);
 
             return allClocks;
@@ -692,9 +694,8 @@ namespace STB.SharedComponents
                     minutesBetweenDepartureAndArrival = FsScaledTime.PERIOD_LENGTH[(byte)_repeatPeriod] - _departureTime + zuluArrivalWeekMinutes;
                 }
 
-                // This adds the trip length to the arrival's absolute time rather than subtracting
-                // it.
-                uint absDepartureTime = zuluArrivalSecondOfDay + (uint)(minutesBetweenDepartureAndArrival * 60);
+                // The trip length is taken off the arrival's absolute time.
+                uint absDepartureTime = zuluArrivalSecondOfDay - (uint)(minutesBetweenDepartureAndArrival * 60);
                 departures[i] = new SCHEDULE_CLOCK(absDepartureTime, zuluDepartureSimDay, (int)zuluDepartureTime, ref simTime);
             }
             return allClocks;
