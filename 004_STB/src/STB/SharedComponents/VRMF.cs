@@ -14,7 +14,7 @@ namespace STB.SharedComponents
 		
 		public static string getShortVersion()
 		{
-			Version v = getVersion();
+			Version v = System.Reflection.Assembly.GetCallingAssembly().GetName().Version;
 			return v.ToString(3);
 		}
 		
