@@ -536,11 +536,10 @@ namespace STB.Utilities
          /// <param name="currentSimDay">The current day opf the week.</param>
          public WEEK_CLOCK(int fpWeekMinutes, int currentSimDay)
          {
-            // Only one week of wrap is applied either way. A value of exactly 10080 stays and maps
-            // to plan day 7.
+            // Only one week of wrap is applied either way. A value of exactly 10080 wraps to 0.
             if (fpWeekMinutes < 0) // planned at the end of the week, e.g., in FP file, Sat 23:59:59 == -0:00:01
                fpWeekMinutes += MINUTES_PER_WEEK;
-            else if (fpWeekMinutes > MINUTES_PER_WEEK)
+            else if (fpWeekMinutes >= MINUTES_PER_WEEK)
                fpWeekMinutes -= MINUTES_PER_WEEK;  // departure after saturday midnight was actually planned for the following week
             int weekPlanDay = fpWeekMinutes / MINUTES_PER_DAY;
             // Plan day 0 becomes sim day 1, matching ConvertPlanDayToSimDay.
