@@ -112,12 +112,10 @@ namespace FSObjects
 			/* Ignore the user's aircraft; it's not included in any cycle ip/fp
 			 * and should be real easy to locate.
 			 */
-			if( fsObjectId == 1)
+			if( fsObjectId != 1)
 			{
-				return;
+				this._aiList.Add( fsObjectId);
 			}
-
-			this._aiList.Add( fsObjectId);
 
 			// Completion is judged by the entry number, not by the list count, because skipped
 			// entries make the count smaller.
