@@ -128,10 +128,7 @@ namespace FSObjects
 			}
 			title = title.ToUpper();
 			string normalisedTitle = NormaliseTitle(title);
-			if (!_lookup.ContainsKey(normalisedTitle))
-			{
-				_lookup.Add(normalisedTitle, aircraftType);
-			}
+			_lookup[normalisedTitle] = aircraftType;
 		}
 	}
 }
