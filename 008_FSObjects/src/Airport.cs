@@ -821,7 +821,7 @@ namespace FSObjects
                     // rollover 1440 + 10 - 1435 = 15, so 15 is used.
                     if (offsets[(int)fp.time.repeatPeriod] > fpRemote)
                     {
-                        thisDelta = offsets[(int)fp.time.repeatPeriod] - fpRemote;
+                        thisDelta = Math.Min(offsets[(int)fp.time.repeatPeriod] - fpRemote, FsScaledTime.PERIOD_LENGTH[(int)fp.time.repeatPeriod] - offsets[(int)fp.time.repeatPeriod] + fpRemote);
                     }
                     else
                     {
