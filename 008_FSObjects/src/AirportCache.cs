@@ -117,7 +117,8 @@ namespace FSObjects
 
             if (userArrivalAirport != null)
             {
-                userArrivalAirport.ClearCounts();
+                if (userDepartureAirport != userArrivalAirport)
+                    userArrivalAirport.ClearCounts();
                 userArrivalAirport.IncreaseArrivalsCount();
                 // When departure and arrival are the same object it was already added under that
                 // code, so a second Add would throw on the duplicate key; the one object keeps
