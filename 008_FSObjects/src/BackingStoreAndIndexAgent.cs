@@ -176,9 +176,8 @@ namespace FSObjects
                 TraceLog.Write(string.Format("BackingStoreAndIndex.Delete: Deleting {0}",
                                              _primaryBackingStoreIndex));
             }
-            // Detach is reached only when the index is set and then calls base.Detach, which needs
-            // an attached reader.
-            if (isIndexAttached()) Detach();
+            // The index is released directly, since base.Detach needs an attached reader.
+            if (isIndexAttached()) _index = null;
             // The index writer is closed but not nulled here.
             if (isWriterOpen()) _backingStoreIndexWriter.Close();
             base.Delete();
