@@ -33,12 +33,12 @@ namespace FSObjects
 		public const double DEGREES_TO_RADIANS_FACTOR   = Math.PI / 180.0;
 
 		/// <summary>
-		/// Wraps once when the sum passes 359, e.g. 350 + 20 = 370 → 10.
+		/// Wraps once when the sum reaches 360, e.g. 350 + 20 = 370 → 10.
 		/// </summary>
 		public static void IncreaseBearing(ref double bearing, uint delta)
 		{
 			bearing += delta;
-			if (bearing > 359.0)
+			if (bearing >= 360.0)
 			{
 				bearing -= 360.0;
 			}
@@ -268,7 +268,7 @@ namespace FSObjects
 		{
 			heading += 180.0;
 
-			if (heading > 359.0)
+			if (heading >= 360.0)
 			{
 				heading -= 360.0;
 			}
