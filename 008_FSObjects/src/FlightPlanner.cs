@@ -140,6 +140,11 @@ namespace FSObjects
             _depAirport = airportCache.Get(_depIcao, true);
             _arrAirport = airportCache.Get(_arrIcao, true);
 
+            if (_depAirport != null && _arrAirport != null)
+            {
+                _totalDistance = _depAirport.GetDistance(_arrAirport.latitude, _arrAirport.longitude);
+            }
+
             basePlanner.CopyWayPointsToFlightPlanner(this);
             position = basePlanner.position;
             cruiseAltitude = basePlanner.cruiseAltitude;
