@@ -18,6 +18,7 @@ namespace FSObjects
         ///     1. Holds the types and structures required by simconnect and does not depend on others.
         ///     2. Does not perform COM actions.
         /// </summary>      
+        [System.Serializable()]
         public struct WayPoint
         {
             public string id;
