@@ -96,7 +96,7 @@ namespace FSObjects
         }
 
         /// <summary>
-        /// _otherElements is not cleared here, so each call adds to the lines already held.
+        /// _otherElements is cleared here, so each call replaces the lines already held.
         /// </summary>
         private void LoadFromFile(string path)
         {
@@ -105,6 +105,7 @@ namespace FSObjects
                 TraceLog.Write("> FSObjects.SimConnectClientCfg.LoadFromFile() Path:" + path);
             }
 
+            _otherElements.Clear();
             System.IO.StreamReader steamIn = new System.IO.StreamReader(path);
             string rLine;
 
