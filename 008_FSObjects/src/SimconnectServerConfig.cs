@@ -266,8 +266,8 @@ namespace FSObjects
 				return false;
 			}
 
-			// A new document is set before loading, so a failed load leaves _xmldoc non-null but
-			// empty, and GetPort will not try to load again.
+			// A new document is set before loading; a failed load resets _xmldoc to null, so
+			// GetPort will try to load again.
 			_xmldoc = new XmlDocument();
 			// With the resolver set to null, no external DTDs or entities are fetched while
 			// loading.
@@ -280,6 +280,7 @@ namespace FSObjects
 			catch (Exception e)
 			{
 				errorMsg = e.ToString();
+				_xmldoc = null;
 
 				if (TraceLog.isActive)
 				{
@@ -339,12 +340,11 @@ namespace FSObjects
 		/// This method returns the path to the default configuration file.
 		/// </summary>
 		/// <returns>
-		/// This method returns a relative path to the sample configuration file.
+		/// This method returns the path to the sample configuration file in the application's folder.
 		/// </returns>
 		private string GetDefaultFilePath()
 		{
-			// The path is relative, so it resolves against the process's current directory.
-			return @"Samples\SimConnect Server\simconnect.xml";
+			return Path.Combine(Application.StartupPath, @"Samples\SimConnect Server\simconnect.xml");
 		}
 
 
@@ -418,7 +418,7 @@ namespace FSObjects
 		/// </param>
 		public void InitialiseSimComputerWidget(System.Windows.Forms.Label widget)
 		{
-			// GetAddressNode does not check for null, so a missing global node throws here.
+			// GetAddressNode returns null for a missing global node, so the text is then null.
 			string s = GetSimName(GetGlobalNode());
 			widget.Text = s;
 		}
@@ -492,7 +492,7 @@ namespace FSObjects
 		/// This method searches for the Address node in the simconnect.xml file.
 		/// </summary>
 		/// <remarks>
-		/// The method will fail during a unit test, if the global node is not present at all.
+		/// The method returns null if the global node is not present at all.
 		/// </remarks>
 		/// <param name="commNode">
 		/// This node is located under XmlDoc/SimConnect.Xml/Comm/[Global].
@@ -500,6 +500,11 @@ namespace FSObjects
 		private static XmlNode GetAddressNode(XmlNode commNode)
 		{
 			string xpath = "Address";
+
+			if (null == commNode)
+			{
+				return null;
+			}
 
 			return commNode.SelectSingleNode(xpath);
 		}//GetAddressNode()
