@@ -107,6 +107,7 @@ namespace FSObjects
             if (_br.BaseStream.Length == 0)
             {
                 _bglType = BGL_TYPE.NOT_BGL;
+                _br.Close();
                 if (TraceLog.isActive)
                 {
                     ReportTraceMsg(String.Format("TrafficBgl.Analyse(): {0} is zero length.", _bglPath));
@@ -118,12 +119,21 @@ namespace FSObjects
             // NO_VALUE.
             if (! IsATrafficBgl())
             {
+                _br.Close();
                 return;
             }
             
             // Load the description block that describes the location and structure of the
             // various aircraft and flight plans in the file.
-            this.LoadDatabaseDescriptors();
+            try
+            {
+                this.LoadDatabaseDescriptors();
+            }
+            catch
+            {
+                _br.Close();
+                throw;
+            }
             // FS9 is checked first, so a file holding both flight plan types is treated as FS9.
             if (_databaseDescriptors.TryGetValue(BglDatabase.TYPES.FLIGHT_PLANS_FS9, out this._fpDatabaseDecriptor))
             {
@@ -137,11 +147,13 @@ namespace FSObjects
             {
                 // A file that passes the signature test but has no flight plan database raises an
                 // exception instead of being reclassified.
+                _br.Close();
                 throw new System.ArgumentException(String.Format("No Flight Plan Database in {0}.", _bglPath));
             }
 
             if (! _databaseDescriptors.TryGetValue(BglDatabase.TYPES.VEHICLES, out this._aircraftDatabaseDescriptor))
             {
+                _br.Close();
                 throw new System.ArgumentException(String.Format("No Aircraft Database in {0}.", _bglPath));
             }
 
@@ -281,6 +293,8 @@ namespace FSObjects
                     ReportTraceMsg(String.Format("TrafficBGL.LoadFlghtPlans: BGL {0} does not contain any schedules.", _bglPath));
                 }
             }
+
+            this._br.Close();
         }
     }
 }
