@@ -153,9 +153,8 @@ namespace FSRadio
         public static int ConvertStringToBCD(string value)
         {
             int returnValue = 0;
-            // Every non-digit character is skipped, so the leading "1" and the dot are both
-            // packed: "123.45" gives 0x12345, not the 0x2345 that ConvertBCDToString reads. A null
-            // value throws here.
+            // Every non-digit character is skipped and only the lowest four nibbles are kept, so
+            // "123.45" gives 0x2345, as ConvertBCDToString reads it. A null value throws here.
             for (int i = 0; i < value.Length; i++)
             {
                 char currentString = value[i];
@@ -167,7 +166,7 @@ namespace FSRadio
                 returnValue = returnValue << 4;
                 returnValue += curByte;
             }
-            return returnValue;
+            return returnValue & 0xFFFF;
         }
     }
 
