@@ -166,8 +166,9 @@ namespace STB.FsRadio
         {
             int convertedFreqBCD = 0;
 
-            // Every digit, including a leading 1, is packed in. So "123.45" gives 0x12345, not the
-            // 0x2345 it came from. A null string throws here.
+            // Every digit, including a leading 1, is packed in, but only the last four nibbles are
+            // kept at the end. So "123.45" gives 0x2345, the value it came from. A null string
+            // throws here.
             for (int i = 0; i < value.Length; i++)
             {
                 // Skipping non-digits lets the dot in "XXX.YYY" pass through without breaking the
@@ -184,7 +185,7 @@ namespace STB.FsRadio
                 convertedFreqBCD += num;
             }
 
-            return convertedFreqBCD;
+            return convertedFreqBCD & 0xFFFF;
         }
 
         
