@@ -100,7 +100,7 @@ namespace STB.DataServer
                 // The checkbox starts unchecked, so this raises no CheckedChanged and the explicit
                 // update below is required.
                 SetCtrlState(ConfigureUT2Widget, false);
-                // Must be hidden before UpdateUt2CtrlState so the reposition also removes the
+                // Hidden because UT2 is unsupported; the reposition also removes the
                 // checkbox's own 28-pixel row.
                 ConfigureUT2Widget.Visible = false;
                 UpdateUt2CtrlState();
@@ -176,7 +176,7 @@ namespace STB.DataServer
             {
                 offset = -42;
             }
-            if( ! ConfigureUT2Widget.Visible)
+            if( ! Transport.StbDsConfigFile.Instance.isUt2Supported)
             {
                 offset -= 28;
             }
