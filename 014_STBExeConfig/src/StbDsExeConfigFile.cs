@@ -110,8 +110,8 @@ namespace STB.ExeConfig
                     TraceLog.Write(string.Format("StbExeConfigFile.Save STB Data Server sqlite and airport URIs:{0}\n{1}",
                         sqliteLocation, airportLocation));
             }
-            // A denied save is only traced and swallowed, so the caller cannot tell whether the
-            // file was written; other configuration errors are rethrown.
+            // A denied save is traced and then rethrown, so the caller can tell that the file
+            // was not written; other configuration errors are rethrown.
             try
             {
                 _config.Save();
@@ -120,6 +120,7 @@ namespace STB.ExeConfig
             {
                 if (TraceLog.isActive)
                     TraceLog.Write(string.Format("StbDsExeConfig.Update: {0}", e));
+                throw;
             }
             catch (ConfigurationErrorsException cee)
             {
@@ -127,6 +128,7 @@ namespace STB.ExeConfig
                 {
                     if (TraceLog.isActive)
                         TraceLog.Write(string.Format("StbDsExeConfig.Update: {0}", cee));
+                    throw;
                 }
                 else throw cee;
             }
