@@ -127,11 +127,12 @@ namespace STB.ExeConfig
                 // The rewritten base address has no path, unlike one that may have been loaded,
                 // and the port parsing in Load still handles it.
                 _serviceAddress.BaseAddress = string.Format("net.tcp://localhost:{0}", ut2PortUpdate);
+                _ut2TransmissionPort = ut2PortUpdate;
                 assignOut = true;
                 if (TraceLog.isActive) TraceLog.Write(string.Format("StbExeConfigFile.Update: Changed UT2 Transmission URI: {0}", _serviceAddress.BaseAddress));
             }
-            // The stored port of the transmission service is not changed here, so a later
-            // comparison of it against the file relies on reloading.
+            // The stored port of the transmission service is kept in step with the base address
+            // above, so a later comparison of it against the file matches after a save.
             if (stbdsHostUpdate != _stbDataServerHost || stbdsPortUpdate != this._stbDataServerPort)
             {
                 string ut2URI = string.Format("net.tcp://{0}:{1}/stbdata/Ut2Service", stbdsHostUpdate, stbdsPortUpdate);
@@ -237,8 +238,7 @@ namespace STB.ExeConfig
         {
             if (TraceLog.isActive) TraceLog.Write("> StbExeConfigFile.Reset()");
             Update(Ut2ExeConfigFile.DEFAULT_TRANSMISSION_PORT, DEFAULT_STB_DS_HOST, DEFAULT_STB_DS_PORT);
-            // Reloading after the update refreshes the transmission port field, which Update does
-            // not set itself.
+            // Reloading after the update refreshes the fields from the saved file.
             Load();
             if (TraceLog.isActive) TraceLog.Write("< StbExeConfigFile.Reset()");
         }
