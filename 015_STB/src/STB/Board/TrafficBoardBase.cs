@@ -272,6 +272,7 @@ namespace STB.Board
                 {
                     internalData.scheduleType = Flights.SCHEDULE_TYPE.OTHER;
                     internalData.ut2Database = data.ut2Database;
+                    internalData.fsAircraftName = data.flightPlan.aircraftType;
 
                     // Schedules with no aircraft name, the airline called sign is actually the aircraft, derive the AC from the tail.
                     //
