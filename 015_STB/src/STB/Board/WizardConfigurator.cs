@@ -72,9 +72,6 @@ namespace STB.Board
 			ShiftWidgetUp(ConfigureAiCameraWidget);
 			ShiftWidgetUp(CompileDatabaseWidget);
 			ShiftWidgetUp(UpgradeIconsWidget);
-            ShiftWidgetUp(TrafficGlobalAiWidget);
-			ShiftWidgetUp(TrafficXAiWidget);
-			ShiftWidgetUp(OrbxAiWidget);
 			ShiftWidgetUp(WoaiWidget);
 			// None is shifted twice, 60 in all, because the two UT2 radio buttons are hidden: 234
 			// moves to 174, the slot World of AI leaves.
