@@ -60,10 +60,9 @@ namespace Traffic_Board
                 {
                     CreateHeadersTable();
                 }
-                // This uses the language code of the settings already in force, not the file just
-                // read, because _settings is replaced only at line 82, after every table has been
-                // reloaded.
-                StbFileHelper.LoadColumnHeadings(_headingsDataTable,_settings.languageCode);
+                // This uses the language code of the file just read, not the settings still in
+                // force: _settings takes the new settings only after every table has been reloaded.
+                StbFileHelper.LoadColumnHeadings(_headingsDataTable,NewSettings.languageCode);
                 _headingDataHasChanged = true;
 
                 // Load arrival state translations in language of choice
@@ -72,7 +71,7 @@ namespace Traffic_Board
                 {
                     CreateArrivalStatesTable();
                 }
-                StbFileHelper.LoadStateTranslations(_arrivalStatesDataTable, _settings.languageCode, Aircraft.FLIGHT_CONTEXT.Arrival);
+                StbFileHelper.LoadStateTranslations(_arrivalStatesDataTable, NewSettings.languageCode, Aircraft.FLIGHT_CONTEXT.Arrival);
                 _arrivalDataHasChanged = true;
 
                 // Load departure state translations in language of choice
@@ -81,7 +80,7 @@ namespace Traffic_Board
                 {
                     CreateDepartureStatesTable();
                 }
-                StbFileHelper.LoadStateTranslations(_departureStatesDataTable, _settings.languageCode, Aircraft.FLIGHT_CONTEXT.Departure);
+                StbFileHelper.LoadStateTranslations(_departureStatesDataTable, NewSettings.languageCode, Aircraft.FLIGHT_CONTEXT.Departure);
                 _departureDataHasChanged = true;
 
                 // Now apply settings to UX.
