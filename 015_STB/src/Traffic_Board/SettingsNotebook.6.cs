@@ -417,6 +417,8 @@ namespace STB.Board
 		{
 			string primaryKey;
 			DataRow matchedRow;
+			if (_selectedRow < 0)
+				return;
 			switch (_selectedTextTable)
 			{
 				case TEXT_TABLES.AIRCRAFT:
