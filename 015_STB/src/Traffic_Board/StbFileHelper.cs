@@ -214,7 +214,7 @@ namespace Traffic_Board
                     if (anObject is Hashtable)
                     {
                         // No DuplicateKeyException for Hashtable type 
-                        if (!clearObject && stringCache.Contains(keyValue[(int)STRING_CACHE_COLUMNS.KEY]))
+                        if (stringCache.Contains(keyValue[(int)STRING_CACHE_COLUMNS.KEY]))
                             stringCache.Remove(keyValue[(int)STRING_CACHE_COLUMNS.KEY]);
                             
                         // Only the first two fields are kept. A value that itself contains a comma
@@ -226,7 +226,7 @@ namespace Traffic_Board
                     else if (anObject is Dictionary<string, string>)
                     {
                         // No DuplicateKeyException for Dictionary type 
-                        if (!clearObject && dictionary.ContainsKey(keyValue[(int)STRING_CACHE_COLUMNS.KEY]))
+                        if (dictionary.ContainsKey(keyValue[(int)STRING_CACHE_COLUMNS.KEY]))
                             dictionary.Remove(keyValue[(int)STRING_CACHE_COLUMNS.KEY]);
                             
                         dictionary.Add(keyValue[(int)STRING_CACHE_COLUMNS.KEY], keyValue[(int)STRING_CACHE_COLUMNS.VALUE].Trim());
