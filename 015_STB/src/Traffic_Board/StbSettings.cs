@@ -387,11 +387,10 @@ namespace Traffic_Board {
             cloneSettings.isShadowSupported = this.isShadowSupported;
             cloneSettings.remainsInViewPeriod = this.remainsInViewPeriod;
             cloneSettings.terminatedFlightPeriod = this.terminatedFlightPeriod;
-            // ArrayList.Clone copies the list, not the column property objects in it, so both
-            // settings objects share the same entries.
-            cloneSettings.arrColProps = (ArrayList)this.arrColProps.Clone();
-            cloneSettings.depColProps = (ArrayList)this.depColProps.Clone();
-            cloneSettings.allColProps = (ArrayList)this.allColProps.Clone();
+            // Each column property entry is copied, so the two settings objects share no entries.
+            cloneSettings.arrColProps = CloneColumnProps(this.arrColProps);
+            cloneSettings.depColProps = CloneColumnProps(this.depColProps);
+            cloneSettings.allColProps = CloneColumnProps(this.allColProps);
             cloneSettings.alwaysOnTopValue = this.alwaysOnTopValue;
             cloneSettings.hideDepartedDepartures = this.hideDepartedDepartures;
             cloneSettings.baggageReclaimPeriod = this.baggageReclaimPeriod;
@@ -520,6 +519,19 @@ namespace Traffic_Board {
             return cloneSettings;
         }
 
+        private static ArrayList CloneColumnProps(ArrayList source) {
+            ArrayList copy = new ArrayList(source.Count);
+            foreach (AIColumnProperties p in source) {
+                AIColumnProperties c = new AIColumnProperties();
+                c.name = p.name;
+                c.visible = p.visible;
+                c.width = p.width;
+                c.displayIndex = p.displayIndex;
+                copy.Add(c);
+            }
+            return copy;
+        }
+
         /// <summary>
         /// Simplifies the deserialization process to create a font object with specified attributes.
         /// </summary>
@@ -541,7 +553,7 @@ namespace Traffic_Board {
                 }
 
                 float size;
-                if (!float.TryParse(tokens[2], out size)) {
+                if (!float.TryParse(tokens[2], NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out size)) {
                     Language.Dialogue(String.Format("LoadSettings: Bad Size Value {0} for the {1} object.", tokens[2], objectName));
                     return null;
                 }
@@ -1379,7 +1391,7 @@ namespace Traffic_Board {
             tw.WriteLine(String.Format("boardHeadingFont={0},{1},{2},{3}",
                 this.boardHeadingFont.Bold,
                 this.boardHeadingFont.Name,
-                this.boardHeadingFont.Size,
+                this.boardHeadingFont.Size.ToString(CultureInfo.InvariantCulture),
                 this.boardHeadingFont.Italic));
             tw.WriteLine(String.Format("closedFlightPeriod={0}", this.closedFlightPeriod));
             tw.WriteLine(String.Format("finalCallExtendedPeriod={0}", this.finalCallExtendedPeriod));
@@ -1393,33 +1405,33 @@ namespace Traffic_Board {
             tw.WriteLine(String.Format("columnHeadingFont={0},{1},{2},{3}",
                 this.columnHeadingFont.Bold,
                 this.columnHeadingFont.Name,
-                this.columnHeadingFont.Size,
+                this.columnHeadingFont.Size.ToString(CultureInfo.InvariantCulture),
                 this.columnHeadingFont.Italic));
 
             tw.WriteLine(String.Format("rbiFont={0},{1},{2},{3}",
                 this.rbiFont.Bold,
                 this.rbiFont.Name,
-                this.rbiFont.Size,
+                this.rbiFont.Size.ToString(CultureInfo.InvariantCulture),
                 this.rbiFont.Italic));
             tw.WriteLine(String.Format("fsDateFont={0},{1},{2},{3}",
                 this.fsDateFont.Bold,
                 this.fsDateFont.Name,
-                this.fsDateFont.Size,
+                this.fsDateFont.Size.ToString(CultureInfo.InvariantCulture),
                 this.fsDateFont.Italic));
             tw.WriteLine(String.Format("fsTimeFont={0},{1},{2},{3}",
                 this.fsTimeFont.Bold,
                 this.fsTimeFont.Name,
-                this.fsTimeFont.Size,
+                this.fsTimeFont.Size.ToString(CultureInfo.InvariantCulture),
                 this.fsTimeFont.Italic));
             tw.WriteLine(String.Format("msgBoxFont={0},{1},{2},{3}",
                 this.msgBoxFont.Bold,
                 this.msgBoxFont.Name,
-                this.msgBoxFont.Size,
+                this.msgBoxFont.Size.ToString(CultureInfo.InvariantCulture),
                 this.msgBoxFont.Italic));
             tw.WriteLine(String.Format("airportSelectionFont={0},{1},{2},{3}",
                 this.airportSelectionFont.Bold,
                 this.airportSelectionFont.Name,
-                this.airportSelectionFont.Size,
+                this.airportSelectionFont.Size.ToString(CultureInfo.InvariantCulture),
                 this.airportSelectionFont.Italic));
 
             // Writes one line per list entry, in list order, because the reader fills entries by
@@ -1474,7 +1486,7 @@ namespace Traffic_Board {
             tw.WriteLine(String.Format("rowTextFont={0},{1},{2},{3}",
                 this.rowTextFont.Bold,
                 this.rowTextFont.Name,
-                this.rowTextFont.Size,
+                this.rowTextFont.Size.ToString(CultureInfo.InvariantCulture),
                 this.rowTextFont.Italic));
             tw.WriteLine(String.Format("showTodaysDataOnly={0}", this.showTodaysDataOnly));
             tw.WriteLine(String.Format("autoSelectAirport={0}", this.autoSelectAirportDeprecated));
@@ -1848,6 +1860,7 @@ namespace Traffic_Board {
                         tw.Close();
                     }
                 }
+                _settingsPathExists = File.Exists(_settingsPath);
             }
             if (TraceLog.isActive) {
                 TraceLog.Write("< StbSettings.ImportFromV2");
