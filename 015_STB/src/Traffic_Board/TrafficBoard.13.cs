@@ -346,6 +346,11 @@ namespace STB.Board
             int pageSize = this.upperGrid.DisplayedRowCount(false);
             int firstRowIndex = this.upperGrid.FirstDisplayedScrollingRowIndex;
 
+            if (firstRowIndex == -1)
+            {
+                return;
+            }
+
             firstRowIndex -= pageSize;
 
             // The start index is clamped so that Previous on the first page stays at row 0.
