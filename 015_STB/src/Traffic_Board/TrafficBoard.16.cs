@@ -184,6 +184,10 @@ namespace STB.Board
 
             // The flight is looked up by its object id as the primary key.
             DataRow flight = _aiDataTable.Rows.Find(fsObjectId);
+            if (flight == null)
+            {
+                return;
+            }
 
             // The arrival column is filled only while it is empty, and the airport's arrival count
             // is raised only then. A repeat flight plan for the same flight therefore does not
