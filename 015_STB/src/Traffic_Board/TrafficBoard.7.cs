@@ -709,8 +709,9 @@ namespace STB.Board {
 			// Defend against filter being called when this._selectedAirportCode is null.
 			if (this._selectedAirportCode != null) {
 				// When an airport is selected but no case built a filter and the custom filter is
-				// off, filter is still null here, for example arrivals with "_ALL" selected.
-				flights.list.RowFilter = filter.GetFilter();
+				// off, filter is still null here, for example arrivals with "_ALL" selected, so an
+				// empty filter is used.
+				flights.list.RowFilter = (filter ?? new FilterBuilder()).GetFilter();
 			} else {
 				// With no airport selected the list is emptied rather than left showing every
 				// flight.
