@@ -80,8 +80,15 @@ namespace Ut2Interface
             catch (Exception ex)
             {
                 // The error goes to Traffic Board first; this call itself throws if no board is
-                // registered, replacing the original exception.
-                _broker.ReportMessage(ex.ToString());
+                // registered, so its failure is caught and the original exception kept.
+                try
+                {
+                    _broker.ReportMessage(ex.ToString());
+                }
+                catch (Exception)
+                {
+                    // No board registered; the original exception is still logged and rethrown.
+                }
 
                 if (log.isActive)
                 {
