@@ -142,9 +142,10 @@ namespace Ut2Interface
 
             if (dropped)
             {
-                // Throws a NullReferenceException if no handler is subscribed; registering the
-                // board does not register the event.
-                AiDataDroppedEvent( );  //always invoke!
+                // Registering the board does not register the event, so an unsubscribed drop is
+                // skipped.
+                Ut2AiEventHandler droppedHandler = AiDataDroppedEvent;
+                if (droppedHandler != null) droppedHandler( );  //always invoke!
             }
             else
             {
