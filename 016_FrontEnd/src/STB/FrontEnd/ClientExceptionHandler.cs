@@ -78,8 +78,7 @@ namespace STB.FrontEnd
                 if (exception.Message.Contains("HRESULT: 0xC000013C"))
                 {
                     MakeCrashFile(exception);
-                    if (TraceLog.isActive)
-                        Language.Dialogue(Language.STRING_KEYS.FsRtmRuntimeException, p);
+                    Language.Dialogue(Language.STRING_KEYS.FsRtmRuntimeException, p);
 
                     known = true;
                 }
@@ -88,8 +87,7 @@ namespace STB.FrontEnd
                 else if (exception.Message.Contains("HRESULT: 0xC000014B"))
                 {
                     MakeCrashFile(exception);
-                    if (TraceLog.isActive)
-                        Language.Dialogue(Language.STRING_KEYS.ConnectionTimedOutMessage, p);
+                    Language.Dialogue(Language.STRING_KEYS.ConnectionTimedOutMessage, p);
 
                     known = true;
                 }
@@ -98,8 +96,7 @@ namespace STB.FrontEnd
                 else if (exception.Message.Contains("HRESULT: 0xC0000120"))
                 {
                     MakeCrashFile(exception);
-                    if (TraceLog.isActive)
-                        Language.Dialogue(string.Format("HRESULT: 0xC0000120.\n" + s2, p));
+                    Language.Dialogue(string.Format("HRESULT: 0xC0000120.\n" + s2, p));
 
                     known = true;
                 }
@@ -108,8 +105,7 @@ namespace STB.FrontEnd
                 else if (exception.Message.Contains("HRESULT: 0xC00000B0"))
                 {
                     MakeCrashFile(exception);
-                    if (TraceLog.isActive)
-                        Language.Dialogue(string.Format("HRESULT: 0xC00000B0.\n" + s2, p));
+                    Language.Dialogue(string.Format("HRESULT: 0xC00000B0.\n" + s2, p));
 
                     known = true;
                 }
@@ -118,8 +114,7 @@ namespace STB.FrontEnd
                 else if (exception.Message.Contains("HRESULT: 0xC000020D"))
                 {
                     MakeCrashFile(exception);
-                    if (TraceLog.isActive)
-                        Language.Dialogue(string.Format("HRESULT: 0xC000020D.\n" + s2, p));
+                    Language.Dialogue(string.Format("HRESULT: 0xC000020D.\n" + s2, p));
 
                     known = true;
                 }
