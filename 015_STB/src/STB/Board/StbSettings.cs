@@ -507,12 +507,10 @@ namespace STB.Board
             clone.alternateColourColumn = this.alternateColourColumn;
             clone.remainsInViewPeriod = this.remainsInViewPeriod;
             clone.terminatedFlightPeriod = this.terminatedFlightPeriod;
-            // ArrayList.Clone is shallow. The clone gets its own lists, but they hold the same
-            // AIColumnProperties objects, so editing a column entry through either settings object
-            // changes both.
-            clone.arrColProps = (ArrayList)this.arrColProps.Clone();
-            clone.depColProps = (ArrayList)this.depColProps.Clone();
-            clone.allColProps = (ArrayList)this.allColProps.Clone();
+            // Each column property entry is copied, so the two settings objects share no entries.
+            clone.arrColProps = CloneColumnProps(this.arrColProps);
+            clone.depColProps = CloneColumnProps(this.depColProps);
+            clone.allColProps = CloneColumnProps(this.allColProps);
             clone.alwaysOnTopValue = this.alwaysOnTopValue;
             clone.hideDepartedDepartures = this.hideDepartedDepartures;
             clone.baggageReclaimPeriod = this.baggageReclaimPeriod;
@@ -617,6 +615,21 @@ namespace STB.Board
             return clone;
         }
 
+        private static ArrayList CloneColumnProps(ArrayList source)
+        {
+            ArrayList copy = new ArrayList(source.Count);
+            foreach (AIColumnProperties p in source)
+            {
+                AIColumnProperties c = new AIColumnProperties();
+                c.name = p.name;
+                c.visible = p.visible;
+                c.width = p.width;
+                c.displayIndex = p.displayIndex;
+                copy.Add(c);
+            }
+            return copy;
+        }
+
         // Return Font object from a settings file that holds font point style and size
         private static Font CreateFontObject(string values, string objectName)
         {
@@ -635,7 +648,7 @@ namespace STB.Board
                 }
 
                 float size;
-                if (!float.TryParse(tokens[2], out size))
+                if (!float.TryParse(tokens[2], NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out size))
                 {
                     Language.Dialogue(String.Format("LoadSettings: Bad Size Value {0} for the {1} object.", tokens[2], objectName));
                     return null;
@@ -1235,9 +1248,9 @@ namespace STB.Board
 			aWriter.WriteLine(String.Format("flightHeadingBackColour={0}", this.flightHeadingBackColour.ToArgb()));
             aWriter.WriteLine(String.Format("boardHeadingColour={0}", this.boardHeadingColour.ToArgb()));
 			// Fonts are written as bold,name,size,italic to match the four tokens CreateFontObject
-			// expects. A font name containing a comma would produce more than four tokens on
-			// reading.
-			aWriter.WriteLine(String.Format("boardHeadingFont={0},{1},{2},{3}", this.boardHeadingFont.Bold, this.boardHeadingFont.Name, this.boardHeadingFont.Size, this.boardHeadingFont.Italic));
+			// expects, the size in the invariant culture so that a decimal comma adds no token. A
+			// font name containing a comma would produce more than four tokens on reading.
+			aWriter.WriteLine(String.Format("boardHeadingFont={0},{1},{2},{3}", this.boardHeadingFont.Bold, this.boardHeadingFont.Name, this.boardHeadingFont.Size.ToString(CultureInfo.InvariantCulture), this.boardHeadingFont.Italic));
 			aWriter.WriteLine(String.Format("closedFlightPeriod={0}", this.closedFlightPeriod));
 			aWriter.WriteLine(String.Format("finalCallExtendedPeriod={0}", this.finalCallExtendedPeriod));
             aWriter.WriteLine(String.Format("distancePrecision={0}", this.distancePrecision));
@@ -1247,12 +1260,12 @@ namespace STB.Board
 			aWriter.WriteLine(String.Format("chaseInitialDistance={0}", this.chaseInitialDistance));
 			aWriter.WriteLine(String.Format("chaseInitialBearing={0}", this.chaseInitialBearing));
 			aWriter.WriteLine(String.Format("columnHeadingColour={0}", this.columnHeadingColour.ToArgb()));
-			aWriter.WriteLine(String.Format("columnHeadingFont={0},{1},{2},{3}", this.columnHeadingFont.Bold, this.columnHeadingFont.Name, this.columnHeadingFont.Size, this.columnHeadingFont.Italic));
-			aWriter.WriteLine(String.Format("rbiFont={0},{1},{2},{3}", this.rbiFont.Bold, this.rbiFont.Name, this.rbiFont.Size, this.rbiFont.Italic));
-			aWriter.WriteLine(String.Format("fsDateFont={0},{1},{2},{3}", this.fsDateFont.Bold, this.fsDateFont.Name, this.fsDateFont.Size, this.fsDateFont.Italic));
-			aWriter.WriteLine(String.Format("fsTimeFont={0},{1},{2},{3}", this.fsTimeFont.Bold, this.fsTimeFont.Name, this.fsTimeFont.Size, this.fsTimeFont.Italic));
-			aWriter.WriteLine(String.Format("msgBoxFont={0},{1},{2},{3}", this.msgBoxFont.Bold, this.msgBoxFont.Name, this.msgBoxFont.Size, this.msgBoxFont.Italic));
-			aWriter.WriteLine(String.Format("airportSelectionFont={0},{1},{2},{3}", this.airportSelectionFont.Bold, this.airportSelectionFont.Name, this.airportSelectionFont.Size, this.airportSelectionFont.Italic));
+			aWriter.WriteLine(String.Format("columnHeadingFont={0},{1},{2},{3}", this.columnHeadingFont.Bold, this.columnHeadingFont.Name, this.columnHeadingFont.Size.ToString(CultureInfo.InvariantCulture), this.columnHeadingFont.Italic));
+			aWriter.WriteLine(String.Format("rbiFont={0},{1},{2},{3}", this.rbiFont.Bold, this.rbiFont.Name, this.rbiFont.Size.ToString(CultureInfo.InvariantCulture), this.rbiFont.Italic));
+			aWriter.WriteLine(String.Format("fsDateFont={0},{1},{2},{3}", this.fsDateFont.Bold, this.fsDateFont.Name, this.fsDateFont.Size.ToString(CultureInfo.InvariantCulture), this.fsDateFont.Italic));
+			aWriter.WriteLine(String.Format("fsTimeFont={0},{1},{2},{3}", this.fsTimeFont.Bold, this.fsTimeFont.Name, this.fsTimeFont.Size.ToString(CultureInfo.InvariantCulture), this.fsTimeFont.Italic));
+			aWriter.WriteLine(String.Format("msgBoxFont={0},{1},{2},{3}", this.msgBoxFont.Bold, this.msgBoxFont.Name, this.msgBoxFont.Size.ToString(CultureInfo.InvariantCulture), this.msgBoxFont.Italic));
+			aWriter.WriteLine(String.Format("airportSelectionFont={0},{1},{2},{3}", this.airportSelectionFont.Bold, this.airportSelectionFont.Name, this.airportSelectionFont.Size.ToString(CultureInfo.InvariantCulture), this.airportSelectionFont.Italic));
 
 			// Column entries are written in list order. ReadFromTextFile refills the slots in that
 			// same order.
@@ -1301,7 +1314,7 @@ namespace STB.Board
 			aWriter.WriteLine(String.Format("row1BackColour={0}", this.row1BackColour.ToArgb()));
 			aWriter.WriteLine(String.Format("row2BackColour={0}", this.row2BackColour.ToArgb()));
 			aWriter.WriteLine(String.Format("rowTextColour={0}", this.rowTextColour.ToArgb()));
-			aWriter.WriteLine(String.Format("rowTextFont={0},{1},{2},{3}", this.rowTextFont.Bold, this.rowTextFont.Name, this.rowTextFont.Size, this.rowTextFont.Italic));
+			aWriter.WriteLine(String.Format("rowTextFont={0},{1},{2},{3}", this.rowTextFont.Bold, this.rowTextFont.Name, this.rowTextFont.Size.ToString(CultureInfo.InvariantCulture), this.rowTextFont.Italic));
             aWriter.WriteLine(String.Format("showTodaysDataOnly={0}", this.showTodaysDataOnly));
 			aWriter.WriteLine(String.Format("autoSelectAirport={0}", this.autoSelectAirportDeprecated));
 			aWriter.WriteLine(String.Format("autoConnect={0}", this.autoConnect));
