@@ -143,22 +143,20 @@ namespace STB.Board
                 {
                     if (anObject is Hashtable)
                     {
-                        // Without clearing, a key that is already present is removed first so the
-                        // value from this file replaces it, because Hashtable.Add throws on a
-                        // duplicate key.
-                        if (!clearObject && ht.Contains(split[(int)STRING_CACHE_COLUMNS.KEY]))
+                        // A key that is already present is removed first so the value from this
+                        // file replaces it, because Hashtable.Add throws on a duplicate key.
+                        if (ht.Contains(split[(int)STRING_CACHE_COLUMNS.KEY]))
                             ht.Remove(split[(int)STRING_CACHE_COLUMNS.KEY]);
 
                         // Only the part before the first comma is the key and only the part
                         // between the first and second comma is kept as the value, so a value with
-                        // a comma is cut short. A duplicate key inside one file still throws when
-                        // the table was cleared.
+                        // a comma is cut short.
                         ht.Add(split[(int)STRING_CACHE_COLUMNS.KEY], split[(int)STRING_CACHE_COLUMNS.VALUE].Trim());
                         keycount++;
                     }
                     else if (anObject is Dictionary<string, string>)
                     {
-                        if (!clearObject && dict.ContainsKey(split[(int)STRING_CACHE_COLUMNS.KEY]))
+                        if (dict.ContainsKey(split[(int)STRING_CACHE_COLUMNS.KEY]))
                             dict.Remove(split[(int)STRING_CACHE_COLUMNS.KEY]);
 
                         dict.Add(split[(int)STRING_CACHE_COLUMNS.KEY], split[(int)STRING_CACHE_COLUMNS.VALUE].Trim());
