@@ -928,17 +928,17 @@ namespace STB.Board
                 _callsignOverridesHasChanged = true;
 
                 if (_headingsDataTable == null) CreateHeadersTable();
-                // The tables that depend on language load with the current language code, before
-                // _settings is replaced by the loaded settings.
-                StbFileHelper.LoadColumnHeadings(_headingsDataTable, _settings.languageCode);
+                // The tables that depend on language load with the language code of the settings
+                // just read, before _settings is replaced by them.
+                StbFileHelper.LoadColumnHeadings(_headingsDataTable, loadedSettings.languageCode);
                 _headingDataHasChanged = true;
 
                 if (_arrivalStatesDataTable == null) CreateArrivalStatesTable();
-                StbFileHelper.LoadStateTranslations(_arrivalStatesDataTable, _settings.languageCode, FSObjects.Aircraft.FLIGHT_CONTEXT.ARRIVALS);
+                StbFileHelper.LoadStateTranslations(_arrivalStatesDataTable, loadedSettings.languageCode, FSObjects.Aircraft.FLIGHT_CONTEXT.ARRIVALS);
                 _arrivalDataHasChanged = true;
 
                 if (_departureStatesDataTable == null) CreateDepartureStatesTable();
-                StbFileHelper.LoadStateTranslations(_departureStatesDataTable, _settings.languageCode, FSObjects.Aircraft.FLIGHT_CONTEXT.DEPARTURES);
+                StbFileHelper.LoadStateTranslations(_departureStatesDataTable, loadedSettings.languageCode, FSObjects.Aircraft.FLIGHT_CONTEXT.DEPARTURES);
                 _departureDataHasChanged = true;
 
                 // The form is refreshed from the new settings only after all the tables are
