@@ -340,9 +340,10 @@ namespace STB.Utilities
 
             uint schedArrTime = schedDepTime + (uint)(deltaMinutes * 60);
 
-            // arrival time
-            int zuluArrivalDay = FsTime.ConvertPlanDayToSimDay(_arrivalTime / 1440);
-            int zuluSchedArrMinutes = _arrivalTime % 1440;
+            // arrival time, shifted by the offset as the absolute time is
+            int arrivalTime = AddToArrival(arrivalOffset);
+            int zuluArrivalDay = FsTime.ConvertPlanDayToSimDay(arrivalTime / 1440);
+            int zuluSchedArrMinutes = arrivalTime % 1440;
 
             schedArrClock[0] = new SCHEDULE_CLOCK(schedArrTime, zuluArrivalDay, zuluSchedArrMinutes, ref simTime);
 
@@ -467,6 +468,7 @@ namespace STB.Utilities
                     // same period
                     schedArrTime = periodStart + (uint)_arrivalTime;
                 }
+                schedArrTime += (uint)arrivalOffset;
 
                 int zuluSchedArrDay;
                 int zuluSchedArrDayMinutes;
