@@ -38,7 +38,7 @@ namespace STB.Utilities
       /// <returns>(string) VRM.</returns>
       public static string getShortVersion()
       {
-         return (getVersion().ToString(3));
+         return (Assembly.GetCallingAssembly().GetName().Version.ToString(3));
       }
 
       /// <summary>
