@@ -127,8 +127,8 @@ namespace STB.DeployableObjects
             
             try
             {
-                // The source path is relative to the working directory.
-                FileHelper.CopyDirectory(INVISIBLE_AIRCRAFT_SOURCE, _invisibleAircraftPath);
+                // The source path is relative to the executable's folder.
+                FileHelper.CopyDirectory(Path.Combine(Path.GetDirectoryName(Application.ExecutablePath), INVISIBLE_AIRCRAFT_SOURCE), _invisibleAircraftPath);
                 if (TraceLog.isActive)
                 {
                     TraceLog.Write("< InvisibleAircraftDeployer.Deploy(): Completed without external deployment.");
