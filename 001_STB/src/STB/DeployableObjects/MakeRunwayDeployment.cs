@@ -217,9 +217,9 @@ namespace STB.DeployableObjects
             }
 
             IsDeployed();
-            // This only proves the file is present, so after an update an older copy that was
-            // already there would still pass.
-            if (IsDeployed())
+            // Success needs the file present and no older than the source, so a refused or failed
+            // elevated update returns false.
+            if (IsDeployed() && !IsOutOfDate())
             {
                 if (TraceLog.isActive) TraceLog.Write("< MakeRunwaysDeployer.Deploy: External deployment complete.");
                 return true;
