@@ -26,6 +26,7 @@ namespace STB.DeployableObjects
         public delegate void IntEventHandler(Int32 e);
 
         public event MakeRunwaysManager.StringEventHandler SendMakeRunwaysEndEvent;
+        private StringEventHandler _runCallback;
 
         /// <summary>
         /// Milliseconds to sleep on the worker thread before launching; zero or less means no
@@ -93,8 +94,10 @@ namespace STB.DeployableObjects
             // other way cancels.
             if (warning.IsSupressed() || warning.OkClicked)
             {
-                // Adds the callback each time Run launches, so repeated runs on one instance call
-                // earlier callbacks again.
+                // Replaces the previous run's callback, so repeated runs on one instance call only
+                // the latest one.
+                SendMakeRunwaysEndEvent -= _runCallback;
+                _runCallback = completedCallback;
                 SendMakeRunwaysEndEvent += completedCallback;
                 if (preLaunchCmd != null)
                 {
