@@ -20,7 +20,8 @@ namespace STB.UacConfigurator
             ProcessStartInfo adminInfo = new ProcessStartInfo("STB_UAC_Configurator.exe", args);
             adminInfo.WorkingDirectory = currentDir;
             // The "runas" verb only takes effect through shell execute, and it triggers the UAC
-            // prompt. If the prompt is declined, Process.Start throws.
+            // prompt. If the prompt is declined, Process.Start throws; that is traced, and the
+            // caller finds the file unchanged.
             adminInfo.UseShellExecute = true;
             adminInfo.Verb = "runas";
             adminInfo.CreateNoWindow = false;
@@ -30,7 +31,15 @@ namespace STB.UacConfigurator
                     adminInfo.FileName, currentDir, args));
 
             // The caller blocks until the configurator exits, including its closing delay.
-            Process.Start(adminInfo).WaitForExit();
+            try
+            {
+                Process.Start(adminInfo).WaitForExit();
+            }
+            catch (System.ComponentModel.Win32Exception ex)
+            {
+                if (TraceLog.isActive)
+                    TraceLog.Write("UacElevated.ApplyConfiguration: configurator did not run:\n " + ex);
+            }
         }
     }
 }
