@@ -244,9 +244,9 @@ namespace STB.DeployableObjects
             if (!File.Exists(_fsDllConfigPath))
             {
                 if (TraceLog.isActive) { TraceLog.Write("STBServerDeployer.Deploy() Simulator dll.xml does not exist, copying STB sample to " + _fsDllConfigPath); }
-                // Relative path: the sample is looked up under the current working directory.
-                // File.Copy throws if it is absent.
-                File.Copy("Samples\\dll.xml", _fsDllConfigPath);
+                // The sample is looked up under the application's base folder. File.Copy throws if
+                // it is absent.
+                File.Copy(Path.Combine(System.AppDomain.CurrentDomain.BaseDirectory, "Samples\\dll.xml"), _fsDllConfigPath);
             }
 
             XmlDocument xmlDoc = new XmlDocument();
@@ -329,9 +329,9 @@ namespace STB.DeployableObjects
 
         private string MakePluginPath()
         {
-            // Depends on the working directory at call time, like the comparison in
-            // IsIncorrectVersion.
-            return Directory.GetCurrentDirectory() + "\\STBServer\\STBServer.dll";
+            // Uses the application's base folder, so the path does not depend on how the program
+            // was started; IsIncorrectVersion compares against it.
+            return System.AppDomain.CurrentDomain.BaseDirectory.TrimEnd('\\', '/') + "\\STBServer\\STBServer.dll";
         }
 
 
