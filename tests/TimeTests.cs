@@ -74,6 +74,30 @@ namespace STB.Tests
         }
 
         [Fact]
+        public void AWeeklyDepartureThatHasPassedComesNextWeek()
+        {
+            FsTime.LoadDateStrings();
+            // Sunday noon: the Monday 00:00 departure comes again at the end of this week.
+            FsTime.DAY_AND_SECONDS sundayNoon = new FsTime.DAY_AND_SECONDS(0, 43200);
+            FsTime.WEEK_CLOCK next = new StbTime(Period.ONE_WEEK, (ushort)0, (ushort)60).GetNextDeparture(ref sundayNoon, 0, 0);
+            Assert.Equal(1, next.simDays);
+            Assert.Equal("Monday 00:00", next.display);
+        }
+
+        [Fact]
+        public void ExpandedDeparturesShowTheArrivalWithItsOffset()
+        {
+            FsTime.LoadDateStrings();
+            FsTime.SIM_TIME now = new FsTime.SIM_TIME { zuluSimDay = 1, localSimDay = 1, absoluteTime = 1000000 };
+
+            StbTime.ALL_SCHEDULE_CLOCKS sixHourly = new StbTime(Period.SIX_HOURS, (ushort)10, (ushort)100).ExpandDepartureToLocal(ref now, 15);
+            Assert.Equal("01:55", sixHourly.arrivalClocks[0].display);
+
+            StbTime.ALL_SCHEDULE_CLOCKS weekly = new StbTime(Period.ONE_WEEK, (ushort)60, (ushort)1430).ExpandDepartureToLocal(ref now, 15);
+            Assert.Equal("Tuesday 00:05", weekly.arrivalClocks[0].display);
+        }
+
+        [Fact]
         public void VersionsCompareTokenByToken()
         {
             Assert.Equal(VersionComparison.BisGreaterThanA, VRMF.Compare("3.3.1.8004", "3.3.2.0"));
