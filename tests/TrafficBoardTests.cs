@@ -216,6 +216,11 @@ namespace STB.Tests
             Assert.Equal(1, view.list.Count);
             Assert.Equal(2u, view.list[0].Row[(int)TrafficBoard.AI_DATA_TABLE_COLUMNS.FS_OBJECT_ID]);
 
+            // All airports: the arrivals are not restricted by airport.
+            SetField("_selectedAirportCode", "_ALL");
+            Call("ApplyDataFilter", view, TrafficBoard.VIEW_CONTEXT.ARRIVALS);
+            Assert.Equal(3, view.list.Count);
+
             // No airport selected: nothing is shown.
             SetField("_selectedAirportCode", null);
             Call("ApplyDataFilter", view, TrafficBoard.VIEW_CONTEXT.ARRIVALS);
