@@ -101,11 +101,24 @@ namespace STB.Tests
                 settings.alwaysOnTopValue = true;
                 settings.boardBackColour = Color.FromArgb(255, 10, 20, 30);
                 settings.finalCallEvent = UserAircraft.FINAL_CALL_EVENT.SEATBELT_SWITCH;
-                settings.WriteToTextFile();
+                settings.rowTextFont = new Font(settings.rowTextFont.Name, 10.5f);
 
-                StbSettings loaded = new StbSettings();
-                Assert.True(loaded.SettingsPathExists);
-                loaded.ReadFromTextFile();
+                // Regional settings with a decimal comma.
+                StbSettings loaded;
+                System.Globalization.CultureInfo culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+                System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+                try
+                {
+                    settings.WriteToTextFile();
+                    loaded = new StbSettings();
+                    Assert.True(loaded.SettingsPathExists);
+                    Assert.Equal(0, CountingMessageBoxes(loaded.ReadFromTextFile));
+                }
+                finally
+                {
+                    System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+                }
+                Assert.Equal(10.5f, loaded.rowTextFont.Size);
                 Assert.Equal(600, loaded.baggageReclaimPeriod);
                 Assert.True(loaded.alwaysOnTopValue);
                 Assert.Equal(Color.FromArgb(255, 10, 20, 30).ToArgb(), loaded.boardBackColour.ToArgb());

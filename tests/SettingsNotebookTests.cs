@@ -198,13 +198,17 @@ namespace STB.Tests
         public void CancelDropsTheChangesAndSaveLoadResetWork()
         {
             StbSettings live = LiveSettings();
+            AIColumnProperties gate = (AIColumnProperties)live.arrColProps[(int)TrafficBoard.AI_DATA_TABLE_COLUMNS.ARRIVAL_PARKING];
+            bool gateVisible = gate.visible;
             SettingsNotebook cancelled = Show(live, nb =>
             {
                 Get<CheckBox>(nb, "HideDepartedDeparturesControl").Checked = !live.hideDepartedDepartures;
+                Get<CheckBox>(nb, "ShowArrGateCtrl").Checked = !gateVisible;
                 Click(nb, "SettingsCancelButton");
             });
             Assert.False(cancelled.ChangesCommitted);
             Assert.False(cancelled.getCommittedSettings().unSavedValues);
+            Assert.Equal(gateVisible, gate.visible);
 
             Show(live, nb =>
             {
