@@ -43,13 +43,17 @@ namespace STB.Tests
             using (RegistryKey key = Registry.LocalMachine.CreateSubKey(RuntimeKey))
                 key.SetValue("DisplayName", "Microsoft Visual C++ 2008 Redistributable - x86");
             foreach (string file in new[] { StbFile("Aircraft.txt"), StbFile("Airlines.txt"),
-                                            SimConnectCfg, FrontEnd + ".config", FrontEnd })
+                                            SimConnectCfg, FrontEnd + ".config" })
             {
                 _files[file] = File.Exists(file) ? File.ReadAllBytes(file) : null;
             }
-            // StbExeConfigFile edits the front end's config beside the running program.
+            // StbExeConfigFile edits the front end's config beside the running program (the built
+            // program is left as it is, as the test process may have loaded it).
             if (!File.Exists(FrontEnd))
+            {
+                _files[FrontEnd] = null;
                 File.WriteAllText(FrontEnd, "");
+            }
             File.Delete(SimConnectCfg);
         }
 

@@ -27,6 +27,7 @@ namespace STB.Tests
         private readonly string _cwd = Environment.CurrentDirectory;
         private readonly List<string> _dialogues = new List<string>();
         private readonly string _exeConfigText;
+        private readonly bool _madeExe;
         private readonly string _exeConfig = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "TrafficBoardFrontEnd.exe");
 
         public SettingsNotebookTests()
@@ -41,9 +42,11 @@ namespace STB.Tests
             Directory.CreateDirectory(_stbData);
             Environment.CurrentDirectory = AppDomain.CurrentDomain.BaseDirectory;
             // The board's config (shipped beside the programs), which the notebook reads beside the
-            // board's program (not built yet: an empty file of its name stands for it).
+            // board's program (where that is missing, an empty file of its name stands for it; the
+            // built one is left as it is, as the test process may have loaded it).
             _exeConfigText = File.ReadAllText(_exeConfig + ".config");
-            File.WriteAllText(_exeConfig, "");
+            _madeExe = !File.Exists(_exeConfig);
+            if (_madeExe) File.WriteAllText(_exeConfig, "");
 
             StbSettings settings = new StbSettings();
             settings.SetDefaults();
@@ -62,7 +65,7 @@ namespace STB.Tests
         public void Dispose()
         {
             Environment.CurrentDirectory = _cwd;
-            File.Delete(_exeConfig);
+            if (_madeExe) File.Delete(_exeConfig);
             File.WriteAllText(_exeConfig + ".config", _exeConfigText);
             foreach (string folder in new[] { _appData, _stbData })
             {
