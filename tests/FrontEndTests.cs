@@ -79,5 +79,29 @@ namespace STB.Tests
             Call("Disconnect");
             Assert.Equal(StbSimConnect.FS_CONNECTION_STATE.DISCONNECTED, Field<StbSimConnect.FS_CONNECTION_STATE>("_fsConnectionState"));
         }
+
+        [Fact]
+        public void ACommunicationsErrorIsShownToTheUserAndDisconnects()
+        {
+            Call("ConnectButton_Click", _board, EventArgs.Empty);
+            TestSupport.Pump(() => Field<DataTable>("_aiDataTable").Rows.Count >= 3);
+
+            // The program's handler, as Program sets it up, meets the simulator closing under it.
+            STB.FrontEnd.ClientExceptionHandler handler = new STB.FrontEnd.ClientExceptionHandler { trafficBoard = _board };
+            int shown = 0;
+            Timer closer = new Timer { Interval = 100 };
+            closer.Tick += (o, e) =>
+            {
+                foreach (Form form in Application.OpenForms)
+                    if (form.Modal) { shown++; form.Close(); break; }
+            };
+            closer.Start();
+            handler.GetType().GetMethod("HandleException", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                .Invoke(handler, new object[] { new System.Runtime.InteropServices.COMException("Exception from HRESULT: 0xC000020D"), false });
+            closer.Dispose();
+
+            Assert.Equal(1, shown);
+            Assert.Equal(StbSimConnect.FS_CONNECTION_STATE.DISCONNECTED, Field<StbSimConnect.FS_CONNECTION_STATE>("_fsConnectionState"));
+        }
     }
 }
