@@ -160,12 +160,14 @@ namespace STB.Tests
         [Fact]
         public void DataServerDeployerAddsAndRemovesItsExeXmlEntry()
         {
+            // Started from another folder, the entry still names the program's own folder.
+            Environment.CurrentDirectory = Path.GetTempPath();
             string error = null;
             Assert.True(new StbDsDeployer().Deploy(ref error));
 
             StbDsDeployer deployed = new StbDsDeployer();
             Assert.True(deployed.IsDeployed());
-            Assert.Equal(Environment.CurrentDirectory + @"\StbDataServer.exe", AddOn("exe.xml", "SuperTrafficBoard Data Server")["Path"].InnerText);
+            Assert.Equal(AppDomain.CurrentDomain.BaseDirectory.TrimEnd('/') + @"\StbDataServer.exe", AddOn("exe.xml", "SuperTrafficBoard Data Server")["Path"].InnerText);
             Assert.NotNull(AddOn("exe.xml", "Traffic Monitor"));
 
             deployed.Remove();
