@@ -127,8 +127,8 @@ namespace STB.DeployableObjects
             
             try
             {
-                // The source path is relative to the working directory.
-                FileHelper.CopyDirectory(INVISIBLE_AIRCRAFT_SOURCE, _invisibleAircraftPath);
+                // The source path is relative to the executable's folder.
+                FileHelper.CopyDirectory(Path.Combine(Path.GetDirectoryName(Application.ExecutablePath), INVISIBLE_AIRCRAFT_SOURCE), _invisibleAircraftPath);
                 if (TraceLog.isActive)
                 {
                     TraceLog.Write("< InvisibleAircraftDeployer.Deploy(): Completed without external deployment.");
@@ -204,7 +204,17 @@ namespace STB.DeployableObjects
             }
 
             // If the user declines the elevation prompt, Process.Start throws here.
-            Process.Start(startInfo).WaitForExit();
+            try
+            {
+                Process.Start(startInfo).WaitForExit();
+            }
+            catch (System.ComponentModel.Win32Exception ex)
+            {
+                if (TraceLog.isActive)
+                {
+                    TraceLog.Write(String.Format("DeployExternally: helper did not run:\n {0}", ex.ToString()));
+                }
+            }
 
             if (TraceLog.isActive)
             {

@@ -26,6 +26,7 @@ namespace STB.DeployableObjects
         public delegate void IntEventHandler(Int32 e);
 
         public event MakeRunwaysManager.StringEventHandler SendMakeRunwaysEndEvent;
+        private StringEventHandler _runCallback;
 
         /// <summary>
         /// Milliseconds to sleep on the worker thread before launching; zero or less means no
@@ -76,7 +77,7 @@ namespace STB.DeployableObjects
             }
 
 
-            if (MakeRunwayDeployment.IsExecuting())
+            if (MakeRunwayDeployment.IsExecuting() || _worker.IsBusy)
             {
                 Language.Dialogue(Language.STRING_KEYS.MAKE_RUNWAYS_ALREADY_RUNNING);
                 if (TraceLog.isActive) TraceLog.Write("< MakeRunwaysManager.Run(): Already Running.");
@@ -93,15 +94,17 @@ namespace STB.DeployableObjects
             // other way cancels.
             if (warning.IsSupressed() || warning.OkClicked)
             {
-                // Adds the callback each time Run launches, so repeated runs on one instance call
-                // earlier callbacks again.
+                // Replaces the previous run's callback, so repeated runs on one instance call only
+                // the latest one.
+                SendMakeRunwaysEndEvent -= _runCallback;
+                _runCallback = completedCallback;
                 SendMakeRunwaysEndEvent += completedCallback;
                 if (preLaunchCmd != null)
                 {
                     preLaunchCmd();
                 }
-                // RunWorkerAsync throws if the worker is still busy; the IsExecuting check above
-                // mostly guards against this.
+                // RunWorkerAsync throws if the worker is still busy; the IsExecuting and IsBusy
+                // check above guards against this.
                 Launch();
                 return true;
             }
