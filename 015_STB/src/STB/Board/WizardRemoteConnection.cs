@@ -38,13 +38,14 @@ namespace STB.Board
 
             // Load must come before InitialiseSimComputerWidget so the text box starts from the
             // file's name.
-            bool exists = _simConnectCfg.Load();
+            bool usesDefaults = _simConnectCfg.Load();
             _simConnectCfg.InitialiseSimComputerWidget(SimComputerNameCtrl);
 
             _originalSimPcName = SimComputerNameCtrl.Text;
             // Set after the widget is filled, so this value wins over any TextChanged raised
-            // meanwhile. When the file exists the flag starts true even if nothing is edited.
-            _requiresSave = exists;
+            // meanwhile. Load returns true when no file exists (defaults in use), so the file is
+            // then flagged for writing even if nothing is edited.
+            _requiresSave = usesDefaults;
             if (TraceLog.isActive) TraceLog.Write("< WizardRemoteConnection.ctor()");
         }
 
