@@ -1640,8 +1640,8 @@ namespace STB.SimConnectWrapper
 
                 case DATA_REQUESTS.CRASH_DETECTION:
                     {
-                        INTEGER_WRAPPER crashd = (INTEGER_WRAPPER)((object[])(data.dwData))[0];
-                        _crashDetectionEnabled = Convert.ToBoolean(crashd.value);
+                        INTEGER_WRAPPER crashDetection = (INTEGER_WRAPPER)((object[])(data.dwData))[0];
+                        _crashDetectionEnabled = Convert.ToBoolean(crashDetection.value);
                     }
                     break;
 
@@ -1696,8 +1696,8 @@ namespace STB.SimConnectWrapper
 
                 case DATA_REQUESTS.MTB_FLIGHT_ARRIVAL_GATE:
                     {
-                        STRING32_WRAPPER agate = (STRING32_WRAPPER)((object[])(data.dwData))[0];
-                        base.FsStbOperatedArrivalGate(data.dwObjectID, agate.value);
+                        STRING32_WRAPPER arrivalGate = (STRING32_WRAPPER)((object[])(data.dwData))[0];
+                        base.FsStbOperatedArrivalGate(data.dwObjectID, arrivalGate.value);
                     }
                     break;
 

@@ -800,14 +800,14 @@ namespace FSObjects
                 // for departures, departure ICAO for arrivals) are candidates.
                 if (fp.remoteAirport == fpAirport)
                 {
-                    Int32 fpRemote;
+                    Int32 planTime;
                     if (isDeparture)
                     {
-                        fpRemote = fp.time.departureTime;
+                        planTime = fp.time.departureTime;
                     }
                     else
                     {
-                        fpRemote = fp.time.arrivalTime;
+                        planTime = fp.time.arrivalTime;
                     }
 
                     // If not calculated yet, do so once and cache afterwards.
@@ -819,14 +819,14 @@ namespace FSObjects
                     // The delta is the circular distance in minutes within the period. For
                     // example, with period 1440, offset 10 and plan time 1435: forwards 1425,
                     // rollover 1440 + 10 - 1435 = 15, so 15 is used.
-                    if (offsets[(int)fp.time.repeatPeriod] > fpRemote)
+                    if (offsets[(int)fp.time.repeatPeriod] > planTime)
                     {
-                        thisDelta = Math.Min(offsets[(int)fp.time.repeatPeriod] - fpRemote, FsScaledTime.PERIOD_LENGTH[(int)fp.time.repeatPeriod] - offsets[(int)fp.time.repeatPeriod] + fpRemote);
+                        thisDelta = Math.Min(offsets[(int)fp.time.repeatPeriod] - planTime, FsScaledTime.PERIOD_LENGTH[(int)fp.time.repeatPeriod] - offsets[(int)fp.time.repeatPeriod] + planTime);
                     }
                     else
                     {
-                        int deltaForwards = fpRemote - offsets[(int)fp.time.repeatPeriod];
-                        int deltaRollover = FsScaledTime.PERIOD_LENGTH[(int)fp.time.repeatPeriod] + offsets[(int)fp.time.repeatPeriod] - fpRemote;
+                        int deltaForwards = planTime - offsets[(int)fp.time.repeatPeriod];
+                        int deltaRollover = FsScaledTime.PERIOD_LENGTH[(int)fp.time.repeatPeriod] + offsets[(int)fp.time.repeatPeriod] - planTime;
                         if (deltaForwards < deltaRollover)
                         {
                             thisDelta = deltaForwards;
@@ -1042,15 +1042,15 @@ namespace FSObjects
             for (int i = 0; i < _runways.Length; i++)
             {
                 Runway thisRunway = _runways[i];
-                double thisCentreDistace = thisRunway.CalculateStartDistance(ref vector);
+                double thisCentreDistance = thisRunway.CalculateStartDistance(ref vector);
 
                 // Only runways in the correct direction are candidates.
-                if (thisCentreDistace > 0)
+                if (thisCentreDistance > 0)
                 {
-                    if (thisCentreDistace < closestCentreDistance)
+                    if (thisCentreDistance < closestCentreDistance)
                     {
                         closestRunway = thisRunway;
-                        closestCentreDistance = thisCentreDistace;
+                        closestCentreDistance = thisCentreDistance;
                     }
                 }
             }
@@ -1093,15 +1093,15 @@ namespace FSObjects
                     continue;
                 }
 
-                double thisCentreDistace = thisRunway.CalculateStartDistance(ref vector);
+                double thisCentreDistance = thisRunway.CalculateStartDistance(ref vector);
 
                 // Only runways in the correct direction are candidates.
-                if (thisCentreDistace > 0)
+                if (thisCentreDistance > 0)
                 {
-                    if (thisCentreDistace < closestCentreDistance)
+                    if (thisCentreDistance < closestCentreDistance)
                     {
                         closestRunway = thisRunway;
-                        closestCentreDistance = thisCentreDistace;
+                        closestCentreDistance = thisCentreDistance;
                     }
                 }
             }

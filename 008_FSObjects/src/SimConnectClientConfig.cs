@@ -106,10 +106,10 @@ namespace FSObjects
             }
 
             _otherElements.Clear();
-            System.IO.StreamReader steamIn = new System.IO.StreamReader(path);
+            System.IO.StreamReader reader = new System.IO.StreamReader(path);
             string rLine;
 
-            while ((rLine = steamIn.ReadLine()) != null)
+            while ((rLine = reader.ReadLine()) != null)
             {
                 // A line with no '=' (such as a section header) gives a keyword only. A line with
                 // two or more '=' gives neither keyword nor value. Both kinds fall through to the
@@ -157,7 +157,7 @@ namespace FSObjects
                             }
             }
 
-            steamIn.Close();
+            reader.Close();
 
             if (TraceLog.isActive)
             {
@@ -200,17 +200,17 @@ namespace FSObjects
             }
 
             // This overwrites any existing file at the path.
-            System.IO.StreamWriter steamOut = new System.IO.StreamWriter(path);
+            System.IO.StreamWriter writer = new System.IO.StreamWriter(path);
 
             foreach (string otherElement in _otherElements)
             {
-                steamOut.WriteLine(otherElement);
+                writer.WriteLine(otherElement);
             }
 
-            steamOut.WriteLine(string.Format("{0}={1}", SIM_COMPUTER_NAME_KEY, _simComputerName));
-            steamOut.WriteLine(string.Format("{0}={1}", PORT_KEY, _port));
+            writer.WriteLine(string.Format("{0}={1}", SIM_COMPUTER_NAME_KEY, _simComputerName));
+            writer.WriteLine(string.Format("{0}={1}", PORT_KEY, _port));
 
-            steamOut.Close();
+            writer.Close();
 
             if (TraceLog.isActive)
             {

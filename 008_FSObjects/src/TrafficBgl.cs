@@ -78,7 +78,7 @@ namespace FSObjects
         private string _bglPath;
         
         private Dictionary<BglDatabase.TYPES, BglDatabase.DESCRIPTOR> _databaseDescriptors = new Dictionary<BglDatabase.TYPES, BglDatabase.DESCRIPTOR>();
-        private BglDatabase.DESCRIPTOR _fpDatabaseDecriptor, _aircraftDatabaseDescriptor;
+        private BglDatabase.DESCRIPTOR _fpDatabaseDescriptor, _aircraftDatabaseDescriptor;
         private FlightPlanBglDatabase _flightPlanBglDb = null;
         private AircraftBglDatabase _aircraftBglDb = null;
         public string FilePath { get => _bglPath; }
@@ -135,11 +135,11 @@ namespace FSObjects
                 throw;
             }
             // FS9 is checked first, so a file holding both flight plan types is treated as FS9.
-            if (_databaseDescriptors.TryGetValue(BglDatabase.TYPES.FLIGHT_PLANS_FS9, out this._fpDatabaseDecriptor))
+            if (_databaseDescriptors.TryGetValue(BglDatabase.TYPES.FLIGHT_PLANS_FS9, out this._fpDatabaseDescriptor))
             {
                 _trafficType = TRAFFIC_TYPE.FS9;
             }
-            else if (_databaseDescriptors.TryGetValue(BglDatabase.TYPES.FLIGHT_PLANS_FSX_P3D, out this._fpDatabaseDecriptor))
+            else if (_databaseDescriptors.TryGetValue(BglDatabase.TYPES.FLIGHT_PLANS_FSX_P3D, out this._fpDatabaseDescriptor))
             {
                 _trafficType = TRAFFIC_TYPE.FSX_P3D;
             }
@@ -233,7 +233,7 @@ namespace FSObjects
 
             // If the file ends early, the block comes back short and BitConverter throws once an
             // index runs past it.
-            Byte[] dscrpBlock = this._br.ReadBytes(descriptorBlockSize);
+            Byte[] descriptorBlock = this._br.ReadBytes(descriptorBlockSize);
 
             for (int i = 0; i < dbCount; ++i)
             {
@@ -241,12 +241,12 @@ namespace FSObjects
                 // count at +16. Bytes +8 to +11 are not read. Descriptor 2 therefore starts at
                 // block byte 40.
                 int index = i * DATABASE_DESCRIPTIOR_SIZE;
-                UInt32 startPosition = BitConverter.ToUInt32(dscrpBlock, index);
-                UInt32 size = BitConverter.ToUInt32(dscrpBlock, index + 4);
+                UInt32 startPosition = BitConverter.ToUInt32(descriptorBlock, index);
+                UInt32 size = BitConverter.ToUInt32(descriptorBlock, index + 4);
                 // Parsing a numeric string accepts values not named in BglDatabase.TYPES. A
                 // repeated type makes Dictionary.Add throw.
-                BglDatabase.TYPES type = (BglDatabase.TYPES) Enum.Parse(typeof(BglDatabase.TYPES),(BitConverter.ToInt32(dscrpBlock, index + 12)).ToString() );
-                UInt32 airportCount = BitConverter.ToUInt32(dscrpBlock, index + 16);
+                BglDatabase.TYPES type = (BglDatabase.TYPES) Enum.Parse(typeof(BglDatabase.TYPES),(BitConverter.ToInt32(descriptorBlock, index + 12)).ToString() );
+                UInt32 airportCount = BitConverter.ToUInt32(descriptorBlock, index + 16);
                 _databaseDescriptors.Add(type, new BglDatabase.DESCRIPTOR(startPosition, size, airportCount));
             }
         }
@@ -272,7 +272,7 @@ namespace FSObjects
             this._aircraftBglDb.ResetProgress += this.ResetProgress;
             this._aircraftBglDb.LoadDatabase(lengthOfBgl, _databaseDescriptors);
 
-            this._flightPlanBglDb = new FlightPlanBglDatabase(this._bglPath, this._br, this._fpDatabaseDecriptor, this.trafficType, this._aircraftBglDb, aircraftCompiler);
+            this._flightPlanBglDb = new FlightPlanBglDatabase(this._bglPath, this._br, this._fpDatabaseDescriptor, this.trafficType, this._aircraftBglDb, aircraftCompiler);
             this._flightPlanBglDb.SetProgressMessage += SetProgressMessage;
             this._flightPlanBglDb.ReportException += ReportException;
             this._flightPlanBglDb.ReportProgress += ReportProgress;

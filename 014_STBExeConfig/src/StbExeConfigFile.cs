@@ -121,14 +121,14 @@ namespace STB.ExeConfig
             if (TraceLog.isActive) TraceLog.Write(string.Format("StbExeConfigFile.Update: After defaulting: ut2Port:{0}, dsHost:{1}, dsPort:{2}", ut2PortUpdate, stbdsHostUpdate, stbdsPortUpdate));
             
             // determine if an update is required
-            bool assignOut = false;
+            bool saveRequired = false;
             if (ut2PortUpdate != _ut2TransmissionPort)
             {
                 // The rewritten base address has no path, unlike one that may have been loaded,
                 // and the port parsing in Load still handles it.
                 _serviceAddress.BaseAddress = string.Format("net.tcp://localhost:{0}", ut2PortUpdate);
                 _ut2TransmissionPort = ut2PortUpdate;
-                assignOut = true;
+                saveRequired = true;
                 if (TraceLog.isActive) TraceLog.Write(string.Format("StbExeConfigFile.Update: Changed UT2 Transmission URI: {0}", _serviceAddress.BaseAddress));
             }
             // The stored port of the transmission service is kept in step with the base address
@@ -142,14 +142,14 @@ namespace STB.ExeConfig
 
                 _stbDataServerHost = stbdsHostUpdate;
                 _stbDataServerPort = stbdsPortUpdate;
-                assignOut = true;
+                saveRequired = true;
                 if (TraceLog.isActive) TraceLog.Write(string.Format("StbExeConfigFile.Update STB Data Server URI 0:{0}", _clientEndpoints[0].Address));
                 if (TraceLog.isActive) TraceLog.Write(string.Format("StbExeConfigFile.Update STB Data Server URI 1:{0}", _clientEndpoints[1].Address));
             }
 
             // Nothing is saved when no value differs, which keeps a read-only file from raising an
             // access error needlessly.
-            if (assignOut)
+            if (saveRequired)
             {
                 // Mono's Configuration.Save drops a section that was read but left unchanged (the
                 // services, the client endpoints), so the addresses are written back as they stand (no

@@ -183,8 +183,8 @@ namespace STB.ExeConfig
                 _stbHost = stbHostUpdate;
                 _transmissionPort = stbUt2PortUpdate;
 
-                Uri telemtricLocation = new Uri(transmissionLocation);
-                _endPoint.Address = telemtricLocation;
+                Uri transmissionUri = new Uri(transmissionLocation);
+                _endPoint.Address = transmissionUri;
 
                 if (TraceLog.isActive) TraceLog.Write(string.Format("Ut2ExeConfigFile.Update: URI: {0}", transmissionLocation));
             }

@@ -136,8 +136,8 @@ namespace StbDataTransport
                         record.aircraftType = cache.ut2Aircraft.Get(record.aircraftTitle);
                         // A null result from the airport lookup would throw on the next line and
                         // fail the whole request through the catch below.
-                        Airport irrelevant = cache.airports.Get(record.remoteAirport, true);
-                        record.remoteAirportName = irrelevant.description;
+                        Airport remoteAirport = cache.airports.Get(record.remoteAirport, true);
+                        record.remoteAirportName = remoteAirport.description;
                     }
                 }
 

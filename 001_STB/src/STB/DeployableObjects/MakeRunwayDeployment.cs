@@ -291,7 +291,7 @@ namespace STB.DeployableObjects
         }
 
         /// <summary>
-        /// Determines if we are already running MakeRuways.  Note that while we know it's running, we don't
+        /// Determines if we are already running MakeRunways.  Note that while we know it's running, we don't
         /// know whose instance it is.
         /// </summary>
         public static bool IsExecuting()

@@ -106,7 +106,7 @@ namespace STB.DeployableObjects
         }
 
 
-        // Returns an XMLDocument containing the simulator's
+        // Returns an XmlDocument containing the simulator's
         // dll.xml file or null if the FS is not installed
         // or the file cannot be found.
 

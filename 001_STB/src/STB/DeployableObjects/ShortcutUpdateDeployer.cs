@@ -23,10 +23,10 @@ namespace STB.DeployableObjects
 		{
 			if(TraceLog.isActive){TraceLog.Write("> ShortcutUpdateDeployer.ctor()");}
 			
-			// Uses the per-user start menu, not the common one, despite the variable name.
-			string commonStartMenu = Environment.GetFolderPath(Environment.SpecialFolder.StartMenu);
-			_oldStbStartMenuFolder = string.Format("{0}\\Programs\\SuperTrafficBoard V3.1", commonStartMenu);
-			_newStbStartMenuFolder = string.Format("{0}\\Programs\\SuperTrafficBoard for FSX", commonStartMenu);
+			// Uses the per-user start menu, not the common one.
+			string startMenu = Environment.GetFolderPath(Environment.SpecialFolder.StartMenu);
+			_oldStbStartMenuFolder = string.Format("{0}\\Programs\\SuperTrafficBoard V3.1", startMenu);
+			_newStbStartMenuFolder = string.Format("{0}\\Programs\\SuperTrafficBoard for FSX", startMenu);
 			
 			string desktop = Environment.GetFolderPath(Environment.SpecialFolder.DesktopDirectory);
 			_oldStbDesktopShortcut = string.Format("{0}\\Super Traffic Board V3.1.lnk", desktop);

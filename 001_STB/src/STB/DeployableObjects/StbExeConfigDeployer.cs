@@ -20,7 +20,7 @@ namespace STB.DeployableObjects
 		/// -1 means the port is not checked by IsDeployed.
 		/// </summary>
 		int _requiredUt2Port = -1;
-		int _requriedStbdsPort = -1;
+		int _requiredStbdsPort = -1;
 		
 		
 		public StbExeConfigDeployer(string simComputerName)
@@ -39,7 +39,7 @@ namespace STB.DeployableObjects
 		{
 			if(TraceLog.isActive){TraceLog.Write(string.Format(">< StbExeConfigDeployer.ctor(): SimComputerName:{0}, stbds:{1}, ut2:{2}",simComputerName,stbDsPort,ut2Port));}
 		
-			_requriedStbdsPort = stbDsPort;
+			_requiredStbdsPort = stbDsPort;
 			_requiredUt2Port = ut2Port;
 			
 		}
@@ -50,7 +50,7 @@ namespace STB.DeployableObjects
 			base.Load();
 
 			if(base.StbDataServerHost != _requiredSimComputerName ) return false; // Ok we are not pointing at the right host.
-			if(_requriedStbdsPort != -1 && base.StbDataServerPort != _requriedStbdsPort) return false; // Wrong port.
+			if(_requiredStbdsPort != -1 && base.StbDataServerPort != _requiredStbdsPort) return false; // Wrong port.
 			if(_requiredUt2Port != -1 && base.ut2TransmissionPort != _requiredUt2Port) return false; // Wrong Port.
 			
 			// Ok its deployed.
@@ -80,7 +80,7 @@ namespace STB.DeployableObjects
 			{
 				// The -1 ports are passed through too; how Update treats them is left to the base
 				// class.
-				base.Update(_requiredUt2Port,_requiredSimComputerName,_requriedStbdsPort);
+				base.Update(_requiredUt2Port,_requiredSimComputerName,_requiredStbdsPort);
 			}
 			catch(Exception e)
 			{

@@ -306,7 +306,7 @@ namespace STB.Utilities
       int separators = 0;
 
       // Start at the lenth - 1, i.e. last char in the string
-      int subString = 0;
+      int keepLength = 0;
 
       // The loop stops before index 0, so a separator in the first character is never counted.
       for ( int i = path.Length - 1; i > 0; i-- )
@@ -317,13 +317,13 @@ namespace STB.Utilities
 
           if ( separators == folderCount )
           {
-            subString = i + 1;  // Don't want to include the last delimiter
+            keepLength = i + 1;  // Don't want to include the last delimiter
             break;
           }
         }
       }
 
-      return path.Substring( 0, subString );
+      return path.Substring( 0, keepLength );
     }
 
     /// <summary>

@@ -88,17 +88,17 @@ namespace STB.Utilities
             {    
                 // It would probably be better to get this path from FileHelper, but
                 // FileHelper does not yet work w/o the Simulator installed.
-                string renviriaInstallerPath = string.Format(@"{0}\CRunTime\vcredist_x86",
+                string vcRedistInstallerPath = string.Format(@"{0}\CRunTime\vcredist_x86",
                     System.IO.Directory.GetCurrentDirectory());
 
                 if (TraceLog.isActive)
                 {
-                    TraceLog.Write(string.Format("SettingsNotebook: Launching {0}", renviriaInstallerPath));
+                    TraceLog.Write(string.Format("SettingsNotebook: Launching {0}", vcRedistInstallerPath));
                 }
 
                 // Blocks until the installer exits. A missing installer file raises
                 // Win32Exception, which is caught and only traced.
-                Process.Start(renviriaInstallerPath).WaitForExit();
+                Process.Start(vcRedistInstallerPath).WaitForExit();
             }
             catch (System.ComponentModel.Win32Exception e)
             {

@@ -861,14 +861,13 @@ namespace STB.Messages
 				replacableMarker = translatedText.IndexOf(MESSAGE_REPLACABLE_TOKEN_START,searchStart);
 				if (replacableMarker > -1)
 				{
-					// Despite its name, this holds the index of the closing brace, not a length.
 					// With marker 5 and closing brace 7, the substring is Substring(6, 1), giving
 					// the single digit between them.
-					int replacableLength = translatedText.IndexOf(MESSAGE_REPLACABLE_TOKEN_END, replacableMarker);
+					int replacableEnd = translatedText.IndexOf(MESSAGE_REPLACABLE_TOKEN_END, replacableMarker);
 
 					// An opening brace with no closing brace after it anywhere in the message
 					// aborts the whole lookup, instead of returning partial text.
-					if (replacableLength == -1)
+					if (replacableEnd == -1)
 					{
 						throw new Exception ("GetNLSText: Incorrectly formed replacable parameter at "+replacableMarker+" in message "+messageKey);
 					}
@@ -876,7 +875,7 @@ namespace STB.Messages
 					// The text between the braces must be a decimal integer. Empty braces "{}" or
 					// text such as "{x}" make Convert.ToInt32 throw a FormatException, which
 					// propagates to the caller.
-					int replacableArg = Convert.ToInt32 (translatedText.Substring(replacableMarker+1,replacableLength - replacableMarker - 1));
+					int replacableArg = Convert.ToInt32 (translatedText.Substring(replacableMarker+1,replacableEnd - replacableMarker - 1));
 				
 					// This copies the literal text between the previous token (or the start) and
 					// this opening brace.
@@ -901,7 +900,7 @@ namespace STB.Messages
 					// Scanning resumes just after the closing brace, so replacement values are
 					// never themselves scanned for tokens. Example: "Gate {0} at {1}" with {"12",
 					// "EGLL"} becomes "Gate 12 at EGLL".
-					searchStart = replacableLength + 1;
+					searchStart = replacableEnd + 1;
 
 				}
 				else

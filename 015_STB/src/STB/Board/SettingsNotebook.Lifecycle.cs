@@ -315,9 +315,9 @@ namespace STB.Board
         {
             string dummy = null;
             // The warning only shows when support is ticked but UT2 cannot be deployed.
-            bool isEnabled = EnableUT2Support.Checked && (_ut2.IsDeployable(ref dummy) == false);
-            noUT2Label.Visible = isEnabled;
-            noUT2Warning.Visible = isEnabled;
+            bool showMissingWarning = EnableUT2Support.Checked && (_ut2.IsDeployable(ref dummy) == false);
+            noUT2Label.Visible = showMissingWarning;
+            noUT2Warning.Visible = showMissingWarning;
         }
 
         /// <summary>

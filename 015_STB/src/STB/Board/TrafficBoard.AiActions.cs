@@ -252,17 +252,17 @@ namespace STB.Board
 			DataRow selFlightRow = _aiDataTable.Rows.Find(_selectedObjectID);
 			DataRow cloneFlight = CloneFlight(selFlightRow);
 
-			InternalData cln_FlightData = (InternalData)cloneFlight[(int)AI_DATA_TABLE_COLUMNS.INTERNAL_FLIGHT_DETAILS];
-			cln_FlightData.stbOperatedFlight = STB_OPERATED_TYPE.DEPART_NOW;
+			InternalData cloneIntData = (InternalData)cloneFlight[(int)AI_DATA_TABLE_COLUMNS.INTERNAL_FLIGHT_DETAILS];
+			cloneIntData.stbOperatedFlight = STB_OPERATED_TYPE.DEPART_NOW;
 			// The clone starts in the sleep state, which is the only state in which
 			// DepartMaterialisedAiNow will later load a departure plan.
-			cln_FlightData.fsState = "sleep";
-			cln_FlightData.scheduleDuplicateOf = this._selectedObjectID;
-			cln_FlightData.scheduleId = 0;
-			cln_FlightData.prevUT2DbId = -1;
-			cln_FlightData.nextUT2DbId = -1;
+			cloneIntData.fsState = "sleep";
+			cloneIntData.scheduleDuplicateOf = this._selectedObjectID;
+			cloneIntData.scheduleId = 0;
+			cloneIntData.prevUT2DbId = -1;
+			cloneIntData.nextUT2DbId = -1;
 
-			RemissionStbOpFlight(0, cloneFlight, cln_FlightData);
+			RemissionStbOpFlight(0, cloneFlight, cloneIntData);
 
 			String departIcao = (String)cloneFlight[(int)AI_DATA_TABLE_COLUMNS.DEPARTURE_AIRPORT_ICAO];
 			String arrivalIcao = (String)cloneFlight[(int)AI_DATA_TABLE_COLUMNS.ARRIVAL_AIRPORT_ICAO];
@@ -281,10 +281,10 @@ namespace STB.Board
 			cloneFlight[(int)AI_DATA_TABLE_COLUMNS.SCHEDULED_DEPARTURE_LOCAL_TIME] = wknDDep.display;
 			cloneFlight[(int)AI_DATA_TABLE_COLUMNS.DEPARTURE_DAY_OF_THE_WEEK] = _simTime.localSimDay;
 
-			// This value is in local day seconds, despite its name. It can run past the end of the
+			// Local day seconds; it can run past the end of the
 			// day, and the week clock then rolls it into the sim day shown.
-			int newLocalSimDays = _simTime.localDaySeconds + (int)oldDuration;
-			FsTime.WEEK_CLOCK wknDArr = new FsTime.WEEK_CLOCK(_simTime.localSimDay, newLocalSimDays, _simTime.localSimDay);
+			int arrivalLocalDaySeconds = _simTime.localDaySeconds + (int)oldDuration;
+			FsTime.WEEK_CLOCK wknDArr = new FsTime.WEEK_CLOCK(_simTime.localSimDay, arrivalLocalDaySeconds, _simTime.localSimDay);
 			cloneFlight[(int)AI_DATA_TABLE_COLUMNS.SCHEDULED_ARRIVAL_ABSOLUTE_TIME] = _simTime.absoluteTime + oldDuration;
 			cloneFlight[(int)AI_DATA_TABLE_COLUMNS.SCHEDULED_ARRIVAL_LOCAL_TIME] = wknDArr.display;	
 			cloneFlight[(int)AI_DATA_TABLE_COLUMNS.ARRIVAL_DAY_OF_THE_WEEK] = wknDArr.simDays;
@@ -489,10 +489,10 @@ namespace STB.Board
 				TraceLog.Write("> DepartNow (via UI Event)");
 			}
 
-			UInt32 depPassingSimObj=0;
+			UInt32 departObjectId=0;
 			DataRow departFlightRow = null;
 
-			if (!FindDepartNowAi(ref depPassingSimObj, ref departFlightRow))
+			if (!FindDepartNowAi(ref departObjectId, ref departFlightRow))
 			{
 				if (TraceLog.isActive)
 				{
@@ -505,11 +505,11 @@ namespace STB.Board
 			// sim and get a plan loaded. Ids from 3000000000 to 3999999999 are scheduled entries,
 			// which get a parked clone. Any other id, including 0, is reported as terminated with
 			// no replacement.
-			if ((depPassingSimObj > 0) && (depPassingSimObj <= 2999999999))
+			if ((departObjectId > 0) && (departObjectId <= 2999999999))
 			{
 				try
 				{
-					DepartMaterialisedAiNow(depPassingSimObj, departFlightRow);
+					DepartMaterialisedAiNow(departObjectId, departFlightRow);
 				}
 				catch(StbUserException sue)
 				{
@@ -521,7 +521,7 @@ namespace STB.Board
 				return;
 			}
 
-			if ((depPassingSimObj >= 3000000000) && (depPassingSimObj <= 3999999999))
+			if ((departObjectId >= 3000000000) && (departObjectId <= 3999999999))
 			{
 				DepartScheduledAiNow();
 				return;
@@ -531,7 +531,7 @@ namespace STB.Board
 			String arrIcao = (String)departFlightRow[(int)AI_DATA_TABLE_COLUMNS.ARRIVAL_AIRPORT_ICAO];
 
 			String[] args = new String[5];
-			args[0] = depPassingSimObj.ToString();
+			args[0] = departObjectId.ToString();
 			args[1] = (String)departFlightRow[(int)AI_DATA_TABLE_COLUMNS.ATC_ID];
 			args[2] = depIcao;
 			args[3] = arrIcao;

@@ -774,9 +774,9 @@ namespace STB.Board
 
             var toApCode = (string)flight[(int)AI_DATA_TABLE_COLUMNS.ARRIVAL_AIRPORT_ICAO];
             // Arrival distance is measured against the destination airport and departure distance
-            // against the origin, despite the variable names.
-            var departureApt = _cacheManager.airports.Get(toApCode, true);
-            var arrivalDistance = departureApt.CalculateArrivalDistance(internalData, data.latitude, data.longitude);
+            // against the origin.
+            var arrivalApt = _cacheManager.airports.Get(toApCode, true);
+            var arrivalDistance = arrivalApt.CalculateArrivalDistance(internalData, data.latitude, data.longitude);
             // distancePrecision is the number of decimals and must be within the range Math.Round
             // accepts. With 1, 12.345 becomes 12.3.
             flight[(int)AI_DATA_TABLE_COLUMNS.ARRIVAL_DISTANCE] = Math.Round(arrivalDistance, (int) _liveSettings.distancePrecision);
@@ -792,8 +792,8 @@ namespace STB.Board
             }
 
             var fromApCode = (string)flight[(int)AI_DATA_TABLE_COLUMNS.DEPARTURE_AIRPORT_ICAO];
-            var arrivalApt = _cacheManager.airports.Get(fromApCode, true);
-            var departureDistance = arrivalApt.CalculateDepartureDistance(internalData, data.latitude, data.longitude);
+            var departureApt = _cacheManager.airports.Get(fromApCode, true);
+            var departureDistance = departureApt.CalculateDepartureDistance(internalData, data.latitude, data.longitude);
             // A zero distance leaves the previous departure distance on the board.
             if (departureDistance != 0)
                 flight[(int)AI_DATA_TABLE_COLUMNS.DEPARTURE_DISTANCE] = Math.Round(departureDistance, (int) _liveSettings.distancePrecision);

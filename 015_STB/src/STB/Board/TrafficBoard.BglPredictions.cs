@@ -88,12 +88,12 @@ namespace STB.Board
       Airport departureAirport = _cacheManager.airports.Get( departureAirportStr, false );
 
       string arrivalAirportStr = (string) stbOpFlight [(int)AI_DATA_TABLE_COLUMNS.ARRIVAL_AIRPORT_ICAO];
-      Airport arrivalAiport = _cacheManager.airports.Get( arrivalAirportStr, false );
+      Airport arrivalAirport = _cacheManager.airports.Get( arrivalAirportStr, false );
 
       UInt32 flightTime = (UInt32) stbOpFlight [(int)AI_DATA_TABLE_COLUMNS.SCHEDULED_DEPARTURE_ABSOLUTE_TIME];
       // The preboard time is recalculated from the replacement row's departure time and airports,
       // not taken from the replacement.
-      predictedInternalData.preBoardStartAbsTime = CalcPreboardTime( fsObjectId, Flights.SCHEDULE_TYPE.BGL,  flightTime, departureAirport, arrivalAiport );
+      predictedInternalData.preBoardStartAbsTime = CalcPreboardTime( fsObjectId, Flights.SCHEDULE_TYPE.BGL,  flightTime, departureAirport, arrivalAirport );
 
       // Counts go up only once the row has its real object id, so each materialised flight is
       // counted once per allocation.
@@ -130,11 +130,11 @@ namespace STB.Board
       internalData.initialFsState = aiData.fsState;
 
       Airport departureAirport = _cacheManager.airports.Get( aiData.departureIcao, false );
-      Airport arrivalAiport = _cacheManager.airports.Get( aiData.arrivalIcao, false );
+      Airport arrivalAirport = _cacheManager.airports.Get( aiData.arrivalIcao, false );
       // The departure estimate is added to the absolute time as a signed long and then truncated
       // to UInt32. Example: absoluteTime 50000 with estDeparture -1200 gives 48800.
       UInt32 flightTime = (UInt32) ((long) aiData.absoluteTime + aiData.estDeparture);
-      internalData.preBoardStartAbsTime = CalcPreboardTime( fsObjectId, Flights.SCHEDULE_TYPE.BGL,  flightTime, departureAirport, arrivalAiport );
+      internalData.preBoardStartAbsTime = CalcPreboardTime( fsObjectId, Flights.SCHEDULE_TYPE.BGL,  flightTime, departureAirport, arrivalAirport );
 
       IncreaseAirportCounts( predictedFlight );
     }
@@ -229,11 +229,11 @@ namespace STB.Board
       uint predDepTime = (uint) predictedFlight[(int)AI_DATA_TABLE_COLUMNS.SCHEDULED_DEPARTURE_ABSOLUTE_TIME];
       // Same unsigned window as the arrival check: predicted 5000 accepts 4700 to 5300, and a
       // prediction under 300 wraps the minimum.
-      UInt32 predicatedDepTimeMin = predDepTime - 300;
-      UInt32 predicatedDepTimeMax = predicatedDepTimeMin + 600;
+      UInt32 predictedDepTimeMin = predDepTime - 300;
+      UInt32 predictedDepTimeMax = predictedDepTimeMin + 600;
       uint actualDepTime = (uint) materialisedBglRow[(int)AI_DATA_TABLE_COLUMNS.SCHEDULED_DEPARTURE_ABSOLUTE_TIME];
-      if ( actualDepTime < predicatedDepTimeMin || actualDepTime > predicatedDepTimeMax ) {
-        String msg = String.Format( "Mismatch between predicted BGL Departure time {0} actual AI Departure Time {1} for AI #{2}#.", predicatedDepTimeMin + 300, actualDepTime, fsObjectId );
+      if ( actualDepTime < predictedDepTimeMin || actualDepTime > predictedDepTimeMax ) {
+        String msg = String.Format( "Mismatch between predicted BGL Departure time {0} actual AI Departure Time {1} for AI #{2}#.", predictedDepTimeMin + 300, actualDepTime, fsObjectId );
         if ( _config.reportValidationExceptions ) throw new ArgumentException( msg );
         else TraceLog.Write( "VerifyBglPrediction: SPOT " + msg );
       }

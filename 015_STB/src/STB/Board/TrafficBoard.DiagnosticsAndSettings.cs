@@ -456,8 +456,8 @@ namespace STB.Board
                         if (remarks.Contains(":"))
                         {
                             // If we are showing time, we must have landed
-                            string golLblText = remarks.Substring(remarks.Length - DEPARTURES_STATE_TIME_STRING_LEN);
-                            row[(int)AI_DATA_TABLE_COLUMNS.ARRIVAL_STATE_DESCRIPTION] = string.Format("{0} {1}", TranslateArrivalState(flightData.normalisedArrivalState, flightType), golLblText);
+                            string stateTime = remarks.Substring(remarks.Length - DEPARTURES_STATE_TIME_STRING_LEN);
+                            row[(int)AI_DATA_TABLE_COLUMNS.ARRIVAL_STATE_DESCRIPTION] = string.Format("{0} {1}", TranslateArrivalState(flightData.normalisedArrivalState, flightType), stateTime);
                         }
                         else
                         {
@@ -479,8 +479,8 @@ namespace STB.Board
                         if (remarks.Contains(":"))
                         {
                             // If we are showing time, we must have departed successfully
-                            string golLblText = remarks.Substring(remarks.Length - DEPARTURES_STATE_TIME_STRING_LEN);
-                            row[(int)AI_DATA_TABLE_COLUMNS.DEPARTURE_STATE_DESCRIPTION] = string.Format("{0} {1}", TranslateDepartureState(flightData.normalisedDepartureState, flightType), golLblText);
+                            string stateTime = remarks.Substring(remarks.Length - DEPARTURES_STATE_TIME_STRING_LEN);
+                            row[(int)AI_DATA_TABLE_COLUMNS.DEPARTURE_STATE_DESCRIPTION] = string.Format("{0} {1}", TranslateDepartureState(flightData.normalisedDepartureState, flightType), stateTime);
                         }
                         else
                         {

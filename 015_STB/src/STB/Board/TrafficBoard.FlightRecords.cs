@@ -487,38 +487,38 @@ namespace STB.Board
 
             // The clone copies all of the departure row's fields. Only the fields that describe
             // the inbound leg are overwritten below.
-            DataRow preceedingArrival = CloneFlight(depFlight);
+            DataRow precedingArrival = CloneFlight(depFlight);
 
             // Move the departure fields into the arrival slots, then fill the departure slots from the previous flight plan.
-            preceedingArrival[11] = preceedingArrival[10];
-            preceedingArrival[17] = preceedingArrival[18];
-            preceedingArrival[7] = preceedingArrival[6];
+            precedingArrival[11] = precedingArrival[10];
+            precedingArrival[17] = precedingArrival[18];
+            precedingArrival[7] = precedingArrival[6];
 
-            preceedingArrival[22] = previousSchedule.arrivalClock.simDays;
+            precedingArrival[22] = previousSchedule.arrivalClock.simDays;
             // The remote airport must be present in the cache, otherwise the description access
             // throws.
-            preceedingArrival[6] = _cacheManager.airports.Get(previousArrivalPlan.remoteAirport, false).description;
-            preceedingArrival[18] = previousArrivalPlan.remoteAirport;
+            precedingArrival[6] = _cacheManager.airports.Get(previousArrivalPlan.remoteAirport, false).description;
+            precedingArrival[18] = previousArrivalPlan.remoteAirport;
 
-            preceedingArrival[21] = previousSchedule.departureClock.simDays;
+            precedingArrival[21] = previousSchedule.departureClock.simDays;
             // Column 10 is cleared because the departure gate of the previous leg is not known.
-            preceedingArrival[10] = DBNull.Value;
+            precedingArrival[10] = DBNull.Value;
 
             // A hint-only state marks this row as a reconstructed arrival rather than a live
             // departure.
-            preceedingArrival[8] = TranslateDepartureState(FSObjects.Flights.NORMALISED_DEPARTURE_STATE.NO_VALUE, internalData.flightType);
+            precedingArrival[8] = TranslateDepartureState(FSObjects.Flights.NORMALISED_DEPARTURE_STATE.NO_VALUE, internalData.flightType);
 
-            preceedingArrival[19] = arrivalTime;
-            preceedingArrival[1] = previousSchedule.arrivalClock.display;
-            preceedingArrival[20] = departureTime;
-            preceedingArrival[0] = previousSchedule.departureClock.display;
+            precedingArrival[19] = arrivalTime;
+            precedingArrival[1] = previousSchedule.arrivalClock.display;
+            precedingArrival[20] = departureTime;
+            precedingArrival[0] = previousSchedule.departureClock.display;
 
             // The row is placed at the stand in the baggage reclaim state, because by now the
             // aircraft has already arrived.
-            SetFlightEndData(preceedingArrival, FSObjects.Aircraft.FLIGHT_CONTEXT.ARRIVALS, FSObjects.Flights.NORMALISED_ARRIVAL_STATE.BAGGAGE_RECLAIM, STB.Messages.Language.STRING_KEYS.S_ARRIVE_BAGGAGE_RECLAIM);
+            SetFlightEndData(precedingArrival, FSObjects.Aircraft.FLIGHT_CONTEXT.ARRIVALS, FSObjects.Flights.NORMALISED_ARRIVAL_STATE.BAGGAGE_RECLAIM, STB.Messages.Language.STRING_KEYS.S_ARRIVE_BAGGAGE_RECLAIM);
 
-            if (TraceLog.isActive) TraceLog.Write(string.Format("< CreatePreceedingBglArrival: Created {0}.", preceedingArrival[(int)AI_DATA_TABLE_COLUMNS.FS_OBJECT_ID]));
-            return preceedingArrival;
+            if (TraceLog.isActive) TraceLog.Write(string.Format("< CreatePreceedingBglArrival: Created {0}.", precedingArrival[(int)AI_DATA_TABLE_COLUMNS.FS_OBJECT_ID]));
+            return precedingArrival;
         }
 
         /// <summary>
@@ -791,26 +791,26 @@ namespace STB.Board
 
             // If this flight is based upon a flight management record, then create an association between the two.
             FSObjects.Flights.InternalData intData = (FSObjects.Flights.InternalData)flight[(int)AI_DATA_TABLE_COLUMNS.INTERNAL_FLIGHT_DETAILS];
-            uint mamFlightId = intData.scheduleId;
+            uint scheduleId = intData.scheduleId;
             // A schedule id of 0 means no schedule, so no association is made.
-            if (mamFlightId == 0)
+            if (scheduleId == 0)
             {
                 if (TraceLog.isActive) TraceLog.Write("< AddFlight: no schedule plan.");
                 return;
             }
 
-            if (_scheduleAssociations.ContainsKey(mamFlightId))
+            if (_scheduleAssociations.ContainsKey(scheduleId))
             {
                 // The existing owner keeps the schedule. This aircraft points to the owner and
                 // gives up its own id, so it is never associated later.
-                intData.scheduleDuplicateOf = _scheduleAssociations[mamFlightId];
+                intData.scheduleDuplicateOf = _scheduleAssociations[scheduleId];
                 intData.scheduleId = 0;
 
-                if (TraceLog.isActive) TraceLog.Write(string.Format("< AddFlight: Schedule {0} is already materialised in AI #{1}# while adding flight #{2}#.  The latter is marked as a schedule duplicate.", mamFlightId, intData.scheduleDuplicateOf, fsObjectId));
+                if (TraceLog.isActive) TraceLog.Write(string.Format("< AddFlight: Schedule {0} is already materialised in AI #{1}# while adding flight #{2}#.  The latter is marked as a schedule duplicate.", scheduleId, intData.scheduleDuplicateOf, fsObjectId));
                 return;
             }
 
-            CreateScheduleAssociation(mamFlightId, fsObjectId);
+            CreateScheduleAssociation(scheduleId, fsObjectId);
             if (TraceLog.isActive) TraceLog.Write("< AddFlight");
         }
     }

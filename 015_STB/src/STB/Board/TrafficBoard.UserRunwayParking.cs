@@ -473,8 +473,8 @@ namespace STB.Board
                 return;
             }
             string countName = GetMostActiveRunway(_userAircraft.DepartureAirport.icaoCode);
-            Runway canditate = _userAircraft.DepartureAirport.GetRunway(countName);
-            UserRunwayDialogue dlg = new UserRunwayDialogue(_userAircraft, canditate);
+            Runway candidate = _userAircraft.DepartureAirport.GetRunway(countName);
+            UserRunwayDialogue dlg = new UserRunwayDialogue(_userAircraft, candidate);
             // The dialog is shown only when it reports itself valid. okPressed is still checked
             // afterwards.
             if (dlg.isValid)
@@ -767,8 +767,8 @@ namespace STB.Board
             this.MessageControl.Location = new Point(x1, this.MessageControl.Location.Y);
             // The message box stretches to 20 pixels short of the form's right edge. For example,
             // with a form width of 1000 and x1 of 300, the width is 680.
-            int west_edge_of_Page_n_of_n = this.Width - 20 - x1;
-            this.MessageControl.Width = west_edge_of_Page_n_of_n;
+            int messageWidth = this.Width - 20 - x1;
+            this.MessageControl.Width = messageWidth;
         }
 
         /// <summary>

@@ -623,14 +623,14 @@ public abstract partial class TrafficBoard : Form
 
 		// Column 21 gets simDays, while intData gets daySeconds. The display text is taken from
 		// the same clock object further down.
-		FsTime.WEEK_CLOCK departureDaySeconds = new FsTime.WEEK_CLOCK (scheduleDeparture.day, scheduleDeparture.seconds, _simTime.localSimDay);
+		FsTime.WEEK_CLOCK departureClock = new FsTime.WEEK_CLOCK (scheduleDeparture.day, scheduleDeparture.seconds, _simTime.localSimDay);
 		
-		existingFlight[21] = departureDaySeconds.simDays;
-		intData.departureDaySeconds = departureDaySeconds.daySeconds;			
+		existingFlight[21] = departureClock.simDays;
+		intData.departureDaySeconds = departureClock.daySeconds;			
 
 		if (TraceLog.isActive)
 			TraceLog.Write(String.Format("SetUt2WeeklyTimes(): Set departure time {0} using abs {1}, timeZone {2} and week scale {3}" +
-				" on AI #{4}#.", departureDaySeconds, departureZuluTime, _simTime.timeZoneOffset, ut2FlightData.DepTime, fsObjectId));
+				" on AI #{4}#.", departureClock, departureZuluTime, _simTime.timeZoneOffset, ut2FlightData.DepTime, fsObjectId));
 
 		//	Determine the arrival time in the ZULU epoch via calibration with the week.
 		uint arrivalZuluTime = departureZuluTime + (flightDurationMinutes * 60);
@@ -643,26 +643,26 @@ public abstract partial class TrafficBoard : Form
 
 		FsTime.DAY_AND_SECONDS scheduleArrival = FsTime.ConvertZuluToLocal (arrivalPlanDay, arrivalPlanDaySeconds, _simTime.timeZoneOffset);
 
-		FsTime.WEEK_CLOCK arrivalDaySeconds = new FsTime.WEEK_CLOCK (scheduleArrival.day, scheduleArrival.seconds, _simTime.localSimDay);
+		FsTime.WEEK_CLOCK arrivalClock = new FsTime.WEEK_CLOCK (scheduleArrival.day, scheduleArrival.seconds, _simTime.localSimDay);
 		
-		existingFlight[22] = arrivalDaySeconds.simDays;
-		intData.arrivalDaySeconds = arrivalDaySeconds.daySeconds;			
+		existingFlight[22] = arrivalClock.simDays;
+		intData.arrivalDaySeconds = arrivalClock.daySeconds;			
 
 		if (TraceLog.isActive)
 			TraceLog.Write(String.Format("< SetUt2WeeklyTimes(): Set arrival time {0} using abs {1}, timeZone {2} and week scale {3}" +
-					" on AI #{4}#.", arrivalDaySeconds, arrivalZuluTime, _simTime.timeZoneOffset, ut2FlightData.ArrTime, fsObjectId));
+					" on AI #{4}#.", arrivalClock, arrivalZuluTime, _simTime.timeZoneOffset, ut2FlightData.ArrTime, fsObjectId));
 
 		// The displayed text is upper-cased only when foldToUpperCase is set, as is done for the
 		// other text columns.
 		if (_liveSettings.foldToUpperCase)
 		{
-			existingFlight[0] = departureDaySeconds.display.ToUpper();
-			existingFlight[1] = arrivalDaySeconds.display.ToUpper();
+			existingFlight[0] = departureClock.display.ToUpper();
+			existingFlight[1] = arrivalClock.display.ToUpper();
 		}
 		else
 		{
-			existingFlight[0] = departureDaySeconds.display;
-			existingFlight[1] = arrivalDaySeconds.display;
+			existingFlight[0] = departureClock.display;
+			existingFlight[1] = arrivalClock.display;
 		}
 	}
 

@@ -108,8 +108,8 @@ namespace STB.Board {
             }
         }
         public void SetArrivalAirport(string airportName) {
-            CacheManager e = CacheManager.Instance;
-            _arrivalAirport = e.airports.Get(airportName, true);
+            CacheManager cache = CacheManager.Instance;
+            _arrivalAirport = cache.airports.Get(airportName, true);
         }
 
         public Airport DepartureAirport {
@@ -119,8 +119,8 @@ namespace STB.Board {
         }
 
         public void SetDepartureAirport(string airportName) {
-            CacheManager e = CacheManager.Instance;
-            _departureAirport = e.airports.Get(airportName, true);
+            CacheManager cache = CacheManager.Instance;
+            _departureAirport = cache.airports.Get(airportName, true);
         }
 
         public BasicRadio Com1Backup {
@@ -390,16 +390,16 @@ namespace STB.Board {
             /// ignored.
             /// </summary>
             public USER_STATES_CONFIGURATION(string composite, byte sequence) {
-                string[] cosmicMcFunkyMonkeyMix = composite.Split(',');
-                _departureAirportClosest = ToBoolean(cosmicMcFunkyMonkeyMix[0]);
-                _exitOpen = ToBoolean(cosmicMcFunkyMonkeyMix[1]);
-                _parkingBrakeOn = ToBoolean(cosmicMcFunkyMonkeyMix[2]);
-                _engineRunning = ToBoolean(cosmicMcFunkyMonkeyMix[3]);
-                _landingLightsOn = ToBoolean(cosmicMcFunkyMonkeyMix[4]);
-                _onGround = ToBoolean(cosmicMcFunkyMonkeyMix[5]);
-                _pushingBack = ToBoolean(cosmicMcFunkyMonkeyMix[6]);
-                _avionicsOrSeatBelt = ToBoolean(cosmicMcFunkyMonkeyMix[7]);
-                _state = cosmicMcFunkyMonkeyMix[8];
+                string[] fields = composite.Split(',');
+                _departureAirportClosest = ToBoolean(fields[0]);
+                _exitOpen = ToBoolean(fields[1]);
+                _parkingBrakeOn = ToBoolean(fields[2]);
+                _engineRunning = ToBoolean(fields[3]);
+                _landingLightsOn = ToBoolean(fields[4]);
+                _onGround = ToBoolean(fields[5]);
+                _pushingBack = ToBoolean(fields[6]);
+                _avionicsOrSeatBelt = ToBoolean(fields[7]);
+                _state = fields[8];
                 _sequence = sequence;
             }
 

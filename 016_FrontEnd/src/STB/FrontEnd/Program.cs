@@ -140,8 +140,8 @@ namespace STB.FrontEnd
             // running.
             if (p.Length > 1)//if there are already running instances
             {
-                AlreadyRunning alrf = new AlreadyRunning();
-                alrf.ShowDialog();
+                AlreadyRunning alreadyRunningDialog = new AlreadyRunning();
+                alreadyRunningDialog.ShowDialog();
             }
             else
             {
