@@ -41,7 +41,7 @@ namespace StbDataTransport
             try
             {
                 _broker.IncrementCounter(StbDataServer.COUNTER_TYPES.UT2_FLIGHT_DATA);
-                Ut2DbFlightData flight = Ut2SqliteAgent.GetFlight(dbName, (int)dbId);
+                Ut2DbFlightData flight = Ut2SqliteAgent.GetFlight(dbName, dbId);
 
                 if (TraceLog.isActive) { _broker.ReportTrace("< StbDataService.GetFlight"); }
 

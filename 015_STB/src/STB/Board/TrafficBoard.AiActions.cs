@@ -186,7 +186,7 @@ namespace STB.Board
 			FsTime.WEEK_CLOCK wknDDep = new FsTime.WEEK_CLOCK(_simTime.localSimDay, newScheduledDeparture, _simTime.localSimDay);
 			newFlight[(int)AI_DATA_TABLE_COLUMNS.SCHEDULED_DEPARTURE_LOCAL_TIME] = wknDDep.display;
 			newFlight[(int)AI_DATA_TABLE_COLUMNS.DEPARTURE_DAY_OF_THE_WEEK] = wknDDep.simDays;
-			newFlight[(int)AI_DATA_TABLE_COLUMNS.SCHEDULED_DEPARTURE_ABSOLUTE_TIME] = (UInt32)(oldScheduledArrival - oldDuration);
+			newFlight[(int)AI_DATA_TABLE_COLUMNS.SCHEDULED_DEPARTURE_ABSOLUTE_TIME] = oldScheduledArrival - oldDuration;
 
 			if (TraceLog.isActive)
 			{

@@ -139,7 +139,7 @@ namespace STB.Board
 
                 // The user aircraft and predicted flights have no row to check against, so they
                 // are only logged here. Here the predicted range includes PREDICTED_AI_END_ID.
-                if (x.Value == (uint)FS_USER_ID)
+                if (x.Value == FS_USER_ID)
                 {
                     TraceLog.Write(string.Format("VerifyScheduleAssociations: SPOT User Aircraft for schedule id {0}, fsObjectId #{1}#", x.Key, x.Value));
                 }
@@ -194,7 +194,7 @@ namespace STB.Board
 
                 // Skips the same cases as the first pass, so the two passes judge the same set of
                 // flights.
-                if (fsObjectId != (uint)FS_USER_ID &&
+                if (fsObjectId != FS_USER_ID &&
                     (fsObjectId < FlightIdRange.PREDICTED_ID_MIN || fsObjectId > FlightIdRange.PREDICTED_ID_MAX))
                 {
                     InternalData flightData = (InternalData)aircraft[(int)AI_DATA_TABLE_COLUMNS.INTERNAL_FLIGHT_DETAILS];
@@ -244,7 +244,7 @@ namespace STB.Board
             string expression = "({0} >= {1} AND {2} <= {3}) OR {4} = {5}";
             // Counts materialised flights and the user aircraft, and nothing else. Both range
             // bounds are inclusive here.
-            string selectString = String.Format(expression, AI_DATA_TABLE_COLUMNS.FS_OBJECT_ID, FlightIdRange.AI_MIN, AI_DATA_TABLE_COLUMNS.FS_OBJECT_ID, FlightIdRange.AI_MAX, AI_DATA_TABLE_COLUMNS.FS_OBJECT_ID, (uint)FS_USER_ID);
+            string selectString = String.Format(expression, AI_DATA_TABLE_COLUMNS.FS_OBJECT_ID, FlightIdRange.AI_MIN, AI_DATA_TABLE_COLUMNS.FS_OBJECT_ID, FlightIdRange.AI_MAX, AI_DATA_TABLE_COLUMNS.FS_OBJECT_ID, FS_USER_ID);
             DataRow[] flightSet = _aiDataTable.Select(selectString);
 
 

@@ -332,7 +332,7 @@ namespace STB.Board
             // against _simTime.absoluteTime.
             _simTime = nt;
 
-            _simLocalTimeHHMM = new FsTime.WEEK_CLOCK(nt.localSimDay, nt.localDaySeconds, (int)nt.localSimDay).display;
+            _simLocalTimeHHMM = new FsTime.WEEK_CLOCK(nt.localSimDay, nt.localDaySeconds, nt.localSimDay).display;
             BoardTimeNow.Text = _simLocalTimeHHMM;
             BoardDateNow.Text = String.Format("{0} {1} {2} {3}",
                                                 FsTime.simDayNames[nt.localSimDay],

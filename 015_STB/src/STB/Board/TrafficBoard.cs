@@ -570,12 +570,12 @@ public abstract partial class TrafficBoard : Form
 				//		Use the time plus the week.
 				//		Use the time minus the week.
 				//		Use the current time.
-				int dateDeltaLastWeek = (int) ut2FlightData.DepTime - FsTime.MINUTES_PER_WEEK;
-				int dateDeltaNextWeek = (int) ut2FlightData.DepTime + FsTime.MINUTES_PER_WEEK;
+				int dateDeltaLastWeek = ut2FlightData.DepTime - FsTime.MINUTES_PER_WEEK;
+				int dateDeltaNextWeek = ut2FlightData.DepTime + FsTime.MINUTES_PER_WEEK;
 
 				uint[] deltaMinutes = new uint[3];
 				deltaMinutes[0] = FsTime.CalculateDifference (dateDeltaLastWeek, _simAbsZuluWeekMinutes);
-				deltaMinutes[1] = FsTime.CalculateDifference ((int) ut2FlightData.DepTime, _simAbsZuluWeekMinutes);
+				deltaMinutes[1] = FsTime.CalculateDifference (ut2FlightData.DepTime, _simAbsZuluWeekMinutes);
 				deltaMinutes[2] = FsTime.CalculateDifference (dateDeltaNextWeek, _simAbsZuluWeekMinutes);
 				
 				if (TraceLog.isActive)
@@ -615,9 +615,9 @@ public abstract partial class TrafficBoard : Form
 		existingFlight[20] = departureZuluTime;
 	
 		//	Set the day and seconds on the WEEK_CLOCK format using the schedule time.
-		int departurePlanDay = (int) ut2FlightData.DepTime / FsTime.MINUTES_PER_DAY;
+		int departurePlanDay = ut2FlightData.DepTime / FsTime.MINUTES_PER_DAY;
 		departurePlanDay = FsTime.ConvertPlanDayToSimDay (departurePlanDay);
-		int departurePlanDaySeconds = (int) ut2FlightData.DepTime % FsTime.MINUTES_PER_DAY * 60;
+		int departurePlanDaySeconds = ut2FlightData.DepTime % FsTime.MINUTES_PER_DAY * 60;
 			
 		FsTime.DAY_AND_SECONDS scheduleDeparture = FsTime.ConvertZuluToLocal (departurePlanDay, departurePlanDaySeconds, _simTime.timeZoneOffset);
 
@@ -637,9 +637,9 @@ public abstract partial class TrafficBoard : Form
 		existingFlight[19] = arrivalZuluTime;
 
 		//	Set arrival WEEK_CLOCK time from planned time (in minutes since 00:00 simday 0).
-		int arrivalPlanDay = (int) ut2FlightData.ArrTime / FsTime.MINUTES_PER_DAY;
+		int arrivalPlanDay = ut2FlightData.ArrTime / FsTime.MINUTES_PER_DAY;
 		arrivalPlanDay = FsTime.ConvertPlanDayToSimDay (arrivalPlanDay);
-		int arrivalPlanDaySeconds = (int) ut2FlightData.ArrTime % FsTime.MINUTES_PER_DAY * 60;
+		int arrivalPlanDaySeconds = ut2FlightData.ArrTime % FsTime.MINUTES_PER_DAY * 60;
 
 		FsTime.DAY_AND_SECONDS scheduleArrival = FsTime.ConvertZuluToLocal (arrivalPlanDay, arrivalPlanDaySeconds, _simTime.timeZoneOffset);
 

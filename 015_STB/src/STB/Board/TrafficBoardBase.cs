@@ -466,7 +466,7 @@ namespace STB.Board
             {
                 // The value 101 for both UT2 sliders means leave them unchanged; valid slider
                 // values run 0 to 100.
-                UpdateSliders((uint)value, 101, 101);
+                UpdateSliders(value, 101, 101);
                 if (_liveSettings.displayMode == StbSettings.DISPLAY_MODE.PREDICTIONS && 
                     _fsConnectionState == StbSimConnect.FS_CONNECTION_STATE.SIMULATOR_FLYING)
                     PredictFlights(null);
