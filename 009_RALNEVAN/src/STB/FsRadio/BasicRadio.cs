@@ -154,9 +154,7 @@ namespace STB.FsRadio
 
             //convert to string value
             // we add one in the beginning because all sim radio frequencies start with 1.
-            String activeFormatted = String.Format("1{0}{1}.{2}{3}", bcdSection[3], bcdSection[2], bcdSection[1], bcdSection[0]);
-
-            return activeFormatted;
+            return String.Format("1{0}{1}.{2}{3}", bcdSection[3], bcdSection[2], bcdSection[1], bcdSection[0]);
         }
 
         /**

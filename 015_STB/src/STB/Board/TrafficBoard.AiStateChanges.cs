@@ -503,8 +503,7 @@ namespace STB.Board
         {
             var wc = new WEEK_CLOCK(internalData.departedAtWeekDay, internalData.departedAtDaySeconds, _fsLocalWeekDay);
             var remark = TranslateDepartureState(NORMALISED_DEPARTURE_STATE.DEPARTED, internalData.flightType);
-            var full = string.Format("{0} {1}", remark, wc.display);
-            return full;
+            return string.Format("{0} {1}", remark, wc.display);
         }
 
         /// <summary>
@@ -514,8 +513,7 @@ namespace STB.Board
         {
             var wc = new WEEK_CLOCK(internalData.landedAtWeekDay, internalData.landedAtDaySeconds, _fsLocalWeekDay);
             var remark = TranslateArrivalState(NORMALISED_ARRIVAL_STATE.LANDED, internalData.flightType);
-            var full = string.Format("{0} {1}", remark, wc.display);
-            return full;
+            return string.Format("{0} {1}", remark, wc.display);
         }
 
         private void TurnAroundArrival(uint fsObjectId, DataRow flight, ref InternalData internalData)
@@ -850,8 +848,7 @@ namespace STB.Board
             // ActionAIRoundPendingRequests, the flight number request and the plan file deletion
             // above all read internalData.fsState before this call overwrites it, so they see the
             // state the aircraft is leaving, not the one it is entering.
-            var needToLeave = InterpretChangedAircraftState(fsObjectId, flight, newState, internalData, true);
-            return needToLeave;
+            return InterpretChangedAircraftState(fsObjectId, flight, newState, internalData, true);
         }
 
         /// <summary>
@@ -938,8 +935,7 @@ namespace STB.Board
         {
             var fromApCode = (string)theFlight[(int)AI_DATA_TABLE_COLUMNS.DEPARTURE_AIRPORT_ICAO]; ;
             var fromApt = _cacheManager.airports.Get(fromApCode, false);
-            var parking = fromApt.GetParking(parkingName);
-            return parking;
+            return fromApt.GetParking(parkingName);
         }
     }
 }

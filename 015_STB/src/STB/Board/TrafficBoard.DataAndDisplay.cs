@@ -33,8 +33,7 @@ namespace STB.Board
             Airport arrivalAirport = _cacheManager.airports.Get(fsCode, false);
 
             // Returns whatever GetParking gives for this name; no check is made here.
-            Parking parking = arrivalAirport.GetParking(parkingName);
-            return parking;
+            return arrivalAirport.GetParking(parkingName);
         }
         #endregion
 

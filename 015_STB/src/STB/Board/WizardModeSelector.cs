@@ -111,14 +111,12 @@ namespace STB.Board
         #region Public methods
         public bool IsSimLocal()
         {
-            bool local = LocalSimButton.Checked;
-            return local;
+            return LocalSimButton.Checked;
         }
 
         public bool IsSimRemote()
         {
-            bool remote = RemoteSimButton.Checked;
-            return remote;
+            return RemoteSimButton.Checked;
         }
 
         public override void SetTitle(int index, int totalPanels)
