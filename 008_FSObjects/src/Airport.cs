@@ -760,9 +760,9 @@ namespace FSObjects
 
             // Handle the week rollover (10080 minutes in a week) because it makes the search code simpler.
             if (zuluWeekMinutes < 0)
-                zuluWeekMinutes += 10080;
-            if (zuluWeekMinutes >= 10080)
-                zuluWeekMinutes -= 10080;
+                zuluWeekMinutes += FsTime.MINUTES_PER_WEEK;
+            if (zuluWeekMinutes >= FsTime.MINUTES_PER_WEEK)
+                zuluWeekMinutes -= FsTime.MINUTES_PER_WEEK;
 
             // Minutes past midnight.  Need to normalise to deal with the rollover.
             if (zuluDaySeconds < 0)

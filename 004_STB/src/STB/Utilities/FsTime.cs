@@ -365,7 +365,7 @@ namespace STB.Utilities
       {
          // correction for how difference between days is determined
          if (dayDifference < 0)
-            dayDifference += 7;
+            dayDifference += DAYS_PER_WEEK;
          
          absTime = (uint)(absTime - (dayDifference * SECONDS_PER_DAY));
       }

@@ -44,7 +44,7 @@ namespace STB.Board
                 // seconds. For example, 450 / 300 * 3600 = 5400 seconds, and with an offset of 600
                 // the elapsed time is 6000. A zero cruise speed gives infinity, which is then cast
                 // to an integer.
-                double elapsedTime = (_userAircraft.DistanceToArrivalAirport / _userAircraft.cruiseSpeed) * 3600.0 + _liveSettings.arrivalScheduleOffset;
+                double elapsedTime = (_userAircraft.DistanceToArrivalAirport / _userAircraft.cruiseSpeed) * SECONDS_PER_HOUR + _liveSettings.arrivalScheduleOffset;
                 if (_userAircraft.IsOnGround())
                 {
                     elapsedTime += _liveSettings.arrivalScheduleOffset;  // Double the offset if on the ground counting from the departure time.

@@ -711,9 +711,9 @@ namespace STB.Board
             int depMinutes = minutes + 45 + RandomNumbers.generator.Next(90);
             // Past 1440 minutes the departure falls on the following day, so the minute is wrapped
             // back into the day. For example, 1400 + 45 + 60 = 1505 becomes 65.
-            if (depMinutes >= 1440)
+            if (depMinutes >= MINUTES_PER_DAY)
             {
-                depMinutes -= 1440;
+                depMinutes -= MINUTES_PER_DAY;
                 planDay = FsTime.ConvertPlanDayToSimDay(planDay);
             }
 
@@ -726,14 +726,14 @@ namespace STB.Board
             uint deltaTime = (arrTime - warpedTime) / 60;
             // Departure and arrival become minute offsets within the week, from plan day × 1440
             // plus the minute of the day.
-            int depTotalMinutes = (planDay * 1440) + depMinutes;
+            int depTotalMinutes = (planDay * MINUTES_PER_DAY) + depMinutes;
             int arrivalTotalMinutes = depTotalMinutes + (int)deltaTime;
             // Plan times are minutes within a repeating week of 7 × 1440 = 10080 minutes. An
             // arrival past the end of the week wraps to its start; for example, 10070 + 120 =
             // 10190 becomes 110.
-            if (arrivalTotalMinutes >= 10080)
+            if (arrivalTotalMinutes >= FsTime.MINUTES_PER_WEEK)
             {
-                arrivalTotalMinutes -= 10080;
+                arrivalTotalMinutes -= FsTime.MINUTES_PER_WEEK;
             }
             StbTime stb = new StbTime(FsScaledTime.REPEAT_PERIOD.ONE_WEEK, depTotalMinutes, arrivalTotalMinutes);
             string depAirportIcao = (string)warpedFlight[(int)AI_DATA_TABLE_COLUMNS.DEPARTURE_AIRPORT_ICAO];
