@@ -343,7 +343,7 @@ namespace StbDataTransport
 
             // The only thing this index is used for is to provide either an icao or iata index for comparisons.
             // It therefore makes no sense to include schedules in the set of indicies served.
-            // Historical: UAC-379. When the client asked for only the indicies, the service returned the whole file.
+            // Only the index is served, never the whole file.
             CacheManager cache = CacheManager.Instance;
 
             // A closed cache gives {1} here with no compilation check, so for this call {1} means

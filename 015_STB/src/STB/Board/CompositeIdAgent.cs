@@ -3,11 +3,10 @@ namespace STB.Board
 {
     using System.Collections.Generic;
     /// <summary>
-    /// ST-20498: ST-18234 STBTrafficBoard can display that same Trip Schedule twice
+    /// STBTrafficBoard could display the same trip schedule twice.
     /// Problem: A UT2 file contains two different trip schedules with the same scheduleId in TTBL, 186 for this example.
     ///     Each table row has times that are non-deterministic, possibly updated alternately hour to hour.
     /// Solution: Create a mapping for each distinct block in the UT2 file.
-    /// ST-20804: Fixed incorrect Composite Id schedule blocks being issued.
     /// </summary>
     public class CompositeIdAgent
     {

@@ -142,10 +142,8 @@ namespace STB.Board
         #endregion
 
         #region State updates
-        /*************January-2012****************************
-         * #1.10 - Updated to make use of the Language class to help with the translation of SimConnect state values
-         * but just caters for the 3 English Languages language strings
-         */
+        // Translates SimConnect state values through the Language class; only the three English
+        // languages' strings are catered for.
         private string TranslateFSState(string fsState)
         {
             // Starts as the raw state so that an untranslatable state is still shown, folded to

@@ -123,7 +123,7 @@ namespace STB.Board
             // Change the Flaps position from enum back to boolean.
             if (updatedStateGroup.flapsDown > 1) updatedStateGroup.flapsDown = 1;
 
-            // Fix bug FSUIPC issue whereby user is airbourne yet seat belts remain off.
+            // FSUIPC can report seat belts off while the user is airborne.
             if (updatedStateGroup.onGround == 0)
             {
                 if (TraceLog.isActive) TraceLog.Write(string.Format("FsUserStateUpdate: Overriding Seatbelt setting {0} as we are airbourne.", updatedStateGroup.fastenBelts));

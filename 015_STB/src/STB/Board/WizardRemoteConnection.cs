@@ -134,7 +134,7 @@ namespace STB.Board
         }
 
         /// <summary>
-        /// UM-1377 - Check SimConnect.cfg file on validation - if no simconnect, don't check anything but name.
+        /// Checks SimConnect.cfg on validation; with no SimConnect.cfg only the name is checked.
         /// If they didn't enter a value in the Configuration Wizard, stop them from proceeding.
         /// </summary>
         /// <returns>
