@@ -39,6 +39,9 @@ namespace STB.Board
     }
 
 
+    /// <summary>
+    /// Deploys the AI camera either before or after the simulator connects.
+    /// </summary>
     public interface IStbCameraDeployer
     {
         /// <summary>
