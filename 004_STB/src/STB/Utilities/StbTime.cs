@@ -196,7 +196,7 @@ namespace STB.Utilities
             else
             {
                 // For a 360-minute period this gives 4 times 7, which is 28 slots.
-                size = FsScaledTime.PERIODS_PER_DAY[(byte) _repeatPeriod]*7;
+                size = FsScaledTime.PERIODS_PER_DAY[(byte) _repeatPeriod]*FsTime.DAYS_PER_WEEK;
             }
 
             int[] answer= new int[size];
@@ -204,11 +204,11 @@ namespace STB.Utilities
             switch (_repeatPeriod)
             {
                 case FsScaledTime.REPEAT_PERIOD.ONE_DAY:
-                    for (int i = 0; i < 7; i++)
+                    for (int i = 0; i < FsTime.DAYS_PER_WEEK; i++)
                     {
                         // One day is 1440 minutes, so a daily 600 becomes 600, 2040, 4200 and so
                         // on up to 9240.
-                        answer[i] = (i * 24 * 60) + time;
+                        answer[i] = (i * FsTime.MINUTES_PER_DAY) + time;
                     }
 
                     break;
@@ -218,7 +218,7 @@ namespace STB.Utilities
                     break;
 
                 default:
-                    for (int day = 0; day < 7; day++)
+                    for (int day = 0; day < FsTime.DAYS_PER_WEEK; day++)
                     {
                         int repeats = FsScaledTime.PERIODS_PER_DAY[(byte) _repeatPeriod];
 
@@ -226,7 +226,7 @@ namespace STB.Utilities
                         {
                             // Slots are day-major: with four repeats, day 2 repeat 1 goes to index
                             // 9 with the value 2880 plus 360 plus the stored time.
-                            answer[(day * repeats) + repeat] = (day * 1440) + (repeat * FsScaledTime.PERIOD_LENGTH[(byte) _repeatPeriod]) + time;
+                            answer[(day * repeats) + repeat] = (day * FsTime.MINUTES_PER_DAY) + (repeat * FsScaledTime.PERIOD_LENGTH[(byte) _repeatPeriod]) + time;
                         }
                     }
 
@@ -270,14 +270,14 @@ namespace STB.Utilities
             uint absZuluDayStart = simTime.absoluteTime - (uint)simTime.zuluDaySeconds;
 
             // find current plan time in minutes
-            int zuluDayMinutes = simTime.zuluDaySeconds / 60;
+            int zuluDayMinutes = simTime.zuluDaySeconds / FsTime.SECONDS_PER_MINUTE;
             int zuluPlanDay = FsTime.ConvertSimDayToPlanDay(simTime.zuluSimDay);
-            int zuluCurrWeekMinutes = (zuluPlanDay * 1440) + zuluDayMinutes;
+            int zuluCurrWeekMinutes = (zuluPlanDay * FsTime.MINUTES_PER_DAY) + zuluDayMinutes;
 
             // and next day
-            int zuluNextDayStartMinutes = (zuluPlanDay * 1440) + 1440;
+            int zuluNextDayStartMinutes = (zuluPlanDay * FsTime.MINUTES_PER_DAY) + FsTime.MINUTES_PER_DAY;
             // The window runs from now to the same minute tomorrow, not to the end of tomorrow.
-            int zuluNextDayEndMinutes = zuluCurrWeekMinutes + 1440;
+            int zuluNextDayEndMinutes = zuluCurrWeekMinutes + FsTime.MINUTES_PER_DAY;
 
             uint schedDepTime;
 
@@ -285,8 +285,8 @@ namespace STB.Utilities
             if ((_departureTime >= zuluCurrWeekMinutes) &&
                 (_departureTime < zuluNextDayStartMinutes))
             {
-                int zuluSchedDayMinutes = _departureTime % 1440;
-                schedDepTime = absZuluDayStart + (uint)(zuluSchedDayMinutes * 60);
+                int zuluSchedDayMinutes = _departureTime % FsTime.MINUTES_PER_DAY;
+                schedDepTime = absZuluDayStart + (uint)(zuluSchedDayMinutes * FsTime.SECONDS_PER_MINUTE);
 
                 schedDepClock[0] = new SCHEDULE_CLOCK(schedDepTime, simTime.zuluSimDay, zuluSchedDayMinutes, ref simTime);
             }
@@ -294,23 +294,23 @@ namespace STB.Utilities
             {
                 // 10080 is the number of minutes in a week; on the last plan day the next day
                 // begins at week minute 0, so both bounds are moved back by one week.
-                if (zuluNextDayStartMinutes == 10080)
+                if (zuluNextDayStartMinutes == FsTime.MINUTES_PER_WEEK)
                 {
                     // cover the case where we are on the last day of the plan week, need to have a zuluNextDayStartMinutes of
                     // zero, but kept the end at 1440 to avoid the wraparound...
                     zuluNextDayStartMinutes = 0;
-                    zuluNextDayEndMinutes -= 10080;
+                    zuluNextDayEndMinutes -= FsTime.MINUTES_PER_WEEK;
                 }
 
                 if ((_departureTime >= zuluNextDayStartMinutes) &&
                     (_departureTime < zuluNextDayEndMinutes))
                 {
                     // next day, increment day and add day secs
-                    absZuluDayStart += 86400;
+                    absZuluDayStart += FsTime.SECONDS_PER_DAY;
                     int zuluNextSimDay = FsTime.IncrementDay(simTime.zuluSimDay);
 
-                    int zuluSchedDayMinutes = _departureTime % 1440;
-                    schedDepTime = absZuluDayStart + (uint)(zuluSchedDayMinutes * 60);
+                    int zuluSchedDayMinutes = _departureTime % FsTime.MINUTES_PER_DAY;
+                    schedDepTime = absZuluDayStart + (uint)(zuluSchedDayMinutes * FsTime.SECONDS_PER_MINUTE);
 
                     schedDepClock[0] = new SCHEDULE_CLOCK(schedDepTime, zuluNextSimDay, zuluSchedDayMinutes, ref simTime);
                 }
@@ -333,17 +333,17 @@ namespace STB.Utilities
                 // An arrival at or before the departure belongs to the following week, so the gap
                 // runs through the end of the week: departure 10000 and arrival 100 give 180
                 // minutes.
-                deltaMinutes = (uint)((10080 - _departureTime) + _arrivalTime);
+                deltaMinutes = (uint)((FsTime.MINUTES_PER_WEEK - _departureTime) + _arrivalTime);
             }
 
             deltaMinutes += (uint)arrivalOffset;
 
-            uint schedArrTime = schedDepTime + (uint)(deltaMinutes * 60);
+            uint schedArrTime = schedDepTime + (uint)(deltaMinutes * FsTime.SECONDS_PER_MINUTE);
 
             // arrival time, shifted by the offset as the absolute time is
             int arrivalTime = AddToArrival(arrivalOffset);
-            int zuluArrivalDay = FsTime.ConvertPlanDayToSimDay(arrivalTime / 1440);
-            int zuluSchedArrMinutes = arrivalTime % 1440;
+            int zuluArrivalDay = FsTime.ConvertPlanDayToSimDay(arrivalTime / FsTime.MINUTES_PER_DAY);
+            int zuluSchedArrMinutes = arrivalTime % FsTime.MINUTES_PER_DAY;
 
             schedArrClock[0] = new SCHEDULE_CLOCK(schedArrTime, zuluArrivalDay, zuluSchedArrMinutes, ref simTime);
 
@@ -365,14 +365,14 @@ namespace STB.Utilities
             uint absZuluDayStart;
 
             // determine current time in zulu minutes
-            int zuluDayMinutes = simTime.zuluDaySeconds / 60;
+            int zuluDayMinutes = simTime.zuluDaySeconds / FsTime.SECONDS_PER_MINUTE;
 
             // a departure that has already gone today belongs to tomorrow
             if (_departureTime < zuluDayMinutes)
             {
                 // tomorrow
                 zuluSchedItemDay = FsTime.IncrementDay(simTime.zuluSimDay);
-                absZuluDayStart = simTime.absoluteTime - (uint)simTime.zuluDaySeconds + 86400;
+                absZuluDayStart = simTime.absoluteTime - (uint)simTime.zuluDaySeconds + FsTime.SECONDS_PER_DAY;
             }
             else
             {
@@ -382,7 +382,7 @@ namespace STB.Utilities
             }
 
             // create departure
-            uint zuluDepTime = absZuluDayStart + (uint)(_departureTime * 60);
+            uint zuluDepTime = absZuluDayStart + (uint)(_departureTime * FsTime.SECONDS_PER_MINUTE);
 
             schedDepClock[0] = new SCHEDULE_CLOCK(zuluDepTime, zuluSchedItemDay, _departureTime, ref simTime);
 
@@ -394,11 +394,11 @@ namespace STB.Utilities
             if (arrivalMinutes < _departureTime)
             {
                 zuluSchedItemDay = FsTime.IncrementDay(zuluSchedItemDay);
-                absZuluDayStart += 86400;
+                absZuluDayStart += FsTime.SECONDS_PER_DAY;
             }
 
             // create arrival
-            uint zuluArrTime = absZuluDayStart + (uint)(arrivalMinutes * 60);
+            uint zuluArrTime = absZuluDayStart + (uint)(arrivalMinutes * FsTime.SECONDS_PER_MINUTE);
 
             schedArrClock[0] = new SCHEDULE_CLOCK(zuluArrTime, zuluSchedItemDay, arrivalMinutes, ref simTime);
 
@@ -423,7 +423,7 @@ namespace STB.Utilities
             for (uint i = 0; i < FsScaledTime.PERIODS_PER_DAY[(byte) _repeatPeriod]; i++)
             {
                 // determine current time in zulu minutes
-                int zuluDayMinutes = simTime.zuluDaySeconds / 60;
+                int zuluDayMinutes = simTime.zuluDaySeconds / FsTime.SECONDS_PER_MINUTE;
 
                 // calculate base day: a daily the day, a 12 hourly its the half day
                 uint periodStart = i * FsScaledTime.PERIOD_LENGTH[(byte) _repeatPeriod];
@@ -441,14 +441,14 @@ namespace STB.Utilities
                     // today
                     zuluSchedItemDayMinutes = (int)deltaMinutes;
                     zuluSchedItemDay = simTime.zuluSimDay;
-                    zuluDepTime = absZuluDayStart + (uint)(deltaMinutes * 60);
+                    zuluDepTime = absZuluDayStart + (uint)(deltaMinutes * FsTime.SECONDS_PER_MINUTE);
                 }
                 else
                 {
                     // tomorrow
                     zuluSchedItemDayMinutes = (int)deltaMinutes;
                     zuluSchedItemDay = FsTime.IncrementDay(simTime.zuluSimDay);
-                    zuluDepTime = absZuluDayStart + (uint)(86400) + (uint)(deltaMinutes * 60);
+                    zuluDepTime = absZuluDayStart + (uint)(FsTime.SECONDS_PER_DAY) + (uint)(deltaMinutes * FsTime.SECONDS_PER_MINUTE);
                 }
 
                 // create a new departure clock for today
@@ -474,12 +474,12 @@ namespace STB.Utilities
                 int zuluSchedArrDayMinutes;
 
                 // wrap check
-                if (schedArrTime > 1440)
+                if (schedArrTime > FsTime.MINUTES_PER_DAY)
                 {
                     zuluSchedArrDay = FsTime.IncrementDay(zuluSchedItemDay);
 
                     // remember schedArrTime is still in absolute zulu minutes
-                    zuluSchedArrDayMinutes = (int)(schedArrTime - 1440);
+                    zuluSchedArrDayMinutes = (int)(schedArrTime - FsTime.MINUTES_PER_DAY);
                 }
                 else
                 {
@@ -504,7 +504,7 @@ namespace STB.Utilities
                 }
 
                 // we calc the arrival in general, but tweak the absolute time by suitably adjusting the arrival
-                uint schedArrivalAbs = zuluDepTime + (uint)(arrivalDelta * 60);
+                uint schedArrivalAbs = zuluDepTime + (uint)(arrivalDelta * FsTime.SECONDS_PER_MINUTE);
 
                 // create an arrival to go with this departure
                 schedArrClock[i] = new SCHEDULE_CLOCK(schedArrivalAbs, zuluSchedArrDay, zuluSchedArrDayMinutes, ref simTime);
@@ -547,14 +547,14 @@ namespace STB.Utilities
             uint absZuluDayStart;
 
             // determine current time in zulu minutes
-            int zuluDayMinutes = simTime.zuluDaySeconds / 60;
+            int zuluDayMinutes = simTime.zuluDaySeconds / FsTime.SECONDS_PER_MINUTE;
 
             // compare the arrival time with the current time to see whether it belongs 'today'
             if (deltaMinutes < zuluDayMinutes)
             {
                 // tomorrow
                 zuluSchedItemDay = FsTime.IncrementDay(simTime.zuluSimDay);
-                absZuluDayStart = simTime.absoluteTime - (uint)simTime.zuluDaySeconds + 86400;
+                absZuluDayStart = simTime.absoluteTime - (uint)simTime.zuluDaySeconds + FsTime.SECONDS_PER_DAY;
             }
             else
             {
@@ -564,7 +564,7 @@ namespace STB.Utilities
             }
 
             // create arrival
-            uint zuluDepTime = absZuluDayStart + (uint)(deltaMinutes * 60);
+            uint zuluDepTime = absZuluDayStart + (uint)(deltaMinutes * FsTime.SECONDS_PER_MINUTE);
 
             schedArrClock[0] = new SCHEDULE_CLOCK(zuluDepTime, zuluSchedItemDay, deltaMinutes, ref simTime);
 
@@ -573,13 +573,13 @@ namespace STB.Utilities
             {
                 // yesterday
                 zuluSchedItemDay = FsTime.DecrementDay(zuluSchedItemDay);
-                absZuluDayStart -= 86400;
+                absZuluDayStart -= FsTime.SECONDS_PER_DAY;
             }
 
             deltaMinutes = _departureTime;
 
             // create a new departure clock
-            zuluDepTime = absZuluDayStart + (uint)(deltaMinutes * 60);
+            zuluDepTime = absZuluDayStart + (uint)(deltaMinutes * FsTime.SECONDS_PER_MINUTE);
 
             schedDepClock[0] = new SCHEDULE_CLOCK(zuluDepTime, zuluSchedItemDay, (int)deltaMinutes, ref simTime);
 
@@ -602,13 +602,13 @@ namespace STB.Utilities
             uint absZuluDayStart = simTime.absoluteTime - (uint)simTime.zuluDaySeconds;
 
             // find current plan time in minutes
-            int zuluDayMinutes = simTime.zuluDaySeconds / 60;
+            int zuluDayMinutes = simTime.zuluDaySeconds / FsTime.SECONDS_PER_MINUTE;
             int zuluPlanDay = FsTime.ConvertSimDayToPlanDay(simTime.zuluSimDay);
-            int zuluCurrWeekMinutes = (zuluPlanDay * 1440) + zuluDayMinutes;
+            int zuluCurrWeekMinutes = (zuluPlanDay * FsTime.MINUTES_PER_DAY) + zuluDayMinutes;
 
             // and next day
-            int zuluNextDayStartMinutes = (zuluPlanDay * 1440) + 1440;
-            int zuluNextDayEndMinutes = zuluCurrWeekMinutes + 1440;
+            int zuluNextDayStartMinutes = (zuluPlanDay * FsTime.MINUTES_PER_DAY) + FsTime.MINUTES_PER_DAY;
+            int zuluNextDayEndMinutes = zuluCurrWeekMinutes + FsTime.MINUTES_PER_DAY;
 
             //Take the multiplier of the arrivalOffset from the first event, lcm's will fail
             int arrivalTime = AddToArrival(arrivalOffset);
@@ -619,30 +619,30 @@ namespace STB.Utilities
             if ((arrivalTime >= zuluCurrWeekMinutes) &&
                 (arrivalTime < zuluNextDayStartMinutes))
             {
-                int zuluSchedItemDayMinutes = arrivalTime % 1440;
-                schedArrTime = absZuluDayStart + (uint)(zuluSchedItemDayMinutes * 60);
+                int zuluSchedItemDayMinutes = arrivalTime % FsTime.MINUTES_PER_DAY;
+                schedArrTime = absZuluDayStart + (uint)(zuluSchedItemDayMinutes * FsTime.SECONDS_PER_MINUTE);
 
                 schedArrClock[0] = new SCHEDULE_CLOCK(schedArrTime, simTime.zuluSimDay, zuluSchedItemDayMinutes, ref simTime);
             }
             else
             {
-                if (zuluNextDayStartMinutes == 10080)
+                if (zuluNextDayStartMinutes == FsTime.MINUTES_PER_WEEK)
                 {
                     // cover the case where we are on the last day of the plan week, need to have a zuluNextDayStartMinutes of
                     // zero, but kept the end at 1440 to avoid the wraparound...
                     zuluNextDayStartMinutes = 0;
-                    zuluNextDayEndMinutes -= 10080;
+                    zuluNextDayEndMinutes -= FsTime.MINUTES_PER_WEEK;
                 }
 
                 if (arrivalTime >= zuluNextDayStartMinutes &&
                 (arrivalTime < zuluNextDayEndMinutes))
                 {
                     // next day, increment day and add day secs
-                    absZuluDayStart += 86400;
+                    absZuluDayStart += FsTime.SECONDS_PER_DAY;
                     int zuluNextSimDay = FsTime.IncrementDay(simTime.zuluSimDay);
 
-                    int zuluSchedItemDayMinutes = arrivalTime % 1440;
-                    schedArrTime = absZuluDayStart + (uint)(zuluSchedItemDayMinutes * 60);
+                    int zuluSchedItemDayMinutes = arrivalTime % FsTime.MINUTES_PER_DAY;
+                    schedArrTime = absZuluDayStart + (uint)(zuluSchedItemDayMinutes * FsTime.SECONDS_PER_MINUTE);
 
                     schedArrClock[0] = new SCHEDULE_CLOCK(schedArrTime, zuluNextSimDay, zuluSchedItemDayMinutes, ref simTime);
                 }
@@ -664,14 +664,14 @@ namespace STB.Utilities
             {
                 // A departure at or after the arrival belongs to the previous week: arrival 100
                 // with departure 10000 gives 180 minutes back.
-                deltaMinutes = (uint)(10080 - _departureTime + arrivalTime);
+                deltaMinutes = (uint)(FsTime.MINUTES_PER_WEEK - _departureTime + arrivalTime);
             }
 
-            uint schedDepTimeAbs = schedArrTime - (uint)(deltaMinutes * 60);
+            uint schedDepTimeAbs = schedArrTime - (uint)(deltaMinutes * FsTime.SECONDS_PER_MINUTE);
 
             // departure time
-            int zuluNextDepDay = FsTime.ConvertPlanDayToSimDay(_departureTime / 1440);
-            int zuluSchedDepMinutes = _departureTime % 1440;
+            int zuluNextDepDay = FsTime.ConvertPlanDayToSimDay(_departureTime / FsTime.MINUTES_PER_DAY);
+            int zuluSchedDepMinutes = _departureTime % FsTime.MINUTES_PER_DAY;
 
             schedDepClock[0] = new SCHEDULE_CLOCK(schedDepTimeAbs, zuluNextDepDay, zuluSchedDepMinutes,ref simTime);
 
@@ -699,7 +699,7 @@ namespace STB.Utilities
             for (uint i = 0; i < FsScaledTime.PERIODS_PER_DAY[(byte) _repeatPeriod]; i++)
             {
                 // determine current time in zulu minutes
-                int zuluDayMinutes = simTime.zuluDaySeconds / 60;
+                int zuluDayMinutes = simTime.zuluDaySeconds / FsTime.SECONDS_PER_MINUTE;
 
                 // calculate base day: a daily the day, a 12 hourly its the half day
                 uint periodStart = i * FsScaledTime.PERIOD_LENGTH[(byte) _repeatPeriod];
@@ -728,12 +728,12 @@ namespace STB.Utilities
                 if (deltaMinutes > zuluDayMinutes)
                 {
                     // today
-                    zuluArrTime = absZuluDayStart + (uint)deltaMinutes * 60;
+                    zuluArrTime = absZuluDayStart + (uint)deltaMinutes * FsTime.SECONDS_PER_MINUTE;
                 }
                 else
                 {
                     // tomorrow
-                    zuluArrTime = absZuluDayStart + (uint)(86400) + (uint)deltaMinutes * 60;
+                    zuluArrTime = absZuluDayStart + (uint)(FsTime.SECONDS_PER_DAY) + (uint)deltaMinutes * FsTime.SECONDS_PER_MINUTE;
                 }
 
                 schedArrClock[i] = new SCHEDULE_CLOCK(zuluArrTime, zuluSchedItemDay, (int)deltaMinutes, ref simTime);
@@ -761,7 +761,7 @@ namespace STB.Utilities
                     zuluSchedDepDay = FsTime.DecrementDay(zuluSchedItemDay);
 
                     // remember schedArrTime is still in absolute zulu minutes
-                    zuluSchedDepDayMinutes = (int)(deltaMinutes - 1440);
+                    zuluSchedDepDayMinutes = (int)(deltaMinutes - FsTime.MINUTES_PER_DAY);
                 }
                 else
                 {
@@ -786,7 +786,7 @@ namespace STB.Utilities
                 }
 
                 // we calc the departure in general, but tweak the absolute time by suitably adjusting the arrival
-                uint schedDepartureAbs = zuluArrTime - (uint)(depDelta * 60);
+                uint schedDepartureAbs = zuluArrTime - (uint)(depDelta * FsTime.SECONDS_PER_MINUTE);
 
                 // create a departure to go with this arrival
                 schedDepClock[i] = new SCHEDULE_CLOCK(schedDepartureAbs, zuluSchedDepDay, zuluSchedDepDayMinutes, ref simTime);
@@ -835,9 +835,9 @@ namespace STB.Utilities
 
             // convert sim day into plan day
             int zuluPlanDay = FsTime.ConvertSimDayToPlanDay(timeZ.day);
-            int zuluDayMinutes = timeZ.seconds / 60;
+            int zuluDayMinutes = timeZ.seconds / FsTime.SECONDS_PER_MINUTE;
 
-            int zuluWeekMinutes = (zuluPlanDay*1440) + zuluDayMinutes;
+            int zuluWeekMinutes = (zuluPlanDay*FsTime.MINUTES_PER_DAY) + zuluDayMinutes;
             // The cast to ushort is enough because week minutes stay below 10080.
             ushort zuluScaleNow = ToScale(_repeatPeriod, (ushort)zuluWeekMinutes);
 
@@ -858,11 +858,11 @@ namespace STB.Utilities
             // reduced.
             if (scaledDelta < 0)
             {
-                scaledDelta += 1440*7;
+                scaledDelta += FsTime.MINUTES_PER_WEEK;
             }
-            else if (scaledDelta > 1440*7)
+            else if (scaledDelta > FsTime.MINUTES_PER_WEEK)
             {
-                scaledDelta -= 1440*7;
+                scaledDelta -= FsTime.MINUTES_PER_WEEK;
             }
 
             // Subtracting the zone offset turns the zulu week minute back into local time; it can
@@ -909,9 +909,9 @@ namespace STB.Utilities
 
             // convert sim day into plan day
             int zuluPlanDay = FsTime.ConvertSimDayToPlanDay(timeZ.day);
-            int zuluDayMinutes = timeZ.seconds / 60;
+            int zuluDayMinutes = timeZ.seconds / FsTime.SECONDS_PER_MINUTE;
 
-            int zuluWeekMinutes = (zuluPlanDay*1440) + zuluDayMinutes;
+            int zuluWeekMinutes = (zuluPlanDay*FsTime.MINUTES_PER_DAY) + zuluDayMinutes;
             ushort zuluScaleNow = ToScale(_repeatPeriod, (ushort)zuluWeekMinutes);
 
             int scaledDelta;
@@ -930,11 +930,11 @@ namespace STB.Utilities
 
             if (scaledDelta < 0)
             {
-                scaledDelta += 1440 * 7;
+                scaledDelta += FsTime.MINUTES_PER_WEEK;
             }
-            else if (scaledDelta > 1440 * 7)
+            else if (scaledDelta > FsTime.MINUTES_PER_WEEK)
             {
-                scaledDelta -= 1440 * 7;
+                scaledDelta -= FsTime.MINUTES_PER_WEEK;
             }
 
             // The result is in local time and can be negative, for example in the first period of
@@ -1002,12 +1002,12 @@ namespace STB.Utilities
                 {
                     localSchedSimDay = FsTime.DecrementDay(zuluSchedSimDay);
                     // For example, -90 becomes 1350 on the previous day.
-                    localSchedDayMinutes = (localSchedDayMinutes%1440) + 1440;
+                    localSchedDayMinutes = (localSchedDayMinutes%FsTime.MINUTES_PER_DAY) + FsTime.MINUTES_PER_DAY;
                 }
-                else if (localSchedDayMinutes > 1440)
+                else if (localSchedDayMinutes > FsTime.MINUTES_PER_DAY)
                 {
                     localSchedSimDay = FsTime.IncrementDay(zuluSchedSimDay);
-                    localSchedDayMinutes = localSchedDayMinutes%1440;
+                    localSchedDayMinutes = localSchedDayMinutes%FsTime.MINUTES_PER_DAY;
                 }
                 else
                 {
@@ -1017,7 +1017,7 @@ namespace STB.Utilities
                 _simDay=(byte)localSchedSimDay;
                 _absoluteTime=schedAbsTime;
                 // The field holds seconds, so the minutes are multiplied by 60.
-                _daySeconds = localSchedDayMinutes * 60;
+                _daySeconds = localSchedDayMinutes * FsTime.SECONDS_PER_MINUTE;
 
                 if (localSchedSimDay == simTime.localSimDay)
                 {
