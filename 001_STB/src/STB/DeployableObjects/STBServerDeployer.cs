@@ -244,9 +244,8 @@ namespace STB.DeployableObjects
             if (!File.Exists(_fsDllConfigPath))
             {
                 if (TraceLog.isActive) { TraceLog.Write("STBServerDeployer.Deploy() Simulator dll.xml does not exist, copying STB sample to " + _fsDllConfigPath); }
-                // The sample is looked up under the application's base folder. File.Copy throws if
-                // it is absent.
-                File.Copy(Path.Combine(System.AppDomain.CurrentDomain.BaseDirectory, "Samples\\dll.xml"), _fsDllConfigPath);
+                // The sample is looked up in the program's folder. File.Copy throws if it is absent.
+                File.Copy(Path.Combine(System.Windows.Forms.Application.StartupPath, "Samples\\dll.xml"), _fsDllConfigPath);
             }
 
             XmlDocument xmlDoc = new XmlDocument();
@@ -329,9 +328,9 @@ namespace STB.DeployableObjects
 
         private string MakePluginPath()
         {
-            // Uses the application's base folder, so the path does not depend on how the program
-            // was started; IsIncorrectVersion compares against it.
-            return System.AppDomain.CurrentDomain.BaseDirectory.TrimEnd('\\', '/') + "\\STBServer\\STBServer.dll";
+            // Uses the program's folder, so the path does not depend on how the program was
+            // started; IsIncorrectVersion compares against it.
+            return System.Windows.Forms.Application.StartupPath + "\\STBServer\\STBServer.dll";
         }
 
 

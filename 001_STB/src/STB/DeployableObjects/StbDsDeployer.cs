@@ -159,9 +159,9 @@ namespace STB.DeployableObjects
         private string MakeDeploymentPath() 
         {
             if (TraceLog.isActive) TraceLog.Write("> StbDsDeployer.MakeDeploymentPath()");
-            // Uses the application's base folder, so the path does not depend on how the program
-            // was started.
-            string currentDirectory = AppDomain.CurrentDomain.BaseDirectory.TrimEnd('\\', '/');
+            // Uses the program's folder, so the path does not depend on how the program was
+            // started.
+            string currentDirectory = System.Windows.Forms.Application.StartupPath;
             string ret = String.Format("{0}\\StbDataServer.exe", currentDirectory);
             if (TraceLog.isActive) TraceLog.Write(string.Format("< StbDsDeployer.MakeDeploymentPath(): Current directory is {0}", currentDirectory));
             return ret;
