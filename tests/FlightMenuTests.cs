@@ -200,6 +200,20 @@ namespace STB.Tests
             Assert.NotNull(Row(6));
         }
 
+        // A duplicate of a flight (an STB warp replacement that the simulator's own AI takes over)
+        // gets a registration and flight number of its own, in the board and in the simulator.
+        [Fact]
+        public void ADuplicateFlightGetsItsOwnRegistrationAndFlightNumber()
+        {
+            DataRow flight = Row(2);
+            Call("RemissionStbOpFlight", 2u, flight, flight[(int)TrafficBoard.AI_DATA_TABLE_COLUMNS.INTERNAL_FLIGHT_DETAILS]);
+            TestSupport.Pump(() => false, 1);
+            string registration = (string)flight[(int)TrafficBoard.AI_DATA_TABLE_COLUMNS.ATC_ID];
+            Assert.StartsWith("N101", registration);
+            Assert.Equal(registration, Sim(2, "ATC ID"));
+            Assert.Equal("201", Sim(2, "ATC FLIGHT NUMBER"));
+        }
+
         // Listen, Lock COM1 and Reset radio: the user's COM1 in the simulator.
         [Fact]
         public void ListenLockAndResetTuneTheUsersCom1()

@@ -814,10 +814,10 @@ namespace STB.SimConnectWrapper
                                   )
                 );
 
-            STRING8_WRAPPER data = new STRING8_WRAPPER();
+            STRING32_WRAPPER data = new STRING32_WRAPPER();
             data.value = registration;
 
-            _simconnect.SetDataOnSimObject(DATA_DEFINITIONS.FLIGHT_NUMBER,
+            _simconnect.SetDataOnSimObject(DATA_DEFINITIONS.REGISTRATION,
                                            fsObjectId,
                                            SIMCONNECT_DATA_SET_FLAG.DEFAULT,
                                            data
@@ -1189,6 +1189,8 @@ namespace STB.SimConnectWrapper
 
             _simconnect.AddToDataDefinition(DATA_DEFINITIONS.FLIGHT_NUMBER, "ATC FLIGHT NUMBER", null, SIMCONNECT_DATATYPE.STRING8, 0f, SimConnect.SIMCONNECT_UNUSED);
 
+            _simconnect.AddToDataDefinition(DATA_DEFINITIONS.REGISTRATION, "ATC ID", null, SIMCONNECT_DATATYPE.STRING32, 0f, SimConnect.SIMCONNECT_UNUSED);
+
             _simconnect.AddToDataDefinition(DATA_DEFINITIONS.ATC_HANDLE, "ATC FLIGHT NUMBER", null, SIMCONNECT_DATATYPE.STRING8, 0f, SimConnect.SIMCONNECT_UNUSED);
             _simconnect.AddToDataDefinition(DATA_DEFINITIONS.ATC_HANDLE, "ATC AIRLINE", null, SIMCONNECT_DATATYPE.STRING64, 0f, SimConnect.SIMCONNECT_UNUSED);
 
@@ -1230,6 +1232,7 @@ namespace STB.SimConnectWrapper
 
             _simconnect.RegisterDataDefineStruct<STRING8_WRAPPER>(DATA_DEFINITIONS.RUNWAY);
             _simconnect.RegisterDataDefineStruct<STRING32_WRAPPER>(DATA_DEFINITIONS.PARKING);
+            _simconnect.RegisterDataDefineStruct<STRING32_WRAPPER>(DATA_DEFINITIONS.REGISTRATION);
 
             // The struct used for FLIGHT_NUMBER replies is STRING8_WRAPPER, the type
             // SetFsAiFlightNumber sends and the FLIGHT_NUMBER branch casts to.

@@ -71,6 +71,7 @@ namespace STB.Board
             TIME_ZONE,						// Used for StbServer to set user timezone.
             WAYPOINT,						// Used for laser pointer visualization.
             SIM_STATE,
+            REGISTRATION,					// Used to give a duplicate AI its own registration.
         };
 
         /// <summary>
