@@ -170,18 +170,27 @@ namespace STB.Tests
             DataRow predicted = Table.Select("FS_OBJECT_ID >= 3000000000 AND DEPARTURE_AIRPORT_ICAO = 'KAAA' AND ARRIVAL_AIRPORT_ICAO = 'KBBB'")[0];
             uint id = (uint)predicted[(int)TrafficBoard.AI_DATA_TABLE_COLUMNS.FS_OBJECT_ID];
 
-            // The dialogue's OK (30 nm out), the boards' notices closed: no modal loop waits.
+            // The dialogue's OK (first 100 nm out, more than the 75 nm route, then 30 nm), the
+            // boards' notices closed: no modal loop waits.
+            decimal distance = 100;
             using (Timer answer = new Timer { Interval = 100 })
             {
                 answer.Tick += (o, e) =>
                 {
                     foreach (Form form in System.Linq.Enumerable.ToArray(System.Linq.Enumerable.Cast<Form>(Application.OpenForms)))
                         if (form.GetType().Name == "ApproachNowDialogue")
+                        {
+                            Field<NumericUpDown>(form, form.GetType(), "_distanceControl").Value = distance;
                             ((Button)form.AcceptButton).PerformClick();
+                        }
                         else if (form.Modal)
                             form.Close();
                 };
                 answer.Start();
+                // Too far out: the board refuses, and the next request goes ahead.
+                Menu("ApproachNow", id);
+                Assert.Equal(3, Table.Select("FS_OBJECT_ID < 3000000000").Length);
+                distance = 30;
                 Menu("ApproachNow", id);
                 TestSupport.Pump(() => Table.Select("FS_OBJECT_ID = 5").Length > 0, 5);
                 // The board's plan for the simulator is done with once the AI is created.

@@ -138,10 +138,11 @@ namespace STB.Board
 			_stbAiBroker.Add(_stbAiRequestId, stbOpFlight);
 
 			double totalDistance = arrivalArpt.GetDistance(departArpt.latitude, departArpt.longitude);
-			// This check runs after the clone is added to the broker. An early return here leaves
-			// that broker entry in place without creating any aircraft.
+			// This check runs after the clone is added to the broker. An early return here takes
+			// that entry out again, as no aircraft is created for it.
 			if (totalDistance < FlightPlanDialogue.FlightPlanner.distanceToArrival)
 			{
+				_stbAiBroker.Remove(_stbAiRequestId);
 				String re = "The requested distance from the arrival airport where " +
 					" the Approach Now AI aircraft will be created is larger than the total distance in " +
 					"the flight plan.  Please reduce the distance from the airport, noting that it must " +
