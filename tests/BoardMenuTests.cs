@@ -195,6 +195,49 @@ namespace STB.Tests
             Assert.Null(user.EvaluateState(ref parked, settings));
             Field<ToolStripMenuItem>("resetStateToolStripMenuItem").PerformClick();
             Assert.Equal("preflight support", user.EvaluateState(ref parked, settings));
+
+            // A stand picked in the parking dialogue (it lists the arrival airport's) is the user
+            // flight's arrival stand, also while the aircraft is still nearest its departure airport.
+            DataTable table = Field<DataTable>("_aiDataTable");
+            DataRow userFlight = table.NewRow();
+            userFlight.ItemArray = table.Select("ARRIVAL_AIRPORT_ICAO = 'KBBB'")[0].ItemArray;
+            userFlight[(int)TrafficBoard.AI_DATA_TABLE_COLUMNS.FS_OBJECT_ID] = 1u;
+            table.Rows.Add(userFlight);
+            user.internalData = new FSObjects.Flights.InternalData();
+            Call("SetUserGate", null, "Ramp 1");
+            Assert.Equal("Ramp 1", userFlight[(int)TrafficBoard.AI_DATA_TABLE_COLUMNS.ARRIVAL_PARKING]);
+        }
+
+        // A Make Runways run that fails (MakeRwys.exe finds no airports listing) is reported, and
+        // the board can connect again.
+        [Fact]
+        public void AFailedMakeRunwaysRunIsReportedAndTheBoardCanConnect()
+        {
+            string listing = Path.Combine(_sim.Sim, "airports.txt");
+            File.Move(listing, listing + ".aside");
+            System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 100 };
+            try
+            {
+                Menu("makeRunwaysToolStripMenuItem_Click");
+                Assert.False(Field<Button>("ConnectButton").Enabled);
+                timer.Tick += (o, e) =>
+                {
+                    foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Modal && !_shown.Contains(f)).ToArray())
+                    {
+                        _shown.Add(form);
+                        form.Close();
+                    }
+                };
+                timer.Start();
+                int before = _shown.Count;
+                StandInSimulator.Pump(() => Field<ToolStripMenuItem>("makeRunwaysToolStripMenuItem").Enabled && _shown.Count > before);
+            }
+            finally
+            {
+                timer.Dispose();
+                File.Move(listing + ".aside", listing);
+            }
+            Assert.True(Field<Button>("ConnectButton").Enabled);
         }
 
         [Fact]

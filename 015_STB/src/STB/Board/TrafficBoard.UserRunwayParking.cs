@@ -173,8 +173,7 @@ namespace STB.Board
 
             if (ok == false)
             {
-                // This message is not "OK", so HandleMakeRunwaysEnded shows it and leaves
-                // ConnectButton as it is.
+                // This message is not "OK", so HandleMakeRunwaysEnded shows it.
                 HandleMakeRunwaysEnded("Unable to start MakeRwys.exe");
             }
 
@@ -224,10 +223,10 @@ namespace STB.Board
                 return;
             }
 
-            // The compile menu and header are restored on both success and failure. ConnectButton
-            // is re-enabled only when the message is exactly "OK", so after a failure the connect
-            // button stays disabled.
+            // The compile menu, the connect button and the header are restored on both success
+            // and failure.
             ConfigureCompileMenu(true);
+            ConnectButton.Enabled = true;
             BoardHeaderText.Text = _lastHeaderMsg;
 
             // Success is signalled by the literal string "OK", and the comparison is
@@ -245,8 +244,6 @@ namespace STB.Board
                 }
                 return;
             }
-
-            ConnectButton.Enabled = true;
 
             if (TraceLog.isActive)
             {
@@ -403,11 +400,10 @@ namespace STB.Board
                 }
             }
 
-            //Without a departure airport for the user vector, the arrival airport is used.
-            if (_userAircraft.IsClosestToDeparture() && _userAircraft.DepartureAirport != null)
+            //Without a departure airport for the user vector, the arrival airport is used. A gate
+            //name passed in by the caller is an arrival stand (the parking dialogue lists those).
+            if (gateName == null && _userAircraft.IsClosestToDeparture() && _userAircraft.DepartureAirport != null)
             {
-                // At the departure airport the nearest gate is always recomputed, so a gate name
-                // passed in by the caller is overwritten and only honoured on the arrival side.
                 gateName = _userAircraft.DepartureAirport.FindNearestGate(_userAircraft.vector);
                 if (gateName != null)
                 {
@@ -571,8 +567,6 @@ namespace STB.Board
             if (dlg.okPressed)
             {
                 string name = (string)dlg.GetSelectedObject();
-                // The selected gate is used only when the arrival airport is picked. On the
-                // departure side SetUserGate recomputes the nearest gate.
                 SetUserGate(null, name);
             }
         }
