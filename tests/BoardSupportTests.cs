@@ -246,9 +246,9 @@ namespace STB.Tests
         {
             WithAppDataFileAside(StbFileHelper.AIRLINE_FILE, path =>
             {
-                File.WriteAllLines(path, new[] { "# edited", "DELTA,Delta Air,DD,DLT,PASSENGER", "ECHO,Echo Air,EE,ECH,AIRSHIP" });
+                File.WriteAllLines(path, new[] { "# edited", "FOXTROT,Foxtrot Air", "DELTA,Delta Air,DD,DLT,PASSENGER", "ECHO,Echo Air,EE,ECH,AIRSHIP" });
                 Dictionary<string, Airline.CONFIGURATION_DATA> airlines = new Dictionary<string, Airline.CONFIGURATION_DATA>();
-                Assert.Equal(1, CountingMessageBoxes(() => StbFileHelper.LoadAirlineData(airlines)));
+                Assert.Equal(2, CountingMessageBoxes(() => StbFileHelper.LoadAirlineData(airlines)));
                 Assert.Equal(new[] { "DELTA" }, airlines.Keys);
             });
             WithAppDataFileAside(StbFileHelper.CALLSIGN_OVERRIDES_FILE, path =>

@@ -513,9 +513,10 @@ namespace Traffic_Board
                             emptyCount++;
                         }
                 }
-                catch (ArgumentException)
+                catch (Exception e) when (e is ArgumentException || e is IndexOutOfRangeException)
                 {
-                    // Covers the possibility of changes to enum Aircraft.FLIGHT_TYPE in the future
+                    // Covers the possibility of changes to enum Aircraft.FLIGHT_TYPE in the future,
+                    // and lines without a flight type
                     Language.Dialogue(Language.STRING_KEYS.AIRLINE_FILE_IGNORING_INPUT_LINE, text);
                     continue;
                 }

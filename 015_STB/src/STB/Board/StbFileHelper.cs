@@ -440,7 +440,7 @@ namespace STB.Board
                         }
                     }
                 }
-                catch (System.ArgumentException)
+                catch (Exception e) when (e is System.ArgumentException || e is IndexOutOfRangeException)
                 {
                     // 119	"A flight type for ICAO ({0}) has not been described, not including this entry."
                     Language.Dialogue(Language.STRING_KEYS.BAD_AIRLINE_RECORD, split);
