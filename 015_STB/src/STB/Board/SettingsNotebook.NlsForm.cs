@@ -44,9 +44,7 @@ namespace STB.Board
             // language string that takes arguments.
             String[] simulatorStringArray = { FlightSimulator.GetSimulatorName() };
             SoftwareLevelsGroup.Text = Language.GetNLSText(Language.STRING_KEYS.SOFTWARE_LEVELS_GROUP);
-            // The string[] binds to String.Format's params object[] through array covariance, so
-            // {0} receives the simulator name. A simulator named "X" gives "X Server Version".
-            SimVersionLabel.Text = String.Format("{0} Server Version", simulatorStringArray);
+            SimVersionLabel.Text = Language.GetNLSText(Language.STRING_KEYS.FS_SERVER_VERSION, simulatorStringArray);
             FSClientVersionLabel.Text = Language.GetNLSText(Language.STRING_KEYS.FS_CLIENT_VERSION, simulatorStringArray);
             // Application.ProductName comes from the assembly's product attribute, so the version
             // label follows the built product name.
