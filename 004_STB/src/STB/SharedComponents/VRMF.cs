@@ -18,12 +18,12 @@ namespace STB.SharedComponents
 			return v.ToString(3);
 		}
 		
-		public static uint AccumulateLevel(string level)
+		public static ulong AccumulateLevel(string level)
 		{
 			string[] tokens = level.Split('.');
-			uint numericLevel = Convert.ToUInt16(tokens[0]) * 1000000000u + 
-				Convert.ToUInt16(tokens[1]) * 1000000u +
-				Convert.ToUInt16(tokens[2]) * 1000u +
+			ulong numericLevel = Convert.ToUInt16(tokens[0]) * 1000000000ul + 
+				Convert.ToUInt16(tokens[1]) * 1000000ul +
+				Convert.ToUInt16(tokens[2]) * 1000ul +
 				Convert.ToUInt16(tokens[3]);
 
 			return numericLevel;
