@@ -97,6 +97,22 @@ namespace STB.Tests
             finally { timer.Dispose(); }
         }
 
+        // A started timer that closes each modal window as it opens (Cancel), recording it in _shown.
+        private System.Windows.Forms.Timer ClosingDialogues()
+        {
+            System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 100 };
+            timer.Tick += (o, e) =>
+            {
+                foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Modal && !_shown.Contains(f)).ToArray())
+                {
+                    _shown.Add(form);
+                    form.Close();
+                }
+            };
+            timer.Start();
+            return timer;
+        }
+
         private void Menu(string handler)
         {
             Menu(handler, _board, EventArgs.Empty);
@@ -147,18 +163,8 @@ namespace STB.Tests
             // The program's config points the check at this machine, where nothing serves it.
             Assert.Equal("http://localhost/updates/stbp3dv3.txt", Field<NetUpdate>("_downloader").url);
             TextBox message = Field<TextBox>("MessageControl");
-            System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 100 };
-            timer.Tick += (o, e) =>
-            {
-                foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Modal && !_shown.Contains(f)).ToArray())
-                {
-                    _shown.Add(form);
-                    form.Close();
-                }
-            };
-            timer.Start();
-            try { StandInSimulator.Pump(() => message.Text.StartsWith("Finshed") && _shown.Count == 1); }
-            finally { timer.Dispose(); }
+            using (ClosingDialogues())
+                StandInSimulator.Pump(() => message.Text.StartsWith("Finshed") && _shown.Count == 1);
         }
 
         [Fact]
@@ -215,28 +221,15 @@ namespace STB.Tests
         {
             string listing = Path.Combine(_sim.Sim, "airports.txt");
             File.Move(listing, listing + ".aside");
-            System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 100 };
             try
             {
                 Menu("makeRunwaysToolStripMenuItem_Click");
                 Assert.False(Field<Button>("ConnectButton").Enabled);
-                timer.Tick += (o, e) =>
-                {
-                    foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Modal && !_shown.Contains(f)).ToArray())
-                    {
-                        _shown.Add(form);
-                        form.Close();
-                    }
-                };
-                timer.Start();
                 int before = _shown.Count;
-                StandInSimulator.Pump(() => Field<ToolStripMenuItem>("makeRunwaysToolStripMenuItem").Enabled && _shown.Count > before);
+                using (ClosingDialogues())
+                    StandInSimulator.Pump(() => Field<ToolStripMenuItem>("makeRunwaysToolStripMenuItem").Enabled && _shown.Count > before);
             }
-            finally
-            {
-                timer.Dispose();
-                File.Move(listing + ".aside", listing);
-            }
+            finally { File.Move(listing + ".aside", listing); }
             Assert.True(Field<Button>("ConnectButton").Enabled);
         }
 
